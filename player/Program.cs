@@ -1,1 +1,114 @@
-class Program { static void Main() {} }
+// The start: plays the Unity player's part. Builds the first scene (menu), runs frames, reads commands on
+// standard input and prints what the screen would show. Debug.Log goes to standard error.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static void Main() => PlayerConsole.Run(Console.In, Console.Out);
+}
+
+public static class PlayerConsole
+{
+    static readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
+    static string lastClickables = "";
+    static bool quit;
+
+    /// <summary>Starts the game at the menu, then runs each command read (echoed) until quit or the end of input.</summary>
+    public static void Run(TextReader input, TextWriter output)
+    {
+        shown.Clear();
+        lastClickables = "";
+        quit = false;
+        Application.quitting += () => quit = true;
+        Scenes.Install();
+        SceneManager.LoadScene("menu");
+        EngineLoop.Frames(2);
+        Screen(output, false);
+        string line;
+        while (!quit && (line = input.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line == "" || line.StartsWith("#")) continue;
+            output.WriteLine("> " + line);
+            Command(line, output);
+            Screen(output, line == "show");
+        }
+        output.Flush();
+    }
+
+    static void Command(string line, TextWriter output)
+    {
+        var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        string verb = parts[0], arg = parts.Length > 1 ? parts[1] : "";
+        if (verb == "quit") { quit = true; return; }
+        if (verb == "show") return;
+        if (verb == "frames") { EngineLoop.Frames(int.TryParse(arg, out int n) ? n : 1); return; }
+        if (verb == "key")
+        {
+            if (Enum.TryParse(arg, true, out KeyCode k)) { EngineLoop.PressKey(k); EngineLoop.Frame(); }
+            else output.WriteLine("no key " + arg);
+            return;
+        }
+        if (verb == "type")
+        {
+            var field = Live(arg).Select(g => g.GetComponent<TMP_InputField>()).FirstOrDefault(f => f != null);
+            if (field == null) { output.WriteLine("no input field " + arg); return; }
+            field.text = parts.Length > 2 ? parts[2] : "";
+            field.onEndEdit.Invoke(field.text);
+        }
+        else if (verb == "click")
+        {
+            var target = Live(arg).FirstOrDefault(Clickable);
+            if (target == null) { output.WriteLine("nothing to click named " + arg); return; }
+            var button = target.GetComponent<Button>();
+            if (button != null && button.interactable) button.onClick.Invoke();
+            else target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+        }
+        else { output.WriteLine("commands: click NAME, key KEYCODE, type NAME TEXT, show, frames N, quit"); return; }
+        EngineLoop.Frame();
+    }
+
+    static string Name(GameObject g) => g.name.EndsWith("(Clone)") ? g.name.Substring(0, g.name.Length - 7) : g.name;
+
+    static IEnumerable<GameObject> Live(string name) => EngineLoop.AllObjects.Where(g => g.activeInHierarchy && (g.name == name || Name(g) == name));
+
+    static readonly FieldInfo listeners = typeof(UnityEngine.Events.UnityEventBase).GetField("listeners", BindingFlags.Instance | BindingFlags.NonPublic);
+
+    /// <summary>An interactable button something listens to, or an object that takes mouse clicks.</summary>
+    static bool Clickable(GameObject g)
+    {
+        var b = g.GetComponent<Button>();
+        if (b != null && b.isActiveAndEnabled && b.interactable && ((System.Collections.IList)listeners.GetValue(b.onClick)).Count > 0) return true;
+        return g.GetComponents<MonoBehaviour>().Any(m => m.isActiveAndEnabled && m.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
+    }
+
+    static readonly Regex tags = new Regex("<[^>]*>");
+    // I18n.DisplayText's text for a key it lacks, shown as "~key"
+    const string Missing = "Oups! Some text is missing here : tell the developers team about it ";
+
+    /// <summary>The texts that changed (all of them for `show`), then what can be clicked when it changed.</summary>
+    static void Screen(TextWriter output, bool all)
+    {
+        var texts = EngineLoop.AllObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Component>())
+            .Where(c => c is TMP_Text || c is Text).ToList();
+        foreach (var c in texts)
+        {
+            string text = tags.Replace(c is TMP_Text t ? t.text : ((Text)c).text, "").Replace(Missing, "~").Trim();
+            bool changed = !shown.TryGetValue(c, out var before) || before != text;
+            shown[c] = text;
+            if (text != "" && (changed || all)) output.WriteLine("  [" + Name(c.gameObject) + "] " + text.Replace("\n", "\n    "));
+        }
+        var clickables = string.Join(" ", EngineLoop.AllObjects.Where(g => g.activeInHierarchy && Clickable(g)).Select(Name).Distinct().OrderBy(n => n));
+        if (clickables != lastClickables || all) output.WriteLine("  clickable: " + clickables);
+        lastClickables = clickables;
+    }
+}

@@ -15,17 +15,11 @@ using LocalizationBrKey;
 /// unit, shows the outcome in the dialogue panel when asked, and pushes changed values to other
 /// clients with buffered RPCs.
 /// </summary>
-public class ActionsManager : MonoBehaviourPunCallbacks
+public partial class ActionsManager : MonoBehaviourPunCallbacks
 {
     
-    public static ActionsManager manager;
 
-    [Space(10)]
-    public ArmyPanel armypanel;
     
-    [Header("Listes pour résolution d'actions à effets globaux")]
-    [Space(10)]
-    public Transform ArmyLists;
     
     /// <summary>
     /// the level troops function returns the amount of manpower wich would be levied, if everything is resolved

@@ -299,7 +299,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             {
                 association.RelationsInfluenceurs[c] = 100;
             }
-            if (PhotonNetwork.IsConnected) { photonView.RPC("SetRelationsPJ", RpcTarget.All, c.nom, association.RelationsInfluenceurs[c]); }
+            if (PhotonNetwork.IsConnected) { association.photonView.RPC("SetRelationsPJ", RpcTarget.All, c.nom, association.RelationsInfluenceurs[c]); }
         }
 
         // Takes the faction name, while FinanceCommittee calls

@@ -475,9 +475,9 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             pj.photonView.RPC("SetLoyaute", RpcTarget.Others, pj.Loyaute);
             association.photonView.RPC("SetMajorReport", RpcTarget.Others, message);
             association.photonView.RPC("SetRelationsPJ", RpcTarget.All, pj.nom, association.RelationsInfluenceurs[pj]);
-            // The faction RPCs also carry the character's name along with the new totals.
-            pj.faction.photonView.RPC("SetArmes", RpcTarget.Others, pj.nom, pj.faction.Armes);
-            pj.faction.photonView.RPC("Setmitrailleuses", RpcTarget.Others, pj.nom, pj.faction.mitrailleuses);
+            // The faction RPCs carry the new totals.
+            pj.faction.photonView.RPC("SetArmes", RpcTarget.Others, pj.faction.Armes);
+            pj.faction.photonView.RPC("Setmitrailleuses", RpcTarget.Others, pj.faction.mitrailleuses);
         }
 
         if (dialogue)

@@ -8,22 +8,8 @@ using Photon.Realtime;
 using System.Linq;
 using System;
 
-public class ActionsManager : MonoBehaviourPunCallbacks
+public partial class ActionsManager : MonoBehaviourPunCallbacks
 {
-    //References
-    public static ActionsManager manager;
-
-    //General Actions
-    public Sprite Worker;
-
-    //Factions
-    public FactionManager Communists;
-    public FactionManager GMD;
-    public FactionManager BandeVerte;
-
-    //References
-    [Space(10)]
-    public ArmyPanel armypanel;
 
 
 

@@ -1229,11 +1229,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             defender.photonView.RPC("SetProvinceSpot", RpcTarget.Others, defender.provinceSpots.nom);
             if (unit.Controller != null)
             {
-                unit.Controller.photonView.RPC("SetInfluence", RpcTarget.Others, unit.Controller.Influence);
+                unit.Controller.photonView.RPC("SetInfluencePJ", RpcTarget.Others, unit.Controller.Influence);
             }
             if (defender.Controller != null)
             {
-                defender.Controller.photonView.RPC("SetInfluence", RpcTarget.Others, defender.Controller.Influence);
+                defender.Controller.photonView.RPC("SetInfluencePJ", RpcTarget.Others, defender.Controller.Influence);
             }
         }
 

@@ -627,7 +627,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks {
 			pj.photonView.RPC ("SetInfluencePJ", RpcTarget.All, pj.Influence);
 
 			province.photonView.RPC ("SetBandits", RpcTarget.Others, province.Bandits);
-			province.photonView.RPC ("AntiBanditCampaignCountDown", RpcTarget.Others, province.AntiBanditCampaignCountDown);
+			province.photonView.RPC ("SetAntiBanditCampaignCountDown", RpcTarget.Others, province.AntiBanditCampaignCountDown);
 		}
 
 

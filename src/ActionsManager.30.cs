@@ -523,9 +523,9 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         }
         if (PhotonNetwork.IsConnected)
         {
-            // Others run TurnBanitsIntoSoldatsr to mirror the flags and name set here; this client
+            // Others run TurnBanitsIntoSoldats to mirror the flags and name set here; this client
             // has already set them directly.
-            unit.photonView.RPC("TurnBanitsIntoSoldatsr", RpcTarget.Others);
+            unit.photonView.RPC("TurnBanitsIntoSoldats", RpcTarget.Others);
             pj.photonView.RPC("SetArgentPJ", RpcTarget.All, pj.Argent);
             unit.photonView.RPC("SetLoyalty", RpcTarget.All, unit.loyaute);
             unit.photonView.RPC("SetMoral", RpcTarget.All, unit.moral);

@@ -792,7 +792,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             // The controller is sent by name because an RPC carries plain values, not scene object
             // references.
             NewArmy.photonView.RPC("SetController", RpcTarget.All, NewArmy.Controller.nom);
-            NewArmy.photonView.RPC("SetApparence", RpcTarget.All, NewArmy.Controller.nom);
+            NewArmy.photonView.RPC("SetApparence", RpcTarget.All);
             pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
             pj.photonView.RPC("SetArgentPJ", RpcTarget.All, pj.Argent);
 

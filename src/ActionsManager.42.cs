@@ -251,7 +251,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         {
             // Energy is changed locally but not sent.
             district.photonView.RPC("SetSelfgovernment", RpcTarget.Others, district.selfgovernment);
-            pj.photonView.RPC("SetInfluence", RpcTarget.Others, pj.Influence);
+            pj.photonView.RPC("SetInfluencePJ", RpcTarget.Others, pj.Influence);
         }
 
 
@@ -1324,7 +1324,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             district.photonView.RPC("SetLandlordsPurged", RpcTarget.Others, district.LandlordsPurged);
             // Partisans go to others here through SetPartisans, while the other actions send them
             // to the master client through SetPartisansPJ.
-            pj.photonView.RPC("SetPartisans", RpcTarget.Others, pj.Partisans);
+            pj.photonView.RPC("SetPartisansPJ", RpcTarget.Others, pj.Partisans);
         }
 
         return UpdateDisplay;

@@ -61,8 +61,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             // Only the soviet flag, partisans and influence are sent to the other clients. Energy
             // and the class relations changed above are not sent by this method.
             district.photonView.RPC("SetSoviet", RpcTarget.Others, new object[] { district.Soviet });
-            pj.photonView.RPC("SetPartisans", RpcTarget.Others, new object[] { pj.Partisans });
-            pj.photonView.RPC("SetInfluence", RpcTarget.Others, new object[] { pj.Influence });
+            pj.photonView.RPC("SetPartisansPJ", RpcTarget.Others, new object[] { pj.Partisans });
+            pj.photonView.RPC("SetInfluencePJ", RpcTarget.Others, new object[] { pj.Influence });
         }
         //
         return answer;

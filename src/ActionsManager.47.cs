@@ -116,7 +116,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             // pnj.isDead after this resolution.
             if (intelligence > 50 && pnj.sangFroid != true)
             {
-                spoofing = I18n.DisplayText("AssassinateDoneExile", withNewline: true).Replace("[victime]", I18n.DisplayText(pnj.nom, withNewline: true)).Replace("[assassin]", I18n.DisplayText(pj.nom, withNewline: true));
+                spoofing = I18n.DisplayText("AssassinateDoneExile").Replace("[victime]", I18n.DisplayText(pnj.nom)).Replace("[assassin]", I18n.DisplayText(pj.nom));
                 // Both the exile path and the failure path reset every character's intelligence on
                 // pnj by -100.
                 pnj.ResolveCharactersExile(spoofing, true);
@@ -129,15 +129,15 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
                 // the logged text and the shown text match.
                 if (rdmVariant == 1)
                 {
-                    spoofing = I18n.DisplayText("AssassinateDoneAnarchistBomber", withNewline: true).Replace("[victime]", I18n.DisplayText(pnj.nom, withNewline: true)).Replace("[assassin]", I18n.DisplayText(pj.nom, withNewline: true));
+                    spoofing = I18n.DisplayText("AssassinateDoneAnarchistBomber").Replace("[victime]", I18n.DisplayText(pnj.nom)).Replace("[assassin]", I18n.DisplayText(pj.nom));
                 }
                 else if (rdmVariant == 2)
                 {
-                    spoofing = I18n.DisplayText("AssassinateDoneGunner", withNewline: true).Replace("[victime]", I18n.DisplayText(pnj.nom, withNewline: true)).Replace("[assassin]", I18n.DisplayText(pj.nom, withNewline: true));
+                    spoofing = I18n.DisplayText("AssassinateDoneGunner").Replace("[victime]", I18n.DisplayText(pnj.nom)).Replace("[assassin]", I18n.DisplayText(pj.nom));
                 }
                 else
                 {
-                    spoofing = I18n.DisplayText("AssassinateDoneChosenExVictime", withNewline: true).Replace("[victime]", I18n.DisplayText(pnj.nom, withNewline: true)).Replace("[assassin]", I18n.DisplayText(pj.nom, withNewline: true));
+                    spoofing = I18n.DisplayText("AssassinateDoneChosenExVictime").Replace("[victime]", I18n.DisplayText(pnj.nom)).Replace("[assassin]", I18n.DisplayText(pj.nom));
                 }
                 pnj.ResolveCharactersDeadth(spoofing, true);
             }
@@ -147,7 +147,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             // On failure the target is neither exiled nor killed through ResolveCharactersDeadth.
             // The code still writes deathBio, registers pnj as killed this turn and queues the
             // CharacterDead subfaction dialogue.
-            spoofing = I18n.DisplayText("AssassinateDoneBadTiming", withNewline: true).Replace("[victime]", I18n.DisplayText(pnj.nom, withNewline: true)).Replace("[assassin]", I18n.DisplayText(pj.nom, withNewline: true));
+            spoofing = I18n.DisplayText("AssassinateDoneBadTiming").Replace("[victime]", I18n.DisplayText(pnj.nom)).Replace("[assassin]", I18n.DisplayText(pj.nom));
 
             pnj.changeIntelligenceForAll(-100);
             pnj.deathBio = spoofing;
@@ -160,7 +160,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             DialoguesManager.manager.ImageInterlocuteur.transform.gameObject.SetActive(true);
             DialoguesManager.manager.IdInterlocuteur.gameObject.SetActive(true);
             DialoguesManager.manager.ImageInterlocuteur.sprite = pnj.portraitdialogue;
-            DialoguesManager.manager.NomInterlocuteur.text = I18n.DisplayText(pnj.nom, withNewline: true);
+            DialoguesManager.manager.NomInterlocuteur.text = I18n.DisplayText(pnj.nom);
             DialoguesManager.manager.InterlocuteurTooltip.SetInterlocuteurTooltip(pnj.nom, pnj.biographie);
             NavigationManager.manager.TextePanelFondu.text = "";
             DialoguesActions.conv.ObjetChoixA.gameObject.SetActive(false);
@@ -174,27 +174,27 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
                 {
                     if (rdmVariant == 1)
                     {
-                        DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("AssassinateDoneAnarchistBomber", withNewline: true).Replace("[victime]", I18n.DisplayText(pnj.nom, withNewline: true)).Replace("[assassin]", I18n.DisplayText(pj.nom, withNewline: true));
+                        DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("AssassinateDoneAnarchistBomber").Replace("[victime]", I18n.DisplayText(pnj.nom)).Replace("[assassin]", I18n.DisplayText(pj.nom));
                     }
                     else if (rdmVariant == 2)
                     {
-                        DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("AssassinateDoneGunner", withNewline: true).Replace("[victime]", I18n.DisplayText(pnj.nom, withNewline: true)).Replace("[assassin]", I18n.DisplayText(pj.nom, withNewline: true));
+                        DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("AssassinateDoneGunner").Replace("[victime]", I18n.DisplayText(pnj.nom)).Replace("[assassin]", I18n.DisplayText(pj.nom));
                     }
                     else
                     {
-                        DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("AssassinateDoneChosenExVictime", withNewline: true).Replace("[victime]", I18n.DisplayText(pnj.nom, withNewline: true)).Replace("[assassin]", I18n.DisplayText(pj.nom, withNewline: true));
+                        DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("AssassinateDoneChosenExVictime").Replace("[victime]", I18n.DisplayText(pnj.nom)).Replace("[assassin]", I18n.DisplayText(pj.nom));
                     }
                 }
                 else
                 {
-                    DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("AssassinateDoneExile", withNewline: true).Replace("[victime]", I18n.DisplayText(pnj.nom, withNewline: true)).Replace("[assassin]", I18n.DisplayText(pj.nom, withNewline: true));
+                    DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("AssassinateDoneExile").Replace("[victime]", I18n.DisplayText(pnj.nom)).Replace("[assassin]", I18n.DisplayText(pj.nom));
                 }
             }
             else
             {
-                DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("AssassinateDoneBadTiming", withNewline: true).Replace("[victime]", I18n.DisplayText(pnj.nom, withNewline: true)).Replace("[assassin]", I18n.DisplayText(pj.nom, withNewline: true));
+                DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("AssassinateDoneBadTiming").Replace("[victime]", I18n.DisplayText(pnj.nom)).Replace("[assassin]", I18n.DisplayText(pj.nom));
             }
-            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("AssassinateBtn", withNewline: true);
+            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("AssassinateBtn");
             AutresPersosPanel.panel.InstantiateActions(pnj);
         }
         // Resources are pushed after all the cost changes above, whether or not a dialogue is
@@ -280,19 +280,19 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             DialoguesManager.manager.ImageInterlocuteur.transform.gameObject.SetActive(true);
             DialoguesManager.manager.IdInterlocuteur.gameObject.SetActive(true);
             DialoguesManager.manager.ImageInterlocuteur.sprite = pnj.portraitdialogue;
-            DialoguesManager.manager.NomInterlocuteur.text = I18n.DisplayText(pnj.nom, withNewline: true);
+            DialoguesManager.manager.NomInterlocuteur.text = I18n.DisplayText(pnj.nom);
             DialoguesManager.manager.InterlocuteurTooltip.SetInterlocuteurTooltip(pnj.nom, pnj.biographie);
             NavigationManager.manager.TextePanelFondu.text = "";
             DialoguesActions.conv.ObjetChoixA.gameObject.SetActive(false);
             DialoguesActions.conv.ObjetChoixB.gameObject.SetActive(true);
             DialoguesActions.conv.ObjetChoixC.gameObject.SetActive(false);
-            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("RewardLoyaltyDone", withNewline: true).Replace("[joueur]", I18n.DisplayText(pnj.nom, withNewline: true));
+            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("RewardLoyaltyDone").Replace("[joueur]", I18n.DisplayText(pnj.nom));
             // The numbers are appended to the localized text, so the text keys must end where the
             // number should appear.
             DialoguesManager.manager.TextePrincipal.text += " " + loyaltyGain.ToString();
-            DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("InvestigateLoyaltyDoneRelationGained", withNewline: true) + relationGain.ToString();
-            DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("InvestigateLoyaltyDoneIntelligenceGained", withNewline: true) + intelligenceGain.ToString();
-            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("RewardLoyaltyBtn", withNewline: true);
+            DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("InvestigateLoyaltyDoneRelationGained") + relationGain.ToString();
+            DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("InvestigateLoyaltyDoneIntelligenceGained") + intelligenceGain.ToString();
+            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("RewardLoyaltyBtn");
             AutresPersosPanel.panel.InstantiateActions(pnj);
         }
         pj.SettAllResources();
@@ -319,8 +319,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             DialoguesActions.conv.ObjetChoixA.gameObject.SetActive(false);
             DialoguesActions.conv.ObjetChoixB.gameObject.SetActive(true);
             DialoguesActions.conv.ObjetChoixC.gameObject.SetActive(false);
-            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("StudyInUSSRDone", withNewline: true).Replace("[joueur]", I18n.DisplayText(pnj.nom, withNewline: true));
-            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("StudyInUSSRBtn", withNewline: true);
+            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("StudyInUSSRDone").Replace("[joueur]", I18n.DisplayText(pnj.nom));
+            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("StudyInUSSRBtn");
             AutresPersosPanel.panel.InstantiateActions(pnj);
         }
         // These gains go to pj, the sender, who ends with full loyalty (100) whatever the previous
@@ -395,15 +395,15 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             DialoguesManager.manager.ImageInterlocuteur.transform.gameObject.SetActive(true);
             DialoguesManager.manager.IdInterlocuteur.gameObject.SetActive(true);
             DialoguesManager.manager.ImageInterlocuteur.sprite = pnj.portraitdialogue;
-            DialoguesManager.manager.NomInterlocuteur.text = I18n.DisplayText(pnj.nom, withNewline: true);
+            DialoguesManager.manager.NomInterlocuteur.text = I18n.DisplayText(pnj.nom);
             DialoguesManager.manager.InterlocuteurTooltip.SetInterlocuteurTooltip(pnj.nom, pnj.biographie);
             NavigationManager.manager.TextePanelFondu.text = "";
             DialoguesActions.conv.ObjetChoixA.gameObject.SetActive(false);
             DialoguesActions.conv.ObjetChoixB.gameObject.SetActive(true);
             DialoguesActions.conv.ObjetChoixC.gameObject.SetActive(false);
-            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("IndulgeDone", withNewline: true).Replace("[joueur]", I18n.DisplayText(pj.nom, withNewline: true));
-            DialoguesManager.manager.TextePrincipal.text = DialoguesManager.manager.TextePrincipal.text.Replace("[target]", I18n.DisplayText(pnj.nom, withNewline: true));
-            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("IndulgeBtn", withNewline: true);
+            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("IndulgeDone").Replace("[joueur]", I18n.DisplayText(pj.nom));
+            DialoguesManager.manager.TextePrincipal.text = DialoguesManager.manager.TextePrincipal.text.Replace("[target]", I18n.DisplayText(pnj.nom));
+            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("IndulgeBtn");
             AutresPersosPanel.panel.InstantiateActions(pnj);
         }
         if (PhotonNetwork.IsConnected)
@@ -520,11 +520,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
                     // appended straight into the dialogue text.
                     if (roomies.Count <= 0)
                     {
-                        roomies.Add(I18n.DisplayText(relship.nom, withNewline: true));
+                        roomies.Add(I18n.DisplayText(relship.nom));
                     }
                     else
                     {
-                        roomies.Add(", " + I18n.DisplayText(relship.nom, withNewline: true));
+                        roomies.Add(", " + I18n.DisplayText(relship.nom));
                     }
                 }
 
@@ -557,11 +557,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 
                         if (stalkies.Count <= 0)
                         {
-                            stalkies.Add(I18n.DisplayText(relship.nom, withNewline: true));
+                            stalkies.Add(I18n.DisplayText(relship.nom));
                         }
                         else
                         {
-                            stalkies.Add(", " + I18n.DisplayText(relship.nom, withNewline: true));
+                            stalkies.Add(", " + I18n.DisplayText(relship.nom));
                         }
                     }
 
@@ -596,27 +596,27 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             DialoguesActions.conv.ObjetChoixA.gameObject.SetActive(false);
             DialoguesActions.conv.ObjetChoixB.gameObject.SetActive(true);
             DialoguesActions.conv.ObjetChoixC.gameObject.SetActive(false);
-            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("PoliticalNetworkingDone", withNewline: true).Replace("[joueur]", I18n.DisplayText(pj.nom, withNewline: true));
+            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("PoliticalNetworkingDone").Replace("[joueur]", I18n.DisplayText(pj.nom));
             // The influence figure is appended between the "Done" and "DoneB" fragments, and the
             // roomies and stalkies lists fill the gaps after B and C.
             DialoguesManager.manager.TextePrincipal.text += ingeceMin.ToString();
-            DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("PoliticalNetworkingDoneB", withNewline: true);
+            DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("PoliticalNetworkingDoneB");
 
             foreach (string mme in roomies)
             {
                 DialoguesManager.manager.TextePrincipal.text += mme;
             }
-            DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("PoliticalNetworkingDoneC", withNewline: true);
+            DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("PoliticalNetworkingDoneC");
             foreach (string woman in stalkies)
             {
                 DialoguesManager.manager.TextePrincipal.text += woman;
             }
-            DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("PoliticalNetworkingDoneD", withNewline: true);
+            DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("PoliticalNetworkingDoneD");
             if (ingloyMin > 0)
             {
-                DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("PoliticalNetworkingDoneF", withNewline: true);
+                DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("PoliticalNetworkingDoneF");
             }
-            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("PoliticalNetworkingBtn", withNewline: true);
+            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("PoliticalNetworkingBtn");
             AutresPersosPanel.panel.InstantiateActions(pj);
         }
         NavigationManager.manager.pjswitch.RefreshList();
@@ -700,15 +700,15 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 
             if (doitBien == true)
             {
-                DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("ParadinginstyleDone", withNewline: true).Replace("[joueur]", I18n.DisplayText(pj.nom, withNewline: true));
-                DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("ParadinginstyleBtn", withNewline: true);
+                DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("ParadinginstyleDone").Replace("[joueur]", I18n.DisplayText(pj.nom));
+                DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("ParadinginstyleBtn");
             }
             else
             {
                 // The failure path replaces the background set just above.
                 DialoguesManager.manager.ImageFond.sprite = DialoguesManager.manager.Executions;
-                DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("ParadinginstyleDoneEchec", withNewline: true).Replace("[joueur]", I18n.DisplayText(pj.nom, withNewline: true));
-                DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("ParadinginstyleBtnB", withNewline: true);
+                DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("ParadinginstyleDoneEchec").Replace("[joueur]", I18n.DisplayText(pj.nom));
+                DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("ParadinginstyleBtnB");
             }
 
             AutresPersosPanel.panel.InstantiateActions(pj);
@@ -722,7 +722,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
     public string DieOfIllness(PnjManager pj,  bool dialogue = true)
     {
         string result = "";
-        string spoofing = I18n.DisplayText("DieOfIllnessPrimarycause", withNewline: true).Replace("[joueur]", I18n.DisplayText(pj.nom, withNewline: true));
+        string spoofing = I18n.DisplayText("DieOfIllnessPrimarycause").Replace("[joueur]", I18n.DisplayText(pj.nom));
         pj.ResolveCharactersDeadth(spoofing, true);
 
         if (dialogue)
@@ -733,8 +733,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             DialoguesActions.conv.ObjetChoixA.gameObject.SetActive(false);
             DialoguesActions.conv.ObjetChoixB.gameObject.SetActive(true);
             DialoguesActions.conv.ObjetChoixC.gameObject.SetActive(false);
-            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("DieOfIllnessDone", withNewline: true).Replace("[joueur]", I18n.DisplayText(pj.nom, withNewline: true));
-            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("DieOfIllnessDoneBtn", withNewline: true);
+            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("DieOfIllnessDone").Replace("[joueur]", I18n.DisplayText(pj.nom));
+            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("DieOfIllnessDoneBtn");
              // Navigates back before the player portrait is refreshed below, so the later block
              // updates the screen that is shown next.
              NavigationManager.manager.NavigateBack();
@@ -756,7 +756,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         {
 
             DialoguesManager.manager.ImageJoueur.sprite = pj.portraitdialogue;
-            DialoguesManager.manager.NomJoueur.text = I18n.DisplayText(pj.nom, withNewline: true);
+            DialoguesManager.manager.NomJoueur.text = I18n.DisplayText(pj.nom);
             DialoguesManager.manager.PersoTooltip.SetInterlocuteurTooltip(pj.nom, pj.biographie);
         }
         return result;
@@ -766,7 +766,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
     {
         string result = "";
         // The same text key serves as both the death cause and the dialogue body.
-        string spoofing = I18n.DisplayText("LeaveThatPainfulLifeDone", withNewline: true).Replace("[joueur]", I18n.DisplayText(pj.nom, withNewline: true));
+        string spoofing = I18n.DisplayText("LeaveThatPainfulLifeDone").Replace("[joueur]", I18n.DisplayText(pj.nom));
         pj.ResolveCharactersDeadth(spoofing, true);
         if (dialogue)
         {
@@ -776,8 +776,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             DialoguesActions.conv.ObjetChoixA.gameObject.SetActive(false);
             DialoguesActions.conv.ObjetChoixB.gameObject.SetActive(true);
             DialoguesActions.conv.ObjetChoixC.gameObject.SetActive(false);
-            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("LeaveThatPainfulLifeDone", withNewline: true).Replace("[joueur]", I18n.DisplayText(pj.nom, withNewline: true));
-            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("LeaveThatPainfulLifeBtn", withNewline: true);
+            DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("LeaveThatPainfulLifeDone").Replace("[joueur]", I18n.DisplayText(pj.nom));
+            DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("LeaveThatPainfulLifeBtn");
             NavigationManager.manager.NavigateBack();
         }
         pj.SettAllResources();
@@ -792,7 +792,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         {
 
             DialoguesManager.manager.ImageJoueur.sprite = pj.portraitdialogue;
-            DialoguesManager.manager.NomJoueur.text = I18n.DisplayText(pj.nom, withNewline: true);
+            DialoguesManager.manager.NomJoueur.text = I18n.DisplayText(pj.nom);
             DialoguesManager.manager.PersoTooltip.SetInterlocuteurTooltip(pj.nom, pj.biographie);
         }
         return result;

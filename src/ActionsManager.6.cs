@@ -518,7 +518,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 			pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, new object[]{pj.Influence});
 			pj.photonView.RPC("SetArgentPJ", RpcTarget.All, new object[]{pj.Argent});
 			pj.photonView.RPC("setIdealiste", RpcTarget.All, new object[]{pj.idealiste});
-			pj.photonView.RPC("setJoueur", RpcTarget.All, new object[]{pj.joueur});
+			pj.photonView.RPC("SetJoueur", RpcTarget.All, new object[]{pj.joueur});
 			pj.photonView.RPC("setFlamboyant", RpcTarget.All, new object[]{pj.flamboyant});
 			pj.photonView.RPC("setFade", RpcTarget.All, new object[]{pj.fade});
 			pj.photonView.RPC("setFourbe", RpcTarget.All, new object[]{pj.fourbe});

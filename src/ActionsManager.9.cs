@@ -11,17 +11,6 @@ using Photon.Pun;
  
  public partial class ActionsManager : MonoBehaviourPunCallbacks
  {
-     /// <summary>
-     /// Single shared instance other scripts reach through; the methods below use instance state
-     /// (associationpanel, photonView), so it must point at the live scene object.
-     /// </summary>
-     public static ActionsManager manager;
- 
-     /// <summary>
-     /// Refreshed at the end of every action only when dialogue is true; calls with dialogue false
-     /// (the AI path) never touch it.
-     /// </summary>
-     public PanelAssociationManager associationpanel;
  
      /// <summary>
      /// Sends a delegate to the provisional municipal government on behalf of pj's faction. With
@@ -520,7 +509,7 @@ using Photon.Pun;
          if (PhotonNetwork.IsConnected)
          {
              pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
-             pj.photonView.RPC("SetAntiCommuniste", RpcTarget.All, pj.nom, pj.AntiCommuniste);
+             pj.photonView.RPC("SetAntiCommuniste", RpcTarget.All, pj.AntiCommuniste);
              photonView.RPC("WesternHillsImplied", RpcTarget.All);
              association.photonView.RPC("SetMinorReport", RpcTarget.Others, rapport);
              association.photonView.RPC("SetRelationsPJ", RpcTarget.All, pj.nom, association.RelationsInfluenceurs[pj]);

@@ -655,9 +655,9 @@ public class ArmyDetailPanel : MonoBehaviour
         if (PhotonNetwork.IsConnected)
         {
             armypanel.Activeunit.photonView.RPC("SetGuns", RpcTarget.All, armypanel.Activeunit.guns);
-            armypanel.Activeunit.photonView.RPC("SetArtillerie", RpcTarget.All, armypanel.Activeunit.artillerie);
+            armypanel.Activeunit.photonView.RPC("SetArtillery", RpcTarget.All, armypanel.Activeunit.artillerie);
             armypanel.Activeunit.photonView.RPC("SetMitrailleuses", RpcTarget.All, armypanel.Activeunit.mitrailleuses);
-            armypanel.Activeunit.photonView.RPC("SetAutomitrailleuse", RpcTarget.All, armypanel.Activeunit.automitrailleuse);
+            armypanel.Activeunit.photonView.RPC("SetAutomistrailleuse", RpcTarget.All, armypanel.Activeunit.automitrailleuse);
         }
         armypanel.RefreshDetails(armypanel.Activeunit);
     }

@@ -31,7 +31,7 @@ public class BoutonMenu : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
+        menu = this;
         
     }
 

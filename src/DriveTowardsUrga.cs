@@ -18,7 +18,7 @@ public class DriveTowardsUrga : MonoBehaviour
     {
         List<UniteCombattante> listearmees = pj.GetListArmies();
 
-        ProvinceSpots localisation = pj.Localisation;
+        Province localisation = pj.Localisation;
 
         UniteCombattante arusherln = ai.PickArmyInList(listearmees);
 

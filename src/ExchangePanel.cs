@@ -358,9 +358,9 @@ public class ExchangePanel : MonoBehaviour
             // get the new totals.
             if(PhotonNetwork.IsConnected && trade.perso != null)
             {
-                trade.perso.photonView.RPC("SetInfluence", RpcTarget.Others, trade.perso.Influence);
-                trade.perso.photonView.RPC("SetArgent", RpcTarget.Others, trade.perso.Argent);
-                trade.perso.photonView.RPC("SetPartisans", RpcTarget.Others, trade.perso.Partisans);
+                trade.perso.photonView.RPC("SetInfluencePJ", RpcTarget.Others, trade.perso.Influence);
+                trade.perso.photonView.RPC("SetArgentPJ", RpcTarget.Others, trade.perso.Argent);
+                trade.perso.photonView.RPC("SetPartisansPJ", RpcTarget.Others, trade.perso.Partisans);
             }
             
         }

@@ -1156,8 +1156,8 @@ public partial class GameSetUp : MonoBehaviourPunCallbacks
         navigation.CarteChine.SetActive(true);
         navigation.CarteChine.transform.localScale = navigation.ChinaSize;
         navigation.SetCartes();
-        // forcer: true makes it check for a new dialogue straight away, so the opening dialogue
+        // It checks for a new dialogue straight away, so the opening dialogue
         // queued above can start without waiting for a later turn.
-        DialoguesManager.manager.verifierSiNouveauDialogue(forcer: true);
+        DialoguesManager.manager.verifierSiNouveauDialogue(true);
     }
 }

@@ -995,8 +995,8 @@ public partial class GameSetUp : MonoBehaviourPunCallbacks
 		{
 			// Dialogues are only queued here. They are picked up by verifierSiNouveauDialogue at
 			// the end of the method, which is why that call has to stay last.
-			this.DialoguesManager.manager.ListDialogues.Add("QuQiubaiZhouEnlaiNanchangOpening");
-			this.DialoguesManager.manager.ListDialogues.Add("ZhouEnlaiHeLongHunanAlternative");
+			DialoguesManager.manager.ListDialogues.Add("QuQiubaiZhouEnlaiNanchangOpening");
+			DialoguesManager.manager.ListDialogues.Add("ZhouEnlaiHeLongHunanAlternative");
 			this.ContextImage.sprite = this.Fighting;
 			this.ContextPanel.SetActive(true);
 			this.ContextTitre.text = I18n.DisplayText("Context1927RedBases_Title", true);
@@ -1017,7 +1017,7 @@ public partial class GameSetUp : MonoBehaviourPunCallbacks
 			bool flag14 = this.pj == "Mao1927";
 			if (flag14)
 			{
-				this.DialoguesManager.manager.ListDialogues.Add("MaoPengGondaHarvestUprising");
+				DialoguesManager.manager.ListDialogues.Add("MaoPengGondaHarvestUprising");
 				this.ContextImage.sprite = this.ProvincePicture;
 				this.ContextPanel.SetActive(true);
 				this.ContextTitre.text = I18n.DisplayText("Context1927RedBases_Title", true);
@@ -1029,7 +1029,7 @@ public partial class GameSetUp : MonoBehaviourPunCallbacks
 				bool flag15 = this.pj == "CCPGuangdong1927";
 				if (flag15)
 				{
-					this.DialoguesManager.manager.ListDialogues.Add("ZhangTailei1927Ouverture");
+					DialoguesManager.manager.ListDialogues.Add("ZhangTailei1927Ouverture");
 					this.ContextImage.sprite = this.ProvincePicture;
 					this.ContextPanel.SetActive(true);
 					this.ContextTitre.text = I18n.DisplayText("Context1927RedBases_Title", true);
@@ -1189,7 +1189,7 @@ public partial class GameSetUp : MonoBehaviourPunCallbacks
 																	bool flag30 = this.pj == "Anguojun1927";
 																	if (flag30)
 																	{
-																		this.DialoguesManager.manager.ListDialogues.Add("FengtianMonetaryCrisis");
+																		DialoguesManager.manager.ListDialogues.Add("FengtianMonetaryCrisis");
 																		this.ContextImage.sprite = this.Fighting;
 																		this.ContextPanel.SetActive(true);
 																		this.ContextTitre.text = I18n.DisplayText("Context1927RedBases_Title", true);
@@ -1460,6 +1460,6 @@ public partial class GameSetUp : MonoBehaviourPunCallbacks
 		this.navigation.SetCartes();
 		// Passing true asks the manager to check the dialogue list now. That list includes any
 		// entries added by the pj branch above.
-		this.DialoguesManager.manager.verifierSiNouveauDialogue(true);
+		DialoguesManager.manager.verifierSiNouveauDialogue(true);
 	}
 }

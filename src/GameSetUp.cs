@@ -120,18 +120,6 @@ public partial class GameSetUp : MonoBehaviourPunCallbacks
     public GameObject TopMenuDiplo;
     public Blink Guangxiblink;
 
-    [Header("Variables d'Aide, Tutos et Designer's Notes")]
-    [Space (10)]
-    public bool headOnTips;
-
-    //FOR AI
-    [Header("Liste of factions managed by Humans")]
-    [Space (10)]
-    public List<FactionManager> PlayedFactions;
-    public List<string> PlayedSubFactions;
-    [Space (10)]
-    public bool BribeCharactersEnabled;
-    public bool AssassinateCharactersEnabled;
 
     // Start is called before the first frame update
     void Start()

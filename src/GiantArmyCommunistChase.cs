@@ -10,6 +10,7 @@ public class GiantArmyCommunistChase : MonoBehaviour
 {
     #region Declarations
     public AIManager ai;
+    public GiantArmySurvivalAI GiantArmySurvivalAI_AI;
 
     [Space(5)]
     public FactionManager Bandits, Communists;
@@ -34,7 +35,7 @@ public class GiantArmyCommunistChase : MonoBehaviour
         // skip everything below.
         if (GameSetUp.setup.Turn % 3 == 0)
         {
-            ai.GiantArmySurvivalAI_AI.Resolve(pj);
+            GiantArmySurvivalAI_AI.Resolve(pj);
         }
 
         else

@@ -251,7 +251,7 @@ public class GovPostManagement : MonoBehaviour, IPointerExitHandler, IPointerEnt
             if (PhotonNetwork.IsConnected)
             {
                 pj.photonView.RPC("RemoveJob", RpcTarget.All, post);
-                GameSetUp.setup.PJ.photonView.RPC("SetInfluencePJ", RpcTarget.All, GameSetUp.setup.PJ.Energie);
+                GameSetUp.setup.PJ.photonView.RPC("SetInfluencePJ", RpcTarget.All, GameSetUp.setup.PJ.Influence);
             }
 
             // Redraw after the change, so the slot shows vacant and the government chart

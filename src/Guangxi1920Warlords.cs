@@ -24,7 +24,7 @@ public class Guangxi1920Warlords : MonoBehaviour
     public void Resolve(PnjManager pj)
     {
         List<UniteCombattante> listeUnites = pj.GetListArmies();
-        ProvinceSpots thisturnspot = pj.Localisation;
+        Province thisturnspot = pj.Localisation;
         // Units are sorted by a random roll plus loyalty plus artillery. That favours strong,
         // loyal units while keeping some variety.
         listeUnites = listeUnites.OrderByDescending(item => Random.Range(0, 100) + item.loyaute + item.artillerie).ToList();

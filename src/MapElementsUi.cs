@@ -51,7 +51,7 @@ public class MapElementsUi : MonoBehaviour
 			infobulle.GetComponent<PositionInfobulle>().posInfoBulle.position = new Vector2(Input.mousePosition.x + ajustInfobulleX, Input.mousePosition.y + ajustInfobulleY);
 			if (getTextFromDictionary)
 			{
-				TexteInfo.text = I18n.DisplayText(texteInfobulle, ShearchInTraductionKeyList: true);
+				TexteInfo.text = I18n.DisplayText(texteInfobulle);
 			}
 			else
 			{

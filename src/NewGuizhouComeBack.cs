@@ -29,7 +29,7 @@ public class NewGuizhouComeBack : MonoBehaviour
     {
         List<UniteCombattante> listeUnites = pj.GetListArmies();
 
-        Localization localization = pj.Localisation;
+        Province localization = pj.Localisation;
 
         // Sort key mixes a random 0-99 roll with loyalty and artillery, so order changes from turn
         // to turn. Loyal, well-armed units still tend to come first. Both the reclaim loop and the

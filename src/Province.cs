@@ -1186,6 +1186,7 @@ public class Province : MonoBehaviourPunCallbacks
     /// This pushes the local values of all eighteen relations to the other players. It must run
     /// after any local change, since the Set RPCs replace values instead of adding to them.
     /// </summary>
+    [PunRPC]
     public void SendGlobalRelationsUpdateRPC()
     {
         photonView.RPC("SetRelPaysansKMT", RpcTarget.Others, rel_kmt_peasants);

@@ -7,87 +7,11 @@ using UnityEngine.UI;
 /// Per-district screen controller. Every method reads activeDistrict or an explicit district
 /// argument, so activeDistrict must be set before any button handler that uses it runs.
 /// </summary>
-public class ProvinceDistrictManager : MonoBehaviour
+public partial class ProvinceDistrictManager : MonoBehaviour
 {
-    public ProvinceSpots activeDistrict;
-
-    [Header("Gestion des panels")]
-    public ArmyPanel armypanel;
-    public GameObject HeadOnTipPanel;
-
-    [Space(5f)]
-    public GameObject PanelRessources;
-    public TextMeshProUGUI txtDetailedRessourcestitle;
-    public TextMeshProUGUI txtDetailedRessourcescontent;
-
-    [Space(5f)]
-    public GameObject PanelPolicies;
-    public TextMeshProUGUI txtDetailedPoliciestitle;
-    public TextMeshProUGUI txtDetailedPoliciescontent;
-
     //Gestion des boutons et de leur positionnement/apparition/disparition et action
     [HideInInspector]
     private int nbreBtns = 0;
-    public GameObject infobulle;
-    public TextMeshProUGUI infobulleDescription;
-
-    [Header("Actions & Prefabs")]
-    [Space(10f)]
-    public float posX;
-    public float posY;
-
-    public GameObject ConsumerCooperative;
-
-    public GameObject AbolishBeg;
-
-    public GameObject RevenueInvestigationOffice;
-
-    public GameObject OpiumSuppressionOffice;
-
-    public string CurrentActionType;
-
-    public GameObject PanelReports;
-    public string FullReport;
-    public GameObject DefileTextArrows;
-    public TextMeshProUGUI txtRapports;
-
-    [Header("Communist Activism")]
-    [Space(10f)]
-    public GameObject CommunistPanel;
-
-    [Space(5f)]
-    public FactionManager Communists;
-    [Space(5f)]
-    public TextMeshProUGUI txtTitleCCPActivism;
-    public TextMeshProUGUI txtTitleCCPActivismRelations;
-
-    [Space(5f)]
-    public TextMeshProUGUI txtCCP_RelationsWorkers;
-    public TextMeshProUGUI txtCCP_RelationsPeasants;
-    public TextMeshProUGUI txtCCP_RelationsGentry;
-    public TextMeshProUGUI txtCCP_RelationsMerchants;
-    public TextMeshProUGUI txtCCP_RelationsStudents;
-
-    [Space(5f)]
-    public GameObject iconRepression;
-
-    [Space(5f)]
-    public GameObject iconStrikeCommitteeBranch;
-    public GameObject iconPeasantAssociation;
-    public GameObject iconPeasantClinique;
-    public GameObject iconConciliatoryboard;
-    public GameObject iconRuralSchool;
-    public GameObject iconPartyCell;
-    public GameObject iconWorkersSchool;
-    public GameObject iconUnion;
-    public GameObject iconSecretSocietyOath;
-    public GameObject iconPickets;
-    public GameObject iconStrike;
-    public GameObject iconConsumerCooperative;
-    public GameObject iconNorthernExpedition;
-    public GameObject iconPeasantDefenseCorps;
-    public GameObject iconLandlordsPunished;
-    public GameObject iconSoviet;
 
     /// <summary>
     /// Method that creates the Policies List & Completed List

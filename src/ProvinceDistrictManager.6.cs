@@ -44,7 +44,7 @@ public partial class ProvinceDistrictManager : MonoBehaviour
 				// The pattern repeated below is: the gating condition decides whether the action
 				// is listed at all, and testInteractable decides which list it goes in. An action
 				// whose condition fails appears in neither list.
-				if (activeDistrict.progression_AbolishBeg <= 0 && AbolishBeg.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict:true))
+				if (activeDistrict.progression_AbolishBeg <= 0 && AbolishBeg.GetComponent<ActionBtn>().testInteractable())
                 {
                     listeactions.Add(AbolishBeg);
 
@@ -52,7 +52,7 @@ public partial class ProvinceDistrictManager : MonoBehaviour
                     HideSlotActions(QuickActionsSlot6);
                     AbolishBegQuick.gameObject.SetActive(true);
                 }
-                else if (activeDistrict.progression_AbolishBeg <= 0 && AbolishBeg.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.progression_AbolishBeg <= 0 && AbolishBeg.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     listeactionsdisabled.Add(AbolishBeg);
                 }
@@ -63,11 +63,11 @@ public partial class ProvinceDistrictManager : MonoBehaviour
 				{
 					if (activeDistrict.Hui || activeDistrict.ethnie == "Khazak" || activeDistrict.ethnie == "ouighour")
 					{
-						if (PromoteIkhwan.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+						if (PromoteIkhwan.GetComponent<ActionBtn>().testInteractable())
 						{
 							listeactions.Add(PromoteIkhwan);
 						}
-						else if (PromoteIkhwan.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+						else if (PromoteIkhwan.GetComponent<ActionBtn>().testInteractable() == false)
 						{
 							listeactionsdisabled.Add(PromoteIkhwan);
 						}
@@ -77,11 +77,11 @@ public partial class ProvinceDistrictManager : MonoBehaviour
 				// The Golog and Tibet factions never see temple demolition in a Khanate.
 				if (GameSetUp.setup.PJ.faction != SetUpAssociations.setup.FactionGolog && GameSetUp.setup.PJ.faction != SetUpAssociations.setup.FactionTibet)
 				{
-					if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+					if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable())
 					{
 						listeactions.Add(TornDownBuddistTemple);
 					}
-					else if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+					else if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable() == false)
 					{
 						listeactionsdisabled.Add(TornDownBuddistTemple);
 					}
@@ -90,46 +90,46 @@ public partial class ProvinceDistrictManager : MonoBehaviour
                 
 
 				// Refugee recruitment needs at least one refugee in the district.
-				if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+				if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable())
 				{
 					listeactions.Add(RecruitRefugeeHenchmen);
 				}
-				else if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+				else if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable() == false)
 				{
 					listeactionsdisabled.Add(RecruitRefugeeHenchmen);
 				}
 			}
 			else if (activeDistrict.MongolBanner)
 			{
-				if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+				if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable())
 				{
 					listeactions.Add(TornDownBuddistTemple);
 				}
-				else if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+				else if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable() == false)
 				{
 					listeactionsdisabled.Add(TornDownBuddistTemple);
 				}
 				
 				// Wooing lamas is gated on the temples still standing, the same flag as
 				// demolition.
-				if (activeDistrict.tornedDownBuddistTemples == false && WooLamas.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+				if (activeDistrict.tornedDownBuddistTemples == false && WooLamas.GetComponent<ActionBtn>().testInteractable())
 				{
 					listeactions.Add(WooLamas);
 
                     HideSlotActions(QuickActionsSlot3);
                     WooLamasQuick.gameObject.SetActive(true);
                 }
-                else if (activeDistrict.tornedDownBuddistTemples == false && WooLamas.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.tornedDownBuddistTemples == false && WooLamas.GetComponent<ActionBtn>().testInteractable() == false)
 				{
 					listeactionsdisabled.Add(WooLamas);
 				}
 				
 
-				if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+				if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable())
 				{
 					listeactions.Add(RecruitRefugeeHenchmen);
 				}
-				else if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+				else if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable() == false)
 				{
 					listeactionsdisabled.Add(RecruitRefugeeHenchmen);
 				}
@@ -139,24 +139,24 @@ public partial class ProvinceDistrictManager : MonoBehaviour
 				// In the highlands the faction exclusion is part of both conditions. The Gologs
 				// flag is checked here, while the Khanate branch compares against the Golog
 				// faction object.
-				if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) && GameSetUp.setup.PJ.faction.Gologs == false && GameSetUp.setup.PJ.faction != SetUpAssociations.setup.FactionTibet)
+				if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable() && GameSetUp.setup.PJ.faction.Gologs == false && GameSetUp.setup.PJ.faction != SetUpAssociations.setup.FactionTibet)
 				{
 					listeactions.Add(TornDownBuddistTemple);
 				}
-				else if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false && GameSetUp.setup.PJ.faction.Gologs == false && GameSetUp.setup.PJ.faction != SetUpAssociations.setup.FactionTibet)
+				else if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable() == false && GameSetUp.setup.PJ.faction.Gologs == false && GameSetUp.setup.PJ.faction != SetUpAssociations.setup.FactionTibet)
 				{
 					listeactionsdisabled.Add(TornDownBuddistTemple);
 				}
 
 				// Requires at least 6 monks, since the test is strictly greater than 5.
-				if (activeDistrict.TibetanMonks > 5 && ArbitrateMonasteryConflicts.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+				if (activeDistrict.TibetanMonks > 5 && ArbitrateMonasteryConflicts.GetComponent<ActionBtn>().testInteractable())
 				{
 					listeactions.Add(ArbitrateMonasteryConflicts);
 
                     HideSlotActions(QuickActionsSlot2);
                     ArbitrateMonasteryConflictsQuick.gameObject.SetActive(true);
                 }
-                else if (activeDistrict.TibetanMonks > 5 && ArbitrateMonasteryConflicts.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.TibetanMonks > 5 && ArbitrateMonasteryConflicts.GetComponent<ActionBtn>().testInteractable() == false)
 				{
 					listeactionsdisabled.Add(ArbitrateMonasteryConflicts);
 				}
@@ -170,11 +170,11 @@ public partial class ProvinceDistrictManager : MonoBehaviour
                 // post. Mystical rebel and White Russian factions are excluded.
                 if (GameSetUp.setup.PJ.faction.mysticalRebelsFaction == false && GameSetUp.setup.PJ.faction.recruitWhiteRussians == false && activeDistrict.CapitaleProvince && activeDistrict.province.owner == GameSetUp.setup.PJ.faction && GameSetUp.setup.PJ.TestSiJob(activeDistrict.province.postegouverneur) == false)
                 {
-                    if (ReclaimGovernorship.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                    if (ReclaimGovernorship.GetComponent<ActionBtn>().testInteractable())
                     {
                         listeactions.Add(ReclaimGovernorship);
                     }
-                    else if (ReclaimGovernorship.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                    else if (ReclaimGovernorship.GetComponent<ActionBtn>().testInteractable() == false)
                     {
                         listeactionsdisabled.Add(ReclaimGovernorship);
                     }
@@ -188,22 +188,22 @@ public partial class ProvinceDistrictManager : MonoBehaviour
 					// test checks the current cost.
 					LocalPoliticalTakeOver.GetComponent<ActionBtn>().coutInfluence = 10 + (activeDistrict.revenusTaxesCommerce);
 					LocalPoliticalTakeOver.GetComponent<ActionBtn>().txtscoreInfluence.text = LocalPoliticalTakeOver.GetComponent<ActionBtn>().coutInfluence.ToString();
-					if (LocalPoliticalTakeOver.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+					if (LocalPoliticalTakeOver.GetComponent<ActionBtn>().testInteractable())
 					{
 						listeactions.Add(LocalPoliticalTakeOver);
 					}
-					else if (LocalPoliticalTakeOver.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+					else if (LocalPoliticalTakeOver.GetComponent<ActionBtn>().testInteractable() == false)
 					{
 						listeactionsdisabled.Add(LocalPoliticalTakeOver);
 					}
 				}
 
 
-				if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+				if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable())
 				{
 					listeactions.Add(RecruitRefugeeHenchmen);
 				}
-				else if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+				else if (activeDistrict.Refugees > 0 && RecruitRefugeeHenchmen.GetComponent<ActionBtn>().testInteractable() == false)
 				{
 					listeactionsdisabled.Add(RecruitRefugeeHenchmen);
 				}
@@ -212,11 +212,11 @@ public partial class ProvinceDistrictManager : MonoBehaviour
 				{
 					if (activeDistrict.Hui || activeDistrict.ethnie == "Khazak" || activeDistrict.ethnie == "ouighour")
 					{
-						if (PromoteIkhwan.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+						if (PromoteIkhwan.GetComponent<ActionBtn>().testInteractable())
 						{
 							listeactions.Add(PromoteIkhwan);
 						}
-						else if (PromoteIkhwan.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+						else if (PromoteIkhwan.GetComponent<ActionBtn>().testInteractable() == false)
 						{
 							listeactionsdisabled.Add(PromoteIkhwan);
 						}
@@ -225,41 +225,41 @@ public partial class ProvinceDistrictManager : MonoBehaviour
 
 				// The same monk threshold as in the highlands branch, and it uses the same slot 2
 				// shortcut.
-				if (activeDistrict.TibetanMonks > 5 && ArbitrateMonasteryConflicts.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+				if (activeDistrict.TibetanMonks > 5 && ArbitrateMonasteryConflicts.GetComponent<ActionBtn>().testInteractable())
 				{
 					listeactions.Add(ArbitrateMonasteryConflicts);
 
                     HideSlotActions(QuickActionsSlot2);
                     ArbitrateMonasteryConflictsQuick.gameObject.SetActive(true);
                 }
-                else if (activeDistrict.TibetanMonks > 5 && ArbitrateMonasteryConflicts.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.TibetanMonks > 5 && ArbitrateMonasteryConflicts.GetComponent<ActionBtn>().testInteractable() == false)
 				{
 					listeactionsdisabled.Add(ArbitrateMonasteryConflicts);
 				}
 
 				// Requires the faction to allow self-autonomy and the district not to already
 				// govern itself.
-				if (activeDistrict.selfgovernment == false && GameSetUp.setup.PJ.faction.selfautonomy && SelfGovernment.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+				if (activeDistrict.selfgovernment == false && GameSetUp.setup.PJ.faction.selfautonomy && SelfGovernment.GetComponent<ActionBtn>().testInteractable())
 				{
 					listeactions.Add(SelfGovernment);
 				}
-                else if (activeDistrict.selfgovernment == false && GameSetUp.setup.PJ.faction.selfautonomy && SelfGovernment.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.selfgovernment == false && GameSetUp.setup.PJ.faction.selfautonomy && SelfGovernment.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     listeactionsdisabled.Add(SelfGovernment);
                 }
 
                 // Progression 0 means not started. Once begun, the campaign is no longer listed
                 // here.
-                if (activeDistrict.progression_ReviveConfuceanLegacy == 0 && ReviveConfucianLegacy.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                if (activeDistrict.progression_ReviveConfuceanLegacy == 0 && ReviveConfucianLegacy.GetComponent<ActionBtn>().testInteractable())
                 {
                     listeactions.Add(ReviveConfucianLegacy);
                 }
-                else if (activeDistrict.progression_ReviveConfuceanLegacy == 0 && ReviveConfucianLegacy.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.progression_ReviveConfuceanLegacy == 0 && ReviveConfucianLegacy.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     listeactionsdisabled.Add(ReviveConfucianLegacy);
                 }
 
-                if (activeDistrict.progression_CampagneAncienneCoutumes == 0 && CampagneAnciennesCoutumes.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                if (activeDistrict.progression_CampagneAncienneCoutumes == 0 && CampagneAnciennesCoutumes.GetComponent<ActionBtn>().testInteractable())
                 {
                     listeactions.Add(CampagneAnciennesCoutumes);
 
@@ -269,33 +269,33 @@ public partial class ProvinceDistrictManager : MonoBehaviour
                     HideSlotActions(QuickActionsSlot4);
                     CampagneAnciennesCoutumesQuick.gameObject.SetActive(true);
                 }
-                else if (activeDistrict.progression_CampagneAncienneCoutumes == 0 && CampagneAnciennesCoutumes.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.progression_CampagneAncienneCoutumes == 0 && CampagneAnciennesCoutumes.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     listeactionsdisabled.Add(CampagneAnciennesCoutumes);
                 }
 
-                if (activeDistrict.progression_PrimarySchooling == 0 && PrimarySchooling.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                if (activeDistrict.progression_PrimarySchooling == 0 && PrimarySchooling.GetComponent<ActionBtn>().testInteractable())
                 {
                     listeactions.Add(PrimarySchooling);
 
                     HideSlotActions(QuickActionsSlot4);
                     PrimarySchoolingQuick.gameObject.SetActive(true);
                 }
-                else if (activeDistrict.progression_PrimarySchooling == 0 && PrimarySchooling.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.progression_PrimarySchooling == 0 && PrimarySchooling.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     listeactionsdisabled.Add(PrimarySchooling);
                 }
 
                 // Secondary schooling unlocks only after primary schooling reaches 100 and before
                 // secondary has started.
-                if (activeDistrict.progression_PrimarySchooling >= 100 && activeDistrict.progression_SecondarySchooling == 0 && SecundarySchooling.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                if (activeDistrict.progression_PrimarySchooling >= 100 && activeDistrict.progression_SecondarySchooling == 0 && SecundarySchooling.GetComponent<ActionBtn>().testInteractable())
                 {
                     listeactions.Add(SecundarySchooling);
 
                     HideSlotActions(QuickActionsSlot4);
                     SecundarySchoolingQuick.gameObject.SetActive(true);
                 }
-                else if (activeDistrict.progression_PrimarySchooling >= 100 && activeDistrict.progression_SecondarySchooling == 0 && SecundarySchooling.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.progression_PrimarySchooling >= 100 && activeDistrict.progression_SecondarySchooling == 0 && SecundarySchooling.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     listeactionsdisabled.Add(SecundarySchooling);
                 }
@@ -304,11 +304,11 @@ public partial class ProvinceDistrictManager : MonoBehaviour
                 // demolish temples in ordinary districts.
                 if (GameSetUp.setup.PJ.faction.Gologs == false)
                 {
-                    if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                    if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable())
                     {
                         listeactions.Add(TornDownBuddistTemple);
                     }
-                    else if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                    else if (activeDistrict.tornedDownBuddistTemples == false && TornDownBuddistTemple.GetComponent<ActionBtn>().testInteractable() == false)
                     {
                         listeactionsdisabled.Add(TornDownBuddistTemple);
                     }
@@ -316,45 +316,45 @@ public partial class ProvinceDistrictManager : MonoBehaviour
 
                 // Girls' vocational schools open once either the old customs campaign or primary
                 // schooling is complete.
-                if ((activeDistrict.progression_CampagneAncienneCoutumes >= 100 || activeDistrict.progression_PrimarySchooling >= 100) && activeDistrict.progression_ScolariserFemmes1 <= 0 && GirlsVocationalSchools.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                if ((activeDistrict.progression_CampagneAncienneCoutumes >= 100 || activeDistrict.progression_PrimarySchooling >= 100) && activeDistrict.progression_ScolariserFemmes1 <= 0 && GirlsVocationalSchools.GetComponent<ActionBtn>().testInteractable())
                 {
                     listeactions.Add(GirlsVocationalSchools);
 
                     HideSlotActions(QuickActionsSlot4);
                     GirlsVocationalSchoolsQuick.gameObject.SetActive(true);
                 }
-                else if ((activeDistrict.progression_CampagneAncienneCoutumes >= 100 || activeDistrict.progression_PrimarySchooling >= 100) && activeDistrict.progression_ScolariserFemmes1 <= 0 && GirlsVocationalSchools.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if ((activeDistrict.progression_CampagneAncienneCoutumes >= 100 || activeDistrict.progression_PrimarySchooling >= 100) && activeDistrict.progression_ScolariserFemmes1 <= 0 && GirlsVocationalSchools.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     listeactionsdisabled.Add(GirlsVocationalSchools);
                 }
 
                 // The virtue campaign opens once either the Confucian revival or the old customs
                 // campaign is complete.
-                if ((activeDistrict.progression_ReviveConfuceanLegacy >= 100 || activeDistrict.progression_CampagneAncienneCoutumes >= 100) && activeDistrict.progression_CampagneVertu <= 0 && CampaignVirtueHarmony.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                if ((activeDistrict.progression_ReviveConfuceanLegacy >= 100 || activeDistrict.progression_CampagneAncienneCoutumes >= 100) && activeDistrict.progression_CampagneVertu <= 0 && CampaignVirtueHarmony.GetComponent<ActionBtn>().testInteractable())
                 {
                     listeactions.Add(CampaignVirtueHarmony);
                 }
-                else if ((activeDistrict.progression_ReviveConfuceanLegacy >= 100 || activeDistrict.progression_CampagneAncienneCoutumes >= 100) && activeDistrict.progression_CampagneVertu <= 0 && CampaignVirtueHarmony.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if ((activeDistrict.progression_ReviveConfuceanLegacy >= 100 || activeDistrict.progression_CampagneAncienneCoutumes >= 100) && activeDistrict.progression_CampagneVertu <= 0 && CampaignVirtueHarmony.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     listeactionsdisabled.Add(CampaignVirtueHarmony);
                 }
 
                 // The fight against opium needs a finished virtue campaign and an active opium
                 // plague.
-                if (activeDistrict.progression_CampagneVertu >= 100 && activeDistrict.OpiumPlague && activeDistrict.progression_LutteConsommationOpium == 0 && LutteconsommationOpium.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                if (activeDistrict.progression_CampagneVertu >= 100 && activeDistrict.OpiumPlague && activeDistrict.progression_LutteConsommationOpium == 0 && LutteconsommationOpium.GetComponent<ActionBtn>().testInteractable())
                 {
                     listeactions.Add(LutteconsommationOpium);
                 }
-                else if (activeDistrict.progression_CampagneVertu >= 100 && activeDistrict.OpiumPlague && activeDistrict.progression_LutteConsommationOpium == 0 && LutteconsommationOpium.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.progression_CampagneVertu >= 100 && activeDistrict.OpiumPlague && activeDistrict.progression_LutteConsommationOpium == 0 && LutteconsommationOpium.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     listeactionsdisabled.Add(LutteconsommationOpium);
                 }
-                else if (activeDistrict.progression_CampagneVertu >= 100 && activeDistrict.OpiumPlague && activeDistrict.progression_LutteConsommationOpium == 100 && LutteconsommationOpium.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                else if (activeDistrict.progression_CampagneVertu >= 100 && activeDistrict.OpiumPlague && activeDistrict.progression_LutteConsommationOpium == 100 && LutteconsommationOpium.GetComponent<ActionBtn>().testInteractable())
                 {
                     activeDistrict.progression_LutteConsommationOpium = 0;
                     listeactions.Add(LutteconsommationOpium);
                 }
-                else if (activeDistrict.progression_CampagneVertu >= 100 && activeDistrict.OpiumPlague && activeDistrict.progression_LutteConsommationOpium == 100 && LutteconsommationOpium.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.progression_CampagneVertu >= 100 && activeDistrict.OpiumPlague && activeDistrict.progression_LutteConsommationOpium == 100 && LutteconsommationOpium.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     activeDistrict.progression_LutteConsommationOpium = 0;
                     listeactionsdisabled.Add(LutteconsommationOpium);
@@ -362,14 +362,14 @@ public partial class ProvinceDistrictManager : MonoBehaviour
 
                 // Village assembly also targets slot 2, so it can replace the monastery
                 // arbitration shortcut.
-                if (activeDistrict.progression_AssembleesVillageoises <= 0 && VillageAssembly.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true))
+                if (activeDistrict.progression_AssembleesVillageoises <= 0 && VillageAssembly.GetComponent<ActionBtn>().testInteractable())
                 {
                     listeactions.Add(VillageAssembly);
 
                     HideSlotActions(QuickActionsSlot2);
                     VillageAssemblyQuick.gameObject.SetActive(true);
                 }
-                else if (activeDistrict.progression_AssembleesVillageoises <= 0 && VillageAssembly.GetComponent<ActionBtn>().testInteractable(isSocietyDistrict: true) == false)
+                else if (activeDistrict.progression_AssembleesVillageoises <= 0 && VillageAssembly.GetComponent<ActionBtn>().testInteractable() == false)
                 {
                     listeactionsdisabled.Add(VillageAssembly);
                 }

@@ -971,7 +971,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
                         TaxeCollector.Influence += 10;
                         if (PhotonNetwork.IsConnected)
                         {
-                            TaxeCollector.photonView.RPC("SetInfluence", RpcTarget.All, TaxeCollector.Influence);
+                            TaxeCollector.photonView.RPC("SetInfluencePJ", RpcTarget.All, TaxeCollector.Influence);
                         }
                     }
                 }

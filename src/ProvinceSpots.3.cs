@@ -493,6 +493,12 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
     }
 
     [PunRPC]
+    public void SetBonusTradeRoads(int score)
+    {
+        BonusTradeRoads = score;
+    }
+
+    [PunRPC]
     public void SetBonusChambreCommerceTrade(int score)
     {
         BonusChambreCommerceTrade = score;
@@ -1080,6 +1086,18 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
     public void Setprogression_MerchantMilitia(int score)
     {
         progression_MerchantMilitia = score;
+    }
+    
+    [PunRPC]
+    public void Setprogression_DevelopperArsenal(int score)
+    {
+        progression_DevelopperArsenal = score;
+    }
+    
+    [PunRPC]
+    public void Setprogression_FormationMagistrats(int score)
+    {
+        progression_FormationMagistrats = score;
     }
 
     /// <summary>

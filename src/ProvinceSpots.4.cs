@@ -108,6 +108,18 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
             promoteur_MerchantMilitia = GameObject.Find(nom).GetComponent<PnjManager>();
         }
     }
+    [PunRPC]
+    public void Setpromoteur_DevelopperArsenal(string nom){
+        if(nom != null && nom != "" && GameObject.Find(nom) && GameObject.Find(nom).GetComponent<PnjManager>()){
+            promoteur_DevelopperArsenal = GameObject.Find(nom).GetComponent<PnjManager>();
+        }
+    }
+    [PunRPC]
+    public void Setpromoteur_FormationMagistrats(string nom){
+        if(nom != null && nom != "" && GameObject.Find(nom) && GameObject.Find(nom).GetComponent<PnjManager>()){
+            promoteur_FormationMagistrats = GameObject.Find(nom).GetComponent<PnjManager>();
+        }
+    }
 
     
     /// <summary>
@@ -228,6 +240,18 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
     public void Setrapport_MerchantMilitia(string score){
         rapport_MerchantMilitia = score;
     }
+    [PunRPC]
+    public void Setrapport_DevelopperArsenal(string score){
+        rapport_DevelopperArsenal = score;
+    }
+    [PunRPC]
+    public void Setrapport_FormationMagistrats(string score){
+        rapport_FormationMagistrats = score;
+    }
+    [PunRPC]
+    public void Setrapport_ArmoredTrain(string score){
+        rapport_ArmoredTrain = score;
+    }
     
     /// <summary>
     /// Sends every policy's local progression value to every other client, one RPC per policy, and
@@ -243,7 +267,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
             // because the name is resolved only when the call arrives. A renamed or missing target
             // fails at runtime rather than at compile time.
             photonView.RPC("Setprogression_ReviveConfuceanLegacy", RpcTarget.Others, progression_ReviveConfuceanLegacy);
-            photonView.RPC("Setprogression_CampagneAncienneCoutumes", RpcTarget.Others, progression_CampagneAncienneCoutumes);
+            photonView.RPC("Setprogression_CampagneAnciennesCoutumes", RpcTarget.Others, progression_CampagneAncienneCoutumes);
             photonView.RPC("Setprogression_PrimarySchooling", RpcTarget.Others, progression_PrimarySchooling);
             photonView.RPC("Setprogression_SecondarySchooling", RpcTarget.Others, progression_SecondarySchooling);
             photonView.RPC("Setprogression_ScolariserFemmes1", RpcTarget.Others, progression_ScolariserFemmes1);

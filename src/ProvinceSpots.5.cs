@@ -139,7 +139,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 			progression_CampagneAncienneCoutumes = Mathf.Clamp(progression_CampagneAncienneCoutumes, 1, 100);
 			if (PhotonNetwork.IsConnected)
 			{
-				photonView.RPC("Setprogression_CampagneAncienneCoutumes", RpcTarget.Others, progression_CampagneAncienneCoutumes);
+				photonView.RPC("Setprogression_CampagneAnciennesCoutumes", RpcTarget.Others, progression_CampagneAncienneCoutumes);
 			}
 			if (progression_CampagneAncienneCoutumes >= 100)
 			{
@@ -449,7 +449,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 		    {
 		        // The influence is sent through the promoter's own photonView, because the
 		        // Influence field belongs to the promoter, not to this district.
-		        promoteur_reformePolice.photonView.RPC("SetInfluence", RpcTarget.Others, promoteur_reformePolice.Influence);
+		        promoteur_reformePolice.photonView.RPC("SetInfluencePJ", RpcTarget.Others, promoteur_reformePolice.Influence);
 		        photonView.RPC("Setprogression_reformePolice", RpcTarget.Others, progression_reformePolice);
 		    }
 		}

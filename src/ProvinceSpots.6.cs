@@ -519,7 +519,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
         if(PhotonNetwork.IsConnected == true)
 		{
             photonView.RPC("Setprogression_ReviveConfuceanLegacy", RpcTarget.Others, progression_ReviveConfuceanLegacy);
-            photonView.RPC("Setprogression_CampagneAncienneCoutumes", RpcTarget.Others, progression_CampagneAncienneCoutumes);
+            photonView.RPC("Setprogression_CampagneAnciennesCoutumes", RpcTarget.Others, progression_CampagneAncienneCoutumes);
             photonView.RPC("Setprogression_PrimarySchooling", RpcTarget.Others, progression_PrimarySchooling);
            	photonView.RPC("Setprogression_SecondarySchooling", RpcTarget.Others, progression_SecondarySchooling);
             photonView.RPC("Setprogression_ScolariserFemmes1", RpcTarget.Others, progression_ScolariserFemmes1);

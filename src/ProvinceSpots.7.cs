@@ -135,8 +135,8 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks {
         }   
         
         if (PhotonNetwork.IsConnected) {
-            photonView.RPC("Setprogression_CampagneAncienneCoutumes", RpcTarget.Others, progression_CampagneAncienneCoutumes);    
-            photonView.RPC("Setrapport_CampagneAncienneCoutumes", RpcTarget.Others, rapport_CampagneAncienneCoutumes);
+            photonView.RPC("Setprogression_CampagneAnciennesCoutumes", RpcTarget.Others, progression_CampagneAncienneCoutumes);    
+            photonView.RPC("Setrapport_CampagneAnciennesCoutumes", RpcTarget.Others, rapport_CampagneAncienneCoutumes);
             photonView.RPC("SetMajorReport", RpcTarget.Others, rapport_CampagneAncienneCoutumes);
         }
         return chances;

@@ -324,7 +324,7 @@ public partial class SaveManager : MonoBehaviour
                 data.UniteCombattante_Imams[i] = unit.Imams;
                 data.UniteCombattante_BigSwordsCorps[i] = unit.BigSwordsCorps;
                 data.UniteCombattante_Commissars[i] = unit.Commissars;
-                data.UniteCombattante_conseillerSovietique[i] = unit.DepartementPolitique;
+                data.UniteCombattante_conseillerSovietique[i] = unit.conseillerSovietique;
                 data.UniteCombattante_conseillerJaponais[i] = unit.conseillerJaponais;
                 data.UniteCombattante_conseillerAnglais[i] = unit.conseillerAnglais;
                 data.UniteCombattante_conseillerAllemand[i] = unit.conseillerAllemand;

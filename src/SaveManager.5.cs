@@ -615,7 +615,7 @@ public partial class SaveManager : MonoBehaviour
                          unite.conseillerAllemand = (bool) data.UniteCombattante_conseillerAllemand[i];
                          unite.conseillerFrancais = (bool) data.UniteCombattante_conseillerFrancais[i];
 
-                         unite.Supply = (bool) data.UniteCombattante_Supply[i];
+                         unite.Supply = data.UniteCombattante_Supply[i];
                          unite.Reserve = (bool) data.UniteCombattante_Reserve[i];
                          unite.RailDependant = (bool) data.UniteCombattante_RailDependant[i];
                          unite.Flanking = (bool) data.UniteCombattante_Flanking[i];
@@ -624,8 +624,10 @@ public partial class SaveManager : MonoBehaviour
                          unite.Stragglers = (bool) data.UniteCombattante_Stragglers[i];
                          unite.Entrenched = (bool) data.UniteCombattante_Entrenched[i];
                          unite.WeaponsHidden = (bool) data.UniteCombattante_WeaponsHidden[i];
+                         unite.OpiumAddict = (bool) data.UniteCombattante_OpiumAddict[i];
                          unite.Paid = (bool) data.UniteCombattante_Paid[i];
                          unite.Pinned = (bool) data.UniteCombattante_Pinned[i];
+                         unite.LongueMarche = (bool) data.UniteCombattante_LongueMarche[i];
 
                          unite.SpiedBy = new List<FactionManager>();
                          foreach (var sname in data.UniteCombattante_SpiedBy[i])

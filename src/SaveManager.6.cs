@@ -311,6 +311,7 @@ public partial class SaveManager : MonoBehaviour
                     pj.warlord = data.PnjManager_warlord[i];
                     pj.bandit = data.PnjManager_bandit[i];
                     pj.sovietniki = data.PnjManager_sovietniki[i];
+                    pj.ethnie = data.PnjManager_ethnie[i];
                     pj.Education = data.PnjManager_Education[i];
                     pj.MilieuSocial = data.PnjManager_MilieuSocial[i];
                     pj.Spiritualite = data.PnjManager_Spiritualite[i];
@@ -340,6 +341,7 @@ public partial class SaveManager : MonoBehaviour
                     pj.fourbe = data.PnjManager_fourbe[i];
                     pj.sangFroid = data.PnjManager_sangFroid[i];
                     pj.charismatique = data.PnjManager_charismatique[i];
+                    pj.sociable = data.PnjManager_sociable[i];
                     pj.indechiffrable = data.PnjManager_indechiffrable[i];
                     pj.maladif = data.PnjManager_maladif[i];
                     pj.maniacoDepressif = data.PnjManager_maniacoDepressif[i];

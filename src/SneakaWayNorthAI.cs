@@ -252,7 +252,7 @@ public class SneakaWayNorthAI : MonoBehaviour
                     {
                         // Hiring costs half the unit's pay; only the first affordable bandit unit
                         // is hired, then the loop stops.
-                        ActionsManager.manager.RecruitBandits(pj, item, doublons: false);
+                        ActionsManager.manager.RecruitBandits(pj, item, dialogue: false);
                         break;
                     }
                 }

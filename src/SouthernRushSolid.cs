@@ -90,7 +90,7 @@ public class SouthernRushSolid : MonoBehaviour
 
                     if (pj.Energie >= 2 && pj.Argent >= item.calculatePay() * 0.50)
                     {
-                        ActionsManager.manager.RecruitBandits(pj, item, doublons: false);
+                        ActionsManager.manager.RecruitBandits(pj, item, dialogue: false);
                         break;
                     }
                 }

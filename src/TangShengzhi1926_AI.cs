@@ -66,7 +66,7 @@ public class TangShengzhi1926_AI : MonoBehaviour
             }
         }
 
-          TabledeString NameGenerator = (pj.Localisation);
+          Province NameGenerator = (pj.Localisation);
 
         // The shuffle is weighted: a random 0 to 99 is added to loyaute plus artillerie. For
         // example, loyaute 60 and artillerie 10 gives a key of 70 to 169. ListUnits[0], used by

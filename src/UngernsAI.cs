@@ -27,7 +27,7 @@ public class UngernsAI : MonoBehaviour
     {
         List<UniteCombattante> lArmies = pj.GetListArmies();
 
-        SpotsMouvement spot = pj.Localisation;
+        Province spot = pj.Localisation;
         // Sorted by manpower, strongest first, before picking the army to steer.
         lArmies = lArmies.OrderByDescending(item => item.manpower).ToList();
         UniteCombattante unit = ai.PickArmyInList(lArmies);

@@ -1,0 +1,224 @@
+// Fills the serialized fields of a scene's components as Unity's loader does with what the inspector held
+// (shared/DESIGN.md, "The start", steps 3 and 4): "" for strings, empty lists and arrays, new [Serializable]
+// objects; a reference to a game class resolves to the scene's only instance of that class, else to the
+// object named like the field; anything else gets a blank placeholder named after the field, filled the
+// same way one level deep. Prefab fields get a placeholder carrying the component the code reads from it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Photon.Pun;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+public static class Inspector
+{
+    static readonly Assembly game = typeof(GameSetUp).Assembly;
+    // The world's own pieces: their references to one another are the world's data (left as the scene sets
+    // them), and a manager's field of one of these types that holds what is going on (State) starts empty.
+    static readonly Type[] entities = { typeof(Province), typeof(ProvinceSpots), typeof(PnjManager), typeof(FactionManager),
+        typeof(UniteCombattante), typeof(AssociationManager), typeof(GovernmentManager), typeof(Operation) };
+
+    // GameObject fields whose object the code instantiates (or asks for a component): the components it carries.
+    static readonly Dictionary<string, Type[]> carrying = new Dictionary<string, Type[]>
+    {
+        ["CharacterPoolManager.PrefabPJ"] = new[] { typeof(PnjManager) },
+        ["ArmyPanel.BtnArmee"] = new[] { typeof(Button), typeof(SetUpBtnArmee) },
+        ["ArmyPanel.Assault"] = new[] { typeof(Button), typeof(ActionBtn) },
+        ["ArmyPanel.NewOperation"] = new[] { typeof(Button), typeof(ActionBtn) },
+        ["ProvincePanelManager.ArmyPrefab"] = new[] { typeof(Button), typeof(SetUpBtnArmeeSmall) },
+        ["OperationPanelManager.ArmyPrefab"] = new[] { typeof(Button), typeof(SetUpBtnArmeeSmall) },
+        ["ProvincePanelManager.Voyager"] = new[] { typeof(Button), typeof(ActionBtn) },
+        ["AutresPersosPanel.BtnPnj"] = new[] { typeof(Button), typeof(SetUpBtnAutreJoueur) },
+        ["SwitchPJ_Hub.PrefabBtn"] = new[] { typeof(Button), typeof(SwitchPJ) },
+        ["HQpanel.prefabArmyBtn"] = new[] { typeof(Button), typeof(HQArmyBtn) },
+        ["PanelListesOrgas.BtnOrga"] = new[] { typeof(Button), typeof(SetUpAssociationListButton) },
+        ["DiplomacyTopMenu.prefabDrapeaux"] = new[] { typeof(Button), typeof(FlagBtn) },
+        ["ProvinceDistrictManager.TroupeA"] = new[] { typeof(Button) },
+        ["ProvinceDistrictManager.TroupeB"] = new[] { typeof(Button) },
+        ["PanelAssociationManager.StrikeCommittee"] = new[] { typeof(Button) },
+        ["ProvinceSpots.Battlerapport"] = new[] { typeof(BattleReportsManager) },
+        ["ArmyToken.Inspect"] = new[] { typeof(SpriteRenderer) },
+        ["MenuManager.SaveBtn"] = new[] { typeof(UI_Infobulle) },
+        ["MenuManager.SaveBtnB"] = new[] { typeof(UI_Infobulle) },
+        ["MenuManager.SaveBtnC"] = new[] { typeof(UI_Infobulle) },
+        ["MenuManager.SaveBtnD"] = new[] { typeof(UI_Infobulle) },
+        ["MenuManager.SaveBtnE"] = new[] { typeof(UI_Infobulle) },
+    };
+    // The +/- buttons that panels hold as objects and read a Ui_ContinuousPress from.
+    static readonly HashSet<string> pressed = new HashSet<string> { "ArmorMinus", "ArmorPlus", "ArtyMinus", "ArtyPlus", "FaceMinus", "FacePlus",
+        "GunsMinus", "GunsPlus", "MGMinus", "MGPlus", "MoneyMinus", "MoneyPlus", "PartisansMinus", "PartisansPlus", "RiflesMinus", "RiflesPlus" };
+    // Fields that hold what the player or a dialogue is busy with: empty when the scene loads.
+    static bool State(Component owner, string field)
+        => owner is DialoguesActions || owner is DialoguesIntro || owner is CharacterManager || owner is GameSetUp && field == "PJ"
+           || field.StartsWith("active", StringComparison.OrdinalIgnoreCase) || field.StartsWith("last") || field.StartsWith("selected")
+           || owner is PanelAssociationManager && field == "association" || owner is DiplomacyManager && field == "leader";
+
+    static Dictionary<string, List<GameObject>> byName;
+    static Dictionary<Type, Component> only;
+    static HashSet<Object> placeholders;
+    static Transform holder, prefabs;
+
+    /// <summary>Fills every game component under these roots (objects still inactive, so before any Awake).</summary>
+    public static void FillScene(IEnumerable<GameObject> roots)
+    {
+        var all = roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true)).ToList();
+        byName = EngineLoop.AllObjects.GroupBy(g => g.name).ToDictionary(g => g.Key, g => g.ToList());
+        placeholders = new HashSet<Object>();
+        only = new Dictionary<Type, Component>();
+        holder = Off("Inspector placeholders").transform;
+        prefabs = Off("Prefabs").transform;
+        foreach (var c in all) if (c.GetType().Assembly == game) Fill(c, 0);
+        holder.gameObject.SetActive(false);
+        prefabs.gameObject.SetActive(false);
+    }
+
+    static GameObject Off(string name)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>Public or [SerializeField] instance fields, as Unity serializes them.</summary>
+    internal static IEnumerable<FieldInfo> Serialized(Type type)
+    {
+        for (var t = type; t != null && t.Assembly == game; t = t.BaseType)
+            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                    yield return f;
+    }
+
+    /// <summary>depth 0: a scene component; 1: a placeholder (its references get blank placeholders); 2: plain values only.</summary>
+    public static void Fill(object target, int depth)
+    {
+        foreach (var f in Serialized(target.GetType()))
+        {
+            object v = f.GetValue(target);
+            if (v is Object o ? o : v != null) continue;
+            object nv = Value(f.FieldType, f.Name, target as Component, depth);
+            if (nv != null) f.SetValue(target, nv);
+        }
+    }
+
+    static object Value(Type t, string name, Component owner, int depth)
+    {
+        if (t == typeof(string)) return "";
+        if (t.IsArray) return t.GetArrayRank() == 1 ? Array.CreateInstance(t.GetElementType(), 0) : null;
+        if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
+        if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(t)) return t.IsAbstract ? null : Activator.CreateInstance(t);
+        if (typeof(Object).IsAssignableFrom(t)) return depth <= 1 ? Resolve(t, name, owner, depth) : null;
+        if (t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly == game && depth < 3)
+        {
+            var inst = Activator.CreateInstance(t, true);
+            Fill(inst, 3);
+            return inst;
+        }
+        return null;
+    }
+
+    static object Resolve(Type t, string name, Component owner, int depth)
+    {
+        if (t == typeof(GameObject))
+        {
+            var named = Named(name, null);
+            if (named != null) return named;
+            if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps)) return Prefab(name, comps);
+            if (owner != null && IsAction(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
+            if (pressed.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(Ui_ContinuousPress) });
+            return Placeholder(name, null, owner, depth).gameObject;
+        }
+        if (typeof(Component).IsAssignableFrom(t))
+        {
+            if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null) return owner.GetComponent<Button>();
+            if (t.Assembly == game)
+            {
+                if (!only.TryGetValue(t, out var one))
+                {
+                    var found = EngineLoop.AllObjects.Where(g => !placeholders.Contains(g)).SelectMany(g => g.GetComponents<Component>()).Where(t.IsInstanceOfType).Take(2).ToList();
+                    only[t] = one = found.Count == 1 ? found[0] : null;
+                }
+                if (one != null) return one;
+            }
+            var byname = Named(name, t);
+            if (byname != null) return Comp(byname, t);
+            if (t.IsAbstract || Entity(t) && (owner == null || Entity(owner.GetType()) || State(owner, name))) return null;
+            return Placeholder(name, t, owner, depth);
+        }
+        if (t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null) return null;
+        var asset = (Object)Activator.CreateInstance(t);
+        asset.name = name;
+        return asset;
+    }
+
+    static GameObject Named(string name, Type t)
+    {
+        if (!byName.TryGetValue(name, out var list)) return null;
+        return list.FirstOrDefault(g => g && (t == null || Comp(g, t) != null));
+    }
+
+    static bool Entity(Type t) => entities.Any(e => e.IsAssignableFrom(t));
+
+    static Component Comp(GameObject g, Type t) => g.GetComponents<Component>().FirstOrDefault(t.IsInstanceOfType);
+
+    static void Register(GameObject go)
+    {
+        placeholders.Add(go);
+        if (!byName.TryGetValue(go.name, out var list)) byName[go.name] = list = new List<GameObject>();
+        list.Add(go);
+    }
+
+    /// <summary>A blank object named after the field; a game component on it is filled one level deep.
+    /// World pieces sit under an inactive holder (they are data, not live objects); the rest, under their owner.</summary>
+    static Component Placeholder(string name, Type t, Component owner, int depth)
+    {
+        bool ui = t == null || t.Namespace == "UnityEngine.UI" || t.Namespace == "TMPro" || t == typeof(RectTransform);
+        var go = ui ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
+        go.SetActive(false);
+        Register(go);
+        Component c = t == null || t == typeof(Transform) || t == typeof(RectTransform) ? go.transform : go.AddComponent(t);
+        if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps))
+            foreach (var extra in comps) if (Comp(go, extra) == null) go.AddComponent(extra);
+        if (t != null && t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.IsDefined(typeof(PunRPC), true)))
+            go.AddComponent<PhotonView>();
+        foreach (var m in go.GetComponents<MonoBehaviour>()) if (m.GetType().Assembly == game) Fill(m, depth + 1);
+        // a game script's placeholder is data for its owner: it sits under the inactive holder and runs nothing
+        bool data = go.GetComponents<MonoBehaviour>().Any(m => m.GetType().Assembly == game);
+        go.transform.SetParent(data || owner == null ? holder : owner.transform, false);
+        go.SetActive(true);
+        return c;
+    }
+
+    /// <summary>A prefab: an active object under the inactive "Prefabs" holder, so its copies are active.</summary>
+    static GameObject Prefab(string name, Type[] comps, string action = null)
+    {
+        var go = new GameObject(name, typeof(RectTransform));
+        go.SetActive(false);
+        Register(go);
+        foreach (var t in comps)
+        {
+            var c = go.AddComponent(t);
+            if (c is ActionBtn ab)
+            {
+                go.tag = "ActionBtn";
+                go.AddComponent<UI_Infobulle>();
+                ab.dialogue = action; // the inspector held the action's dialogue key: the field's name
+                ab.nomaction = action;
+            }
+        }
+        foreach (var c in go.GetComponents<MonoBehaviour>()) if (c.GetType().Assembly == game) Fill(c, 1);
+        if (comps.Any(t => t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.IsDefined(typeof(PunRPC), true))))
+            go.AddComponent<PhotonView>();
+        go.transform.SetParent(prefabs, false);
+        go.SetActive(true);
+        return go;
+    }
+
+    /// <summary>An action's prefab is named after its action: a method of ActionsManager taking the character first.</summary>
+    static bool IsAction(string name) => actions.Contains(name);
+    static readonly HashSet<string> actions = new HashSet<string>(typeof(ActionsManager).GetMethods()
+        .Where(m => m.ReturnType == typeof(string) && m.GetParameters().Length > 0 && m.GetParameters()[0].ParameterType == typeof(PnjManager))
+        .Select(m => m.Name));
+}

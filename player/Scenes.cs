@@ -1,0 +1,249 @@
+// The game's three scenes, built from the game's own classes as Unity's player loads them (shared/DESIGN.md,
+// "The start"): menu, mainroom and SampleScene, the game scene, which holds a small world for the scenario
+// ShanxiTraining (the province of Shanxi and its neighbour Zhili). Objects are made inactive, filled by the
+// Inspector, then activated: Awake/OnEnable run then, Start on the next frame.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Photon.Pun;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    static List<GameObject> roots = new List<GameObject>();
+
+    /// <summary>SceneManager.LoadScene builds the scenes with these builders.</summary>
+    public static void Install() => SceneManager.SceneBuilder = Build;
+
+    public static void Build(string name)
+    {
+        roots = new List<GameObject>();
+        if (name == "menu") Menu();
+        else if (name == "mainroom") MainRoom();
+        else if (name == "SampleScene") Game();
+        else Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+        Inspector.FillScene(roots);
+        foreach (var r in roots) r.SetActive(true);
+    }
+
+    static GameObject Root(string name, params Type[] comps)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        roots.Add(go);
+        foreach (var t in comps) Add(go, t);
+        return go;
+    }
+
+    static GameObject Child(GameObject parent, string name, params Type[] comps)
+    {
+        var go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(parent.transform, false);
+        foreach (var t in comps) Add(go, t);
+        return go;
+    }
+
+    /// <summary>Adds the component, and a PhotonView when it receives RPCs.</summary>
+    static Component Add(GameObject go, Type t)
+    {
+        var c = go.AddComponent(t);
+        if (go.GetComponent<PhotonView>() == null && t.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Any(m => m.IsDefined(typeof(PunRPC), true)))
+            go.AddComponent<PhotonView>();
+        return c;
+    }
+
+    static T Get<T>(GameObject go, string name = null) where T : Component
+        => (name == null ? go : go.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject).GetComponent<T>();
+
+    // ---------------------------------------------------------------- menu and mainroom
+    static void Menu()
+    {
+        Root("SoundManager", typeof(AudioSource), typeof(SoundManager));
+        var canvas = Root("Canvas");
+        var landing = Child(canvas, "LandingPage", typeof(LandingPageManagement));
+        Child(canvas, "BoutonMenu", typeof(BoutonMenu));
+        Root("PhotonManager", typeof(PhotonManager));
+        var panel = Child(canvas, "ScenarioPanel");
+        var launch = ScenarioButtons(panel);
+        panel.SetActive(false);
+        var lp = landing.GetComponent<LandingPageManagement>();
+        lp.LaunchGame = launch;
+        lp.ListeImages = new List<Sprite> { new Sprite { name = "Fond" } };
+    }
+
+    static void MainRoom()
+    {
+        Root("SoundManager", typeof(AudioSource), typeof(SoundManager));
+        var canvas = Root("Canvas", typeof(ScenarioRoomPhotonManager), typeof(MainRoomChat), typeof(WhoIsConnected), typeof(LeaveMulti));
+        Child(canvas, "BoutonMenu", typeof(BoutonMenu));
+        ScenarioButtons(Child(canvas, "ScenarioPanel"));
+    }
+
+    /// <summary>The scenario button, its panel with the character button and the launch button.</summary>
+    static Button ScenarioButtons(GameObject panel)
+    {
+        var scenario = Child(panel, "ShanxiTraining", typeof(Image), typeof(Button), typeof(ScenarioSelection));
+        scenario.tag = "selectscenaricon";
+        var characters = Child(panel, "PanelShanxiTraining");
+        scenario.GetComponent<ScenarioSelection>().PanelScenario = characters;
+        var yan = Child(characters, "YanXishan1920", typeof(Image), typeof(Button), typeof(SelectCharacter));
+        yan.tag = "selectcharactericon";
+        var launch = Child(characters, "Launch", typeof(Image), typeof(Button), typeof(LaunchScenario));
+        launch.tag = "LaunchBtn";
+        var select = yan.GetComponent<SelectCharacter>();
+        select.nomPerso = "YanXishan1920";
+        select.Launch = launch.GetComponent<Button>();
+        var ls = launch.GetComponent<LaunchScenario>();
+        ls.scenename = "SampleScene";
+        ls.scenarioName = "ShanxiTraining";
+        characters.SetActive(false);
+        return launch.GetComponent<Button>();
+    }
+
+    // ---------------------------------------------------------------- the game scene
+    // The managers and panels of the game scene; those listed in `closed` sit on panels that open on demand.
+    static readonly Type[] managers =
+    {
+        typeof(SoundManager), typeof(UIManager), typeof(ListManager), typeof(NavigationManager), typeof(DialoguesManager),
+        typeof(DialoguesActions), typeof(DialoguesIntro), typeof(ActionsManager), typeof(AIManager), typeof(NextTurnResolve),
+        typeof(SaveManager), typeof(VictoryManager), typeof(CharacterManager), typeof(CharacterPoolManager), typeof(ChatManager),
+        typeof(DiplomacyManager), typeof(OperationManager), typeof(SpawnUnitsManager), typeof(UprisingManager), typeof(TutoManager),
+        typeof(TutorialManager), typeof(ChineseTranslation), typeof(SetUpAssociations), typeof(SwitchPJ_Hub), typeof(MenuManager),
+        typeof(BugManager), typeof(ReportsPanelManager), typeof(TraitsPanelManager), typeof(DisplayPNJPanel), typeof(characterPanel),
+        typeof(ArmyPanel), typeof(ArmyDetailPanel), typeof(AutresPersosPanel), typeof(HQpanel), typeof(PanelListesOrgas),
+        typeof(PositionInfobulle), typeof(OperationPanelManager), typeof(PanelAssociationManager), typeof(TypingMachine),
+        typeof(TopBarInfoDisplay),
+    };
+
+    static void Game()
+    {
+        var managersRoot = Root("Managers");
+        foreach (var t in managers)
+        {
+            var go = Child(managersRoot, t == typeof(TypingMachine) ? "ContextMachine" : t.Name, t);
+            if (t == typeof(SoundManager)) go.AddComponent<AudioSource>();
+        }
+        Child(managersRoot, "PanelDistrict", typeof(ProvinceDistrictManager)).SetActive(false);
+        Child(managersRoot, "PanelProvince", typeof(ProvincePanelManager)).SetActive(false);
+        var camera = Root("Main Camera", typeof(Camera));
+        camera.tag = "MainCamera";
+        World(Root("World"));
+        Root("GameSetUp", typeof(GameSetUp)); // last: its Start runs the scenario once the others have started
+    }
+
+    static GameObject Container(GameObject world, string name) => Child(world, name);
+
+    /// <summary>Shanxi (three districts) and Zhili (one), the Shanxi clique and the Zhili clique, the characters
+    /// ShanxiTraining and SetUpPJ name, three armies.</summary>
+    static void World(GameObject world)
+    {
+        var provinces = Container(world, "listeProvincestranform");
+        var factions = Container(world, "listeFactionstranform");
+        var persos = Container(world, "listePersostranform");
+        var armies = Container(world, "listeArmeestranform");
+        foreach (var n in new[] { "listeOperationstranform", "listeAutresPersostranform", "listeAssociationstranform", "listeGovstranform", "listeForeignProvincestransform" })
+            Container(world, n);
+
+        var shanxiClique = Faction(factions, "FactionShanxiClique");
+        var zhiliClique = Faction(factions, "FactionCliqueZhili");
+        shanxiClique.Enemies.Add(zhiliClique);
+        zhiliClique.Enemies.Add(shanxiClique);
+        shanxiClique.Argent = 50; shanxiClique.Armes = 20;
+        zhiliClique.Argent = 50; zhiliClique.Armes = 20;
+
+        var shanxi = Province(provinces, "Shanxi", shanxiClique);
+        var zhili = Province(provinces, "Zhili", zhiliClique);
+        shanxi.ProvincesVoisines.Add(zhili);
+        zhili.ProvincesVoisines.Add(shanxi);
+
+        var taiyuan = District(shanxi, "Taiyuan", shanxiClique);
+        var datong = District(shanxi, "Datong", shanxiClique);
+        var yuncheng = District(shanxi, "Yuncheng", shanxiClique);
+        var baoding = District(zhili, "Baoding", zhiliClique);
+        datong.Sud = taiyuan; taiyuan.Nord = datong;
+        yuncheng.Nord = taiyuan; taiyuan.Sud = yuncheng;
+        taiyuan.Est = baoding; baoding.Ouest = taiyuan;
+        shanxi.capitale = taiyuan; zhili.capitale = baoding;
+        taiyuan.CapitaleProvince = true; baoding.CapitaleProvince = true;
+
+        var yan = Perso(persos, "YanXishan", shanxiClique, "CliqueShanxi", shanxi);
+        yan.warlord = true; yan.statesman = true; yan.officer = true; yan.factionleadership = 10;
+        Perso(persos, "HHKung", shanxiClique, "CliqueShanxi", shanxi).statesman = true;
+        Perso(persos, "ZhaoDaiwen", shanxiClique, "CliqueShanxi", shanxi).officer = true;
+        Perso(persos, "NanGuixin", shanxiClique, "CliqueShanxi", shanxi).officer = true;
+        var cao = Perso(persos, "CaoKun", zhiliClique, "FactionCliqueZhili", zhili);
+        cao.warlord = true; cao.factionleadership = 10;
+        foreach (var d in new[] { taiyuan, datong, yuncheng }) d.TaxeCollector = yan;
+        baoding.TaxeCollector = cao;
+
+        Army(armies, "ShanxiArmyA", shanxiClique, taiyuan, yan);
+        Army(armies, "ShanxiArmyB", shanxiClique, datong, yan);
+        Army(armies, "ZhiliArmyA", zhiliClique, baoding, cao);
+    }
+
+    static FactionManager Faction(GameObject container, string nom)
+    {
+        var f = (FactionManager)Add(Child(container, nom), typeof(FactionManager));
+        f.nom = nom;
+        f.inGame = true;
+        return f;
+    }
+
+    static Province Province(GameObject container, string nom, FactionManager owner)
+    {
+        var go = Child(container, nom, typeof(SpriteRenderer), typeof(MapElementsUi));
+        var p = (Province)Add(go, typeof(Province));
+        p.nom = nom;
+        p.owner = owner;
+        p.playable = true;
+        p.ListeDistricts = new List<ProvinceSpots>();
+        p.ProvincesVoisines = new List<Province>();
+        return p;
+    }
+
+    static ProvinceSpots District(Province province, string nom, FactionManager owner)
+    {
+        var go = Child(province.gameObject, nom, typeof(SpriteRenderer));
+        var d = (ProvinceSpots)Add(go, typeof(ProvinceSpots));
+        d.nom = nom;
+        d.province = province;
+        d.owner = owner;
+        d.vitalite = 50;
+        d.revenusAgriculture = d.Base_revenusAgriculture = 4;
+        d.revenusTaxesCommerce = d.Base_revenusTaxesCommerce = 2;
+        d.revenusMines = d.Base_revenusMines = 2;
+        d.Armee1Token = (ArmyToken)Add(Child(go, "Armee1Token"), typeof(ArmyToken));
+        d.Armee2Token = (ArmyToken)Add(Child(go, "Armee2Token"), typeof(ArmyToken));
+        province.ListeDistricts.Add(d);
+        return d;
+    }
+
+    static PnjManager Perso(GameObject container, string nom, FactionManager faction, string subfaction, Province where)
+    {
+        var p = (PnjManager)Add(Child(container, nom), typeof(PnjManager));
+        p.nom = nom;
+        p.faction = faction;
+        p.subfaction = subfaction;
+        p.Localisation = where;
+        p.province = where;
+        p.Available = true;
+        p.Energie = 6; p.Argent = 10; p.Influence = 5; p.Partisans = 5; p.Armes = 2; p.Loyaute = 5;
+        faction.factionMembers.Add(p);
+        return p;
+    }
+
+    static void Army(GameObject container, string nom, FactionManager faction, ProvinceSpots spot, PnjManager controller)
+    {
+        var u = (UniteCombattante)Add(Child(container, nom), typeof(UniteCombattante));
+        u.nom = nom;
+        u.faction = faction;
+        u.origine = u.province = spot.province;
+        u.provinceSpots = u.homedistrict = spot;
+        u.Controller = controller;
+        u.manpower = 3;
+        u.Soldats = true;
+    }
+}

@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class AIManagerTests
+{
+    static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+
+    static ProvinceSpots Spot(string name, Province province, FactionManager owner)
+    {
+        var spot = Add<ProvinceSpots>(name);
+        spot.province = province;
+        spot.owner = owner;
+        spot.movesList = new List<GameObject>();
+        return spot;
+    }
+
+    static void Link(ProvinceSpots from, ProvinceSpots to)
+    {
+        var move = Add<ArmyProvincialMove>(from.nom + "-" + to.nom);
+        move.destinationSpot = to;
+        from.movesList.Add(move.gameObject);
+    }
+
+    [Theory]
+    [InlineData("Bandits", true)]
+    [InlineData("Humains", false)]
+    public void ComputerCharacterMovesItsArmyThroughItsScriptUnlessHisSubfactionIsPlayed(string subfaction, bool moves)
+    {
+        EngineLoop.Reset();
+        var lists = Add<ListManager>("ListManager");
+        lists.listePersostranform = new GameObject("Persos").transform;
+        lists.listeArmeestranform = new GameObject("Armees").transform;
+        ListManager.manager = lists;
+        GameSetUp.setup = Add<GameSetUp>("GameSetUp");
+        GameSetUp.setup.listmanager = lists;
+        GameSetUp.setup.PlayedSubFactions = new List<string> { "Humains" };
+        SpawnUnitsManager.manager = Add<SpawnUnitsManager>("Spawn");
+        SpawnUnitsManager.manager.prefabMovingUnit = new GameObject("MovingUnit");
+        SpawnUnitsManager.manager.prefabMovingUnit.AddComponent<MovingArmyProvinceMap>().ImageUnite = Add<SpriteRenderer>("Logo");
+
+        var ai = Add<AIManager>("AIManager");
+        ai.gameObject.AddComponent<BanditLeaderAI>().ai = ai;
+        var bandits = Add<FactionManager>("factionRandomBrigands");
+        var province = Add<Province>("Henan");
+        province.playable = true;
+        province.Map = new GameObject("Carte");
+        var camp = Spot("Camp", province, bandits);
+        camp.JumpBoard = true;
+        camp.Armee1Token = Add<ArmyToken>("Token1");
+        camp.Armee2Token = Add<ArmyToken>("Token2");
+        var village = Spot("Village", province, Add<FactionManager>("factionZhili"));
+        Link(camp, village);
+
+        var chef = Add<PnjManager>("BaiLang");
+        chef.transform.SetParent(lists.listePersostranform);
+        chef.IA = "BanditLeaderAI";
+        chef.subfaction = subfaction;
+        var bande = Add<UniteCombattante>("Bande");
+        bande.transform.SetParent(lists.listeArmeestranform);
+        bande.BanditArmy = true;
+        bande.Controller = chef;
+        bande.faction = bandits;
+        bande.manpower = 2000;
+        bande.province = province;
+        bande.provinceSpots = camp;
+
+        ai.ResolveAITurn();
+
+        Assert.Equal(moves ? village : camp, bande.provinceSpots);
+    }
+
+    [Fact]
+    public void MigrationGoesToTheNeighbourOnThatSideOrNowhere()
+    {
+        EngineLoop.Reset();
+        var ai = Add<AIManager>("AIManager");
+        var province = Add<Province>("Hunan");
+        province.playable = true;
+        var centre = Spot("Centre", province, null);
+        centre.Nord = Spot("Nord", province, null);
+        centre.Est = Spot("Est", province, null);
+        var armee = Add<UniteCombattante>("Armee");
+        armee.provinceSpots = centre;
+
+        Assert.Equal(centre.Nord, ai.GetDestinationMigration(armee, "Nord"));
+        Assert.Equal(centre.Est, ai.GetDestinationMigration(armee, "SudEst"));
+        Assert.Equal(centre.Nord, ai.GetDestinationMigration(armee, "NordOuEst"));
+        Assert.Contains(ai.GetDestinationMigration(armee, "NordEst"), new[] { centre.Nord, centre.Est });
+        Assert.Null(ai.GetDestinationMigration(armee, "Ouest"));
+    }
+
+    [Fact]
+    public void RailPatrolStepsAlongTheLineTowardTheTerminusAndStopsThere()
+    {
+        EngineLoop.Reset();
+        var ai = Add<AIManager>("AIManager");
+        var province = Add<Province>("Zhili");
+        province.playable = true;
+        var baoding = Spot("Baoding", province, null);
+        var gare = Spot("Gare", province, null);
+        var champs = Spot("Champs", province, null);
+        var beijing = Spot("Beijing", province, null);
+        Link(baoding, champs);
+        Link(baoding, gare);
+        Link(gare, beijing);
+        Link(champs, beijing);
+        var train = Add<UniteCombattante>("Train");
+        train.provinceSpots = baoding;
+        var ligne = new List<ProvinceSpots> { baoding, gare, beijing };
+
+        Assert.Equal(gare, ai.GetRailPatrolDestination(train, beijing, ligne));
+        train.provinceSpots = beijing;
+        Assert.Null(ai.GetRailPatrolDestination(train, beijing, ligne));
+    }
+}

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class SaveLoadTests
+{
+    [Fact]
+    public void SavingAndLoadingGivesBackTheArmyAndCharacterValues()
+    {
+        EngineLoop.Reset();
+        GameSetUp.setup = new GameObject().AddComponent<GameSetUp>();
+        GameSetUp.setup.headOnTips = false;
+        BugManager.manager = new GameObject().AddComponent<BugManager>();
+        BugManager.manager.BugBtn = new GameObject().AddComponent<Button>();
+        ListManager lists = ListManager.manager = new GameObject().AddComponent<ListManager>();
+        Transform world = new GameObject("world").transform;
+        lists.listeArmeestranform = lists.listePersostranform = lists.listeAutresPersostranform = lists.listeProvincestranform
+            = lists.listeForeignProvincestransform = lists.listeFactionstranform = lists.listeAssociationstranform = lists.listeGovstranform = world;
+
+        PnjManager pj = GameSetUp.setup.PJ = new GameObject("Li").AddComponent<PnjManager>();
+        pj.nom = "Li";
+        pj.MainCharacter = true;
+        pj.transform.SetParent(world);
+        pj.Localisation = new GameObject().AddComponent<Province>();
+        pj.Localisation.nom = "Jiangsu";
+        UniteCombattante army = new GameObject("army").AddComponent<UniteCombattante>();
+        army.nom = "army";
+        army.transform.SetParent(world);
+
+        NavigationManager nav = new GameObject().AddComponent<NavigationManager>();
+        nav.BarreInfoActions = nav.CarteChine = nav.titlepanel = nav.BtnNextTurn = new GameObject();
+        nav.CarteChine.transform.localScale = Vector3.zero;
+        SaveManager save = new GameObject().AddComponent<SaveManager>();
+        save.listemanager = lists;
+        save.nav = nav;
+        save.ListeJumpBoard = new List<JumpBoard>();
+
+        pj.ethnie = "hui";
+        army.conseillerSovietique = true; // DepartementPolitique stays false
+        army.Supply = 3;
+        army.OpiumAddict = true;
+        save.SaveData("/SaveLoadTests.dat");
+        pj.ethnie = "han";
+        army.conseillerSovietique = false;
+        army.Supply = 0;
+        army.OpiumAddict = false;
+        save.LoadData("/SaveLoadTests.dat");
+
+        Assert.Equal("hui", pj.ethnie);
+        Assert.True(army.conseillerSovietique);
+        Assert.Equal(3, army.Supply);
+        Assert.True(army.OpiumAddict);
+    }
+}
