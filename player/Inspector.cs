@@ -36,10 +36,14 @@ public static class Inspector
         ["HQpanel.prefabArmyBtn"] = new[] { typeof(Button), typeof(HQArmyBtn) },
         ["PanelListesOrgas.BtnOrga"] = new[] { typeof(Button), typeof(SetUpAssociationListButton) },
         ["DiplomacyTopMenu.prefabDrapeaux"] = new[] { typeof(Button), typeof(FlagBtn) },
-        ["ProvinceDistrictManager.TroupeA"] = new[] { typeof(Button) },
-        ["ProvinceDistrictManager.TroupeB"] = new[] { typeof(Button) },
+        ["ProvinceDistrictManager.TroupeA"] = new[] { typeof(Image), typeof(Button) },
+        ["ProvinceDistrictManager.TroupeB"] = new[] { typeof(Image), typeof(Button) },
         ["PanelAssociationManager.StrikeCommittee"] = new[] { typeof(Button) },
+        ["PanelAssociationManager.GuangzhouGov"] = new[] { typeof(Button) },
+        ["PanelAssociationManager.USSRRelationshiplevel"] = new[] { typeof(Button) },
         ["ProvinceSpots.Battlerapport"] = new[] { typeof(BattleReportsManager) },
+        ["ProvinceSpots.rapport"] = new[] { typeof(Blink) },
+        ["PionUniteVille.Status"] = new[] { typeof(CombatStatus) },
         ["ArmyToken.Inspect"] = new[] { typeof(SpriteRenderer) },
         ["MenuManager.SaveBtn"] = new[] { typeof(UI_Infobulle) },
         ["MenuManager.SaveBtnB"] = new[] { typeof(UI_Infobulle) },
@@ -47,6 +51,10 @@ public static class Inspector
         ["MenuManager.SaveBtnD"] = new[] { typeof(UI_Infobulle) },
         ["MenuManager.SaveBtnE"] = new[] { typeof(UI_Infobulle) },
     };
+    // Action prefabs named otherwise than their action (their dialogue key is not known).
+    static readonly HashSet<string> otherActions = new HashSet<string> { "HireBoxingMaster", "MagicalRituals", "OustMagistrates",
+        "RecruterCoolies", "RecruterSoldats", "ReviveConfucianLegacy", "SecundarySchooling", "SpiritRecruit", "SpiritTrain", "Training",
+        "BtnActionSample", "ActionRecrutement1", "TemporaryAction1", "TemporaryAction2" };
     // The +/- buttons that panels hold as objects and read a Ui_ContinuousPress from.
     static readonly HashSet<string> pressed = new HashSet<string> { "ArmorMinus", "ArmorPlus", "ArtyMinus", "ArtyPlus", "FaceMinus", "FacePlus",
         "GunsMinus", "GunsPlus", "MGMinus", "MGPlus", "MoneyMinus", "MoneyPlus", "PartisansMinus", "PartisansPlus", "RiflesMinus", "RiflesPlus" };
@@ -127,12 +135,15 @@ public static class Inspector
             if (named != null) return named;
             if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps)) return Prefab(name, comps);
             if (owner != null && IsAction(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
+            if (otherActions.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, "");
             if (pressed.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(Ui_ContinuousPress) });
+            if (owner is SpawnUnitsManager && name.StartsWith("Prefab")) return Prefab(name, new[] { typeof(SpriteRenderer), typeof(UniteCombattante) });
             return Placeholder(name, null, owner, depth).gameObject;
         }
         if (typeof(Component).IsAssignableFrom(t))
         {
             if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null) return owner.GetComponent<Button>();
+            if (Entity(t) && (owner == null || Entity(owner.GetType()) || InWorld(owner) || State(owner, name))) return null;
             if (t.Assembly == game)
             {
                 if (!only.TryGetValue(t, out var one))
@@ -142,9 +153,9 @@ public static class Inspector
                 }
                 if (one != null) return one;
             }
-            var byname = Named(name, t);
+            var byname = depth == 0 || t.Assembly == game ? Named(name, t) : null; // a placeholder's own widgets are its own
             if (byname != null) return Comp(byname, t);
-            if (t.IsAbstract || Entity(t) && (owner == null || Entity(owner.GetType()) || State(owner, name))) return null;
+            if (t.IsAbstract) return null;
             return Placeholder(name, t, owner, depth);
         }
         if (t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null) return null;
@@ -157,6 +168,12 @@ public static class Inspector
     {
         if (!byName.TryGetValue(name, out var list)) return null;
         return list.FirstOrDefault(g => g && (t == null || Comp(g, t) != null));
+    }
+
+    static bool InWorld(Component c)
+    {
+        for (var t = c.transform; t != null; t = t.parent) if (t.parent == null) return t.name == "World";
+        return false;
     }
 
     static bool Entity(Type t) => entities.Any(e => e.IsAssignableFrom(t));
@@ -181,6 +198,13 @@ public static class Inspector
         Component c = t == null || t == typeof(Transform) || t == typeof(RectTransform) ? go.transform : go.AddComponent(t);
         if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps))
             foreach (var extra in comps) if (Comp(go, extra) == null) go.AddComponent(extra);
+        if (pressed.Contains(name)) go.AddComponent<Ui_ContinuousPress>();
+        if (name.EndsWith("Quick")) go.AddComponent<UI_Infobulle>(); // the district's quick actions copy their tooltips
+        if (c is Selectable && !(c is TMPro.TMP_InputField)) // an image and a label, as Unity's default button has
+        {
+            if (Comp(go, typeof(Image)) == null) go.AddComponent<Image>();
+            new GameObject("Text", typeof(RectTransform), typeof(TMPro.TextMeshProUGUI)).transform.SetParent(go.transform, false);
+        }
         if (t != null && t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.IsDefined(typeof(PunRPC), true)))
             go.AddComponent<PhotonView>();
         foreach (var m in go.GetComponents<MonoBehaviour>()) if (m.GetType().Assembly == game) Fill(m, depth + 1);

@@ -19,14 +19,14 @@ public static class Program
 public static class PlayerConsole
 {
     static readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
-    static string lastClickables = "";
+    static List<string> lastClickables = new List<string>();
     static bool quit;
 
     /// <summary>Starts the game at the menu, then runs each command read (echoed) until quit or the end of input.</summary>
     public static void Run(TextReader input, TextWriter output)
     {
         shown.Clear();
-        lastClickables = "";
+        lastClickables = new List<string>();
         quit = false;
         Application.quitting += () => quit = true;
         Scenes.Install();
@@ -45,7 +45,14 @@ public static class PlayerConsole
         output.Flush();
     }
 
+    /// <summary>A fault in what a command sets off is logged, as Unity's event system logs it, and the game goes on.</summary>
     static void Command(string line, TextWriter output)
+    {
+        try { Do(line, output); }
+        catch (Exception e) { Debug.LogException(e); }
+    }
+
+    static void Do(string line, TextWriter output)
     {
         var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         string verb = parts[0], arg = parts.Length > 1 ? parts[1] : "";
@@ -107,8 +114,13 @@ public static class PlayerConsole
             shown[c] = text;
             if (text != "" && (changed || all)) output.WriteLine("  [" + Name(c.gameObject) + "] " + text.Replace("\n", "\n    "));
         }
-        var clickables = string.Join(" ", EngineLoop.AllObjects.Where(g => g.activeInHierarchy && Clickable(g)).Select(Name).Distinct().OrderBy(n => n));
-        if (clickables != lastClickables || all) output.WriteLine("  clickable: " + clickables);
+        var clickables = EngineLoop.AllObjects.Where(g => g.activeInHierarchy && Clickable(g)).Select(Name).Distinct().OrderBy(n => n).ToList();
+        if (all) output.WriteLine("  clickable: " + string.Join(" ", clickables));
+        else
+        {
+            var diff = clickables.Except(lastClickables).Select(n => "+" + n).Concat(lastClickables.Except(clickables).Select(n => "-" + n)).ToList();
+            if (diff.Count > 0) output.WriteLine("  clickable: " + string.Join(" ", diff));
+        }
         lastClickables = clickables;
     }
 }

@@ -130,8 +130,15 @@ public static class Scenes
         Child(managersRoot, "PanelProvince", typeof(ProvincePanelManager)).SetActive(false);
         var camera = Root("Main Camera", typeof(Camera));
         camera.tag = "MainCamera";
-        World(Root("World"));
-        Root("GameSetUp", typeof(GameSetUp)); // last: its Start runs the scenario once the others have started
+        var setup = Root("GameSetUp", typeof(GameSetUp)).GetComponent<GameSetUp>(); // after the managers: its Start runs the scenario, which the world's Starts read
+        var world = Root("World");
+        World(world);
+        // the containers the inspector pointed these at
+        Transform Container(string n) => world.transform.Find(n);
+        setup.ListePnj = Get<NextTurnResolve>(managersRoot, "NextTurnResolve").PJList = Container("listePersostranform");
+        var spawner = Get<SpawnUnitsManager>(managersRoot, "SpawnUnitsManager");
+        spawner.ArmiesTransform = Get<ActionsManager>(managersRoot, "ActionsManager").ArmyLists = Container("listeArmeestranform");
+        spawner.ListeFactions = Container("listeFactionstranform");
     }
 
     static GameObject Container(GameObject world, string name) => Child(world, name);
@@ -215,8 +222,12 @@ public static class Scenes
         d.revenusAgriculture = d.Base_revenusAgriculture = 4;
         d.revenusTaxesCommerce = d.Base_revenusTaxesCommerce = 2;
         d.revenusMines = d.Base_revenusMines = 2;
-        d.Armee1Token = (ArmyToken)Add(Child(go, "Armee1Token"), typeof(ArmyToken));
-        d.Armee2Token = (ArmyToken)Add(Child(go, "Armee2Token"), typeof(ArmyToken));
+        d.Armee1Token = (ArmyToken)Add(Child(go, "Armee1Token", typeof(SpriteRenderer)), typeof(ArmyToken));
+        d.Armee2Token = (ArmyToken)Add(Child(go, "Armee2Token", typeof(SpriteRenderer)), typeof(ArmyToken));
+        d.Armee1 = d.Armee1Token.gameObject; // a token shows only while an army stands there
+        d.Armee2 = d.Armee2Token.gameObject;
+        d.Armee1.SetActive(false);
+        d.Armee2.SetActive(false);
         province.ListeDistricts.Add(d);
         return d;
     }
@@ -245,5 +256,8 @@ public static class Scenes
         u.Controller = controller;
         u.manpower = 3;
         u.Soldats = true;
+        var token = spot.Armee1Token.unit == null ? spot.Armee1Token : spot.Armee2Token;
+        token.unit = u;
+        token.gameObject.SetActive(true);
     }
 }

@@ -50,7 +50,7 @@ public class DialoguesActions : MonoBehaviour
         ObjetChoixC = dm.ObjetChoixC;
 
         // "fin", "finHideMoveDialogues" and the follow-up nodes the methods set (their own step is not in the code)
-        if (dm.codeNoeudConversation != "")
+        if (!string.IsNullOrEmpty(dm.codeNoeudConversation))
         {
             if (dm.codeNoeudConversation == "finHideMoveDialogues")
             {

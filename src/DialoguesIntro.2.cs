@@ -27,7 +27,7 @@ public partial class DialoguesIntro : MonoBehaviour
         DialoguesManager dm = DialoguesManager.manager;
         string nom = dm.nomConversationEnCours;
 
-        if (dm.codeNoeudConversation != "")
+        if (!string.IsNullOrEmpty(dm.codeNoeudConversation))
         {
             dm.codeNoeudConversation = "";
             dm.CloseDialogue();

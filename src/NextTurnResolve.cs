@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using Photon.Pun;
 using TMPro;
 using UnityEngine;
@@ -78,7 +77,7 @@ public class NextTurnResolve : MonoBehaviourPunCallbacks
         // les réformes finies changent les revenus (SetAllRevenuesBonus) avant qu'ils soient versés
         foreach (ProvinceSpots district in districts) { district.ResolvePolicies(); }
         // les revenus avant les soldes : ResolvePay paie sur l'argent du trésorier
-        foreach (ProvinceSpots district in districts) {  }
+        foreach (ProvinceSpots district in districts) { district.ResolveRevenus(); }
         // les déserteurs deviennent des bandits et l'agitation marque checkRevolte
         foreach (ProvinceSpots district in districts) { district.ResolveGarrisons(); }
         foreach (ProvinceSpots district in districts) { district.ResolveCatastrophe(); }
@@ -140,8 +139,8 @@ public class NextTurnResolve : MonoBehaviourPunCallbacks
 
         if (PlayerPrefs.GetInt("Autosave", 0) == 1)
         {
-            // MenuManager.AutoSave est privée : appelée par son nom, comme SendMessage
-            typeof(MenuManager).GetMethod("AutoSave", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(GameSetUp.setup.menumanager, null);
+            // MenuManager.AutoSave est privée
+            GameSetUp.setup.menumanager.gameObject.SendMessage("AutoSave");
         }
 
         if (GameSetUp.setup.Turn >= GameSetUp.setup.EndTurn)

@@ -67,6 +67,13 @@ namespace UnityEngine
             SceneManagement.SceneManager.activeName = "";
             PlayerPrefs.Unload();
             Screen.Reset();
+            Photon.Pun.PhotonNetwork.Server.Reset();
+            // As a new play session's domain reload does: the scripts' statics that held objects are null again.
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+                if (asm != typeof(EngineLoop).Assembly && !asm.IsDynamic)
+                    foreach (var t in asm.GetTypes().Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.ContainsGenericParameters))
+                        foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                            if (typeof(Object).IsAssignableFrom(f.FieldType) && !f.IsInitOnly && !f.IsLiteral) f.SetValue(null, null);
         }
 
         internal static IEnumerable<Transform> Roots() => objects.Where(g => !g.destroyed && g.tr.parentT is null).Select(g => g.tr);

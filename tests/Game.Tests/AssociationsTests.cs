@@ -1,3 +1,4 @@
+using Photon.Pun;
 using UnityEngine;
 using Xunit;
 
@@ -9,6 +10,7 @@ public class AssociationsTests
     static SetUpAssociations Scene(out FactionManager communists)
     {
         EngineLoop.Reset();
+        PhotonNetwork.Server.Reset();
         var setup = Add<SetUpAssociations>("SetUpAssociations");
         communists = Add<FactionManager>("Communists");
         communists.nom = "factionCommuniste";

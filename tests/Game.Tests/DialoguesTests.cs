@@ -97,6 +97,7 @@ public class DialoguesTests
     public void GoingToCantonTakesThePlayerThere()
     {
         var dm = Scene(out PnjManager pj);
+        ActionsManager.manager.Canton.nom = "Canton";
 
         dm.OpenNewDialogueAction("allerCanton");
 

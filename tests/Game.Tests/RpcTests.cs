@@ -38,7 +38,7 @@ public class RpcTests
         TextWriter stderr = Console.Error;
         Console.SetError(log);
         try { actions.AssocierLiberationShanghai(li, guild, false); }
-        finally { Console.SetError(stderr); }
+        finally { Console.SetError(stderr); PhotonNetwork.Server.Reset(); }
 
         // SetAntiCommuniste(bool) was sent (nom, bool): PUN logs "found ... but has wrong parameters"
         Assert.DoesNotContain("RPC method", log.ToString());

@@ -1,0 +1,49 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests
+{
+    static string Play(string commands)
+    {
+        EngineLoop.Reset();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + System.Guid.NewGuid());
+        var output = new StringWriter(); var err = new StreamWriter("/tmp/player-run/test-err.txt") { AutoFlush = true }; System.Console.SetError(err);
+        PlayerConsole.Run(new StringReader(commands), output);
+        return output.ToString();
+    }
+
+    // the menu's Solo, scenario, character and Launch buttons start ShanxiTraining with Yan Xishan at turn 341
+    [Fact]
+    public void MenuStartsShanxiTrainingWithYanXishan()
+    {
+        string screen = Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n");
+
+        Assert.Equal("SampleScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal("YanXishan", GameSetUp.setup.PJ.nom);
+        Assert.Equal(341, GameSetUp.setup.Turn);
+        Assert.Contains("> click Launch", screen);
+    }
+
+    // a district opened, an action taken and the turn ended: the turn goes on to 342
+    [Fact]
+    public void ActionThenEndOfTurn()
+    {
+        string screen = Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick Taiyuan\nclick EconomyBtn\n"
+            + "click CollectNextyearsTaxes\nclick btnNextTurn\n");
+
+        System.IO.File.WriteAllText("/tmp/player-run/test-screen.txt", screen);
+        Assert.Contains("[Qi] 4", screen); // the action's cost in Qi, shown on the top bar
+        Assert.Equal(342, GameSetUp.setup.Turn);
+    }
+
+    // Launch stays locked until a character is picked: the click does nothing and the menu stays
+    [Fact]
+    public void LaunchNeedsACharacter()
+    {
+        string screen = Play("click btnSolo\nclick ShanxiTraining\nclick Launch\n");
+
+        Assert.Equal("menu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Contains("nothing to click named Launch", screen);
+    }
+}
