@@ -3,8 +3,10 @@
 // objects; a reference to a game class resolves to the scene's only instance of that class, else to the
 // object named like the field; anything else gets a blank placeholder named after the field, filled the
 // same way one level deep. Prefab fields get a placeholder carrying the component the code reads from it.
+// Two limits: a world piece's references to other world pieces are the world's data (Scenes sets them), and
+// a field holding what the game is busy with (the active district, the unit in a dialogue ...) starts empty.
+// A game script's placeholder is data for its owner: it sits under an inactive holder and runs nothing.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -21,7 +23,7 @@ public static class Inspector
     static readonly Type[] entities = { typeof(Province), typeof(ProvinceSpots), typeof(PnjManager), typeof(FactionManager),
         typeof(UniteCombattante), typeof(AssociationManager), typeof(GovernmentManager), typeof(Operation) };
 
-    // GameObject fields whose object the code instantiates (or asks for a component): the components it carries.
+    // Fields (Owner.field) whose object the code instantiates or asks a component from: the components it carries.
     static readonly Dictionary<string, Type[]> carrying = new Dictionary<string, Type[]>
     {
         ["CharacterPoolManager.PrefabPJ"] = new[] { typeof(PnjManager) },
@@ -95,7 +97,9 @@ public static class Inspector
     {
         for (var t = type; t != null && t.Assembly == game; t = t.BaseType)
             foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+#pragma warning disable SYSLIB0050 // [NonSerialized] fields are not the inspector's
                 if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+#pragma warning restore SYSLIB0050
                     yield return f;
     }
 
@@ -131,13 +135,13 @@ public static class Inspector
     {
         if (t == typeof(GameObject))
         {
-            var named = Named(name, null);
-            if (named != null) return named;
             if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps)) return Prefab(name, comps);
             if (owner != null && IsAction(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
             if (otherActions.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, "");
             if (pressed.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(Ui_ContinuousPress) });
             if (owner is SpawnUnitsManager && name.StartsWith("Prefab")) return Prefab(name, new[] { typeof(SpriteRenderer), typeof(UniteCombattante) });
+            var named = Named(name, null);
+            if (named != null) return named;
             return Placeholder(name, null, owner, depth).gameObject;
         }
         if (typeof(Component).IsAssignableFrom(t))
@@ -187,8 +191,8 @@ public static class Inspector
         list.Add(go);
     }
 
-    /// <summary>A blank object named after the field; a game component on it is filled one level deep.
-    /// World pieces sit under an inactive holder (they are data, not live objects); the rest, under their owner.</summary>
+    /// <summary>A blank object named after the field; a game component on it is filled one level deep. A game
+    /// script's placeholder sits under the inactive holder (data, it runs nothing); a widget, under its owner.</summary>
     static Component Placeholder(string name, Type t, Component owner, int depth)
     {
         bool ui = t == null || t.Namespace == "UnityEngine.UI" || t.Namespace == "TMPro" || t == typeof(RectTransform);
@@ -205,10 +209,8 @@ public static class Inspector
             if (Comp(go, typeof(Image)) == null) go.AddComponent<Image>();
             new GameObject("Text", typeof(RectTransform), typeof(TMPro.TextMeshProUGUI)).transform.SetParent(go.transform, false);
         }
-        if (t != null && t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.IsDefined(typeof(PunRPC), true)))
-            go.AddComponent<PhotonView>();
+        if (t != null && ReceivesRpcs(t)) go.AddComponent<PhotonView>();
         foreach (var m in go.GetComponents<MonoBehaviour>()) if (m.GetType().Assembly == game) Fill(m, depth + 1);
-        // a game script's placeholder is data for its owner: it sits under the inactive holder and runs nothing
         bool data = go.GetComponents<MonoBehaviour>().Any(m => m.GetType().Assembly == game);
         go.transform.SetParent(data || owner == null ? holder : owner.transform, false);
         go.SetActive(true);
@@ -233,12 +235,15 @@ public static class Inspector
             }
         }
         foreach (var c in go.GetComponents<MonoBehaviour>()) if (c.GetType().Assembly == game) Fill(c, 1);
-        if (comps.Any(t => t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.IsDefined(typeof(PunRPC), true))))
-            go.AddComponent<PhotonView>();
+        if (comps.Any(ReceivesRpcs)) go.AddComponent<PhotonView>();
         go.transform.SetParent(prefabs, false);
         go.SetActive(true);
         return go;
     }
+
+    /// <summary>A component with [PunRPC] methods needs a PhotonView on its object.</summary>
+    internal static bool ReceivesRpcs(Type t)
+        => t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.IsDefined(typeof(PunRPC), true));
 
     /// <summary>An action's prefab is named after its action: a method of ActionsManager taking the character first.</summary>
     static bool IsAction(string name) => actions.Contains(name);

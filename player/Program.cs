@@ -74,7 +74,7 @@ public static class PlayerConsole
         }
         else if (verb == "click")
         {
-            var target = Live(arg).FirstOrDefault(Clickable);
+            var target = Live(arg).LastOrDefault(Clickable); // the newest of that name: drawn last, on top
             if (target == null) { output.WriteLine("nothing to click named " + arg); return; }
             var button = target.GetComponent<Button>();
             if (button != null && button.interactable) button.onClick.Invoke();

@@ -50,8 +50,7 @@ public static class Scenes
     static Component Add(GameObject go, Type t)
     {
         var c = go.AddComponent(t);
-        if (go.GetComponent<PhotonView>() == null && t.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Any(m => m.IsDefined(typeof(PunRPC), true)))
-            go.AddComponent<PhotonView>();
+        if (go.GetComponent<PhotonView>() == null && Inspector.ReceivesRpcs(t)) go.AddComponent<PhotonView>();
         return c;
     }
 
@@ -141,18 +140,16 @@ public static class Scenes
         spawner.ListeFactions = Container("listeFactionstranform");
     }
 
-    static GameObject Container(GameObject world, string name) => Child(world, name);
-
     /// <summary>Shanxi (three districts) and Zhili (one), the Shanxi clique and the Zhili clique, the characters
     /// ShanxiTraining and SetUpPJ name, three armies.</summary>
     static void World(GameObject world)
     {
-        var provinces = Container(world, "listeProvincestranform");
-        var factions = Container(world, "listeFactionstranform");
-        var persos = Container(world, "listePersostranform");
-        var armies = Container(world, "listeArmeestranform");
+        var provinces = Child(world, "listeProvincestranform");
+        var factions = Child(world, "listeFactionstranform");
+        var persos = Child(world, "listePersostranform");
+        var armies = Child(world, "listeArmeestranform");
         foreach (var n in new[] { "listeOperationstranform", "listeAutresPersostranform", "listeAssociationstranform", "listeGovstranform", "listeForeignProvincestransform" })
-            Container(world, n);
+            Child(world, n);
 
         var shanxiClique = Faction(factions, "FactionShanxiClique");
         var zhiliClique = Faction(factions, "FactionCliqueZhili");

@@ -45,6 +45,17 @@ public class NextTurnResolve : MonoBehaviourPunCallbacks
             return;
         }
 
+        // les listes des rapports (CharacterArrested, CharacterDead, CharacterAI...) ont été lues
+        // pendant le tour : elles repartent vides pour celui qui se résout
+        foreach (FactionManager faction in ListManager.manager.GetListFactions())
+        {
+            faction.pjsArrestedThisTurn.Clear();
+            faction.pjsAvoidedEnemyThisTurn.Clear();
+            faction.pjsEscapedGunFightThisTurn.Clear();
+            faction.pjsKilledThisTurn.Clear();
+            faction.pjsAIThisTurn.Clear();
+        }
+
         if (PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SendTurnFinished", RpcTarget.All, true);
@@ -127,10 +138,25 @@ public class NextTurnResolve : MonoBehaviourPunCallbacks
         countDownRunning = false;
         foreach (Transform pnj in PJList)
         {
-            if (pnj.GetComponent<PnjManager>())
+            PnjManager perso = pnj.GetComponent<PnjManager>();
+            if (perso)
             {
-                pnj.GetComponent<PnjManager>().HasFinishedTurn = false;
+                perso.HasFinishedTurn = false;
+                // un seul échange de ressources par tour (ExchangePanel)
+                perso.ExchangeDone = false;
+                // l'énergie revient chaque tour, à la valeur de création (CharacterManager) ; les
+                // gains au-delà (grève étudiante, échange, triche) ne sont pas repris
+                int energie = 3 + (perso.Education == "rue" ? 1 : 0) + (perso.endurant ? 1 : 0) - (perso.maladif ? 1 : 0);
+                if (perso.isDead == false && perso.Exiled == false && perso.Energie < energie)
+                {
+                    perso.Energie = energie;
+                }
             }
+        }
+        // une armée n'est bloquée (Pinned) que pour le tour
+        foreach (UniteCombattante unit in ListManager.manager.GetListArmees())
+        {
+            unit.Pinned = false;
         }
 
         GameSetUp.setup.Turn = GameSetUp.setup.Turn + 1;

@@ -34,6 +34,7 @@ public class NextTurnTests
         lists.listeArmeestranform = new GameObject().transform;
         lists.listeGovstranform = new GameObject().transform;
         lists.listePersostranform = new GameObject().transform;
+        lists.listeFactionstranform = new GameObject().transform;
         new GameObject().AddComponent<AIManager>();
         DialoguesManager.manager = Off().AddComponent<DialoguesManager>();
         DialoguesManager.manager.ListDialogues = new List<string>();
@@ -88,8 +89,24 @@ public class NextTurnTests
     public void NextTurnResolvesTheDistrictsAndAdvancesTheTurn()
     {
         int argent = pj.Argent;
+        pj.Energie = 0;
+        pj.endurant = true;
+        pj.ExchangeDone = true;
+        PnjManager cheater = Player("cheater");
+        cheater.Energie = 99;
+        FactionManager faction = Off().AddComponent<FactionManager>();
+        faction.transform.SetParent(ListManager.manager.listeFactionstranform);
+        faction.pjsKilledThisTurn.Add(pj);
+        UniteCombattante army = Off().AddComponent<UniteCombattante>();
+        army.transform.SetParent(ListManager.manager.listeArmeestranform);
+        army.Pinned = true;
         PressNextTurn();
 
+        Assert.Equal(4, pj.Energie); // 3 as CharacterManager, +1 endurant
+        Assert.Equal(99, cheater.Energie);
+        Assert.False(pj.ExchangeDone);
+        Assert.Empty(faction.pjsKilledThisTurn);
+        Assert.False(army.Pinned);
         Assert.Equal(6, setup.Turn);
         Assert.Equal(I18n.DisplayText("turn6", true), nextTurn.DateUI.text);
         Assert.Equal(argent + 10, pj.Argent); // ResolveRevenus pays the collector

@@ -8,7 +8,7 @@ public class PlayerTests
     {
         EngineLoop.Reset();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + System.Guid.NewGuid());
-        var output = new StringWriter(); var err = new StreamWriter("/tmp/player-run/test-err.txt") { AutoFlush = true }; System.Console.SetError(err);
+        var output = new StringWriter();
         PlayerConsole.Run(new StringReader(commands), output);
         return output.ToString();
     }
@@ -32,7 +32,6 @@ public class PlayerTests
         string screen = Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick Taiyuan\nclick EconomyBtn\n"
             + "click CollectNextyearsTaxes\nclick btnNextTurn\n");
 
-        System.IO.File.WriteAllText("/tmp/player-run/test-screen.txt", screen);
         Assert.Contains("[Qi] 4", screen); // the action's cost in Qi, shown on the top bar
         Assert.Equal(342, GameSetUp.setup.Turn);
     }

@@ -17,7 +17,6 @@ public class RpcTests
     public void AnActionsRpcsReachTheirMethods()
     {
         EngineLoop.Reset();
-        PhotonNetwork.Server.Reset();
         PhotonNetwork.OfflineMode = true;
         PhotonNetwork.CreateRoom("room");
         EngineLoop.Frame();
@@ -38,7 +37,7 @@ public class RpcTests
         TextWriter stderr = Console.Error;
         Console.SetError(log);
         try { actions.AssocierLiberationShanghai(li, guild, false); }
-        finally { Console.SetError(stderr); PhotonNetwork.Server.Reset(); }
+        finally { Console.SetError(stderr); }
 
         // SetAntiCommuniste(bool) was sent (nom, bool): PUN logs "found ... but has wrong parameters"
         Assert.DoesNotContain("RPC method", log.ToString());
