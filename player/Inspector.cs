@@ -18,15 +18,17 @@ using Object = UnityEngine.Object;
 public static class Inspector
 {
     static readonly Assembly game = typeof(GameSetUp).Assembly;
-    // The world's own pieces: their references to one another are the world's data (left as the scene sets
-    // them), and a manager's field of one of these types that holds what is going on (State) starts empty.
+    // The world's own pieces (with an army's city-map counter, which only an uprising makes): their references to
+    // one another are the world's data (left as the scene sets them), and a manager's field of one of these types
+    // that holds what is going on (State) starts empty.
     static readonly Type[] entities = { typeof(Province), typeof(ProvinceSpots), typeof(PnjManager), typeof(FactionManager),
-        typeof(UniteCombattante), typeof(AssociationManager), typeof(GovernmentManager), typeof(Operation) };
+        typeof(UniteCombattante), typeof(AssociationManager), typeof(GovernmentManager), typeof(Operation), typeof(PionUniteVille) };
 
     // Fields (Owner.field) whose object the code instantiates or asks a component from: the components it carries.
     static readonly Dictionary<string, Type[]> carrying = new Dictionary<string, Type[]>
     {
         ["CharacterPoolManager.PrefabPJ"] = new[] { typeof(PnjManager) },
+        ["PhotonManager.RoomListEntryPrefab"] = new[] { typeof(Button), typeof(RoomButton) },
         ["ArmyPanel.BtnArmee"] = new[] { typeof(Button), typeof(SetUpBtnArmee) },
         ["ArmyPanel.Assault"] = new[] { typeof(Button), typeof(ActionBtn) },
         ["ArmyPanel.NewOperation"] = new[] { typeof(Button), typeof(ActionBtn) },
@@ -234,6 +236,7 @@ public static class Inspector
                 ab.nomaction = action;
             }
         }
+        if (comps.Any(t => t == typeof(RoomButton) || t.Name.StartsWith("SetUp"))) go.tag = "PrefabsToClean"; // list rows: the lists clear them by tag
         foreach (var c in go.GetComponents<MonoBehaviour>()) if (c.GetType().Assembly == game) Fill(c, 1);
         if (comps.Any(ReceivesRpcs)) go.AddComponent<PhotonView>();
         go.transform.SetParent(prefabs, false);

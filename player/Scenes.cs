@@ -138,6 +138,17 @@ public static class Scenes
         var spawner = Get<SpawnUnitsManager>(managersRoot, "SpawnUnitsManager");
         spawner.ArmiesTransform = Get<ActionsManager>(managersRoot, "ActionsManager").ArmyLists = Container("listeArmeestranform");
         spawner.ListeFactions = Container("listeFactionstranform");
+        // one end-of-turn button (NextTurnResolve's btnNextTurn by name); the final screen holds VictoryManager's texts and ContinueBtn
+        var nav = Get<NavigationManager>(managersRoot, "NavigationManager");
+        nav.BtnNextTurn = Child(nav.gameObject, "btnNextTurn", typeof(Image), typeof(Button));
+        var victory = Get<VictoryManager>(managersRoot, "VictoryManager");
+        var ecranFinal = Child(victory.gameObject, "EcranFinal");
+        foreach (var n in new[] { "zoneTexteEcranFinal", "zoneTitreEcranFinal" }) Child(ecranFinal, n, typeof(TextMeshProUGUI));
+        victory.continueBtn = Child(ecranFinal, "ContinueBtn", typeof(Image), typeof(Button)).GetComponent<Button>();
+        ecranFinal.SetActive(false);
+        var chat = Get<ChatManager>(managersRoot, "ChatManager"); // the channels GameSetUp opens by name in the Shanghai scenarios
+        chat.ListeCanaux = new[] { "ChatGeneral", "ChatGMDCCP", "ChatGMDGreenGang", "ChatGMDWarlord", "ChatCCPGreenGang", "ChatCCPWarlord", "ChatGrrenGangWarlord" }
+            .Select(n => (ChatCanalBtn)Add(Child(chat.gameObject, n, typeof(Image), typeof(Button)), typeof(ChatCanalBtn))).ToList();
     }
 
     /// <summary>Shanxi (three districts) and Zhili (one), the Shanxi clique and the Zhili clique, the characters
@@ -150,6 +161,8 @@ public static class Scenes
         var armies = Child(world, "listeArmeestranform");
         foreach (var n in new[] { "listeOperationstranform", "listeAutresPersostranform", "listeAssociationstranform", "listeGovstranform", "listeForeignProvincestransform" })
             Child(world, n);
+        // the city maps' zones lie collapsed until an uprising opens them (their scale tells the code one is under way)
+        foreach (var n in new[] { "ZONE_concessionInternationale", "ZONE_Shameen" }) Child(world, n).transform.localScale = new Vector3(0, 0, 1);
 
         var shanxiClique = Faction(factions, "FactionShanxiClique");
         var zhiliClique = Faction(factions, "FactionCliqueZhili");

@@ -23,6 +23,7 @@ public class PlayerTests
         Assert.Equal("YanXishan", GameSetUp.setup.PJ.nom);
         Assert.Equal(341, GameSetUp.setup.Turn);
         Assert.Contains("> click Launch", screen);
+        Assert.DoesNotContain("InsurrectionShanghai", screen); // no uprising is under way (the city-map zones lie collapsed)
     }
 
     // a district opened, an action taken and the turn ended: the turn goes on to 342
