@@ -150,6 +150,10 @@ public partial class GameSetUp : MonoBehaviourPunCallbacks
         {
             spot.GenerateDictionaryInfluencers();
         }
+        foreach(PnjManager pnj in listmanager.GetListPersosDeadAndAlive())
+        {
+            pnj.RestetAllDictionaries();
+        }
 
         // Missing key defaults to 1, so head-on tips are shown unless the player turned them off.
         if(PlayerPrefs.GetInt("HeadOnTips",1) == 1)
