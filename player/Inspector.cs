@@ -2,7 +2,8 @@
 // (shared/DESIGN.md, "The start", steps 3 and 4): "" for strings, empty lists and arrays, new [Serializable]
 // objects; a reference to a game class resolves to the scene's only instance of that class, else to the
 // object named like the field; anything else gets a blank placeholder named after the field, filled the
-// same way one level deep. Prefab fields get a placeholder carrying the component the code reads from it.
+// same way one level deep. Prefab fields get a placeholder carrying the component the code reads from it; any
+// placeholder carries the components the code asks its field for (`field.GetComponent<T>()`, read from the IL).
 // Two limits: a world piece's references to other world pieces are the world's data (Scenes sets them), and
 // a field holding what the game is busy with (the active district, the unit in a dialogue ...) starts empty.
 // A game script's placeholder is data for its owner: it sits under an inactive holder and runs nothing.
@@ -11,6 +12,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Photon.Pun;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -18,11 +20,11 @@ using Object = UnityEngine.Object;
 public static class Inspector
 {
     static readonly Assembly game = typeof(GameSetUp).Assembly;
-    // The world's own pieces (with an army's city-map counter, which only an uprising makes): their references to
+    // The world's own pieces (with an army's city-map counter and spot, which only an uprising makes, and the map's jump boards): their references to
     // one another are the world's data (left as the scene sets them), and a manager's field of one of these types
     // that holds what is going on (State) starts empty.
     static readonly Type[] entities = { typeof(Province), typeof(ProvinceSpots), typeof(PnjManager), typeof(FactionManager),
-        typeof(UniteCombattante), typeof(AssociationManager), typeof(GovernmentManager), typeof(Operation), typeof(PionUniteVille) };
+        typeof(UniteCombattante), typeof(AssociationManager), typeof(GovernmentManager), typeof(Operation), typeof(PionUniteVille), typeof(UprisingMapSpot), typeof(JumpBoard), typeof(MirrorProvinceSpot) };
 
     // Fields (Owner.field) whose object the code instantiates or asks a component from: the components it carries.
     static readonly Dictionary<string, Type[]> carrying = new Dictionary<string, Type[]>
@@ -48,12 +50,14 @@ public static class Inspector
         ["ProvinceSpots.Battlerapport"] = new[] { typeof(BattleReportsManager) },
         ["ProvinceSpots.rapport"] = new[] { typeof(Blink) },
         ["PionUniteVille.Status"] = new[] { typeof(CombatStatus) },
-        ["ArmyToken.Inspect"] = new[] { typeof(SpriteRenderer) },
-        ["MenuManager.SaveBtn"] = new[] { typeof(UI_Infobulle) },
-        ["MenuManager.SaveBtnB"] = new[] { typeof(UI_Infobulle) },
-        ["MenuManager.SaveBtnC"] = new[] { typeof(UI_Infobulle) },
-        ["MenuManager.SaveBtnD"] = new[] { typeof(UI_Infobulle) },
-        ["MenuManager.SaveBtnE"] = new[] { typeof(UI_Infobulle) },
+        ["DiplomacyManager.prefabFaction"] = new[] { typeof(Button), typeof(FactionBtn) },
+        ["DiplomacyManager.prefabPerso"] = new[] { typeof(Button), typeof(PersonnageBtn) },
+        ["characterPanel.trait"] = new[] { typeof(TextMeshProUGUI) },
+        ["ReportsPanelManager.ObjReportChar"] = new[] { typeof(Button), typeof(ReportsCharacterBtn) },
+        ["ReportsPanelManager.ObjUnitReport"] = new[] { typeof(Button), typeof(ReportsUnitBtn) },
+        ["ReportsPanelManager.ObjDistrictReport"] = new[] { typeof(Button), typeof(ReportsDistrictBtn) },
+        ["ArmyProvincialMove.prefabMovingUnit"] = new[] { typeof(SpriteRenderer), typeof(MovingArmyProvinceMap) },
+        ["ActionsManager.battlereport"] = new[] { typeof(Button), typeof(BattleReportsButton) },
     };
     // Action prefabs named otherwise than their action (their dialogue key is not known).
     static readonly HashSet<string> otherActions = new HashSet<string> { "HireBoxingMaster", "MagicalRituals", "OustMagistrates",
@@ -62,6 +66,8 @@ public static class Inspector
     // The +/- buttons that panels hold as objects and read a Ui_ContinuousPress from.
     static readonly HashSet<string> pressed = new HashSet<string> { "ArmorMinus", "ArmorPlus", "ArtyMinus", "ArtyPlus", "FaceMinus", "FacePlus",
         "GunsMinus", "GunsPlus", "MGMinus", "MGPlus", "MoneyMinus", "MoneyPlus", "PartisansMinus", "PartisansPlus", "RiflesMinus", "RiflesPlus" };
+    // Widgets that open on demand (a key or a button): closed when the scene loads.
+    static readonly HashSet<string> closed = new HashSet<string> { "CheatConsole", "ContextPanel", "renameInputField" };
     // Fields that hold what the player or a dialogue is busy with: empty when the scene loads.
     static bool State(Component owner, string field)
         => owner is DialoguesActions || owner is DialoguesIntro || owner is CharacterManager || owner is GameSetUp && field == "PJ"
@@ -178,7 +184,7 @@ public static class Inspector
 
     static bool InWorld(Component c)
     {
-        for (var t = c.transform; t != null; t = t.parent) if (t.parent == null) return t.name == "World";
+        for (var t = c.transform; t != null; t = t.parent) if (t.parent == null) return t.name == "World" || t == prefabs; // a prefab holds no scene object
         return false;
     }
 
@@ -194,7 +200,7 @@ public static class Inspector
     }
 
     /// <summary>A blank object named after the field; a game component on it is filled one level deep. A game
-    /// script's placeholder sits under the inactive holder (data, it runs nothing); a widget, under its owner.</summary>
+    /// script's placeholder sits under the inactive holder (data, it runs nothing); a widget (with the scripts it carries), under its owner.</summary>
     static Component Placeholder(string name, Type t, Component owner, int depth)
     {
         bool ui = t == null || t.Namespace == "UnityEngine.UI" || t.Namespace == "TMPro" || t == typeof(RectTransform);
@@ -204,8 +210,9 @@ public static class Inspector
         Component c = t == null || t == typeof(Transform) || t == typeof(RectTransform) ? go.transform : go.AddComponent(t);
         if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps))
             foreach (var extra in comps) if (Comp(go, extra) == null) go.AddComponent(extra);
+        if (owner != null && Reads.TryGetValue(owner.GetType().Name + "." + name, out var read))
+            foreach (var extra in read) if (Comp(go, extra) == null) go.AddComponent(extra);
         if (pressed.Contains(name)) go.AddComponent<Ui_ContinuousPress>();
-        if (name.EndsWith("Quick")) go.AddComponent<UI_Infobulle>(); // the district's quick actions copy their tooltips
         if (c is Selectable && !(c is TMPro.TMP_InputField)) // an image and a label, as Unity's default button has
         {
             if (Comp(go, typeof(Image)) == null) go.AddComponent<Image>();
@@ -213,9 +220,8 @@ public static class Inspector
         }
         if (t != null && ReceivesRpcs(t)) go.AddComponent<PhotonView>();
         foreach (var m in go.GetComponents<MonoBehaviour>()) if (m.GetType().Assembly == game) Fill(m, depth + 1);
-        bool data = go.GetComponents<MonoBehaviour>().Any(m => m.GetType().Assembly == game);
-        go.transform.SetParent(data || owner == null ? holder : owner.transform, false);
-        go.SetActive(true);
+        go.transform.SetParent(t != null && t.Assembly == game || owner == null ? holder : owner.transform, false);
+        go.SetActive(!closed.Contains(name));
         return c;
     }
 
@@ -237,9 +243,9 @@ public static class Inspector
             }
         }
         if (comps.Any(t => t == typeof(RoomButton) || t.Name.StartsWith("SetUp"))) go.tag = "PrefabsToClean"; // list rows: the lists clear them by tag
+        go.transform.SetParent(prefabs, false);
         foreach (var c in go.GetComponents<MonoBehaviour>()) if (c.GetType().Assembly == game) Fill(c, 1);
         if (comps.Any(ReceivesRpcs)) go.AddComponent<PhotonView>();
-        go.transform.SetParent(prefabs, false);
         go.SetActive(true);
         return go;
     }
@@ -247,6 +253,56 @@ public static class Inspector
     /// <summary>A component with [PunRPC] methods needs a PhotonView on its object.</summary>
     internal static bool ReceivesRpcs(Type t)
         => t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.IsDefined(typeof(PunRPC), true));
+
+    /// <summary>Owner.field -> the components the game's code asks that field's object for (`field.GetComponent<T>()`,
+    /// `field.gameObject.GetComponent<T>()`), read from the methods' IL.</summary>
+    static Dictionary<string, HashSet<Type>> reads;
+    static Dictionary<string, HashSet<Type>> Reads => reads ??= ReadComponents();
+    static readonly Dictionary<short, System.Reflection.Emit.OpCode> opcodes = typeof(System.Reflection.Emit.OpCodes).GetFields()
+        .Select(f => (System.Reflection.Emit.OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
+
+    static Dictionary<string, HashSet<Type>> ReadComponents()
+    {
+        var found = new Dictionary<string, HashSet<Type>>();
+        const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        foreach (var type in game.GetTypes())
+            foreach (var m in type.GetMethods(all).Cast<MethodBase>().Concat(type.GetConstructors(all)))
+            {
+                var il = m.GetMethodBody()?.GetILAsByteArray();
+                if (il == null) continue;
+                FieldInfo field = null;
+                for (int i = 0; i < il.Length;)
+                {
+                    short code = il[i] == 0xFE ? (short)(0xFE00 | il[i + 1]) : il[i];
+                    if (!opcodes.TryGetValue(code, out var op)) break;
+                    i += op.Size;
+                    int token = i + 4 <= il.Length ? BitConverter.ToInt32(il, i) : 0;
+                    MemberInfo member = null;
+                    if (op.OperandType == System.Reflection.Emit.OperandType.InlineField || op.OperandType == System.Reflection.Emit.OperandType.InlineMethod)
+                        try { member = m.Module.ResolveMember(token, type.IsGenericType ? type.GetGenericArguments() : null, null); } catch (Exception) { }
+                    if (member is FieldInfo f && typeof(Object).IsAssignableFrom(f.FieldType)) field = f;
+                    else if (member is MethodInfo call && call.Name == "GetComponent" && call.IsGenericMethod && field != null)
+                    {
+                        var key = field.DeclaringType.Name + "." + field.Name;
+                        if (!found.TryGetValue(key, out var set)) found[key] = set = new HashSet<Type>();
+                        var t = call.GetGenericArguments()[0];
+                        if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) set.Add(t);
+                        field = null;
+                    }
+                    else if (!(member is MethodInfo get && get.Name == "get_gameObject")) field = null;
+                    i += op.OperandType switch
+                    {
+                        System.Reflection.Emit.OperandType.InlineNone => 0,
+                        System.Reflection.Emit.OperandType.ShortInlineBrTarget or System.Reflection.Emit.OperandType.ShortInlineI or System.Reflection.Emit.OperandType.ShortInlineVar => 1,
+                        System.Reflection.Emit.OperandType.InlineVar => 2,
+                        System.Reflection.Emit.OperandType.InlineI8 or System.Reflection.Emit.OperandType.InlineR => 8,
+                        System.Reflection.Emit.OperandType.InlineSwitch => 4 + 4 * token,
+                        _ => 4,
+                    };
+                }
+            }
+        return found;
+    }
 
     /// <summary>An action's prefab is named after its action: a method of ActionsManager taking the character first.</summary>
     static bool IsAction(string name) => actions.Contains(name);

@@ -28,7 +28,8 @@ public static class PlayerConsole
         shown.Clear();
         lastClickables = new List<string>();
         quit = false;
-        Application.quitting += () => quit = true;
+        Application.quitting -= Quitting;
+        Application.quitting += Quitting;
         Scenes.Install();
         SceneManager.LoadScene("menu");
         EngineLoop.Frames(2);
@@ -42,8 +43,11 @@ public static class PlayerConsole
             Command(line, output);
             Screen(output, line == "show");
         }
+        if (!quit) Application.Quit(); // the end of input ends the game as `quit` does: Unity's player saves PlayerPrefs then
         output.Flush();
     }
+
+    static void Quitting() => quit = true;
 
     /// <summary>A fault in what a command sets off is logged, as Unity's event system logs it, and the game goes on.</summary>
     static void Command(string line, TextWriter output)
@@ -56,7 +60,7 @@ public static class PlayerConsole
     {
         var parts = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         string verb = parts[0], arg = parts.Length > 1 ? parts[1] : "";
-        if (verb == "quit") { quit = true; return; }
+        if (verb == "quit") { Application.Quit(); return; }
         if (verb == "show") return;
         if (verb == "frames") { EngineLoop.Frames(int.TryParse(arg, out int n) ? n : 1); return; }
         if (verb == "key")
@@ -86,7 +90,9 @@ public static class PlayerConsole
 
     static string Name(GameObject g) => g.name.EndsWith("(Clone)") ? g.name.Substring(0, g.name.Length - 7) : g.name;
 
-    static IEnumerable<GameObject> Live(string name) => EngineLoop.AllObjects.Where(g => g.activeInHierarchy && (g.name == name || Name(g) == name));
+    /// <summary>The live objects of that name, or of that PARENT/NAME (e.g. Taiyuan/Armee1Token).</summary>
+    static IEnumerable<GameObject> Live(string name) => EngineLoop.AllObjects.Where(g => g.activeInHierarchy
+        && (g.name == name || Name(g) == name || g.transform.parent != null && g.transform.parent.name + "/" + Name(g) == name));
 
     static readonly FieldInfo listeners = typeof(UnityEngine.Events.UnityEventBase).GetField("listeners", BindingFlags.Instance | BindingFlags.NonPublic);
 

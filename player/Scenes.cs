@@ -71,6 +71,16 @@ public static class Scenes
         var lp = landing.GetComponent<LandingPageManagement>();
         lp.LaunchGame = launch;
         lp.ListeImages = new List<Sprite> { new Sprite { name = "Fond" } };
+        // the load buttons start the game scene on a save (GameSetUp reads the scenario name)
+        var slots = new[] { "btnLoadSave", "LoadDefaultSavedGame", "btnLoadSaveB", "LoadSavedGameB", "btnLoadSaveC", "LoadSavedGameC",
+            "btnLoadSaveD", "LoadSavedGameD", "btnLoadSaveE", "LoadSavedGameE", "btnLoadAutoSave", "LoadAutoSavedGame" };
+        for (int i = 0; i < slots.Length; i += 2)
+        {
+            var load = (LaunchScenario)Add(Child(landing, slots[i], typeof(Image), typeof(Button)), typeof(LaunchScenario));
+            load.scenename = "SampleScene";
+            load.scenarioName = slots[i + 1];
+            load.gameObject.SetActive(false); // btnToggleSave shows them
+        }
     }
 
     static void MainRoom()
@@ -114,7 +124,7 @@ public static class Scenes
         typeof(BugManager), typeof(ReportsPanelManager), typeof(TraitsPanelManager), typeof(DisplayPNJPanel), typeof(characterPanel),
         typeof(ArmyPanel), typeof(ArmyDetailPanel), typeof(AutresPersosPanel), typeof(HQpanel), typeof(PanelListesOrgas),
         typeof(PositionInfobulle), typeof(OperationPanelManager), typeof(PanelAssociationManager), typeof(TypingMachine),
-        typeof(TopBarInfoDisplay),
+        typeof(TopBarInfoDisplay), typeof(DistrictHQManager),
     };
 
     static void Game()
@@ -149,6 +159,13 @@ public static class Scenes
         var chat = Get<ChatManager>(managersRoot, "ChatManager"); // the channels GameSetUp opens by name in the Shanghai scenarios
         chat.ListeCanaux = new[] { "ChatGeneral", "ChatGMDCCP", "ChatGMDGreenGang", "ChatGMDWarlord", "ChatCCPGreenGang", "ChatCCPWarlord", "ChatGrrenGangWarlord" }
             .Select(n => (ChatCanalBtn)Add(Child(chat.gameObject, n, typeof(Image), typeof(Button)), typeof(ChatCanalBtn))).ToList();
+        var btnChat = (BtnChat)Add(Child(chat.gameObject, "BtnChat", typeof(Image), typeof(Button)), typeof(BtnChat));
+        btnChat.Panel = Child(chat.gameObject, "ChatPanel"); // NavigationManager's ChatPanel too (by name); BtnChat opens it
+        btnChat.Panel.SetActive(false);
+        nav.CharacterListPanel = Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel").gameObject;
+        // the character pool's fifteen buttons, one per available character
+        var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
+        pool.ListBtnsPJ = Enumerable.Range(1, 15).Select(i => Child(pool.gameObject, "PickCharacter" + i, typeof(Image), typeof(Button), typeof(PickAvailableCharacter))).ToList();
     }
 
     /// <summary>Shanxi (three districts) and Zhili (one), the Shanxi clique and the Zhili clique, the characters
@@ -170,6 +187,8 @@ public static class Scenes
         zhiliClique.Enemies.Add(shanxiClique);
         shanxiClique.Argent = 50; shanxiClique.Armes = 20;
         zhiliClique.Argent = 50; zhiliClique.Armes = 20;
+        // the powers and parties the managers' fields name (resolved by name): in the factions list, out of play until a scenario brings them in
+        foreach (var n in new[] { "Japan", "UK", "USA", "France", "URSS", "Communists", "GMD" }) Faction(factions, n).inGame = false;
 
         var shanxi = Province(provinces, "Shanxi", shanxiClique);
         var zhili = Province(provinces, "Zhili", zhiliClique);
@@ -185,6 +204,7 @@ public static class Scenes
         taiyuan.Est = baoding; baoding.Ouest = taiyuan;
         shanxi.capitale = taiyuan; zhili.capitale = baoding;
         taiyuan.CapitaleProvince = true; baoding.CapitaleProvince = true;
+        foreach (var d in new[] { taiyuan, datong, yuncheng, baoding }) Moves(d);
 
         var yan = Perso(persos, "YanXishan", shanxiClique, "CliqueShanxi", shanxi);
         yan.warlord = true; yan.statesman = true; yan.officer = true; yan.factionleadership = 10;
@@ -242,6 +262,28 @@ public static class Scenes
         return d;
     }
 
+    /// <summary>A token's arrows to the district's neighbours (shown when an army there is selected), and its
+    /// Inspect circle, which opens the army's panel.</summary>
+    static void Moves(ProvinceSpots d)
+    {
+        var moves = new[] { d.Nord, d.Sud, d.Est, d.Ouest }.Where(n => n != null).Select(n =>
+        {
+            var go = Child(d.gameObject, "MoveTo" + n.nom, typeof(SpriteRenderer));
+            var move = (ArmyProvincialMove)Add(go, typeof(ArmyProvincialMove));
+            move.StartingSpot = d;
+            move.destinationSpot = n;
+            go.SetActive(false);
+            return go;
+        }).ToList();
+        foreach (var token in new[] { d.Armee1Token, d.Armee2Token })
+        {
+            token.movesList = moves;
+            token.Inspect = Child(token.gameObject, "Inspect", typeof(SpriteRenderer));
+            ((OpenUnitPanel)Add(token.Inspect, typeof(OpenUnitPanel))).piontoken = token;
+            token.Inspect.SetActive(false);
+        }
+    }
+
     static PnjManager Perso(GameObject container, string nom, FactionManager faction, string subfaction, Province where)
     {
         var p = (PnjManager)Add(Child(container, nom), typeof(PnjManager));
@@ -264,7 +306,7 @@ public static class Scenes
         u.origine = u.province = spot.province;
         u.provinceSpots = u.homedistrict = spot;
         u.Controller = controller;
-        u.manpower = 3;
+        u.manpower = 3000; u.guns = 2500; u.loyaute = 75; u.moral = 6; u.qualite = 2; u.entrainement = 3;
         u.Soldats = true;
         var token = spot.Armee1Token.unit == null ? spot.Armee1Token : spot.Armee2Token;
         token.unit = u;

@@ -37,6 +37,19 @@ public class PlayerTests
         Assert.Equal(342, GameSetUp.setup.Turn);
     }
 
+    // an army opened from its token and moved, the game saved from the game menu and loaded from the menu's first slot
+    [Fact]
+    public void ArmyMovesThenSaveAndLoad()
+    {
+        string screen = Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick Taiyuan/Armee1Token\nclick Inspect\n"
+            + "click MoveToDatong\nclick btnNextTurn\nclick SaveBtn\nclick btnMainMenu\nclick btnToggleSave\nclick btnLoadSave\n");
+
+        Assert.Contains("[TexteNomUnite] ~ShanxiArmyA", screen); // the army's panel
+        Assert.Equal("SampleScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal(342, GameSetUp.setup.Turn);
+        Assert.Equal("Datong", GameObject.Find("ShanxiArmyA").GetComponent<UniteCombattante>().provinceSpots.nom);
+    }
+
     // Launch stays locked until a character is picked: the click does nothing and the menu stays
     [Fact]
     public void LaunchNeedsACharacter()
