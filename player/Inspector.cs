@@ -52,7 +52,8 @@ public static class Inspector
         ["PionUniteVille.Status"] = new[] { typeof(CombatStatus) },
         ["DiplomacyManager.prefabFaction"] = new[] { typeof(Button), typeof(FactionBtn) },
         ["DiplomacyManager.prefabPerso"] = new[] { typeof(Button), typeof(PersonnageBtn) },
-        ["characterPanel.trait"] = new[] { typeof(TextMeshProUGUI) },
+        ["characterPanel.trait"] = new[] { typeof(TextMeshProUGUI), typeof(TitleManager) },
+        ["characterPanel.Job"] = new[] { typeof(TextMeshProUGUI), typeof(TitleManager) },
         ["ReportsPanelManager.ObjReportChar"] = new[] { typeof(Button), typeof(ReportsCharacterBtn) },
         ["ReportsPanelManager.ObjUnitReport"] = new[] { typeof(Button), typeof(ReportsUnitBtn) },
         ["ReportsPanelManager.ObjDistrictReport"] = new[] { typeof(Button), typeof(ReportsDistrictBtn) },
@@ -66,8 +67,6 @@ public static class Inspector
     // The +/- buttons that panels hold as objects and read a Ui_ContinuousPress from.
     static readonly HashSet<string> pressed = new HashSet<string> { "ArmorMinus", "ArmorPlus", "ArtyMinus", "ArtyPlus", "FaceMinus", "FacePlus",
         "GunsMinus", "GunsPlus", "MGMinus", "MGPlus", "MoneyMinus", "MoneyPlus", "PartisansMinus", "PartisansPlus", "RiflesMinus", "RiflesPlus" };
-    // Widgets that open on demand (a key or a button): closed when the scene loads.
-    static readonly HashSet<string> closed = new HashSet<string> { "CheatConsole", "ContextPanel", "renameInputField" };
     // Fields that hold what the player or a dialogue is busy with: empty when the scene loads.
     static bool State(Component owner, string field)
         => owner is DialoguesActions || owner is DialoguesIntro || owner is CharacterManager || owner is GameSetUp && field == "PJ"
@@ -147,6 +146,9 @@ public static class Inspector
             if (owner != null && IsAction(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
             if (otherActions.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, "");
             if (pressed.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(Ui_ContinuousPress) });
+            // an object the code asks a game component of, which the scene holds once: that component's object
+            if (owner != null && Reads.TryGetValue(owner.GetType().Name + "." + name, out var read))
+                foreach (var rt in read) if (rt.Assembly == game && Only(rt) is Component one) return one.gameObject;
             if (owner is SpawnUnitsManager && name.StartsWith("Prefab")) return Prefab(name, new[] { typeof(SpriteRenderer), typeof(UniteCombattante) });
             var named = Named(name, null);
             if (named != null) return named;
@@ -156,15 +158,7 @@ public static class Inspector
         {
             if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null) return owner.GetComponent<Button>();
             if (Entity(t) && (owner == null || Entity(owner.GetType()) || InWorld(owner) || State(owner, name))) return null;
-            if (t.Assembly == game)
-            {
-                if (!only.TryGetValue(t, out var one))
-                {
-                    var found = EngineLoop.AllObjects.Where(g => !placeholders.Contains(g)).SelectMany(g => g.GetComponents<Component>()).Where(t.IsInstanceOfType).Take(2).ToList();
-                    only[t] = one = found.Count == 1 ? found[0] : null;
-                }
-                if (one != null) return one;
-            }
+            if (t.Assembly == game && Only(t) is Component one) return one;
             var byname = depth == 0 || t.Assembly == game ? Named(name, t) : null; // a placeholder's own widgets are its own
             if (byname != null) return Comp(byname, t);
             if (t.IsAbstract) return null;
@@ -176,11 +170,25 @@ public static class Inspector
         return asset;
     }
 
+    /// <summary>The scene's only instance of a game class (placeholders aside), else null.</summary>
+    static Component Only(Type t)
+    {
+        if (!only.TryGetValue(t, out var one))
+        {
+            var found = EngineLoop.AllObjects.Where(g => !placeholders.Contains(g)).SelectMany(g => g.GetComponents<Component>()).Where(t.IsInstanceOfType).Take(2).ToList();
+            only[t] = one = found.Count == 1 ? found[0] : null;
+        }
+        return one;
+    }
+
     static GameObject Named(string name, Type t)
     {
         if (!byName.TryGetValue(name, out var list)) return null;
         return list.FirstOrDefault(g => g && (t == null || Comp(g, t) != null));
     }
+
+    /// <summary>A panel (a GameObject field) the code opens, or checks for being open, starts closed as Unity's scenes keep them.</summary>
+    static bool Opened(string field) => Reads != null && opened.Contains(field);
 
     static bool InWorld(Component c)
     {
@@ -221,7 +229,7 @@ public static class Inspector
         if (t != null && ReceivesRpcs(t)) go.AddComponent<PhotonView>();
         foreach (var m in go.GetComponents<MonoBehaviour>()) if (m.GetType().Assembly == game) Fill(m, depth + 1);
         go.transform.SetParent(t != null && t.Assembly == game || owner == null ? holder : owner.transform, false);
-        go.SetActive(!closed.Contains(name));
+        go.SetActive(!Opened(name) || t != null && !(c is TMP_InputField)); // a panel or an input field the code opens starts closed
         return c;
     }
 
@@ -240,9 +248,12 @@ public static class Inspector
                 go.AddComponent<UI_Infobulle>();
                 ab.dialogue = action; // the inspector held the action's dialogue key: the field's name
                 ab.nomaction = action;
+                // the roles that may take it (the flags a character has too): unknown, so every role
+                foreach (var role in typeof(ActionBtn).GetFields().Where(f => f.FieldType == typeof(bool) && typeof(PnjManager).GetField(f.Name)?.FieldType == typeof(bool)))
+                    role.SetValue(ab, true);
             }
         }
-        if (comps.Any(t => t == typeof(RoomButton) || t.Name.StartsWith("SetUp"))) go.tag = "PrefabsToClean"; // list rows: the lists clear them by tag
+        if (comps.Any(t => t == typeof(RoomButton) || t == typeof(TitleManager) || t.Name.StartsWith("SetUp"))) go.tag = "PrefabsToClean"; // list rows and titles: cleared by tag
         go.transform.SetParent(prefabs, false);
         foreach (var c in go.GetComponents<MonoBehaviour>()) if (c.GetType().Assembly == game) Fill(c, 1);
         if (comps.Any(ReceivesRpcs)) go.AddComponent<PhotonView>();
@@ -255,8 +266,10 @@ public static class Inspector
         => t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.IsDefined(typeof(PunRPC), true));
 
     /// <summary>Owner.field -> the components the game's code asks that field's object for (`field.GetComponent<T>()`,
-    /// `field.gameObject.GetComponent<T>()`), read from the methods' IL.</summary>
+    /// `field.gameObject.GetComponent<T>()`), read from the methods' IL; and the fields whose object the code opens
+    /// or checks for being open (`field.SetActive(true)`, `field.gameObject.activeInHierarchy`): panels, closed at start.</summary>
     static Dictionary<string, HashSet<Type>> reads;
+    static readonly HashSet<string> opened = new HashSet<string>();
     static Dictionary<string, HashSet<Type>> Reads => reads ??= ReadComponents();
     static readonly Dictionary<short, System.Reflection.Emit.OpCode> opcodes = typeof(System.Reflection.Emit.OpCodes).GetFields()
         .Select(f => (System.Reflection.Emit.OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
@@ -270,9 +283,11 @@ public static class Inspector
             {
                 var il = m.GetMethodBody()?.GetILAsByteArray();
                 if (il == null) continue;
-                FieldInfo field = null;
+                FieldInfo field = null, opening = null;
                 for (int i = 0; i < il.Length;)
                 {
+                    var was = opening;
+                    opening = null;
                     short code = il[i] == 0xFE ? (short)(0xFE00 | il[i + 1]) : il[i];
                     if (!opcodes.TryGetValue(code, out var op)) break;
                     i += op.Size;
@@ -289,6 +304,9 @@ public static class Inspector
                         if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) set.Add(t);
                         field = null;
                     }
+                    else if (member is MethodInfo open && (open.Name == "SetActive" && was != null || open.Name == "get_activeInHierarchy" && field != null))
+                        opened.Add((was ?? field).Name);
+                    else if (op == System.Reflection.Emit.OpCodes.Ldc_I4_1 && field != null) { opening = field; field = null; }
                     else if (!(member is MethodInfo get && get.Name == "get_gameObject")) field = null;
                     i += op.OperandType switch
                     {

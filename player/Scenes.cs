@@ -124,7 +124,7 @@ public static class Scenes
         typeof(BugManager), typeof(ReportsPanelManager), typeof(TraitsPanelManager), typeof(DisplayPNJPanel), typeof(characterPanel),
         typeof(ArmyPanel), typeof(ArmyDetailPanel), typeof(AutresPersosPanel), typeof(HQpanel), typeof(PanelListesOrgas),
         typeof(PositionInfobulle), typeof(OperationPanelManager), typeof(PanelAssociationManager), typeof(TypingMachine),
-        typeof(TopBarInfoDisplay), typeof(DistrictHQManager),
+        typeof(TopBarInfoDisplay), typeof(DistrictHQManager), typeof(BattleRepportPanelManager), typeof(PolicyWiki),
     };
 
     static void Game()
@@ -136,10 +136,18 @@ public static class Scenes
             if (t == typeof(SoundManager)) go.AddComponent<AudioSource>();
         }
         Child(managersRoot, "PanelDistrict", typeof(ProvinceDistrictManager)).SetActive(false);
+        // panels that open on demand: the resource exchange (the top bar's PanelExchange) and the cheat console (key C)
+        Child(managersRoot, "PanelExchange", typeof(ExchangePanel)).SetActive(false);
+        var cheat = (CheatCodes)Add(Child(managersRoot, "CheatConsole"), typeof(CheatCodes));
+        Child(cheat.gameObject, "codeInputField", typeof(TMP_InputField));
+        Child(cheat.gameObject, "GoCheat", typeof(Image), typeof(Button));
+        cheat.cheatConsole = cheat.gameObject;
+        cheat.gameObject.SetActive(false);
         Child(managersRoot, "PanelProvince", typeof(ProvincePanelManager)).SetActive(false);
         var camera = Root("Main Camera", typeof(Camera));
         camera.tag = "MainCamera";
         var setup = Root("GameSetUp", typeof(GameSetUp)).GetComponent<GameSetUp>(); // after the managers: its Start runs the scenario, which the world's Starts read
+        Root("DiplomacyTopMenu", typeof(DiplomacyTopMenu)); // after GameSetUp too: its Start reads the player's faction
         var world = Root("World");
         World(world);
         // the containers the inspector pointed these at
@@ -148,6 +156,11 @@ public static class Scenes
         var spawner = Get<SpawnUnitsManager>(managersRoot, "SpawnUnitsManager");
         spawner.ArmiesTransform = Get<ActionsManager>(managersRoot, "ActionsManager").ArmyLists = Container("listeArmeestranform");
         spawner.ListeFactions = Container("listeFactionstranform");
+        // the rebels' and the brigands' leaders command the bands that risings and banditry raise
+        var assoc = Get<SetUpAssociations>(managersRoot, "SetUpAssociations");
+        assoc.Rebels = Get<FactionManager>(world, "factionPeasantRebels");
+        spawner.Rebelleader = assoc.RebelLeader = Get<PnjManager>(world, "RebelLeader");
+        spawner.Banditleader = assoc.BanditLeader = Get<PnjManager>(world, "BanditLeader");
         // one end-of-turn button (NextTurnResolve's btnNextTurn by name); the final screen holds VictoryManager's texts and ContinueBtn
         var nav = Get<NavigationManager>(managersRoot, "NavigationManager");
         nav.BtnNextTurn = Child(nav.gameObject, "btnNextTurn", typeof(Image), typeof(Button));
@@ -189,6 +202,9 @@ public static class Scenes
         zhiliClique.Argent = 50; zhiliClique.Armes = 20;
         // the powers and parties the managers' fields name (resolved by name): in the factions list, out of play until a scenario brings them in
         foreach (var n in new[] { "Japan", "UK", "USA", "France", "URSS", "Communists", "GMD" }) Faction(factions, n).inGame = false;
+        var rebels = Faction(factions, "factionPeasantRebels"); // the peasant risings' and the brigands' factions, out of play
+        var brigands = Faction(factions, "factionRandomBrigands");
+        rebels.inGame = brigands.inGame = false;
 
         var shanxi = Province(provinces, "Shanxi", shanxiClique);
         var zhili = Province(provinces, "Zhili", zhiliClique);
@@ -213,6 +229,12 @@ public static class Scenes
         Perso(persos, "NanGuixin", shanxiClique, "CliqueShanxi", shanxi).officer = true;
         var cao = Perso(persos, "CaoKun", zhiliClique, "FactionCliqueZhili", zhili);
         cao.warlord = true; cao.factionleadership = 10;
+        foreach (var (n, f) in new[] { ("RebelLeader", rebels), ("BanditLeader", brigands) })
+        {
+            var leader = Perso(persos, n, f, "", shanxi);
+            leader.HorsJeu = true;
+            leader.Available = false;
+        }
         foreach (var d in new[] { taiyuan, datong, yuncheng }) d.TaxeCollector = yan;
         baoding.TaxeCollector = cao;
 

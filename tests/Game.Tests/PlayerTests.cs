@@ -7,6 +7,7 @@ public class PlayerTests
     static string Play(string commands)
     {
         EngineLoop.Reset();
+        Random.InitState(4); // under this seed peasants rise in the fourth turn
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + System.Guid.NewGuid());
         var output = new StringWriter();
         PlayerConsole.Run(new StringReader(commands), output);
@@ -26,15 +27,15 @@ public class PlayerTests
         Assert.DoesNotContain("InsurrectionShanghai", screen); // no uprising is under way (the city-map zones lie collapsed)
     }
 
-    // a district opened, an action taken and the turn ended: the turn goes on to 342
+    // a district opened, an action taken and ten turns ended: each turn goes on to the next, risings and all
     [Fact]
     public void ActionThenEndOfTurn()
     {
         string screen = Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick Taiyuan\nclick EconomyBtn\n"
-            + "click CollectNextyearsTaxes\nclick btnNextTurn\n");
+            + "click CollectNextyearsTaxes\n" + string.Concat(System.Linq.Enumerable.Repeat("click btnNextTurn\n", 10)));
 
         Assert.Contains("[Qi] 4", screen); // the action's cost in Qi, shown on the top bar
-        Assert.Equal(342, GameSetUp.setup.Turn);
+        Assert.Equal(351, GameSetUp.setup.Turn);
     }
 
     // an army opened from its token and moved, the game saved from the game menu and loaded from the menu's first slot
