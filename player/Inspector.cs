@@ -2,7 +2,8 @@
 // (shared/DESIGN.md, "The start", steps 3 and 4): "" for strings, empty lists and arrays, new [Serializable]
 // objects; a reference to a game class resolves to the scene's only instance of that class, else to the
 // object named like the field; anything else gets a blank placeholder named after the field, filled the
-// same way one level deep. Prefab fields get a placeholder carrying the component the code reads from it; any
+// same way one level deep. Prefab fields (those the code copies with Instantiate) get a placeholder carrying the components
+// the code reads from its copies and the tag it looks them up by; a button several scripts wire under one name is one each; any
 // placeholder carries the components the code asks its field for (`field.GetComponent<T>()`, read from the IL).
 // Two limits: a world piece's references to other world pieces are the world's data (Scenes sets them), and
 // a field holding what the game is busy with (the active district, the unit in a dialogue ...) starts empty.
@@ -60,7 +61,7 @@ public static class Inspector
         ["ArmyProvincialMove.prefabMovingUnit"] = new[] { typeof(SpriteRenderer), typeof(MovingArmyProvinceMap) },
         ["ActionsManager.battlereport"] = new[] { typeof(Button), typeof(BattleReportsButton) },
     };
-    // Action prefabs named otherwise than their action (their dialogue key is not known).
+    // Action prefabs named otherwise than an ActionsManager method (their dialogue key is their name too: a text and a close choice).
     static readonly HashSet<string> otherActions = new HashSet<string> { "HireBoxingMaster", "MagicalRituals", "OustMagistrates",
         "RecruterCoolies", "RecruterSoldats", "ReviveConfucianLegacy", "SecundarySchooling", "SpiritRecruit", "SpiritTrain", "Training",
         "BtnActionSample", "ActionRecrutement1", "TemporaryAction1", "TemporaryAction2" };
@@ -71,7 +72,7 @@ public static class Inspector
     static bool State(Component owner, string field)
         => owner is DialoguesActions || owner is DialoguesIntro || owner is CharacterManager || owner is GameSetUp && field == "PJ"
            || field.StartsWith("active", StringComparison.OrdinalIgnoreCase) || field.StartsWith("last") || field.StartsWith("selected")
-           || owner is PanelAssociationManager && field == "association" || owner is DiplomacyManager && field == "leader";
+           || owner is PanelAssociationManager && field == "association" || owner is DiplomacyManager && field == "leader" || owner is ChatManager && field == "CanalActif";
 
     static Dictionary<string, List<GameObject>> byName;
     static Dictionary<Type, Component> only;
@@ -82,6 +83,7 @@ public static class Inspector
     public static void FillScene(IEnumerable<GameObject> roots)
     {
         var all = roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true)).ToList();
+        _ = Reads; // the code read first: which fields hold prefabs
         byName = EngineLoop.AllObjects.GroupBy(g => g.name).ToDictionary(g => g.Key, g => g.ToList());
         placeholders = new HashSet<Object>();
         only = new Dictionary<Type, Component>();
@@ -142,10 +144,12 @@ public static class Inspector
     {
         if (t == typeof(GameObject))
         {
-            if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps)) return Prefab(name, comps);
+            if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps)) return Prefab(name, comps, null, owner.GetType().Name + "." + name);
             if (owner != null && IsAction(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
-            if (otherActions.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, "");
+            if (otherActions.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
             if (pressed.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(Ui_ContinuousPress) });
+            if (owner != null && instantiated.Contains(owner.GetType().Name + "." + name)) // a prefab: the components the code reads from its copies
+                return Prefab(name, (Reads.TryGetValue(owner.GetType().Name + "." + name, out var own) ? own.Where(c => !typeof(Transform).IsAssignableFrom(c)) : Type.EmptyTypes).ToArray(), null, owner.GetType().Name + "." + name);
             // an object the code asks a game component of, which the scene holds once: that component's object
             if (owner != null && Reads.TryGetValue(owner.GetType().Name + "." + name, out var read))
                 foreach (var rt in read) if (rt.Assembly == game && Only(rt) is Component one) return one.gameObject;
@@ -159,7 +163,8 @@ public static class Inspector
             if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null) return owner.GetComponent<Button>();
             if (Entity(t) && (owner == null || Entity(owner.GetType()) || InWorld(owner) || State(owner, name))) return null;
             if (t.Assembly == game && Only(t) is Component one) return one;
-            var byname = depth == 0 || t.Assembly == game ? Named(name, t) : null; // a placeholder's own widgets are its own
+            // a placeholder's own widgets are its own, and so is a button that other scripts wire to their own handlers under the same name
+            var byname = (depth == 0 || t.Assembly == game) && !(t == typeof(Button) && wired.TryGetValue(name, out var by) && by.Count > 1) ? Named(name, t) : null;
             if (byname != null) return Comp(byname, t);
             if (t.IsAbstract) return null;
             return Placeholder(name, t, owner, depth);
@@ -234,7 +239,7 @@ public static class Inspector
     }
 
     /// <summary>A prefab: an active object under the inactive "Prefabs" holder, so its copies are active.</summary>
-    static GameObject Prefab(string name, Type[] comps, string action = null)
+    static GameObject Prefab(string name, Type[] comps, string action = null, string key = "")
     {
         var go = new GameObject(name, typeof(RectTransform));
         go.SetActive(false);
@@ -254,6 +259,7 @@ public static class Inspector
             }
         }
         if (comps.Any(t => t == typeof(RoomButton) || t == typeof(TitleManager) || t.Name.StartsWith("SetUp"))) go.tag = "PrefabsToClean"; // list rows and titles: cleared by tag
+        if (tags.TryGetValue(key, out var tag)) go.tag = tag;
         go.transform.SetParent(prefabs, false);
         foreach (var c in go.GetComponents<MonoBehaviour>()) if (c.GetType().Assembly == game) Fill(c, 1);
         if (comps.Any(ReceivesRpcs)) go.AddComponent<PhotonView>();
@@ -271,6 +277,13 @@ public static class Inspector
     static Dictionary<string, HashSet<Type>> reads;
     static readonly HashSet<string> opened = new HashSet<string>();
     static Dictionary<string, HashSet<Type>> Reads => reads ??= ReadComponents();
+    // Owner.field of the objects the code copies (Instantiate): prefabs; and the tag the code looks their copies up by
+    // (`FindGameObjectsWithTag("X")` where it makes them): the tag they carry.
+    static readonly HashSet<string> instantiated = new HashSet<string>();
+    static readonly Dictionary<string, string> tags = new Dictionary<string, string>();
+    // Button field name -> the classes that wire a listener to their button of that name: several, several buttons.
+    static readonly Dictionary<string, HashSet<Type>> wired = new Dictionary<string, HashSet<Type>>();
+    static string Key(FieldInfo f) => f.DeclaringType.Name + "." + f.Name;
     static readonly Dictionary<short, System.Reflection.Emit.OpCode> opcodes = typeof(System.Reflection.Emit.OpCodes).GetFields()
         .Select(f => (System.Reflection.Emit.OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
 
@@ -283,11 +296,16 @@ public static class Inspector
             {
                 var il = m.GetMethodBody()?.GetILAsByteArray();
                 if (il == null) continue;
-                FieldInfo field = null, opening = null;
+                FieldInfo field = null, opening = null, first = null, made = null; // first: the first object field of a statement (what Instantiate copies)
+                var locals = new Dictionary<int, FieldInfo>(); // a local holding a copy of a prefab field
+                var madeHere = new List<FieldInfo>();
+                var tagsHere = new List<string>();
+                string str = null;
                 for (int i = 0; i < il.Length;)
                 {
                     var was = opening;
-                    opening = null;
+                    var copy = made;
+                    opening = made = null;
                     short code = il[i] == 0xFE ? (short)(0xFE00 | il[i + 1]) : il[i];
                     if (!opcodes.TryGetValue(code, out var op)) break;
                     i += op.Size;
@@ -295,15 +313,27 @@ public static class Inspector
                     MemberInfo member = null;
                     if (op.OperandType == System.Reflection.Emit.OperandType.InlineField || op.OperandType == System.Reflection.Emit.OperandType.InlineMethod)
                         try { member = m.Module.ResolveMember(token, type.IsGenericType ? type.GetGenericArguments() : null, null); } catch (Exception) { }
-                    if (member is FieldInfo f && typeof(Object).IsAssignableFrom(f.FieldType)) field = f;
-                    else if (member is MethodInfo call && call.Name == "GetComponent" && call.IsGenericMethod && field != null)
+                    int stloc = code >= 0x0A && code <= 0x0D ? code - 0x0A : code == 0x13 ? il[i] : code == unchecked((short)0xFE0E) ? BitConverter.ToUInt16(il, i) : -1;
+                    int ldloc = code >= 0x06 && code <= 0x09 ? code - 0x06 : code == 0x11 ? il[i] : code == unchecked((short)0xFE0C) ? BitConverter.ToUInt16(il, i) : -1;
+                    if (stloc >= 0) { if (copy != null) locals[stloc] = copy; else locals.Remove(stloc); }
+                    if (code == 0x74) made = copy; // castclass
+                    if (op == System.Reflection.Emit.OpCodes.Ldstr) str = m.Module.ResolveString(token);
+                    if (member is MethodInfo find && find.Name == "FindGameObjectsWithTag" && str != null) tagsHere.Add(str);
+                    if (member is MethodInfo inst && inst.Name == "Instantiate" && inst.GetParameters()[0].ParameterType.IsAssignableFrom(typeof(GameObject)) && first != null) { madeHere.Add(made = first); instantiated.Add(Key(first)); }
+                    if (member is FieldInfo g && g.FieldType == typeof(GameObject) && op != System.Reflection.Emit.OpCodes.Stfld) first ??= g;
+                    if (stloc >= 0 || op == System.Reflection.Emit.OpCodes.Stfld || op == System.Reflection.Emit.OpCodes.Pop || op.FlowControl is System.Reflection.Emit.FlowControl.Branch
+                        or System.Reflection.Emit.FlowControl.Cond_Branch or System.Reflection.Emit.FlowControl.Return) first = null;
+                    if (ldloc >= 0 && locals.TryGetValue(ldloc, out var prefab)) field = prefab;
+                    else if (member is FieldInfo f && typeof(Object).IsAssignableFrom(f.FieldType)) field = f;
+                    else if (member is MethodInfo call && call.Name.StartsWith("GetComponent") && call.IsGenericMethod && field != null)
                     {
-                        var key = field.DeclaringType.Name + "." + field.Name;
+                        var key = Key(field);
                         if (!found.TryGetValue(key, out var set)) found[key] = set = new HashSet<Type>();
                         var t = call.GetGenericArguments()[0];
                         if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) set.Add(t);
                         field = null;
                     }
+                    else if (member is MethodInfo on && on.Name == "get_onClick" && field != null) { (wired.TryGetValue(field.Name, out var by) ? by : wired[field.Name] = new HashSet<Type>()).Add(field.DeclaringType); field = null; }
                     else if (member is MethodInfo open && (open.Name == "SetActive" && was != null || open.Name == "get_activeInHierarchy" && field != null))
                         opened.Add((was ?? field).Name);
                     else if (op == System.Reflection.Emit.OpCodes.Ldc_I4_1 && field != null) { opening = field; field = null; }
@@ -318,6 +348,7 @@ public static class Inspector
                         _ => 4,
                     };
                 }
+                foreach (var f in madeHere) foreach (var t in tagsHere) tags[Key(f)] = t;
             }
         return found;
     }

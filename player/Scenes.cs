@@ -143,7 +143,8 @@ public static class Scenes
         Child(cheat.gameObject, "GoCheat", typeof(Image), typeof(Button));
         cheat.cheatConsole = cheat.gameObject;
         cheat.gameObject.SetActive(false);
-        Child(managersRoot, "PanelProvince", typeof(ProvincePanelManager)).SetActive(false);
+        var provincePanel = Child(managersRoot, "PanelProvince", typeof(ProvincePanelManager));
+        provincePanel.SetActive(false);
         var camera = Root("Main Camera", typeof(Camera));
         camera.tag = "MainCamera";
         var setup = Root("GameSetUp", typeof(GameSetUp)).GetComponent<GameSetUp>(); // after the managers: its Start runs the scenario, which the world's Starts read
@@ -156,6 +157,7 @@ public static class Scenes
         var spawner = Get<SpawnUnitsManager>(managersRoot, "SpawnUnitsManager");
         spawner.ArmiesTransform = Get<ActionsManager>(managersRoot, "ActionsManager").ArmyLists = Container("listeArmeestranform");
         spawner.ListeFactions = Container("listeFactionstranform");
+        provincePanel.GetComponent<ProvincePanelManager>().ListeTroupes = Get<OperationPanelManager>(managersRoot, "OperationPanelManager").ListeTroupes = Container("listeArmeestranform");
         // the rebels' and the brigands' leaders command the bands that risings and banditry raise
         var assoc = Get<SetUpAssociations>(managersRoot, "SetUpAssociations");
         assoc.Rebels = Get<FactionManager>(world, "factionPeasantRebels");
@@ -176,6 +178,17 @@ public static class Scenes
         btnChat.Panel = Child(chat.gameObject, "ChatPanel"); // NavigationManager's ChatPanel too (by name); BtnChat opens it
         btnChat.Panel.SetActive(false);
         nav.CharacterListPanel = Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel").gameObject;
+        // the province HQ's character cards: twenty a side (the player's, allies', enemies'), shown as it fills them
+        var hq = Get<DistrictHQManager>(managersRoot, "DistrictHQManager");
+        List<CharacterInProvince> Cards(string side) => Enumerable.Range(1, 20).Select(i =>
+        {
+            var card = Child(hq.gameObject, side + i, typeof(Image), typeof(Button));
+            card.SetActive(false);
+            return (CharacterInProvince)Add(card, typeof(CharacterInProvince));
+        }).ToList();
+        hq.ListCharJoueurBtns = Cards("CharJoueur");
+        hq.ListCharAlliesBtns = Cards("CharAllies");
+        hq.ListCharEnnemisBtns = Cards("CharEnnemis");
         // the character pool's fifteen buttons, one per available character
         var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
         pool.ListBtnsPJ = Enumerable.Range(1, 15).Select(i => Child(pool.gameObject, "PickCharacter" + i, typeof(Image), typeof(Button), typeof(PickAvailableCharacter))).ToList();

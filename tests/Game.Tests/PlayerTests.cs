@@ -60,4 +60,23 @@ public class PlayerTests
         Assert.Equal("menu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Contains("nothing to click named Launch", screen);
     }
+
+    // the province HQ lists the player's characters on its cards (twenty a side)
+    [Fact]
+    public void ProvinceHQListsTheCharacters()
+    {
+        string screen = Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick Shanxi\nclick OpenProvinceHQBtn\n");
+
+        Assert.Contains("+CharJoueur4", screen); // Yan Xishan and his three men
+    }
+
+    // the hub's CharacterPoolBtn opens the pool; the tutorial's button of that name is another (it moves the tutorial on)
+    [Fact]
+    public void CharacterPoolBtnOpensThePoolOnly()
+    {
+        string screen = Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick CharacterPoolBtn\n");
+
+        Assert.Contains("[TexteCharacterPool]", screen);
+        Assert.DoesNotContain("TUTO_MainGamingLoop_title", screen);
+    }
 }
