@@ -291,6 +291,7 @@ public static class Scenes
         d.Armee2Token = (ArmyToken)Add(Child(go, "Armee2Token", typeof(SpriteRenderer)), typeof(ArmyToken));
         d.Armee1 = d.Armee1Token.gameObject; // a token shows only while an army stands there
         d.Armee2 = d.Armee2Token.gameObject;
+        d.Armee1.tag = d.Armee2.tag = "Armytokens"; // Escape unselects them by this tag
         d.Armee1.SetActive(false);
         d.Armee2.SetActive(false);
         province.ListeDistricts.Add(d);
