@@ -30,7 +30,6 @@ public static class Inspector
     // Fields (Owner.field) whose object the code instantiates or asks a component from: the components it carries.
     static readonly Dictionary<string, Type[]> carrying = new Dictionary<string, Type[]>
     {
-        ["CharacterPoolManager.PrefabPJ"] = new[] { typeof(PnjManager) },
         ["PhotonManager.RoomListEntryPrefab"] = new[] { typeof(Button), typeof(RoomButton) },
         ["ArmyPanel.BtnArmee"] = new[] { typeof(Button), typeof(SetUpBtnArmee) },
         ["ArmyPanel.Assault"] = new[] { typeof(Button), typeof(ActionBtn) },
@@ -50,10 +49,8 @@ public static class Inspector
         ["PanelAssociationManager.USSRRelationshiplevel"] = new[] { typeof(Button) },
         ["ProvinceSpots.Battlerapport"] = new[] { typeof(BattleReportsManager) },
         ["ProvinceSpots.rapport"] = new[] { typeof(Blink) },
-        ["PionUniteVille.Status"] = new[] { typeof(CombatStatus) },
         ["DiplomacyManager.prefabFaction"] = new[] { typeof(Button), typeof(FactionBtn) },
         ["DiplomacyManager.prefabPerso"] = new[] { typeof(Button), typeof(PersonnageBtn) },
-        ["characterPanel.trait"] = new[] { typeof(TextMeshProUGUI), typeof(TitleManager) },
         ["characterPanel.Job"] = new[] { typeof(TextMeshProUGUI), typeof(TitleManager) },
         ["ReportsPanelManager.ObjReportChar"] = new[] { typeof(Button), typeof(ReportsCharacterBtn) },
         ["ReportsPanelManager.ObjUnitReport"] = new[] { typeof(Button), typeof(ReportsUnitBtn) },
@@ -64,15 +61,12 @@ public static class Inspector
     // Action prefabs named otherwise than an ActionsManager method (their dialogue key is their name too: a text and a close choice).
     static readonly HashSet<string> otherActions = new HashSet<string> { "HireBoxingMaster", "MagicalRituals", "OustMagistrates",
         "RecruterCoolies", "RecruterSoldats", "ReviveConfucianLegacy", "SecundarySchooling", "SpiritRecruit", "SpiritTrain", "Training",
-        "BtnActionSample", "ActionRecrutement1", "TemporaryAction1", "TemporaryAction2" };
-    // The +/- buttons that panels hold as objects and read a Ui_ContinuousPress from.
-    static readonly HashSet<string> pressed = new HashSet<string> { "ArmorMinus", "ArmorPlus", "ArtyMinus", "ArtyPlus", "FaceMinus", "FacePlus",
-        "GunsMinus", "GunsPlus", "MGMinus", "MGPlus", "MoneyMinus", "MoneyPlus", "PartisansMinus", "PartisansPlus", "RiflesMinus", "RiflesPlus" };
+        "ActionRecrutement1", "TemporaryAction1", "TemporaryAction2" };
     // Fields that hold what the player or a dialogue is busy with: empty when the scene loads.
     static bool State(Component owner, string field)
         => owner is DialoguesActions || owner is DialoguesIntro || owner is CharacterManager || owner is GameSetUp && field == "PJ"
            || field.StartsWith("active", StringComparison.OrdinalIgnoreCase) || field.StartsWith("last") || field.StartsWith("selected")
-           || owner is PanelAssociationManager && field == "association" || owner is DiplomacyManager && field == "leader" || owner is ChatManager && field == "CanalActif";
+           || owner is PanelAssociationManager && field == "association" || owner is DiplomacyManager && field == "leader";
 
     static Dictionary<string, List<GameObject>> byName;
     static Dictionary<Type, Component> only;
@@ -147,13 +141,11 @@ public static class Inspector
             if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps)) return Prefab(name, comps, null, owner.GetType().Name + "." + name);
             if (owner != null && IsAction(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
             if (otherActions.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
-            if (pressed.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(Ui_ContinuousPress) });
             if (owner != null && instantiated.Contains(owner.GetType().Name + "." + name)) // a prefab: the components the code reads from its copies
                 return Prefab(name, (Reads.TryGetValue(owner.GetType().Name + "." + name, out var own) ? own.Where(c => !typeof(Transform).IsAssignableFrom(c)) : Type.EmptyTypes).ToArray(), null, owner.GetType().Name + "." + name);
             // an object the code asks a game component of, which the scene holds once: that component's object
             if (owner != null && Reads.TryGetValue(owner.GetType().Name + "." + name, out var read))
                 foreach (var rt in read) if (rt.Assembly == game && Only(rt) is Component one) return one.gameObject;
-            if (owner is SpawnUnitsManager && name.StartsWith("Prefab")) return Prefab(name, new[] { typeof(SpriteRenderer), typeof(UniteCombattante) });
             var named = Named(name, null);
             if (named != null) return named;
             return Placeholder(name, null, owner, depth).gameObject;
@@ -221,11 +213,8 @@ public static class Inspector
         go.SetActive(false);
         Register(go);
         Component c = t == null || t == typeof(Transform) || t == typeof(RectTransform) ? go.transform : go.AddComponent(t);
-        if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps))
-            foreach (var extra in comps) if (Comp(go, extra) == null) go.AddComponent(extra);
         if (owner != null && Reads.TryGetValue(owner.GetType().Name + "." + name, out var read))
             foreach (var extra in read) if (Comp(go, extra) == null) go.AddComponent(extra);
-        if (pressed.Contains(name)) go.AddComponent<Ui_ContinuousPress>();
         if (c is Selectable && !(c is TMPro.TMP_InputField)) // an image and a label, as Unity's default button has
         {
             if (Comp(go, typeof(Image)) == null) go.AddComponent<Image>();
