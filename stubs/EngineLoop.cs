@@ -68,6 +68,7 @@ namespace UnityEngine
             PlayerPrefs.Unload();
             Screen.Reset();
             Photon.Pun.PhotonNetwork.Server.Reset();
+            Random.InitState(0); // tests replay the same rolls
             // As a new play session's domain reload does: the scripts' statics that held objects are null again.
             foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
                 if (asm != typeof(EngineLoop).Assembly && !asm.IsDynamic)
