@@ -18,7 +18,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
-public static class Inspector
+public static partial class Inspector
 {
     static readonly Assembly game = typeof(GameSetUp).Assembly;
     // The world's own pieces (with an army's city-map counter and spot, which only an uprising makes, and the map's jump boards): their references to

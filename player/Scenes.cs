@@ -11,7 +11,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
     static List<GameObject> roots = new List<GameObject>();
 
@@ -68,6 +68,7 @@ public static class Scenes
         var panel = Child(canvas, "ScenarioPanel");
         var launch = ScenarioButtons(panel);
         panel.SetActive(false);
+        MenuParts(canvas, landing);
         var lp = landing.GetComponent<LandingPageManagement>();
         lp.LaunchGame = launch;
         lp.ListeImages = new List<Sprite> { new Sprite { name = "Fond" } };
@@ -109,6 +110,8 @@ public static class Scenes
         ls.scenename = "SampleScene";
         ls.scenarioName = "ShanxiTraining";
         characters.SetActive(false);
+        ShanghaiScenario(panel);
+        TutorialScenario(panel);
         return launch.GetComponent<Button>();
     }
 
@@ -192,7 +195,29 @@ public static class Scenes
         // the character pool's fifteen buttons, one per available character
         var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
         pool.ListBtnsPJ = Enumerable.Range(1, 15).Select(i => Child(pool.gameObject, "PickCharacter" + i, typeof(Image), typeof(Button), typeof(PickAvailableCharacter))).ToList();
+        GameMusic(managersRoot);
+        GamePanels(managersRoot, world);
+        ActionPanels(managersRoot, world);
+        CharacterPanels(managersRoot, world);
+        ShanghaiScene(managersRoot, world);
+        TutorialScene(managersRoot, world);
+        GovernmentScene(managersRoot, world);
     }
+
+    // The scene parts in files of their own (Scenes.*.cs); a part not written is no call.
+    static partial void MenuParts(GameObject canvas, GameObject landing);
+    static partial void ShanghaiScenario(GameObject scenarioPanel);
+    static partial void TutorialScenario(GameObject scenarioPanel);
+    static partial void GameMusic(GameObject managersRoot);
+    static partial void GamePanels(GameObject managersRoot, GameObject world);
+    static partial void ActionPanels(GameObject managersRoot, GameObject world);
+    static partial void CharacterPanels(GameObject managersRoot, GameObject world);
+    static partial void ShanghaiScene(GameObject managersRoot, GameObject world);
+    static partial void TutorialScene(GameObject managersRoot, GameObject world);
+    static partial void GovernmentScene(GameObject managersRoot, GameObject world);
+    static partial void ShanghaiWorld(GameObject world);
+    static partial void HunanWorld(GameObject world);
+    static partial void GovernmentWorld(GameObject world);
 
     /// <summary>Shanxi (three districts) and Zhili (one), the Shanxi clique and the Zhili clique, the characters
     /// ShanxiTraining and SetUpPJ name, three armies.</summary>
@@ -254,6 +279,9 @@ public static class Scenes
         Army(armies, "ShanxiArmyA", shanxiClique, taiyuan, yan);
         Army(armies, "ShanxiArmyB", shanxiClique, datong, yan);
         Army(armies, "ZhiliArmyA", zhiliClique, baoding, cao);
+        ShanghaiWorld(world);
+        HunanWorld(world);
+        GovernmentWorld(world);
     }
 
     static FactionManager Faction(GameObject container, string nom)
