@@ -4,7 +4,8 @@ using Xunit;
 
 public class PlayerTests
 {
-    static string Play(string commands)
+    // a console session from the start (the menu), as `dotnet run --project player` plays it; used by the other tests too
+    internal static string Play(string commands)
     {
         EngineLoop.Reset();
         Random.InitState(4); // under this seed peasants rise in the fourth turn
