@@ -19,6 +19,9 @@ public class AIManager : MonoBehaviour
     // Count, and a faction with more members than entries pays a flat 600 to bring one more in.
     public List<int> CoutFaceRecrutementParAI = new List<int> { 100, 200, 300, 400, 500, 600 };
 
+    // The script that GiantArmyCommunistChase hands the turn to (ai.GiantArmySurvivalAI_AI), the scene's.
+    public GiantArmySurvivalAI GiantArmySurvivalAI_AI;
+
     // IA names given in GameSetUp that are no class name, and the script that plays them.
     static readonly Dictionary<string, string> ScriptsSousAutreNom = new Dictionary<string, string>
     {
@@ -304,13 +307,8 @@ public class AIManager : MonoBehaviour
     /// </summary>
     public int GetMaxInfluenceFaction(AssociationManager association, string nomFaction)
     {
-        int max = 0;
-        foreach (KeyValuePair<PnjManager, int> relation in association.RelationsInfluenceurs)
-        {
-            if (relation.Key != null && relation.Key.faction != null && relation.Key.faction.nom == nomFaction && relation.Value > max)
-                max = relation.Value;
-        }
-        return max;
+        FactionManager faction = ListManager.manager.GetListFactions().Find(f => f.nom == nomFaction);
+        return faction == null ? 0 : association.GetFactionMaxRelation(faction);
     }
 
     /// <summary>

@@ -1322,8 +1322,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             district.photonView.RPC("SetVitalite", RpcTarget.Others, district.vitalite);
             district.photonView.RPC("SetTradition", RpcTarget.Others, district.tradition);
             district.photonView.RPC("SetLandlordsPurged", RpcTarget.Others, district.LandlordsPurged);
-            // Partisans go to others here through SetPartisans, while the other actions send them
-            // to the master client through SetPartisansPJ.
+            // Partisans go to others here, while the other actions send them
+            // to the master client.
             pj.photonView.RPC("SetPartisansPJ", RpcTarget.Others, pj.Partisans);
         }
 

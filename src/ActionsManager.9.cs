@@ -11,6 +11,11 @@ using Photon.Pun;
  
  public partial class ActionsManager : MonoBehaviourPunCallbacks
  {
+     /// <summary>
+     /// Refreshed at the end of every action only when dialogue is true; calls with dialogue false
+     /// (the AI path) never touch it.
+     /// </summary>
+     public PanelAssociationManager associationpanel;
  
      /// <summary>
      /// Sends a delegate to the provisional municipal government on behalf of pj's faction. With

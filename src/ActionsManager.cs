@@ -101,7 +101,6 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
     public OperationPanelManager operationpanel;
 
     public ProvincePanelManager provincepanel;
-    public PanelAssociationManager associationpanel;
     public ProvinceDistrictManager districtpanel;
 
     //===========résolution=============

@@ -10,7 +10,6 @@ public class GiantArmyCommunistChase : MonoBehaviour
 {
     #region Declarations
     public AIManager ai;
-    public GiantArmySurvivalAI GiantArmySurvivalAI_AI;
 
     [Space(5)]
     public FactionManager Bandits, Communists;
@@ -35,7 +34,7 @@ public class GiantArmyCommunistChase : MonoBehaviour
         // skip everything below.
         if (GameSetUp.setup.Turn % 3 == 0)
         {
-            GiantArmySurvivalAI_AI.Resolve(pj);
+            ai.GiantArmySurvivalAI_AI.Resolve(pj);
         }
 
         else

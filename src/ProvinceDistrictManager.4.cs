@@ -10,8 +10,6 @@ using UnityEngine.UI;
 public partial class ProvinceDistrictManager : MonoBehaviour
 {
     //Gestion des boutons et de leur positionnement/apparition/disparition et action
-    [HideInInspector]
-    private int nbreBtns = 0;
 
     /// <summary>
     /// Method that creates the Policies List & Completed List

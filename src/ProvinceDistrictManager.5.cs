@@ -4,7 +4,6 @@ using UnityEngine.UI;
 
 public partial class ProvinceDistrictManager : MonoBehaviour
 {
-	public int ShowIndex = 0;
 
 	/// <summary>
 	/// Rebuilds the defence action lists for activeDistrict and returns how many are currently

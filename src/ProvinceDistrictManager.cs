@@ -93,6 +93,11 @@ public partial class ProvinceDistrictManager : MonoBehaviour
 
     public GameObject prefabPolicy;
 
+    /// <summary>
+    /// The field is private and not marked SerializeField, so Unity does not save it. It starts at
+    /// zero on every load, whatever the Inspector shows.
+    /// </summary>
+    [HideInInspector] private int nbreBtns;
 
     public GameObject infobulle;
     public TextMeshProUGUI infobulleDescription;
@@ -106,6 +111,11 @@ public partial class ProvinceDistrictManager : MonoBehaviour
     public GameObject ArrowHolder;
     public Button ArrowUp;
     public Button ArrowDown;
+    /// <summary>
+    /// Serialized int that starts at zero unless set in the Inspector. Its value is kept in the
+    /// scene between play sessions in the editor.
+    /// </summary>
+    public int ShowIndex;
     [Space(5)]
     public GameObject ReviveConfucianLegacy;
     public GameObject CampagneAnciennesCoutumes;

@@ -20,7 +20,6 @@ public partial class SetUpAssociations : MonoBehaviour
     {
         association.ResetAllActions();
         association.Action0 = InspectPrecinct;
-        association.Action1 = InspectPrecinct;
         association.ActionBonus3 = CooperatePolice;
         association.ActionBonus5 = PurgePolice;
     }
@@ -41,7 +40,6 @@ public partial class SetUpAssociations : MonoBehaviour
     {
         association.ResetAllActions();
         association.Action0 = InspectPrecinct;
-        association.Action1 = InspectPrecinct;
         association.ActionBonus3 = PrimeMauserHolders;
         association.ActionBonus4 = GreenGangDetectives;
         association.ActionBonus5 = CooperatePolice;

@@ -1,5 +1,5 @@
 // Stand-in for the asset-store packages and Unity modules that src/ names only in `using` lines it never uses:
-// a namespace each, holding only an internal marker type so that it exists in the assembly (plus the two types named by dead `using static` lines).
+// a namespace each, holding only an internal marker type so that it exists in the assembly (plus `GraphicsBuffer`, the type a dead `using static` line names).
 namespace I2.Loc { internal static class NamespaceMarker { } }
 namespace cakeslice { internal static class NamespaceMarker { } }
 namespace SkyFoxDigital { internal static class NamespaceMarker { } }

@@ -39,9 +39,8 @@ namespace TMPro
                 onValueChanged.Invoke(v);
             }
         }
-        public bool isFocused { get; private set; }
-        public void ActivateInputField() => isFocused = true;
-        public void Select() => isFocused = true;
+        public void ActivateInputField() { }
+        public void Select() { }
     }
 }
 

@@ -182,7 +182,7 @@ namespace UnityEngine
         {
             get
             {
-                if (cached != null && cached.enabled && cached.gameObject.activeInHierarchy && cached.gameObject.CompareTag("MainCamera")) return cached;
+                if (cached != null && cached.enabled && cached.gameObject.activeInHierarchy && cached.gameObject.tag == "MainCamera") return cached;
                 foreach (var go in GameObject.FindGameObjectsWithTag("MainCamera"))
                 {
                     var cam = go.GetComponent<Camera>();

@@ -85,7 +85,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public Transform transform => tr;
         public string tag { get => tagField; set => tagField = string.IsNullOrEmpty(value) ? "Untagged" : value; }
-        public bool CompareTag(string tag) => tagField == tag;
         public bool activeSelf => activeSelfField;
         public bool activeInHierarchy => activeSelfField && (tr.parentT is null || tr.parentT.go.activeInHierarchy);
 
@@ -169,7 +168,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag)
             => EngineLoop.objects.Where(g => !g.destroyed && g.tagField == tag && g.activeInHierarchy).ToArray();
     }
@@ -235,7 +233,6 @@ namespace UnityEngine
         /// <summary>Calls the method after <paramref name="time"/> seconds of Time.time (at the earliest in the next frame).</summary>
         public void Invoke(string methodName, float time)
             => EngineLoop.invokes.Add(new EngineLoop.InvokeEntry { owner = this, method = methodName, due = Time.time + time });
-        public void CancelInvoke() => EngineLoop.invokes.RemoveAll(e => e.owner == this);
     }
 
     public class Transform : Component, IEnumerable

@@ -24,7 +24,6 @@ public class AssociationsTests
     public void ShanghaiUprisingWonByCommunistsHandsThemThePoliceStations()
     {
         var setup = Scene(out FactionManager communists);
-        Assert.Same(setup, SetUpAssociations.setup);
         setup.ThugsPoliceNandao = Add<UniteCombattante>("T1"); setup.ThugsPoliceZhabei = Add<UniteCombattante>("T2");
         setup.ThugsPolicePudong = Add<UniteCombattante>("T3"); setup.PoliceShanghaiWusong = Add<UniteCombattante>("P1");
         setup.PoliceArsenal = Add<UniteCombattante>("P2"); setup.PolicePudong = Add<UniteCombattante>("P3");

@@ -20,18 +20,10 @@ public class DialoguesTests
         return go.AddComponent(t);
     }
 
-    // what the inspector holds: each null object field gets a placeholder, lists are empty, strings ""
+    // what the inspector holds, filled as the start fills a scene
     static T Fill<T>(T c) where T : Component
     {
-        foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            Type t = f.FieldType;
-            if (f.GetValue(c) != null) continue;
-            if (t == typeof(string)) f.SetValue(c, "");
-            else if (t == typeof(GameObject)) f.SetValue(c, new GameObject(f.Name));
-            else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract) f.SetValue(c, Placeholder(t, f.Name));
-            else if (typeof(IList).IsAssignableFrom(t) && !t.IsArray) f.SetValue(c, Activator.CreateInstance(t));
-        }
+        Inspector.FillScene(new[] { c.gameObject });
         return c;
     }
 

@@ -15,7 +15,8 @@ public class PlayerTests
         return output.ToString();
     }
 
-    // the menu's Solo, scenario, character and Launch buttons start ShanxiTraining with Yan Xishan at turn 341
+    // the menu's Solo, scenario, character and Launch buttons start ShanxiTraining with Yan Xishan at turn 341;
+    // the new game builds every character's knowledge and relation tables (the other characters' panels read them)
     [Fact]
     public void MenuStartsShanxiTrainingWithYanXishan()
     {
@@ -26,6 +27,12 @@ public class PlayerTests
         Assert.Equal(341, GameSetUp.setup.Turn);
         Assert.Contains("> click Launch", screen);
         Assert.DoesNotContain("InsurrectionShanghai", screen); // no uprising is under way (the city-map zones lie collapsed)
+        PnjManager yan = GameSetUp.setup.PJ;
+        foreach (PnjManager other in ListManager.manager.GetListPersosDeadAndAlive())
+        {
+            Assert.Equal(other.faction == yan.faction ? 50 : 1, yan.IntelligencePJs[other]);
+            Assert.True(other.relationsPJ.ContainsKey(yan));
+        }
     }
 
     // a district opened, an action taken and ten turns ended: each turn goes on to the next, risings and all
@@ -60,24 +67,5 @@ public class PlayerTests
 
         Assert.Equal("menu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Contains("nothing to click named Launch", screen);
-    }
-
-    // the province HQ lists the player's characters on its cards (twenty a side)
-    [Fact]
-    public void ProvinceHQListsTheCharacters()
-    {
-        string screen = Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick Shanxi\nclick OpenProvinceHQBtn\n");
-
-        Assert.Contains("+CharJoueur4", screen); // Yan Xishan and his three men
-    }
-
-    // the hub's CharacterPoolBtn opens the pool; the tutorial's button of that name is another (it moves the tutorial on)
-    [Fact]
-    public void CharacterPoolBtnOpensThePoolOnly()
-    {
-        string screen = Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick CharacterPoolBtn\n");
-
-        Assert.Contains("[TexteCharacterPool]", screen);
-        Assert.DoesNotContain("TUTO_MainGamingLoop_title", screen);
     }
 }

@@ -9,21 +9,13 @@ public class UiComponentsTests
 {
     static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
 
-    // on an inactive object (no Start runs), its empty references given blank inactive objects as the inspector would
-    static T Off<T>(string name) where T : Component => (T)Blank(name, typeof(T), true);
-
-    static Component Blank(string name, System.Type type, bool fill)
+    // on an inactive object (no Start runs), its empty references filled as the start fills a scene
+    static T Off<T>(string name) where T : Component
     {
         var go = new GameObject(name);
         go.SetActive(false);
-        Component c = type == typeof(GameObject) ? go.transform : go.AddComponent(type);
-        foreach (var f in type.GetFields())
-        {
-            if (!fill || f.IsStatic || f.GetValue(c) != null) continue;
-            if (f.FieldType == typeof(string)) f.SetValue(c, "");
-            else if (f.FieldType == typeof(GameObject)) f.SetValue(c, Blank(f.Name, f.FieldType, false).gameObject);
-            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, Blank(f.Name, f.FieldType, false));
-        }
+        var c = go.AddComponent<T>();
+        Inspector.FillScene(new[] { go });
         return c;
     }
 
@@ -89,27 +81,14 @@ public class UiComponentsTests
         Assert.False(entry.Btn.interactable);
     }
 
+    // the army list (shown when the details close) opens the army of the row clicked: the last row, Zhili's
     [Fact]
     public void ArmyButtonOpensItsArmy()
     {
-        EngineLoop.Reset();
-        GameSetUp.setup = Off<GameSetUp>("GameSetUp");
-        GameSetUp.setup.PJ = Off<PnjManager>("PJ");
-        DialoguesActions.conv = Off<DialoguesActions>("Conv");
-        ArmyPanel.panel = Off<ArmyPanel>("ArmyPanel");
-        ArmyPanel.panel.armydetail = Off<ArmyDetailPanel>("ArmyDetail");
-        var unit = Off<UniteCombattante>("Army");
-        unit.faction = GameSetUp.setup.PJ.faction;
-        unit.Controller = GameSetUp.setup.PJ;
-        var btn = Add<SetUpBtnArmee>("BtnArmee");
-        btn.Btn = btn.gameObject.AddComponent<Button>();
-        btn.unit = unit;
-        EngineLoop.Frame();
+        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick Taiyuan/Armee1Token\nclick Inspect\n"
+            + "click CloseAmyDetailsBtn\nclick BtnArmee\n");
 
-        // the rest of the details panel (its action buttons) needs the whole game scene
-        Record.Exception(() => btn.Btn.onClick.Invoke());
-
-        Assert.Same(unit, ArmyPanel.panel.Activeunit);
-        Assert.True(ArmyPanel.panel.ArmyDetailsPanel.activeSelf);
+        Assert.Equal("ZhiliArmyA", ArmyPanel.panel.Activeunit.nom);
+        Assert.True(ArmyPanel.panel.ArmyDetailsPanel.activeInHierarchy);
     }
 }
