@@ -10,6 +10,7 @@
 // A game script's placeholder is data for its owner: it sits under an inactive holder and runs nothing.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Photon.Pun;
@@ -58,10 +59,17 @@ public static partial class Inspector
         ["ArmyProvincialMove.prefabMovingUnit"] = new[] { typeof(SpriteRenderer), typeof(MovingArmyProvinceMap) },
         ["ActionsManager.battlereport"] = new[] { typeof(Button), typeof(BattleReportsButton) },
     };
-    // Action prefabs named otherwise than an ActionsManager method (their dialogue key is their name too: a text and a close choice).
-    static readonly HashSet<string> otherActions = new HashSet<string> { "HireBoxingMaster", "MagicalRituals", "OustMagistrates",
-        "RecruterCoolies", "RecruterSoldats", "ReviveConfucianLegacy", "SecundarySchooling", "SpiritRecruit", "SpiritTrain", "Training",
-        "ActionRecrutement1", "TemporaryAction1", "TemporaryAction2" };
+    // Action prefabs named otherwise than an ActionsManager method: the dialogue key DialoguesManager routes to the method their
+    // quick buttons call (HQArmyBtn.DoQuick*, ProvinceDistrictManager.DoSecundarySchoolingQuick). An association's slots, which
+    // the game fills with other actions' prefabs, fit no key: their name (a text and a close choice).
+    static readonly Dictionary<string, string> routedKeys = new Dictionary<string, string> { ["HireBoxingMaster"] = "HiringBoxingMaster",
+        ["MagicalRituals"] = "MagicalBattleRituals", ["OustMagistrates"] = "ReplaceEvilMagistrates", ["RecruterCoolies"] = "RecruitCoolies",
+        ["RecruterSoldats"] = "LeverTroupes", ["ReviveConfucianLegacy"] = "ReviveConfucean", ["SecundarySchooling"] = "SecondarySchooling",
+        ["SpiritRecruit"] = "RecruitNewSpiritWarriors", ["SpiritTrain"] = "TrainSpiritAndBody", ["Training"] = "TrainTroops" };
+    static readonly HashSet<string> otherActions = new HashSet<string>(routedKeys.Keys) { "ActionRecrutement1", "TemporaryAction1", "TemporaryAction2" };
+    // The costs each action's method takes unconditionally (player/action-costs.txt): method -> "coutX=N" for ActionBtn's fields.
+    static readonly Dictionary<string, string[]> costs = File.ReadLines(Path.Combine(AppContext.BaseDirectory, "action-costs.txt"))
+        .Where(l => l != "" && !l.StartsWith("#")).Select(l => l.Split(' ')).ToDictionary(l => l[0], l => l[1..]);
     // Fields that hold what the player or a dialogue is busy with: empty when the scene loads.
     static bool State(Component owner, string field)
         => owner is DialoguesActions || owner is DialoguesIntro || owner is CharacterManager || owner is GameSetUp && field == "PJ"
@@ -240,8 +248,10 @@ public static partial class Inspector
             {
                 go.tag = "ActionBtn";
                 go.AddComponent<UI_Infobulle>();
-                ab.dialogue = action; // the inspector held the action's dialogue key: the field's name
+                ab.dialogue = action != null && routedKeys.TryGetValue(action, out var routed) ? routed : action; // the inspector held the action's dialogue key
                 ab.nomaction = action;
+                if (ab.dialogue != null && costs.TryGetValue(ab.dialogue, out var cost)) // and its costs
+                    foreach (var f in cost) typeof(ActionBtn).GetField(f.Split('=')[0]).SetValue(ab, int.Parse(f.Split('=')[1]));
                 // the roles that may take it (the flags a character has too): unknown, so every role
                 foreach (var role in typeof(ActionBtn).GetFields().Where(f => f.FieldType == typeof(bool) && typeof(PnjManager).GetField(f.Name)?.FieldType == typeof(bool)))
                     role.SetValue(ab, true);
