@@ -1,0 +1,43 @@
+// The action buttons' costs (player/action-costs.txt) and routed dialogue keys, played from the start.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ActionCostsTests
+{
+    const string Army = "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick Taiyuan/Armee1Token\nclick Inspect\n";
+
+    // Training (TrainTroops, 2 Qi) opens its dialogue three times, each costing the army a point of morale; with no Qi
+    // left its button is refused and its tooltip says why
+    [Fact]
+    public void TrainingSpendsQiUntilItsButtonIsRefused()
+    {
+        string screen = PlayerTests.Play(Army + string.Concat(Enumerable.Repeat("click RecruitBtn\nclick Training\nclick ChoixB\n", 3))
+            + "click RecruitBtn\nclick Training\n");
+
+        Assert.Contains("[TextePrincipal] ~TrainingnulDone", screen);
+        Assert.Equal(0, GameSetUp.setup.PJ.Energie);
+        Assert.Equal(3, GameObject.Find("ShanxiArmyA").GetComponent<UniteCombattante>().moral);
+        var training = GameObject.Find("Training(Clone)");
+        Assert.False(training.GetComponent<Button>().interactable);
+        Assert.Contains("notenoughenergy", training.GetComponent<UI_Infobulle>().InfobulleValue);
+        Assert.EndsWith("nothing to click named Training\n", screen.Replace("\r", ""));
+    }
+
+    // RecruterSoldats (LeverTroupes, 2 Qi and 100 dollars) opens the levy's dialogue once ten turns have brought the money
+    [Fact]
+    public void RecruterSoldatsLeviesMenForAHundredDollars()
+    {
+        string tenTurns = "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n"
+            + string.Concat(Enumerable.Repeat("click btnNextTurn\n", 10)) + "click Taiyuan/Armee1Token\nclick Inspect\nclick RecruitBtn\n";
+        PlayerTests.Play(tenTurns); // the same rolls each time: the army and the money before the levy
+        int men = GameObject.Find("ShanxiArmyA").GetComponent<UniteCombattante>().manpower, argent = GameSetUp.setup.PJ.Argent;
+
+        string screen = PlayerTests.Play(tenTurns + "click RecruterSoldats\n");
+
+        Assert.Contains("[TextePrincipal] ~LeverTroupesDoneA", screen);
+        Assert.True(GameObject.Find("ShanxiArmyA").GetComponent<UniteCombattante>().manpower > men);
+        Assert.Equal(argent - 100, GameSetUp.setup.PJ.Argent);
+    }
+}
