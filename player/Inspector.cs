@@ -60,8 +60,9 @@ public static partial class Inspector
         ["ActionsManager.battlereport"] = new[] { typeof(Button), typeof(BattleReportsButton) },
     };
     // Action prefabs named otherwise than an ActionsManager method: the dialogue key DialoguesManager routes to the method their
-    // quick buttons call (HQArmyBtn.DoQuick*, ProvinceDistrictManager.DoSecundarySchoolingQuick). An association's slots, which
-    // the game fills with other actions' prefabs, fit no key: their name (a text and a close choice).
+    // quick buttons call (HQArmyBtn.DoQuick*, ProvinceDistrictManager.DoSecundarySchoolingQuick; ReviveConfucianLegacy: the one that
+    // advances progression_ReviveConfuceanLegacy). An association's slots, which the game fills with other actions' prefabs, fit no
+    // key: they keep their name.
     static readonly Dictionary<string, string> routedKeys = new Dictionary<string, string> { ["HireBoxingMaster"] = "HiringBoxingMaster",
         ["MagicalRituals"] = "MagicalBattleRituals", ["OustMagistrates"] = "ReplaceEvilMagistrates", ["RecruterCoolies"] = "RecruitCoolies",
         ["RecruterSoldats"] = "LeverTroupes", ["ReviveConfucianLegacy"] = "ReviveConfucean", ["SecundarySchooling"] = "SecondarySchooling",
