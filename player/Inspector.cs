@@ -154,7 +154,7 @@ public static partial class Inspector
         {
             if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null) return owner.GetComponent<Button>();
             if (Entity(t) && (owner == null || Entity(owner.GetType()) || InWorld(owner) || State(owner, name))) return null;
-            if (t.Assembly == game && Only(t) is Component one) return one;
+            if (t.Assembly == game && !Entity(t) && Only(t) is Component one) return one; // a world piece is one of many in the game
             // a placeholder's own widgets are its own, and so is a button that other scripts wire to their own handlers under the same name
             var byname = (depth == 0 || t.Assembly == game) && !(t == typeof(Button) && wired.TryGetValue(name, out var by) && by.Count > 1) ? Named(name, t) : null;
             if (byname != null) return Comp(byname, t);

@@ -92,26 +92,32 @@ public static partial class Scenes
         ScenarioButtons(Child(canvas, "ScenarioPanel"));
     }
 
-    /// <summary>The scenario button, its panel with the character button and the launch button.</summary>
+    /// <summary>The scenario buttons, each with its panel holding the character button and the launch button.</summary>
     static Button ScenarioButtons(GameObject panel)
     {
-        var scenario = Child(panel, "ShanxiTraining", typeof(Image), typeof(Button), typeof(ScenarioSelection));
+        var launch = Scenario(panel, "ShanxiTraining", "YanXishan1920");
+        ShanghaiScenario(panel);
+        TutorialScenario(panel);
+        return launch;
+    }
+
+    static Button Scenario(GameObject panel, string name, string character)
+    {
+        var scenario = Child(panel, name, typeof(Image), typeof(Button), typeof(ScenarioSelection));
         scenario.tag = "selectscenaricon";
-        var characters = Child(panel, "PanelShanxiTraining");
+        var characters = Child(panel, "Panel" + name);
         scenario.GetComponent<ScenarioSelection>().PanelScenario = characters;
-        var yan = Child(characters, "YanXishan1920", typeof(Image), typeof(Button), typeof(SelectCharacter));
-        yan.tag = "selectcharactericon";
+        var pick = Child(characters, character, typeof(Image), typeof(Button), typeof(SelectCharacter));
+        pick.tag = "selectcharactericon";
         var launch = Child(characters, "Launch", typeof(Image), typeof(Button), typeof(LaunchScenario));
         launch.tag = "LaunchBtn";
-        var select = yan.GetComponent<SelectCharacter>();
-        select.nomPerso = "YanXishan1920";
+        var select = pick.GetComponent<SelectCharacter>();
+        select.nomPerso = character;
         select.Launch = launch.GetComponent<Button>();
         var ls = launch.GetComponent<LaunchScenario>();
         ls.scenename = "SampleScene";
-        ls.scenarioName = "ShanxiTraining";
+        ls.scenarioName = name;
         characters.SetActive(false);
-        ShanghaiScenario(panel);
-        TutorialScenario(panel);
         return launch.GetComponent<Button>();
     }
 
