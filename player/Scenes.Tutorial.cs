@@ -13,8 +13,8 @@ public static partial class Scenes
 
     /// <summary>Hunan on the map CarteHunan, closed until the Tutorial opens it: Changsha and Yueyang held by Wu Peifu's
     /// faction under Zhao Hengti, Hengyang by the GMD's Tang Shengzhi with Bai Chongxi, an army each side; the province
-    /// itself sits, closed, in the provinces' list. Wu Peifu's faction is out of play and the Canton government in
-    /// office until the Tutorial's setup turns them round.</summary>
+    /// itself sits, closed and not playable, in the provinces' list. Wu Peifu's faction is out of play and the Canton
+    /// government in office until the Tutorial's setup turns them round.</summary>
     static partial void HunanWorld(GameObject world)
     {
         GameObject In(string n) => world.transform.Find(n).gameObject;

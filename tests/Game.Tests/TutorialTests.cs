@@ -1,0 +1,71 @@
+// The scenario Tutorial as the start plays it: from the menu, its steps, its district and army tips, the head-on tips toggle.
+using Xunit;
+
+public class TutorialTests
+{
+    const string Launch = "click btnSolo\nclick Tutorial\nclick TangShengzhi\nclick Launch\n";
+
+    // the menu's Tutorial with Tang Shengzhi opens the Hunan map at turn 786 and the tutorial's welcome, its only step shown
+    [Fact]
+    public void MenuStartsTheTutorialWithItsWelcome()
+    {
+        string screen = PlayerTests.Play(Launch);
+
+        Assert.Equal("TangShengzhi", GameSetUp.setup.PJ.nom);
+        Assert.Equal(786, GameSetUp.setup.Turn);
+        Assert.True(GameSetUp.setup.CarteHunan.activeSelf);
+        Assert.False(SetUpAssociations.setup.CantonGovernment.isActive);
+        Assert.Contains("[panelWelcomeTitle] ~TUTO_welcome_title", screen);
+        Assert.Contains("+panelWelcomeBtn", screen);
+        Assert.DoesNotContain("CharacterScreenTutoBtn", screen);
+    }
+
+    // each step's button opens the next step and closes its own; the last one closes the tutorial
+    [Fact]
+    public void StepsFollowOneAnother()
+    {
+        string screen = PlayerTests.Play(Launch + "click panelWelcomeBtn\nclick panelYouplayfactionBtn\nclick CharacterScreenTutoBtn\n"
+            + "click CharacterScreenTraitsBtn\nclick CharacterScreenResourcesBtn\nclick CharacterScreenQIBtn\nclick CharacterScreenFaceBtn\n"
+            + "click CharacterScreenMoneyBtn\nclick CharacterScreenSupportersBtn\nclick CharacterScreenTradeBtn\nclick CharacterScreenTradeBBtn\n"
+            + "click CharacterPoolTuto/CharacterPoolBtn\nclick MainGamingLoopBtn\nclick ActionsBtn\nclick ActionsMoreBtn\nclick OneMoreThingBtn\n");
+
+        Assert.Contains("clickable: +panelYouplayfactionBtn -panelWelcomeBtn", screen);
+        Assert.Contains("[OneMoreThingTexteHeadOn] ~TUTO_OneMoreThing_HeadOntexte", screen);
+        Assert.Contains("clickable: -OneMoreThingBtn", screen);
+        Assert.False(GameSetUp.setup.tutomanager.Tutopanel.activeSelf);
+    }
+
+    // while the tutorial is on, the first district and the first army opened show their tips
+    [Fact]
+    public void DistrictAndArmyTips()
+    {
+        string screen = PlayerTests.Play(Launch + "click Changsha\nclick DistrictsBtn\nclick Hengyang/Armee1Token\nclick Inspect\n");
+
+        Assert.Contains("[DistrictsTitle] ~TUTO_District1_title", screen);
+        Assert.Contains("[UnitTitle] ~TUTO_ArmyPanel1_title", screen);
+    }
+
+    // the game menu's head-on tips toggle: off, the top bar's exchange opens without its tip; on again, with it
+    [Fact]
+    public void HeadOnTipsToggle()
+    {
+        string screen = PlayerTests.Play(Launch + "click HeadOnTipsbtn\nclick ArgentBtn\nclick HeadOnTipsbtn\nclick ArgentBtn\n");
+
+        int on = screen.LastIndexOf("> click HeadOnTipsbtn");
+        Assert.DoesNotContain("Ressourcesheadontitle", screen.Substring(0, on));
+        Assert.Contains("[zoneTexteHeadOnTitle] ~Ressourcesheadontitle", screen.Substring(on));
+    }
+
+    // ShanxiTraining leaves Hunan out of play: its map closed, its province not playable (no draws at the end of a turn)
+    [Fact]
+    public void ShanxiTrainingLeavesHunanOut()
+    {
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n");
+
+        Assert.False(GameSetUp.setup.CarteHunan.activeSelf);
+        Assert.False(SetUpAssociations.setup.Hunan.playable);
+        Assert.False(SetUpAssociations.setup.factionWuPeifu.inGame);
+        Assert.True(SetUpAssociations.setup.TangShengzhi.HorsJeu);
+        Assert.DoesNotContain("Changsha", screen);
+    }
+}
