@@ -94,10 +94,13 @@ public class NextTurnResolve : MonoBehaviourPunCallbacks
         foreach (ProvinceSpots district in districts) { district.ResolveCatastrophe(); }
         // une catastrophe de ce tour bloque le gain de vitalité
         foreach (ProvinceSpots district in districts) { district.ResolveGainVitalite(); }
-        foreach (ProvinceSpots district in districts) { district.ResolveBandits(); }
+        // en ligne, les Spawn... de SpawnUnitsManager ne font rien apparaître (ils rendent null) et les hooks
+        // s'en servent sans test : ce qui fait apparaître des unités (bandits, révoltes, Wuhan) ne se résout que hors ligne
+        bool spawns = PhotonNetwork.IsConnected == false;
+        foreach (ProvinceSpots district in districts) { if (spawns) district.ResolveBandits(); }
         // ResolveRadicals marque checkRevolte, que ResolveRebels lit
         foreach (ProvinceSpots district in districts) { district.ResolveRadicals(); }
-        foreach (ProvinceSpots district in districts) { district.ResolveRebels(); }
+        foreach (ProvinceSpots district in districts) { if (spawns) district.ResolveRebels(); }
 
         foreach (UniteCombattante unit in ListManager.manager.GetListArmees())
         {
@@ -123,7 +126,7 @@ public class NextTurnResolve : MonoBehaviourPunCallbacks
         }
         // PickCandidate lit ListeCandidats[1] sans test
         ManageWuhanGovernment wuhan = DiplomacyManager.diplomacy.WuhanManager;
-        if (wuhan != null && wuhan.Wuhangov != null && wuhan.Wuhangov.isActive && wuhan.ListeCandidats.Count >= 2)
+        if (spawns && wuhan != null && wuhan.Wuhangov != null && wuhan.Wuhangov.isActive && wuhan.ListeCandidats.Count >= 2)
         {
             wuhan.ManageBalanceEffects();
         }

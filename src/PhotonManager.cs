@@ -199,6 +199,9 @@ public class PhotonManager : MonoBehaviourPunCallbacks
         foreach (Photon.Realtime.Player p in PhotonNetwork.PlayerList)
         {
         }
+        // A room joined from its entry is entered like the one created (btnRefresh hid the button).
+        btnEnterTheRoom.gameObject.SetActive(true);
+        btnEnterTheRoom.GetComponentInChildren<TextMeshProUGUI>().text = "Enter " + PhotonNetwork.CurrentRoom.Name + " room";
     }
 
     /// <summary>
@@ -306,6 +309,11 @@ public class PhotonManager : MonoBehaviourPunCallbacks
     }
     private void ClearRoomListView()
     {
+        foreach (GameObject entry in roomListEntries.Values)
+        {
+            Destroy(entry);
+        }
+        roomListEntries.Clear();
     }
     private void UpdateCachedRoomList(List<RoomInfo> roomList)
     {
@@ -376,6 +384,7 @@ public class PhotonManager : MonoBehaviourPunCallbacks
         }
         if (PhotonNetwork.CountOfRooms > 0)
         {
+            ClearRoomListView();
             UpdateRoomListView();
             return;
         }

@@ -1,7 +1,7 @@
 // Stand-in for Photon PUN 2 (Photon.Pun): PhotonNetwork plays the game server in-process for this one
 // client. Operations (connect, lobby, create/join/leave room) answer in the next frame through the
 // MonoBehaviourPunCallbacks callbacks of every live, enabled component, as Photon's dispatch does.
-// This client is the master client of every room it is in. PhotonView.RPC calls the [PunRPC] methods
+// A room's master client is its first player. PhotonView.RPC calls the [PunRPC] methods
 // of the view's GameObject at once for every target that includes this client.
 using System;
 using System.Collections;
@@ -27,14 +27,11 @@ namespace Photon.Pun
     public class MonoBehaviourPunCallbacks : MonoBehaviourPun
     {
         public virtual void OnConnectedToMaster() { }
-        public virtual void OnJoinedLobby() { }
         public virtual void OnRoomListUpdate(List<RoomInfo> roomList) { }
         public virtual void OnLobbyStatisticsUpdate(List<TypedLobbyInfo> lobbyStatistics) { }
         public virtual void OnCreatedRoom() { }
         public virtual void OnCreateRoomFailed(short returnCode, string message) { }
         public virtual void OnJoinedRoom() { }
-        public virtual void OnJoinRoomFailed(short returnCode, string message) { }
-        public virtual void OnJoinRandomFailed(short returnCode, string message) { }
         public virtual void OnLeftRoom() { }
         public virtual void OnPlayerEnteredRoom(Player newPlayer) { }
         public virtual void OnPlayerLeftRoom(Player otherPlayer) { }
@@ -45,8 +42,6 @@ namespace Photon.Pun
         private static int lastViewId;
         private int viewId;
         public int ViewID { get { if (viewId == 0) viewId = ++lastViewId; return viewId; } set { viewId = value; } }
-        public bool IsMine => true;
-        public Player Owner => PhotonNetwork.LocalPlayer;
 
         public void RPC(string methodName, RpcTarget target, params object[] parameters)
         {
@@ -131,7 +126,7 @@ namespace Photon.Pun
         public static bool IsConnectedAndReady => state == State.Master || state == State.Lobby || state == State.Joined;
         public static bool InLobby => state == State.Lobby;
         public static bool InRoom => state == State.Joined;
-        public static bool IsMasterClient => offline || room != null;
+        public static bool IsMasterClient => offline || LocalPlayer.IsMasterClient;
         public static Room CurrentRoom => room;
         public static Player[] PlayerList => room == null ? new Player[0] : room.players.OrderBy(p => p.ActorNumber).ToArray();
         public static int CountOfRooms => rooms.Count;
@@ -167,7 +162,6 @@ namespace Photon.Pun
             {
                 if (state != State.JoiningLobby) return;
                 state = State.Lobby;
-                Call(c => c.OnJoinedLobby());
                 Call(c => c.OnRoomListUpdate(rooms.Where(r => r.IsVisible).Cast<RoomInfo>().ToList()));
                 if (NetworkingClient.EnableLobbyStatistics) Call(c => c.OnLobbyStatisticsUpdate(new List<TypedLobbyInfo> { new TypedLobbyInfo() }));
             });
@@ -175,19 +169,9 @@ namespace Photon.Pun
         }
 
         public static bool CreateRoom(string roomName, RoomOptions roomOptions = null, TypedLobby typedLobby = null)
-            => Matchmaking("CreateRoom", () => Enter(roomName, roomOptions, true, false));
+            => Matchmaking("CreateRoom", () => Enter(roomName, roomOptions, true));
 
-        public static bool JoinRoom(string roomName) => Matchmaking("JoinRoom", () => Enter(roomName, null, false, true));
-
-        public static bool JoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
-            => Matchmaking("JoinOrCreateRoom", () => Enter(roomName, roomOptions, true, true));
-
-        public static bool JoinRandomRoom() => Matchmaking("JoinRandomRoom", () =>
-        {
-            Room r = rooms.FirstOrDefault(x => x.IsOpen && x.IsVisible && !Full(x));
-            if (r != null) Enter(r.Name, null, false, true);
-            else Failed(c => c.OnJoinRandomFailed(32760, "No match found"));
-        });
+        public static bool JoinRoom(string roomName) => Matchmaking("JoinRoom", () => Enter(roomName, null, false));
 
         public static bool LeaveRoom(bool becomeInactive = true)
         {
@@ -239,21 +223,13 @@ namespace Photon.Pun
 
         private static bool Full(Room r) => r.MaxPlayers > 0 && r.PlayerCount >= r.MaxPlayers;
 
-        private static void Failed(Action<MonoBehaviourPunCallbacks> callback)
-        {
-            state = before;
-            Call(callback);
-        }
-
-        private static void Enter(string name, RoomOptions options, bool create, bool join)
+        // a name taken fails the creation; a missing, closed or full room fails the join (OnJoinRoomFailed, which no script overrides)
+        private static void Enter(string name, RoomOptions options, bool create)
         {
             Room r = rooms.FirstOrDefault(x => x.Name == name);
-            if (r == null && !create) { Failed(c => c.OnJoinRoomFailed(32758, "Game does not exist")); return; }
-            if (r != null && !join) { Failed(c => c.OnCreateRoomFailed(32766, "A game with the specified id already exist.")); return; }
-            if (r != null && !r.IsOpen) { Failed(c => c.OnJoinRoomFailed(32764, "Game closed")); return; }
-            if (r != null && Full(r)) { Failed(c => c.OnJoinRoomFailed(32765, "Game full")); return; }
-            bool created = r == null;
-            if (created)
+            if (create && r != null) { state = before; Call(c => c.OnCreateRoomFailed(32766, "A game with the specified id already exist.")); return; }
+            if (!create && (r == null || !r.IsOpen || Full(r))) { state = before; return; }
+            if (create)
             {
                 r = new Room(name ?? Guid.NewGuid().ToString(), options ?? new RoomOptions());
                 if (!offline) rooms.Add(r);
@@ -262,7 +238,7 @@ namespace Photon.Pun
             r.players.Add(LocalPlayer);
             room = r;
             state = State.Joined;
-            if (created) Call(c => c.OnCreatedRoom());
+            if (create) Call(c => c.OnCreatedRoom());
             Call(c => c.OnJoinedRoom());
         }
 
@@ -315,19 +291,7 @@ namespace Photon.Pun
                 return r;
             }
 
-            // another player enters / leaves the current room (OnPlayerEnteredRoom / OnPlayerLeftRoom in the next frame)
-            public static void AddPlayer(string nickName)
-            {
-                Room r = room;
-                if (r == null) return;
-                Later(() =>
-                {
-                    Player p = new Player { NickName = nickName, ActorNumber = ++r.lastActor };
-                    r.players.Add(p);
-                    if (r == room) Call(c => c.OnPlayerEnteredRoom(p));
-                });
-            }
-
+            // another player leaves the current room (OnPlayerLeftRoom in the next frame); if it was the first, the next is master
             public static void RemovePlayer(string nickName)
             {
                 Room r = room;
@@ -350,7 +314,6 @@ namespace Photon.Pun
                 pending.Clear();
                 LocalPlayer.ActorNumber = -1;
                 LocalPlayer.NickName = "";
-                LocalPlayer.CustomProperties.Clear();
             }
         }
     }

@@ -1,8 +1,7 @@
 // Stand-in for Photon Realtime and ExitGames.Client.Photon (part of Photon PUN 2): the players, rooms,
-// room options and lobbies that the in-process server of PhotonPun.cs hands out, and Photon's Hashtable.
+// room options and lobbies that the in-process server of PhotonPun.cs hands out, and Photon's Hashtable (a name only).
 // Also the namespaces that src/ names only in a dead `using` (an internal marker type each, so they exist).
 using System.Collections.Generic;
-using ExitGames.Client.Photon;
 using Photon.Pun;
 
 namespace Photon.Realtime
@@ -12,15 +11,8 @@ namespace Photon.Realtime
         public string NickName { get; set; } = "";
         public int ActorNumber { get; internal set; } = -1;
         public bool IsLocal => this == PhotonNetwork.LocalPlayer;
-        // this client is the master client of every room it is in
-        public bool IsMasterClient => IsLocal && PhotonNetwork.IsMasterClient;
-        public Hashtable CustomProperties { get; } = new Hashtable();
-
-        public bool SetCustomProperties(Hashtable propertiesToSet)
-        {
-            CustomProperties.Merge(propertiesToSet);
-            return true;
-        }
+        // the master client is the room's first player, as on Photon's server
+        public bool IsMasterClient => PhotonNetwork.CurrentRoom != null && PhotonNetwork.CurrentRoom.players[0] == this;
 
         public override string ToString() => string.Format("#{0:00} '{1}'", ActorNumber, NickName);
     }
@@ -35,7 +27,6 @@ namespace Photon.Realtime
         public bool IsOpen { get; internal set; } = true;
         public bool IsVisible { get; internal set; } = true;
         public bool RemovedFromList { get; internal set; }
-        public Hashtable CustomProperties { get; } = new Hashtable();
 
         public override string ToString() => string.Format("Room: '{0}' {1},{2} {4}/{3} players.", Name,
             IsVisible ? "visible" : "hidden", IsOpen ? "open" : "closed", MaxPlayers, PlayerCount);
@@ -49,12 +40,6 @@ namespace Photon.Realtime
             MaxPlayers = options.MaxPlayers;
             IsOpen = options.IsOpen;
             IsVisible = options.IsVisible;
-        }
-
-        public bool SetCustomProperties(Hashtable propertiesToSet)
-        {
-            CustomProperties.Merge(propertiesToSet);
-            return true;
         }
     }
 
@@ -78,26 +63,7 @@ namespace Photon.Realtime
 
 namespace ExitGames.Client.Photon
 {
-    public class Hashtable : Dictionary<object, object>
-    {
-        // Photon's Hashtable answers null for a missing key
-        public new object this[object key]
-        {
-            get { TryGetValue(key, out object value); return value; }
-            set { base[key] = value; }
-        }
-
-        // a null value removes the key, as the server does
-        internal void Merge(Hashtable changes)
-        {
-            if (changes == null) return;
-            foreach (KeyValuePair<object, object> kv in changes)
-            {
-                if (kv.Value == null) Remove(kv.Key);
-                else base[kv.Key] = kv.Value;
-            }
-        }
-    }
+    public class Hashtable { } // named only in src/'s `using` aliases
 }
 
 namespace Photon.Chat { internal static class NamespaceMarker { } }

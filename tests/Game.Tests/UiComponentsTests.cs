@@ -69,27 +69,6 @@ public class UiComponentsTests
     }
 
     [Fact]
-    public void RoomEntryJoinsItsRoom()
-    {
-        EngineLoop.Reset();
-        PhotonNetwork.Server.AddRoom("Jade Dragons", 1, 4);
-        PhotonNetwork.ConnectUsingSettings();
-        var entry = Add<RoomButton>("Entry");
-        entry.Btn = entry.gameObject.AddComponent<Button>();
-        entry.RoomNameText = Add<TextMeshProUGUI>("Name");
-        entry.RoomPlayersText = Add<TextMeshProUGUI>("Players");
-        entry.Initialize("Jade Dragons", 1, 4);
-        EngineLoop.Frame();
-
-        entry.Btn.onClick.Invoke();
-        EngineLoop.Frame();
-
-        Assert.Equal("Jade Dragons", PhotonNetwork.CurrentRoom.Name);
-        entry.Initialize("Full", 4, 4);
-        Assert.False(entry.Btn.interactable);
-    }
-
-    [Fact]
     public void ArmyButtonOpensItsArmy()
     {
         EngineLoop.Reset();

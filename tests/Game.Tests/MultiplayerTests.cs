@@ -1,0 +1,51 @@
+// Online from the menu with other players' rooms and players on the stand-in server: the room list, a listed room joined and entered, online turns.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
+using Photon.Pun;
+using UnityEngine;
+using Xunit;
+
+public class MultiplayerTests
+{
+    // console lines, and the server's doings (an Action, run in place of a line; the game hears of them in the frame it runs)
+    class Session : TextReader
+    {
+        readonly Queue<object> steps;
+        public Session(params object[] steps) => this.steps = new Queue<object>(steps);
+        public override string ReadLine()
+        {
+            if (steps.Count == 0) return null;
+            object step = steps.Dequeue();
+            if (step is string line) return line;
+            ((Action)step)();
+            return "frames 1";
+        }
+    }
+
+    // two list updates and btnRefresh, a listed room joined (not master there) and entered; its first player left, this one
+    // is master and ends the online turns, the first one that a peasant revolt used to stop too
+    [Fact]
+    public void ListedRoomJoinedEnteredAndItsTurnsEnded()
+    {
+        EngineLoop.Reset();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid());
+        var output = new StringWriter();
+        bool joinerIsMaster = true;
+        PlayerConsole.Run(new Session((Action)(() => PhotonNetwork.Server.AddRoom("Jade Dragons", 1, 4)), "click btnMulti", "frames 1",
+            (Action)(() => PhotonNetwork.Server.AddRoom("Wild Tigers", 4, 4)), "click btnRefresh", "click RoomListEntryPrefab",
+            (Action)(() => joinerIsMaster = PhotonNetwork.IsMasterClient), (Action)(() => PhotonNetwork.Server.RemovePlayer("Player1")),
+            "click btnEnterTheRoom", "click ShanxiTraining", "click YanXishan1920", "click Launch",
+            "click btnNextTurn", "click btnNextTurn", "click btnNextTurn", "click btnNextTurn"), output);
+        string screen = output.ToString();
+
+        Assert.Contains("[txtSatusConnexion] Rooms List : 2Jade Dragons , Wild Tigers ,", screen); // the new room, listed once
+        Assert.Equal(2, Regex.Matches(screen, "RoomNameText] Wild Tigers").Count); // by the second update, then by btnRefresh
+        Assert.Contains("[RoomPlayersText] 4 / 4", screen); // full: its entry can't be clicked, so the other one is joined
+        Assert.Contains("[Text] Enter Jade Dragons room", screen);
+        Assert.False(joinerIsMaster);
+        Assert.Equal("Jade Dragons", PhotonNetwork.CurrentRoom.Name);
+        Assert.Equal(345, GameSetUp.setup.Turn);
+    }
+}
