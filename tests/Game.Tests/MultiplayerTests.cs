@@ -9,7 +9,7 @@ using Xunit;
 
 public class MultiplayerTests
 {
-    // console lines, and the server's doings (an Action, run in place of a line; the game hears of them in the frame it runs)
+    // console lines, and the server's doings (an Action, run in place of a line and followed by a frame, in which the game hears of it)
     class Session : TextReader
     {
         readonly Queue<object> steps;
