@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -20,6 +21,7 @@ public static class PlayerConsole
 {
     static readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
     static List<string> lastClickables = new List<string>();
+    static GameObject hovered;
     static bool quit;
 
     /// <summary>Starts the game at the menu, then runs each command read (echoed) until quit or the end of input.</summary>
@@ -27,6 +29,7 @@ public static class PlayerConsole
     {
         shown.Clear();
         lastClickables = new List<string>();
+        hovered = null;
         quit = false;
         Application.quitting -= Quitting;
         Application.quitting += Quitting;
@@ -84,7 +87,15 @@ public static class PlayerConsole
             if (button != null && button.interactable) button.onClick.Invoke();
             else target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
         }
-        else { output.WriteLine("commands: click NAME, key KEYCODE, type NAME TEXT, show, frames N, quit"); return; }
+        else if (verb == "hover") // the pointer leaves what it was over and enters the named object
+        {
+            var target = Live(arg).LastOrDefault();
+            if (target == null) { output.WriteLine("nothing to hover named " + arg); return; }
+            if (hovered != null) foreach (var h in hovered.GetComponents<IPointerExitHandler>()) h.OnPointerExit(new PointerEventData(null));
+            hovered = target;
+            foreach (var h in target.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(new PointerEventData(null));
+        }
+        else { output.WriteLine("commands: click NAME, hover NAME, key KEYCODE, type NAME TEXT, show, frames N, quit"); return; }
         EngineLoop.Frame();
     }
 
@@ -112,16 +123,24 @@ public static class PlayerConsole
     static void Screen(TextWriter output, bool all)
     {
         var texts = EngineLoop.AllObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Component>())
-            .Where(c => c is TMP_Text || c is Text).ToList();
+            .Where(c => c is TMP_Text || c is Text || c is TMP_InputField).ToList();
         foreach (var c in texts)
         {
-            string text = tags.Replace(c is TMP_Text t ? t.text : ((Text)c).text, "").Replace(Missing, "~").Trim();
+            string text = tags.Replace(c is TMP_Text t ? t.text : c is TMP_InputField f ? f.text : ((Text)c).text, "").Replace(Missing, "~").Trim();
             bool changed = !shown.TryGetValue(c, out var before) || before != text;
             shown[c] = text;
             if (text != "" && (changed || all)) output.WriteLine("  [" + Name(c.gameObject) + "] " + text.Replace("\n", "\n    "));
         }
         var clickables = EngineLoop.AllObjects.Where(g => g.activeInHierarchy && Clickable(g)).Select(Name).Distinct().OrderBy(n => n).ToList();
-        if (all) output.WriteLine("  clickable: " + string.Join(" ", clickables));
+        if (all) // what is drawn besides texts: the pictures shown, the music sources, the screen's size
+        {
+            foreach (var i in EngineLoop.AllObjects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Image>()).Where(i => i != null && i.sprite != null))
+                output.WriteLine(FormattableString.Invariant($"  [{Name(i.gameObject)}] image {i.sprite.name}, alpha {i.color.a:0.##}"));
+            foreach (var a in EngineLoop.AllObjects.Select(g => g.GetComponent<AudioSource>()).Where(a => a != null))
+                output.WriteLine(FormattableString.Invariant($"  [{Name(a.gameObject)}] music {a.clip?.name}, volume {a.volume:0.#}, {(a.isPlaying ? "playing" : "stopped")}"));
+            output.WriteLine("  screen " + UnityEngine.Screen.width + " x " + UnityEngine.Screen.height);
+            output.WriteLine("  clickable: " + string.Join(" ", clickables));
+        }
         else
         {
             var diff = clickables.Except(lastClickables).Select(n => "+" + n).Concat(lastClickables.Except(clickables).Select(n => "-" + n)).ToList();

@@ -63,7 +63,7 @@ public static partial class Scenes
         Root("SoundManager", typeof(AudioSource), typeof(SoundManager));
         var canvas = Root("Canvas");
         var landing = Child(canvas, "LandingPage", typeof(LandingPageManagement));
-        Child(canvas, "BoutonMenu", typeof(BoutonMenu));
+        MenuButton(canvas);
         Root("PhotonManager", typeof(PhotonManager));
         var panel = Child(canvas, "ScenarioPanel");
         var launch = ScenarioButtons(panel);
@@ -71,7 +71,6 @@ public static partial class Scenes
         MenuParts(canvas, landing);
         var lp = landing.GetComponent<LandingPageManagement>();
         lp.LaunchGame = launch;
-        lp.ListeImages = new List<Sprite> { new Sprite { name = "Fond" } };
         // the load buttons start the game scene on a save (GameSetUp reads the scenario name)
         var slots = new[] { "btnLoadSave", "LoadDefaultSavedGame", "btnLoadSaveB", "LoadSavedGameB", "btnLoadSaveC", "LoadSavedGameC",
             "btnLoadSaveD", "LoadSavedGameD", "btnLoadSaveE", "LoadSavedGameE", "btnLoadAutoSave", "LoadAutoSavedGame" };
@@ -88,7 +87,7 @@ public static partial class Scenes
     {
         Root("SoundManager", typeof(AudioSource), typeof(SoundManager));
         var canvas = Root("Canvas", typeof(ScenarioRoomPhotonManager), typeof(MainRoomChat), typeof(WhoIsConnected), typeof(LeaveMulti));
-        Child(canvas, "BoutonMenu", typeof(BoutonMenu));
+        MenuButton(canvas);
         ScenarioButtons(Child(canvas, "ScenarioPanel"));
     }
 

@@ -32,7 +32,11 @@ public class BoutonMenu : MonoBehaviour
     void Start()
     {
         menu = this;
-        
+        CeBouton.onClick.AddListener(ToggleMenu);
+        SoundBtn.onClick.AddListener(ToggleSound);
+        TrackBtn.onClick.AddListener(ChangeTrack);
+        QuitBtn.onClick.AddListener(QuitGame);
+        BackLandingPageBtn.onClick.AddListener(Reload);
     }
 
     public void ToggleMenu(){
@@ -101,6 +105,7 @@ public class BoutonMenu : MonoBehaviour
                 Track = 1;
                 break;
         }
+        PlayerPrefs.SetString("MusiqueOnOff", "on");
     }
 
     void ShutDownTracks(){

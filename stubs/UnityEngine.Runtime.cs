@@ -212,8 +212,9 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
-    /// <summary>Plays nothing audible; isPlaying is true from Play (with a clip) to Stop.</summary>
-    public class AudioSource : Behaviour
+    /// <summary>Plays nothing audible; isPlaying is true from Play (with a clip) to Stop, or until its object goes
+    /// inactive, as Unity's source stops then (a MonoBehaviour here only to receive OnDisable).</summary>
+    public class AudioSource : MonoBehaviour
     {
         public AudioClip clip;
         public float volume = 1f;
@@ -221,6 +222,7 @@ namespace UnityEngine
         public bool isPlaying => playing;
         public void Play() => playing = clip != null;
         public void Stop() => playing = false;
+        void OnDisable() => playing = false;
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
     }
 
