@@ -10,8 +10,7 @@ public static partial class Scenes
 {
     static partial void MenuParts(GameObject canvas, GameObject landing)
     {
-        var music = roots.First(r => r.name == "SoundManager").GetComponent<AudioSource>();
-        music.GetComponent<SoundManager>().source = music;
+        var music = roots.First(r => r.name == "SoundManager").GetComponent<AudioSource>(); // SoundManager's source since MenuButton
         var lp = landing.GetComponent<LandingPageManagement>();
         lp.Musique = music;
         // the slideshow: the background and its pictures, each faded in over waitTime seconds
