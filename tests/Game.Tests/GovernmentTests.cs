@@ -1,0 +1,22 @@
+using Xunit;
+
+public class GovernmentTests
+{
+    // the Beijing government recognised from its card, opened by the top bar's badge, taken with Beijing, a post filled
+    [Fact]
+    public void BeijingRecognisedTakenAndAPostFilled()
+    {
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n"
+            + "click BtnDiplomacy\nclick btnRconnaitre\nclick ChoixB\nclick OpenGov\nclick ClosePekinGvtBtn\n"
+            + "click Datong/Armee1Token\nclick MoveToBeijing\nclick Beijing/Armee1Token\nclick Inspect\nclick QuickReclaimBtn\nclick ChoixB\n"
+            + "click OpenGov\nclick postPresident/BtnHire\nclick CandidatePlayer2\n");
+
+        var beijing = SetUpAssociations.setup.PekinGovernment;
+        Assert.Contains("[TextePrincipal] ~ReconnaitreGouvernementDone", screen);
+        Assert.Same(beijing, GameSetUp.setup.PJ.faction.recognizedGovernment);
+        Assert.Contains("[TextePost] ~BeijingPresidentOfChina", screen); // its page, opened by OpenGov
+        Assert.Same(GameSetUp.setup.PJ.faction, beijing.Controller); // Beijing taken: the government passes to the Shanxi clique
+        Assert.Contains("[TexteNameMan] H. H. Kung", screen); // the post's holder on its page
+        Assert.Equal("HHKung", beijing.GetPjForRole("BeijingPresidentOfChina").nom);
+    }
+}
