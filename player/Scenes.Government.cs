@@ -1,5 +1,5 @@
 // The Beijing government in the game scene's world (its capital district Beijing, in Zhili, between Datong and Baoding;
-// its controller, the Zhili clique; its logo) and the diplomacy panel's government pages: a card a government (the manage
+// its controller, the Zhili clique; its logo) and the diplomacy panel's government pages: one card per government (the manage
 // and recognise buttons, the flags), its page (the posts, the chart, the close button) and the Beijing candidates. The
 // governments not in the world get a blank stand-in, their buttons inside their closed card and page.
 using System.Collections.Generic;
@@ -69,15 +69,15 @@ public static partial class Scenes
         foreach (var row in governmentPages)
         {
             // one government for both fields, the world's of that name; one not in the world is a blank stand-in
-            var gov = (GovernmentManager)Field(assoc, row[0]) ?? (GovernmentManager)Field(diplo, row[1]) ?? inWorld.Find(row[0])?.GetComponent<GovernmentManager>();
+            var gov = (GovernmentManager)FieldValue(assoc, row[0]) ?? (GovernmentManager)FieldValue(diplo, row[1]) ?? inWorld.Find(row[0])?.GetComponent<GovernmentManager>();
             if (gov == null)
             {
                 var blank = new GameObject(row[0]);
                 blank.SetActive(false);
                 gov = blank.AddComponent<GovernmentManager>();
             }
-            Field(assoc, row[0], gov);
-            Field(diplo, row[1], gov);
+            SetFieldValue(assoc, row[0], gov);
+            SetFieldValue(diplo, row[1], gov);
             // the card that SetDefaultPanel opens (GovObject, and the left slot where the code names one): the manage buttons, the flags, recognition
             var card = Child(diplo.gameObject, row[2].Replace("UI", ""), typeof(GovernmentUI));
             card.SetActive(false);
@@ -89,24 +89,25 @@ public static partial class Scenes
             ui.recognizedGov = Child(card, "recognizedGov");
             ui.recognizedGov.SetActive(false);
             ui.btnRconnaitre = Child(card, "btnRconnaitre", typeof(Image), typeof(Button)).GetComponent<Button>();
-            Field(diplo, row[4], ui.btnManage = Child(card, row[4], typeof(Image), typeof(Button)).GetComponent<Button>());
-            if (row[5] != null) Field(diplo, row[5], ui.btnManageCentre = Child(card, row[5], typeof(Image), typeof(Button)).GetComponent<Button>());
-            if (row[3] != null) Field(diplo, row[3], card);
-            Field(diplo, row[2], ui);
+            SetFieldValue(diplo, row[4], ui.btnManage = Child(card, row[4], typeof(Image), typeof(Button)).GetComponent<Button>());
+            if (row[5] != null) SetFieldValue(diplo, row[5], ui.btnManageCentre = Child(card, row[5], typeof(Image), typeof(Button)).GetComponent<Button>());
+            if (row[3] != null) SetFieldValue(diplo, row[3], card);
+            SetFieldValue(diplo, row[2], ui);
             if (gov.transform.parent == inWorld) (diplo.ListGovernments ??= new List<GovernmentUI>()).Add(ui);
             // the page that Open*Gvt opens
             var page = Child(diplo.gameObject, row[6]);
             page.SetActive(false);
-            Field(diplo, row[6], page);
-            Field(diplo, row[7], Child(page, row[7], typeof(Image), typeof(Button)).GetComponent<Button>());
+            SetFieldValue(diplo, row[6], page);
+            SetFieldValue(diplo, row[7], Child(page, row[7], typeof(Image), typeof(Button)).GetComponent<Button>());
         }
         BeijingPages(diplo, world);
 
         // the top bar: the recognised government's badge, which opens its page, and the diplomacy panel's button
         var top = roots.First(r => r.name == "DiplomacyTopMenu");
         var badge = Child(top, "OpenGov", typeof(Image), typeof(Button), typeof(UI_Infobulle));
-        top.GetComponent<DiplomacyTopMenu>().Government = badge;
-        top.GetComponent<DiplomacyTopMenu>().OpenGov = badge.GetComponent<Button>();
+        var topMenu = top.GetComponent<DiplomacyTopMenu>();
+        topMenu.Government = badge;
+        topMenu.OpenGov = badge.GetComponent<Button>();
         ((BtnDiplomacy)Add(Child(top, "BtnDiplomacy", typeof(Image), typeof(Button)), typeof(BtnDiplomacy))).Panel = diplo.Diplomacypanel;
     }
 
@@ -131,14 +132,14 @@ public static partial class Scenes
             post.post = p.post;
             post.postweight = p.weight;
             post.vacancytext = "vacantpost";
-            foreach (var t in new[] { "TexteNameMan", "TextePost", "TexteCostToFire" }) Field(post, t, Child(post.gameObject, t, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
-            foreach (var i in new[] { "portrait", "FactionWeight", "flag" }) Field(post, i, Child(post.gameObject, i, typeof(Image)).GetComponent<Image>());
+            foreach (var t in new[] { "TexteNameMan", "TextePost", "TexteCostToFire" }) SetFieldValue(post, t, Child(post.gameObject, t, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            foreach (var i in new[] { "portrait", "FactionWeight", "flag" }) SetFieldValue(post, i, Child(post.gameObject, i, typeof(Image)).GetComponent<Image>());
             post.BtnHire = Child(post.gameObject, "BtnHire", typeof(Image), typeof(Button));
             post.Hire = post.BtnHire.GetComponent<Button>();
             post.BtnFire = Child(post.gameObject, "BtnFire", typeof(Image), typeof(Button), typeof(UI_Infobulle));
             post.Fire = post.BtnFire.GetComponent<Button>();
             post.FireInfobulle = post.BtnFire.GetComponent<UI_Infobulle>();
-            Field(manager, p.field, post);
+            SetFieldValue(manager, p.field, post);
             return post;
         }).ToList();
         manager.President = manager.president = manager.postPresident;
@@ -155,22 +156,22 @@ public static partial class Scenes
                 string name = "Candidate" + group + n;
                 var slot = Child(manager.Candidats, name, typeof(Image), typeof(Button), typeof(UI_Infobulle));
                 slot.SetActive(false);
-                Field(manager, name, slot);
-                Field(manager, name + "Btn", slot.GetComponent<Button>());
-                foreach (var i in new[] { name + "Img", name + "Flag", "Color" + group + n })
-                    if (typeof(ManageBeijing1920Government).GetField(i) != null) Field(manager, i, Child(slot, i, typeof(Image)).GetComponent<Image>());
-                Field(manager, name + "name", Child(slot, name + "name", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+                SetFieldValue(manager, name, slot);
+                SetFieldValue(manager, name + "Btn", slot.GetComponent<Button>());
+                foreach (var i in group == "Player" ? new[] { name + "Img", name + "Flag", "ColorPlayer" + n } : new[] { name + "Img", name + "Flag" }) // the player's group is coloured
+                    SetFieldValue(manager, i, Child(slot, i, typeof(Image)).GetComponent<Image>());
+                SetFieldValue(manager, name + "name", Child(slot, name + "name", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
             }
             foreach (var side in new[] { "A", "B" })
             {
                 var arrow = Child(manager.Candidats, "Arrow" + group + side, typeof(Image), typeof(Button));
                 arrow.SetActive(false);
-                Field(manager, "Arrow" + group + side, arrow);
-                Field(manager, "BtnArrow" + group + side, arrow.GetComponent<Button>());
+                SetFieldValue(manager, "Arrow" + group + side, arrow);
+                SetFieldValue(manager, "BtnArrow" + group + side, arrow.GetComponent<Button>());
             }
         }
     }
 
-    static object Field(object target, string name) => target.GetType().GetField(name).GetValue(target);
-    static void Field(object target, string name, object value) => target.GetType().GetField(name).SetValue(target, value);
+    static object FieldValue(object target, string name) => target.GetType().GetField(name).GetValue(target);
+    static void SetFieldValue(object target, string name, object value) => target.GetType().GetField(name).SetValue(target, value);
 }
