@@ -56,6 +56,7 @@ public static partial class Inspector
         ["ReportsPanelManager.ObjUnitReport"] = new[] { typeof(Button), typeof(ReportsUnitBtn) },
         ["ReportsPanelManager.ObjDistrictReport"] = new[] { typeof(Button), typeof(ReportsDistrictBtn) },
         ["ArmyProvincialMove.prefabMovingUnit"] = new[] { typeof(SpriteRenderer), typeof(MovingArmyProvinceMap) },
+        ["SpawnUnitsManager.prefabMovingUnit"] = new[] { typeof(SpriteRenderer), typeof(MovingArmyProvinceMap) },
         ["ActionsManager.battlereport"] = new[] { typeof(Button), typeof(BattleReportsButton) },
     };
     // Action prefabs named otherwise than an ActionsManager method (their dialogue key is their name too: a text and a close choice).

@@ -1,0 +1,105 @@
+// The game scene's panels as Unity's scene held them: the buttons inside the panels the code opens for them, the
+// navigation's lists of panels and maps, the province HQ's district rows, each province's map, the army HQ button,
+// the operations between neighbouring provinces, each district's battle marker and the world reports button.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static partial void GamePanels(GameObject managersRoot, GameObject world)
+    {
+        // a closed panel holds its buttons: the dialogue's choices (each in the object the code shows it by) and its
+        // other panels' buttons
+        var dialogues = Get<DialoguesManager>(managersRoot, "DialoguesManager");
+        dialogues.PanelDialogue = Panel(dialogues.gameObject, "PanelDialogue");
+        foreach (var x in new[] { "A", "B", "C" })
+        {
+            var objet = Child(dialogues.PanelDialogue, "ObjetChoix" + x);
+            typeof(DialoguesManager).GetField("ObjetChoix" + x).SetValue(dialogues, objet);
+            Buttons(dialogues, objet, "Choix" + x);
+        }
+        var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
+        Buttons(pool, pool.delegateToAIConfirmationPanel = Panel(pool.gameObject, "delegateToAIConfirmationPanel"), "delegateToAIYESBtn");
+        var autres = Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel");
+        var plusMinus = new[] { "MoneyPlus", "MoneyMinus", "FacePlus", "FaceMinus", "PartisansPlus", "PartisansMinus", "GunsPlus", "GunsMinus" };
+        Buttons(autres, autres.PaneauTransfer = Panel(autres.gameObject, "PaneauTransfer"), plusMinus.Append("ValidateTransfer").ToArray());
+        foreach (var n in plusMinus) Add(autres.PaneauTransfer.transform.Find(n).gameObject, typeof(Ui_ContinuousPress)); // held, they repeat
+        // the panels whose script sits on them start closed, as PanelDistrict does: their buttons with them
+        var association = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager").gameObject;
+        var armyDetails = Get<ArmyDetailPanel>(managersRoot, "ArmyDetailPanel").gameObject;
+        var hqPanel = Get<HQpanel>(managersRoot, "HQpanel");
+        var reports = Get<ReportsPanelManager>(managersRoot, "ReportsPanelManager");
+        var operations = Get<OperationPanelManager>(managersRoot, "OperationPanelManager").gameObject;
+        foreach (var p in new[] { association, armyDetails, hqPanel.gameObject, reports.gameObject, operations }) p.SetActive(false);
+        var armyPanel = Get<ArmyPanel>(managersRoot, "ArmyPanel");
+        armyPanel.ArmyDetailsPanel = armyDetails;
+        reports.Panel = reports.gameObject; // the reports' rows are put on the manager's object
+
+        // the province HQ: its districts' rows and its characters' cards in their holders, with the buttons that switch them
+        var hq = Get<DistrictHQManager>(managersRoot, "DistrictHQManager");
+        hq.ProvinceHQPanel = hq.HqPanel = Panel(hq.gameObject, "ProvinceHQPanel");
+        hq.DistrictHolder = Child(hq.ProvinceHQPanel, "DistrictHolder");
+        hq.PersosHolder = Child(hq.ProvinceHQPanel, "PersosHolder");
+        Buttons(hq, hq.ProvinceHQPanel, "ShowDistrictsBtns", "ShowPersosBtns", "GoToProvinceBtn");
+        foreach (var card in hq.ListCharJoueurBtns.Concat(hq.ListCharAlliesBtns).Concat(hq.ListCharEnnemisBtns)) card.transform.SetParent(hq.PersosHolder.transform, false);
+        hq.DistrictsBtns = Enumerable.Range(1, 12).Select(i => (DistrictHQ)Add(Child(hq.DistrictHolder, "DistrictHQ" + i, typeof(Image), typeof(Button)), typeof(DistrictHQ))).ToList();
+
+        // the map: each province's own (hidden by its scale until the code shows it), the panels Escape closes
+        var nav = Get<NavigationManager>(managersRoot, "NavigationManager");
+        var provinces = world.GetComponentsInChildren<Province>(true);
+        foreach (var p in provinces.Where(p => p.Map == null))
+        {
+            p.Map = Child(p.gameObject, "Carte" + p.nom);
+            p.Map.transform.localScale = new Vector3(0, 0, 1);
+        }
+        nav.ListeCartes = provinces.Select(p => p.Map).Distinct().ToList();
+        nav.DialoguePanel = dialogues.PanelDialogue;
+        nav.AssociationPanel = association;
+        nav.ListePanels = new[] { "PanelDistrict", "PanelProvince", "PanelExchange" }.Select(n => managersRoot.transform.Find(n).gameObject)
+            .Concat(new[] { dialogues.PanelDialogue, association, hqPanel.gameObject, reports.gameObject, operations, hq.ProvinceHQPanel }).ToList();
+
+        // the armies' HQ button, the world reports button
+        var btnArmee = (BtnArmee)Add(Child(managersRoot, "BtnArmee", typeof(Image), typeof(Button)), typeof(BtnArmee));
+        btnArmee.HQPanel = hqPanel.gameObject;
+        btnArmee.Panel = armyPanel.gameObject;
+        var btnReports = (BtnWorkdReports)Add(Child(managersRoot, "BtnWorkdReports", typeof(Image), typeof(Button)), typeof(BtnWorkdReports));
+        btnReports.ReportPanel = reports.gameObject;
+
+        // one operation for each neighbouring province, in the order of ProvincesVoisines (ArmyPanel reads both by one index),
+        // hidden by its scale until launched
+        var operationsList = world.transform.Find("listeOperationstranform").gameObject;
+        foreach (var p in provinces.Where(p => p.Operations == null))
+            p.Operations = p.ProvincesVoisines.Select(v =>
+            {
+                var op = (Operation)Add(Child(operationsList, "Operation" + p.nom + v.nom, typeof(SpriteRenderer)), typeof(Operation));
+                op.nom = op.name;
+                op.PanelOperations = operations;
+                op.transform.localScale = new Vector3(0, 0, 1);
+                return op;
+            }).ToList();
+        // each district's battle marker, shown while it holds reports
+        foreach (var d in world.GetComponentsInChildren<ProvinceSpots>(true).Where(d => d.Battlerapport == null))
+            (d.Battlerapport = Child(d.gameObject, "Battlerapport", typeof(SpriteRenderer), typeof(BattleReportsManager))).SetActive(false);
+
+        // the context text types inside the context panel, one letter a frame
+        var machine = Get<TypingMachine>(managersRoot, "ContextMachine");
+        nav.ContextPanel = Panel(managersRoot, "ContextPanel");
+        machine.TexteZone = Child(nav.ContextPanel, "TexteZone", typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>();
+        machine.speed = 0.02f;
+    }
+
+    static GameObject Panel(GameObject parent, string name)
+    {
+        var panel = Child(parent, name);
+        panel.SetActive(false);
+        return panel;
+    }
+
+    /// <summary>The owner's buttons of these names, made inside the panel that holds them.</summary>
+    static void Buttons(Component owner, GameObject panel, params string[] names)
+    {
+        foreach (var n in names)
+            owner.GetType().GetField(n).SetValue(owner, Child(panel, n, typeof(Image), typeof(Button)).GetComponent<Button>());
+    }
+}
