@@ -59,6 +59,8 @@ public static partial class Inspector
         ["SpawnUnitsManager.prefabMovingUnit"] = new[] { typeof(SpriteRenderer), typeof(MovingArmyProvinceMap) },
         ["ActionsManager.battlereport"] = new[] { typeof(Button), typeof(BattleReportsButton) },
     };
+    // The army panel's operation buttons: the action (and dialogue) that each one's copies launch.
+    static readonly Dictionary<string, string> armyActions = new Dictionary<string, string> { ["ArmyPanel.NewOperation"] = "LaunchOperation", ["ArmyPanel.Assault"] = "Assault" };
     // Action prefabs named otherwise than an ActionsManager method (their dialogue key is their name too: a text and a close choice).
     static readonly HashSet<string> otherActions = new HashSet<string> { "HireBoxingMaster", "MagicalRituals", "OustMagistrates",
         "RecruterCoolies", "RecruterSoldats", "ReviveConfucianLegacy", "SecundarySchooling", "SpiritRecruit", "SpiritTrain", "Training",
@@ -139,7 +141,7 @@ public static partial class Inspector
     {
         if (t == typeof(GameObject))
         {
-            if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps)) return Prefab(name, comps, null, owner.GetType().Name + "." + name);
+            if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps)) return Prefab(name, comps, armyActions.GetValueOrDefault(owner.GetType().Name + "." + name), owner.GetType().Name + "." + name);
             if (owner != null && IsAction(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
             if (otherActions.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
             if (owner != null && instantiated.Contains(owner.GetType().Name + "." + name)) // a prefab: the components the code reads from its copies
@@ -156,8 +158,8 @@ public static partial class Inspector
             if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null) return owner.GetComponent<Button>();
             if (Entity(t) && (owner == null || Entity(owner.GetType()) || InWorld(owner) || State(owner, name))) return null;
             if (t.Assembly == game && Only(t) is Component one) return one;
-            // a placeholder's own widgets are its own, and so is a button that other scripts wire to their own handlers under the same name
-            var byname = (depth == 0 || t.Assembly == game) && !(t == typeof(Button) && wired.TryGetValue(name, out var by) && by.Count > 1) ? Named(name, t) : null;
+            // a placeholder's own widgets are its own, and so are a list row's, and a button that other scripts wire to their own handlers under the same name
+            var byname = (depth == 0 || t.Assembly == game) && !(t == typeof(Button) && wired.TryGetValue(name, out var by) && by.Count > 1) && !(t.Assembly != game && Row(owner)) ? Named(name, t) : null;
             if (byname != null) return Comp(byname, t);
             if (t.IsAbstract) return null;
             return Placeholder(name, t, owner, depth);
@@ -193,6 +195,9 @@ public static partial class Inspector
         for (var t = c.transform; t != null; t = t.parent) if (t.parent == null) return t.name == "World" || t == prefabs; // a prefab holds no scene object
         return false;
     }
+
+    /// <summary>A list row (one of several of its class side by side, out of the world): its widgets are its own.</summary>
+    static bool Row(Component c) => c != null && !InWorld(c) && c.transform.parent != null && c.transform.parent.Cast<Transform>().Count(s => Comp(s.gameObject, c.GetType()) != null) > 1;
 
     static bool Entity(Type t) => entities.Any(e => e.IsAssignableFrom(t));
 

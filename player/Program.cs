@@ -21,6 +21,8 @@ public static class PlayerConsole
     static readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
     static List<string> lastClickables = new List<string>();
     static bool quit;
+    static Transform camera;
+    static Vector3 cameraAt;
 
     /// <summary>Starts the game at the menu, then runs each command read (echoed) until quit or the end of input.</summary>
     public static void Run(TextReader input, TextWriter output)
@@ -120,6 +122,9 @@ public static class PlayerConsole
             shown[c] = text;
             if (text != "" && (changed || all)) output.WriteLine("  [" + Name(c.gameObject) + "] " + text.Replace("\n", "\n    "));
         }
+        var cam = GameObject.FindWithTag("MainCamera")?.transform; // the view: where the scene's camera moved to
+        if (cam != null && cam == camera && cam.position != cameraAt) output.WriteLine("  [Main Camera] " + cam.position);
+        (camera, cameraAt) = (cam, cam != null ? cam.position : default);
         var clickables = EngineLoop.AllObjects.Where(g => g.activeInHierarchy && Clickable(g)).Select(Name).Distinct().OrderBy(n => n).ToList();
         if (all) output.WriteLine("  clickable: " + string.Join(" ", clickables));
         else

@@ -227,7 +227,7 @@ namespace UnityEngine
     {
         internal static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), lastDown = new HashSet<KeyCode>();
         /// <summary>Settable by the player (Unity reads it from the mouse).</summary>
-        public static Vector3 mousePosition { get; set; }
+        public static Vector3 mousePosition { get; set; } = Middle; // the pointer rests mid-screen, off the edges that scroll the map
         public static Vector2 mouseScrollDelta { get; set; }
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKey(KeyCode key) => down.Contains(key);
@@ -265,7 +265,8 @@ namespace UnityEngine
             down.Clear(); up.Clear();
             mouseScrollDelta = Vector2.zero;
         }
-        internal static void Reset() { pending.Clear(); down.Clear(); up.Clear(); lastDown.Clear(); mousePosition = Vector3.zero; mouseScrollDelta = Vector2.zero; }
+        static Vector3 Middle => new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+        internal static void Reset() { pending.Clear(); down.Clear(); up.Clear(); lastDown.Clear(); mousePosition = Middle; mouseScrollDelta = Vector2.zero; }
     }
 
     /// <summary>Object.Instantiate: copies the object, its children and its components' serialized fields
