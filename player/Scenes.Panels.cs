@@ -31,10 +31,12 @@ public static partial class Scenes
         var hqPanel = Get<HQpanel>(managersRoot, "HQpanel");
         var reports = Get<ReportsPanelManager>(managersRoot, "ReportsPanelManager");
         var operations = Get<OperationPanelManager>(managersRoot, "OperationPanelManager").gameObject;
-        foreach (var p in new[] { association, armyDetails, hqPanel.gameObject, reports.gameObject, operations }) p.SetActive(false);
+        var battleReports = Get<BattleRepportPanelManager>(managersRoot, "BattleRepportPanelManager");
+        foreach (var p in new[] { association, armyDetails, hqPanel.gameObject, reports.gameObject, operations, battleReports.gameObject }) p.SetActive(false);
         var armyPanel = Get<ArmyPanel>(managersRoot, "ArmyPanel");
         armyPanel.ArmyDetailsPanel = armyDetails;
         reports.Panel = reports.gameObject; // the reports' rows are put on the manager's object
+        battleReports.Panel = battleReports.gameObject;
 
         // the province HQ: its districts' rows and its characters' cards in their holders, with the buttons that switch them
         var hq = Get<DistrictHQManager>(managersRoot, "DistrictHQManager");
@@ -57,7 +59,7 @@ public static partial class Scenes
         nav.DialoguePanel = dialogues.PanelDialogue;
         nav.AssociationPanel = association;
         nav.ListePanels = new[] { "PanelDistrict", "PanelProvince", "PanelExchange" }.Select(n => managersRoot.transform.Find(n).gameObject)
-            .Concat(new[] { dialogues.PanelDialogue, association, hqPanel.gameObject, reports.gameObject, operations, hq.ProvinceHQPanel }).ToList();
+            .Concat(new[] { dialogues.PanelDialogue, association, hqPanel.gameObject, reports.gameObject, operations, battleReports.gameObject, hq.ProvinceHQPanel }).ToList();
 
         // the armies' HQ button, the world reports button
         var btnArmee = (BtnArmee)Add(Child(managersRoot, "BtnArmee", typeof(Image), typeof(Button)), typeof(BtnArmee));
