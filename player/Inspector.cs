@@ -66,7 +66,7 @@ public static partial class Inspector
     static bool State(Component owner, string field)
         => owner is DialoguesActions || owner is DialoguesIntro || owner is CharacterManager || owner is GameSetUp && field == "PJ"
            || field.StartsWith("active", StringComparison.OrdinalIgnoreCase) || field.StartsWith("last") || field.StartsWith("selected")
-           || owner is PanelAssociationManager && field == "association" || owner is DiplomacyManager && field == "leader";
+           || owner is PanelAssociationManager && field == "association" || owner is DiplomacyManager && field == "leader" || owner is ChatManager && field == "CanalActif";
 
     static Dictionary<string, List<GameObject>> byName;
     static Dictionary<Type, Component> only;
@@ -153,7 +153,7 @@ public static partial class Inspector
         if (typeof(Component).IsAssignableFrom(t))
         {
             if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null) return owner.GetComponent<Button>();
-            if (Entity(t) && (owner == null || Entity(owner.GetType()) || InWorld(owner) || State(owner, name))) return null;
+            if ((Entity(t) || owner is ChatManager) && (owner == null || Entity(owner.GetType()) || InWorld(owner) || State(owner, name))) return null;
             if (t.Assembly == game && Only(t) is Component one) return one;
             // a placeholder's own widgets are its own, and so is a button that other scripts wire to their own handlers under the same name
             var byname = (depth == 0 || t.Assembly == game) && !(t == typeof(Button) && wired.TryGetValue(name, out var by) && by.Count > 1) ? Named(name, t) : null;

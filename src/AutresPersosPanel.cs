@@ -655,6 +655,9 @@ public class AutresPersosPanel : MonoBehaviour
                     RewardLoyalty.GetComponent<ActionBtn>().txtscoreArgent.text = Budget.ToString();
 
                     listeactions.Add(RewardLoyalty);
+                    // A gift goes where the loyalty reward goes (the condition read: another member
+                    // of the player's faction, the Communists aside); SetBtn below sets its copy up.
+                    listeactions.Add(GiveRessources);
                 }
 
 

@@ -805,6 +805,9 @@ public class characterPanel : MonoBehaviour
 
     void OpenExchange()
     {
+        SoundManager.manager.MakeClicSound();
+        PanelExchange.SetActive(true);
+        exchange.RefreshPanel();
     }
     /// <summary>
     /// EventRead is cleared first, because DisplayEventRepports shows nothing for reports already
