@@ -1,6 +1,5 @@
 // The game scene's character panels: the roster bar's entry prefab, the pool rows' and HQ cards' own widgets, the resource
 // exchange (its six rows and its fixed trades), the gift action, the faction list, the chat button, the wiki and the head-on tips.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using TMPro;
