@@ -133,7 +133,7 @@ public static class PlayerConsole
             shown[c] = text;
             if (text != "" && (changed || all)) output.WriteLine("  [" + Name(c.gameObject) + "] " + text.Replace("\n", "\n    "));
         }
-        var cam = GameObject.FindWithTag("MainCamera")?.transform; // the view: where the scene's camera moved to
+        var cam = Camera.main?.transform; // the view: where the scene's camera moved to
         if (cam != null && cam == camera && cam.position != cameraAt) output.WriteLine("  [Main Camera] " + cam.position);
         (camera, cameraAt) = (cam, cam != null ? cam.position : default);
         var clickables = EngineLoop.AllObjects.Where(g => g.activeInHierarchy && Clickable(g)).Select(Name).Distinct().OrderBy(n => n).ToList();
