@@ -109,9 +109,11 @@ public static class PlayerConsole
 
     static readonly FieldInfo listeners = typeof(UnityEngine.Events.UnityEventBase).GetField("listeners", BindingFlags.Instance | BindingFlags.NonPublic);
 
-    /// <summary>An interactable button something listens to, or an object that takes mouse clicks.</summary>
+    /// <summary>An interactable button something listens to, or an object that takes mouse clicks; not one the code hid by
+    /// shrinking it (or what holds it) to scale 0, as it hides the map's operations and city zones.</summary>
     static bool Clickable(GameObject g)
     {
+        for (var t = g.transform; t != null; t = t.parent) if (t.localScale.x == 0 || t.localScale.y == 0) return false; // shrunk to nothing: hidden
         var b = g.GetComponent<Button>();
         if (b != null && b.isActiveAndEnabled && b.interactable && ((System.Collections.IList)listeners.GetValue(b.onClick)).Count > 0) return true;
         return g.GetComponents<MonoBehaviour>().Any(m => m.isActiveAndEnabled && m.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);

@@ -173,6 +173,7 @@ public static partial class Scenes
         spawner.Banditleader = assoc.BanditLeader = Get<PnjManager>(world, "BanditLeader");
         // one end-of-turn button (NextTurnResolve's btnNextTurn by name); the final screen holds VictoryManager's texts and ContinueBtn
         var nav = Get<NavigationManager>(managersRoot, "NavigationManager");
+        nav.ChinaSize = nav.CantonSize = nav.ShanghaiSize = Vector3.one; // the maps' scale when shown (0 hides a map)
         nav.BtnNextTurn = Child(nav.gameObject, "btnNextTurn", typeof(Image), typeof(Button));
         var victory = Get<VictoryManager>(managersRoot, "VictoryManager");
         var ecranFinal = Child(victory.gameObject, "EcranFinal");
@@ -241,7 +242,7 @@ public static partial class Scenes
         var zhiliClique = Faction(factions, "FactionCliqueZhili");
         shanxiClique.Enemies.Add(zhiliClique);
         zhiliClique.Enemies.Add(shanxiClique);
-        shanxiClique.Argent = 50; shanxiClique.Armes = 20;
+        shanxiClique.Argent = 100; shanxiClique.Armes = 20;
         zhiliClique.Argent = 50; zhiliClique.Armes = 20;
         // the powers and parties the managers' fields name (resolved by name): in the factions list, out of play until a scenario brings them in
         foreach (var n in new[] { "Japan", "UK", "USA", "France", "URSS", "Communists", "GMD" }) Faction(factions, n).inGame = false;

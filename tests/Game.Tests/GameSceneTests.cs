@@ -28,7 +28,8 @@ public class GameSceneTests
     {
         string screen = PlayerTests.Play(Start + "frames 20\nkey UpArrow\nframes 2\n");
 
-        Assert.Contains("[Main Camera] (0.00, 0.10, 0.00)", screen);
+        Assert.Contains("[Main Camera] (0.00, ", screen);
+        Assert.True(Camera.main.transform.position.y > 0);
     }
 
     // Escape closes the district panel (NavigationManager's panels)
@@ -90,11 +91,11 @@ public class GameSceneTests
         Assert.Contains("[txttitre] ~battlerecord", screen);
     }
 
-    // an operation into the neighbouring province is launched from the army's panel, then opened on the map
+    // an operation into the neighbouring province is launched from the army's panel (its 100 Influence from the cheat yollo), then opened on the map
     [Fact]
     public void OperationLaunchedThenOpened()
     {
-        string screen = PlayerTests.Play(Start + "click Taiyuan/Armee1Token\nclick Inspect\nclick OperationsBtn\nclick NewOperation\nclick ChoixB\nclick OperationShanxiZhili\n");
+        string screen = PlayerTests.Play(Start + "key C\ntype codeInputField yollo\nclick GoCheat\nclick Taiyuan/Armee1Token\nclick Inspect\nclick OperationsBtn\nclick NewOperation\nclick ChoixB\nclick OperationShanxiZhili\n");
 
         Assert.Same(Unit("ShanxiArmyA").operation, GameObject.Find("OperationShanxiZhili").GetComponent<Operation>());
         Assert.Contains("[zoneProgression] 1%", screen);

@@ -39,7 +39,7 @@ public class TutorialTests
     [Fact]
     public void DistrictAndArmyTips()
     {
-        string screen = PlayerTests.Play(Launch + "click Changsha\nclick DistrictsBtn\nclick Hengyang/Armee1Token\nclick Inspect\n");
+        string screen = PlayerTests.Play(Launch + "click Changsha\nclick DistrictsBtn\nkey Escape\nclick Hengyang/Armee1Token\nclick Inspect\n");
 
         Assert.Contains("[DistrictsTitle] ~TUTO_District1_title", screen);
         Assert.Contains("[UnitTitle] ~TUTO_ArmyPanel1_title", screen);
