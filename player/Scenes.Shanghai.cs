@@ -1,0 +1,207 @@
+// The scenario ShanghaiUprising in the start: its menu buttons, the computer's scripts in the game scene, and
+// Shanghai's world (the city, its associations, the four sides' fifteen characters, the units an uprising puts on
+// the city map), out of play until GameSetUp.SetUpShanghaiUprising brings it in.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    /// <summary>The scenario button, its panel with the four sides' buttons (the keys SetUpPJ gives a side) and its launch.</summary>
+    static partial void ShanghaiScenario(GameObject scenarioPanel)
+    {
+        var scenario = Child(scenarioPanel, "ShanghaiUprising", typeof(Image), typeof(Button), typeof(ScenarioSelection));
+        scenario.tag = "selectscenaricon";
+        var characters = Child(scenarioPanel, "PanelShanghaiUprising");
+        scenario.GetComponent<ScenarioSelection>().PanelScenario = characters;
+        var launch = Child(characters, "Launch", typeof(Image), typeof(Button), typeof(LaunchScenario));
+        launch.tag = "LaunchBtn";
+        foreach (var (button, key) in new[] { ("NiuYongjian", "GMDshanghai"), ("ZhouEnlai", "CPPShanghai"), ("DuYuesheng", "GreenGangShanghai"), ("LiBaozhang", "SunChuenfengShanghai") })
+        {
+            var side = Child(characters, button, typeof(Image), typeof(Button), typeof(SelectCharacter));
+            side.tag = "selectcharactericon";
+            side.GetComponent<SelectCharacter>().nomPerso = key;
+            side.GetComponent<SelectCharacter>().Launch = launch.GetComponent<Button>();
+        }
+        var ls = launch.GetComponent<LaunchScenario>();
+        ls.scenename = "SampleScene";
+        ls.scenarioName = "ShanghaiUprising";
+        characters.SetActive(false);
+    }
+
+    /// <summary>Every script AIManager dispatches to by pj.IA (a class with Resolve(PnjManager));
+    /// the Shanghai scripts hold the city's associations and units; the city map's counter, copied onto the city map by an uprising.</summary>
+    static partial void ShanghaiScene(GameObject managersRoot, GameObject world)
+    {
+        var ai = Root("AIScripts"); // a root of its own, filled after the world (AIManager finds the scene's scripts by type)
+        foreach (var t in typeof(AIManager).Assembly.GetTypes().Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && t.GetMethod("Resolve", new[] { typeof(PnjManager) }) != null).OrderBy(t => t.Name))
+            Add(ai, t);
+        AssociationManager A(string n) => Get<AssociationManager>(world, n);
+        List<AssociationManager> As(params string[] n) => n.Select(A).ToList();
+        var shanghai = Get<Province>(world, "Shanghai");
+        var communists = Get<FactionManager>(world, "Communists");
+        var districts = As("ZhabeiDistrict", "NandaoDistrict", "PudongDistrict", "XiaoshaduDistrict");
+        var factories = As("BritishAmericanTobacco", "CommercialPress", "CompagnieTramwayElectricite", "NagaiWata", "ToyodaCottonIndustry");
+        var precincts = As("ShanghaiWusongPoliceHQ", "PudongPoliceHQ", "ZhabeiPoliceHQ");
+
+        var niu = ai.GetComponent<GMD_Niu_ShanghaiUprising>();
+        (niu.NavyHuangpu, niu.FedMarchandsRue, niu.JiangsuPartyAffairsCommittee, niu.Cornucopia, niu.FactionCollinesOuestShanghai) =
+            (A("NavyHuangpu"), A("FedMarchandsRue"), A("JiangsuPartyAffairsCommittee"), A("CornucopiaTeaHouse"), A("FactionCollinesOuestShanghai"));
+        niu.ListeUnitesNRA = new List<UniteCombattante> { A("FactionCollinesOuestShanghai").unitRecrut1 };
+        niu.ListeUnitesGarrison = Enumerable.Range(1, 2).Select(i => Get<UniteCombattante>(world, "GarnisonShanghai_" + i)).ToList();
+        var unionist = ai.GetComponent<CCP_Unionist_ShanghaiAI>();
+        unionist.ListeUsines = factories;
+        unionist.ListeQuartiers = districts;
+        (unionist.JiangsuCommity, unionist.SGT, unionist.BaiChongxiHQ) = (A("JiangsuPartyAffairsCommittee"), A("SGTshanghai"), A("BaiChongxiHQ"));
+        var worker = ai.GetComponent<CCP_PoliticalWorker_Shanghai_AI>();
+        // its district and precinct lists stay empty: its Start draws from them, in every scenario, and would shift ShanxiTraining's rolls
+        (worker.JiangsuCommity, worker.SGT, worker.Universite, worker.BaiChongxiHQ) = (A("JiangsuPartyAffairsCommittee"), A("SGTshanghai"), A("UniversiteShanghai"), A("BaiChongxiHQ"));
+        var gang = ai.GetComponent<GreenGang_Shanghai_AI>();
+        (gang.OpiumDens, gang.SGT, gang.Cornucopia) = (A("FrenchConcessionOpiumDens"), A("SGTshanghai"), A("CornucopiaTeaHouse"));
+        gang.ListeUsines = factories;
+        var policing = ai.GetComponent<GMDShanghaiPolicingAI>();
+        (policing.ListeQuartiers, policing.ListeUsines, policing.ListeCommissariats) = (districts, factories, precincts);
+        var gentry = ai.GetComponent<GMD_GentryShanghaiUprising>();
+        (gentry.AssocDizaineSalutNat, gentry.AssocFedMarchandRue, gentry.AssocFedSalutNat, gentry.GouvernementProvisoirShanghai) =
+            (A("FedDizainesSalutNat"), A("FedMarchandsRue"), A("FedSalutNat"), A("GouvernementMunicipalProvisoirShanghai"));
+        var garrison = ai.GetComponent<Warlord_Shanghai_Garrison>();
+        (garrison.Zhabei, garrison.Nandao, garrison.Pudong, garrison.Xiaoshadu) = (districts[0], districts[1], districts[2], districts[3]);
+        (garrison.Cornucopia, garrison.Universite, garrison.SGT, garrison.Arsenal) = (A("CornucopiaTeaHouse"), A("UniversiteShanghai"), A("SGTshanghai"), A("ArsenalJiangnan"));
+        (garrison.ListeQuartiers, garrison.ListeUsines, garrison.ListeCommissariats) = (districts, factories, precincts);
+        var merchant = ai.GetComponent<Shanghai1920GMDmerchant>();
+        merchant.listAssocs = As("ShanghaiChamberOfCommerce", "FedMarchandsRue", "QuianjiangGuildHQ", "AnhuiGuildHQ");
+        merchant.Communists = communists;
+
+        // the city map, and the counter an uprising copies onto it (a token whose child carries the counter)
+        var actions = Get<ActionsManager>(managersRoot, "ActionsManager");
+        actions.CarteShanghai = shanghai.Map;
+        var held = Child(managersRoot, "CityMapPrefabs");
+        actions.UprisingUnitPrefab = Child(held, "UprisingUnit");
+        var pion = Child(actions.UprisingUnitPrefab, "PionUniteVille", typeof(SpriteRenderer), typeof(PionUniteVille));
+        pion.tag = "UnitOnMap";
+        held.SetActive(false);
+    }
+
+    /// <summary>Shanghai, a city province inside Jiangsu (its district ShanghaiVille leads into it), owned by Sun Chuanfang's
+    /// warlords; its associations, the sides' fifteen characters and the units on its map; all out of play until the scenario.</summary>
+    static partial void ShanghaiWorld(GameObject world)
+    {
+        var provinces = world.transform.Find("listeProvincestranform").gameObject;
+        var factionList = world.transform.Find("listeFactionstranform").gameObject;
+        var persos = world.transform.Find("listePersostranform").gameObject;
+        var armies = world.transform.Find("listeArmeestranform").gameObject;
+        var assocs = world.transform.Find("listeAssociationstranform").gameObject;
+        FactionManager Existing(string n) => factionList.transform.Find(n).GetComponent<FactionManager>();
+        var gmd = Existing("GMD");
+        var communists = Existing("Communists");
+        var greenGang = Faction(factionList, "GreenGang");
+        var warlord = Faction(factionList, "WarlordSunChuanfang");
+        greenGang.inGame = warlord.inGame = false;
+
+        var jiangsu = Province(provinces, "Jiangsu", warlord);
+        jiangsu.playable = false;
+        var shanghai = Province(provinces, "Shanghai", warlord);
+        shanghai.playable = false;
+        shanghai.isTown = true;
+        shanghai.TownProvince = jiangsu;
+        var ville = District(jiangsu, "ShanghaiVille", warlord);
+        ville.LinkedCity = shanghai;
+        ville.CapitaleProvince = true;
+        jiangsu.capitale = shanghai.capitale = shanghai.onMapSpot = ville;
+        // the city map, collapsed as the province maps are until opened; the zones the uprising opens
+        shanghai.Map = Child(world, "CarteShanghai");
+        shanghai.Map.transform.localScale = new Vector3(0, 0, 1);
+        foreach (var n in new[] { "ZONE_concessionFrancaise", "ZONE_vieilleville", "ZONE_Nandao", "ZONE_Longhua", "ZONE_Pudong", "ZONE_RoutesExterieureEst", "ZONE_Zhabei", "ZONE_RoutesExterieurOuest" })
+            Child(world, n).transform.localScale = new Vector3(0, 0, 1);
+        // the uprising spots, on a ring (each a neighbour of the next)
+        var spots = new[] { "Zhabei", "GareNord", "Arsenal", "Nandao", "Pudong", "Xiaoshadu" }.Select((n, i) =>
+        {
+            var s = (UprisingMapSpot)Add(Child(shanghai.Map, "UprisingMapSpot_" + n, typeof(SpriteRenderer)), typeof(UprisingMapSpot));
+            s.province = shanghai;
+            s.transform.localPosition = new Vector3((float)Math.Cos(i * 1.047), (float)Math.Sin(i * 1.047), 0);
+            s.MapSpotsVoisins = new List<UprisingMapSpot>();
+            return s;
+        }).ToList();
+        for (int i = 0; i < spots.Count; i++) { spots[i].MapSpotsVoisins.Add(spots[(i + 1) % spots.Count]); spots[(i + 1) % spots.Count].MapSpotsVoisins.Add(spots[i]); }
+        shanghai.listUprisingSpots = spots;
+        (shanghai.SpotGareA, shanghai.SpotGareB) = (spots[1], spots[1]);
+        (shanghai.CoordsSpotGareA, shanghai.CoordsSpotGareB) = (spots[1].transform.localPosition, spots[1].transform.localPosition);
+
+        // the associations (a kind each, as the scripts and actions test them)
+        AssociationManager Assoc(string nom, Action<AssociationManager> kind = null)
+        {
+            var a = (AssociationManager)Add(Child(assocs, nom), typeof(AssociationManager));
+            a.nom = nom;
+            a.localization = a.AffiniteProvinciale = shanghai;
+            a.ListePnj = persos.transform;
+            kind?.Invoke(a);
+            shanghai.listAssocs.Add(a);
+            return a;
+        }
+        foreach (var n in new[] { "ZhabeiDistrict", "NandaoDistrict", "PudongDistrict", "XiaoshaduDistrict" }) Assoc(n, a => a.district = true);
+        foreach (var n in new[] { "BritishAmericanTobacco", "CommercialPress", "CompagnieTramwayElectricite", "NagaiWata", "ToyodaCottonIndustry" }) Assoc(n, a => { a.factory = true; a.AffiniteMilieu = "ouvrier"; });
+        foreach (var n in new[] { "ShanghaiWusongPoliceHQ", "PudongPoliceHQ", "ZhabeiPoliceHQ" }) Assoc(n, a => a.police = true);
+        foreach (var n in new[] { "NavyHuangpu", "WusongGarrison", "ArsenalJiangnan", "BaiChongxiHQ", "GareNordShanghai" }) Assoc(n, a => a.military = true);
+        foreach (var n in new[] { "ShanghaiChamberOfCommerce", "FedMarchandsRue", "QuianjiangGuildHQ", "AnhuiGuildHQ", "YuyunLodge", "ConsulatGeneralDeFrance" }) Assoc(n, a => { a.business = true; a.AffiniteMilieu = "bourgeois"; });
+        foreach (var n in new[] { "CornucopiaTeaHouse", "FrenchConcessionOpiumDens" }) Assoc(n, a => { a.underworld = true; a.AffiniteTriades = true; });
+        foreach (var n in new[] { "FedSalutNat", "FedDizainesSalutNat", "FedTravailleursMarins", "UniversiteShanghai", "GouvernementMunicipalProvisoirShanghai", "ShanghaiChinaMutualProgressAssociation" }) Assoc(n, a => a.civic = true);
+        Assoc("ChineseRatePayerAssociation", a => { a.civic = true; a.notCreated = true; });
+        Assoc("SGTshanghai", a => { a.revolutionary = a.AffiniteCommuniste = true; a.AffiniteMilieu = "ouvrier"; });
+        Assoc("JiangsuPartyAffairsCommittee", a => a.revolutionary = true);
+        Assoc("FactionCollinesOuestShanghai", a => a.AntiCommuniste = true);
+        shanghai.CCPUprisingPlanningComitee = shanghai.GMDUprisingPlanningComitee = assocs.transform.Find("JiangsuPartyAffairsCommittee").GetComponent<AssociationManager>();
+
+        // the fifteen characters the setup brings into play, each with the script that plays him when no human does
+        PnjManager P(string nom, FactionManager f, string sub, string ia)
+        {
+            var p = Perso(persos, nom, f, sub, shanghai);
+            p.IA = ia;
+            p.HorsJeu = true;
+            return p;
+        }
+        var niu = P("NiuYongjian", gmd, "GMDshanghai", "GMD_Niu_ShanghaiUprising");
+        P("YuQiaqing", gmd, "GMDshanghai", "GMD_GentryShanghaiUprising").riche = true;
+        P("WuZhihui", gmd, "GMDshanghai", "GMD_GentryShanghaiUprising");
+        var zhou = P("ZhouEnlai", communists, "CPPShanghai", "CCP_Unionist_ShanghaiAI");
+        var wang = P("WangShouhua", communists, "CPPShanghai", "CCP_Unionist_ShanghaiAI");
+        P("LuoYinong", communists, "CPPShanghai", "CCP_PoliticalWorker_Shanghai_AI");
+        P("ZhaoShiyan", communists, "CPPShanghai", "CCP_PoliticalWorker_Shanghai_AI");
+        P("Borodine", communists, "Komintern", "CCP_PoliticalWorker_Shanghai_AI");
+        P("Voitinsky", communists, "Komintern", "CCP_PoliticalWorker_Shanghai_AI");
+        P("DuYuesheng", greenGang, "GreenGangShanghai", "GreenGang_Shanghai_AI").triade = true;
+        P("HuangJinrong", greenGang, "GreenGangShanghai", "GreenGang_Shanghai_AI").triade = true;
+        P("ZhangXiaolin", greenGang, "GreenGangShanghai", "GreenGang_Shanghai_AI").triade = true;
+        P("EtienneFiori", greenGang, "GreenGangShanghai", "GMDShanghaiPolicingAI");
+        var li = P("LiBaozhang", warlord, "SunChuenfengShanghai", "Warlord_Shanghai_Garrison");
+        P("FuXiaoan", warlord, "SunChuenfengShanghai", "Shanghai1920GMDmerchant").riche = true;
+        foreach (var c in new[] { zhou, wang }) c.communiste = true;
+        li.warlord = li.officer = true;
+        ville.TaxeCollector = li;
+
+        // the units on the city map: Sun Chuanfang's garrison in Shanghai, the General Trade Union's pickets in Zhabei,
+        // the Western Hills' militia (raised by the GMD's Niu Yongjian)
+        UniteCombattante Unit(string nom, FactionManager f, PnjManager controller, UprisingMapSpot spot, int men)
+        {
+            var u = (UniteCombattante)Add(Child(armies, nom), typeof(UniteCombattante));
+            u.nom = nom;
+            u.faction = f;
+            u.Controller = controller;
+            u.origine = u.province = shanghai;
+            u.uprisingSpot = spot;
+            u.spawnCoords = spot.transform.localPosition;
+            u.manpower = men; u.guns = men / 2; u.loyaute = 75; u.moral = 5; u.qualite = 1; u.entrainement = 2;
+            return u;
+        }
+        Unit("GarnisonShanghai_1", warlord, li, spots[2], 1500).Soldats = true;
+        Unit("GarnisonShanghai_2", warlord, li, spots[4], 1000).Soldats = true;
+        var pickets = Unit("MiliceOuvriereZhabei", communists, wang, spots[0], 600);
+        pickets.Picket = true;
+        pickets.ParentAssociation = assocs.transform.Find("ZhabeiDistrict").GetComponent<AssociationManager>();
+        pickets.ParentAssociation.unitRecrut1 = pickets;
+        var militia = Unit("NRAirregularMilitiaShanghai", gmd, null, spots[3], 0);
+        militia.ParentAssociation = assocs.transform.Find("FactionCollinesOuestShanghai").GetComponent<AssociationManager>();
+        militia.ParentAssociation.unitRecrut1 = militia;
+    }
+}
