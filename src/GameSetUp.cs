@@ -154,6 +154,10 @@ public partial class GameSetUp : MonoBehaviourPunCallbacks
         {
             pnj.RestetAllDictionaries();
         }
+        foreach(AssociationManager association in listmanager.GetListAssociations())
+        {
+            association.GenerateDictionaryInfluencers();
+        }
 
         // Missing key defaults to 1, so head-on tips are shown unless the player turned them off.
         if(PlayerPrefs.GetInt("HeadOnTips",1) == 1)
