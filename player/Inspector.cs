@@ -138,6 +138,7 @@ public static partial class Inspector
     {
         if (t == typeof(GameObject))
         {
+            if (owner is AssociationManager && (name.StartsWith("Action") || name.StartsWith("TemporaryAction"))) return null; // an association's actions are the world's data (Scenes sets those it offers)
             if (owner != null && carrying.TryGetValue(owner.GetType().Name + "." + name, out var comps)) return Prefab(name, comps, null, owner.GetType().Name + "." + name);
             if (owner != null && IsAction(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);
             if (otherActions.Contains(name)) return Prefab(name, new[] { typeof(Button), typeof(ActionBtn) }, name);

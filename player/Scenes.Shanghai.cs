@@ -74,6 +74,11 @@ public static partial class Scenes
         merchant.listAssocs = As("ShanghaiChamberOfCommerce", "FedMarchandsRue", "QuianjiangGuildHQ", "AnhuiGuildHQ");
         merchant.Communists = communists;
 
+        // the association panel's actions sit on it, shown with it
+        var panel = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager");
+        panel.PanelAction ??= Child(panel.gameObject, "PanelAction");
+        // the Soviet Union's faction, named URSS in the world (SetUpAssociations' name)
+        Get<ActionsManager>(managersRoot, "ActionsManager").USSR = Get<FactionManager>(world, "URSS");
         // the city map, and the counter an uprising copies onto it (a token whose child carries the counter)
         var actions = Get<ActionsManager>(managersRoot, "ActionsManager");
         actions.CarteShanghai = shanghai.Map;
@@ -151,33 +156,49 @@ public static partial class Scenes
         Assoc("SGTshanghai", a => { a.revolutionary = a.AffiniteCommuniste = true; a.AffiniteMilieu = "ouvrier"; });
         Assoc("JiangsuPartyAffairsCommittee", a => a.revolutionary = true);
         Assoc("FactionCollinesOuestShanghai", a => a.AntiCommuniste = true);
+        // each association's first action (taken at a relation of 0), as the scripts take it first there
+        var actionPrefabs = Child(world, "AssociationActions");
+        foreach (var (nom, action) in new[] { ("JiangsuPartyAffairsCommittee", "PlanUprising"), ("FedMarchandsRue", "ecouterrevendications"), ("NavyHuangpu", "ApproachHuangpuGunboats"),
+            ("CornucopiaTeaHouse", "IntroduceToHuangJinrong"), ("FactionCollinesOuestShanghai", "RenouerContactWesternHills"), ("SGTshanghai", "entrisme"),
+            ("UniversiteShanghai", "SensibilisationPolitique"), ("ShanghaiWusongPoliceHQ", "scoutPlace"), ("PudongPoliceHQ", "scoutPlace"), ("ZhabeiPoliceHQ", "scoutPlace") })
+        {
+            var btn = (ActionBtn)Add(Child(actionPrefabs, action, typeof(Image), typeof(Button)), typeof(ActionBtn));
+            btn.tag = "ActionBtn";
+            btn.gameObject.AddComponent<UI_Infobulle>();
+            btn.dialogue = btn.nomaction = action;
+            foreach (var role in typeof(ActionBtn).GetFields().Where(f => f.FieldType == typeof(bool) && typeof(PnjManager).GetField(f.Name)?.FieldType == typeof(bool)))
+                role.SetValue(btn, true); // the roles that may take it: unknown, so every role (as the Inspector's action prefabs)
+            assocs.transform.Find(nom).GetComponent<AssociationManager>().Action0 = btn.gameObject;
+        }
+        actionPrefabs.SetActive(false);
         shanghai.CCPUprisingPlanningComitee = shanghai.GMDUprisingPlanningComitee = assocs.transform.Find("JiangsuPartyAffairsCommittee").GetComponent<AssociationManager>();
 
         // the fifteen characters the setup brings into play, each with the script that plays him when no human does
-        PnjManager P(string nom, FactionManager f, string sub, string ia)
+        PnjManager P(string nom, FactionManager f, string sub, string ia, string role)
         {
             var p = Perso(persos, nom, f, sub, shanghai);
             p.IA = ia;
             p.HorsJeu = true;
+            typeof(PnjManager).GetField(role).SetValue(p, true);
             return p;
         }
-        var niu = P("NiuYongjian", gmd, "GMDshanghai", "GMD_Niu_ShanghaiUprising");
-        P("YuQiaqing", gmd, "GMDshanghai", "GMD_GentryShanghaiUprising").riche = true;
-        P("WuZhihui", gmd, "GMDshanghai", "GMD_GentryShanghaiUprising");
-        var zhou = P("ZhouEnlai", communists, "CPPShanghai", "CCP_Unionist_ShanghaiAI");
-        var wang = P("WangShouhua", communists, "CPPShanghai", "CCP_Unionist_ShanghaiAI");
-        P("LuoYinong", communists, "CPPShanghai", "CCP_PoliticalWorker_Shanghai_AI");
-        P("ZhaoShiyan", communists, "CPPShanghai", "CCP_PoliticalWorker_Shanghai_AI");
-        P("Borodine", communists, "Komintern", "CCP_PoliticalWorker_Shanghai_AI");
-        P("Voitinsky", communists, "Komintern", "CCP_PoliticalWorker_Shanghai_AI");
-        P("DuYuesheng", greenGang, "GreenGangShanghai", "GreenGang_Shanghai_AI").triade = true;
-        P("HuangJinrong", greenGang, "GreenGangShanghai", "GreenGang_Shanghai_AI").triade = true;
-        P("ZhangXiaolin", greenGang, "GreenGangShanghai", "GreenGang_Shanghai_AI").triade = true;
-        P("EtienneFiori", greenGang, "GreenGangShanghai", "GMDShanghaiPolicingAI");
-        var li = P("LiBaozhang", warlord, "SunChuenfengShanghai", "Warlord_Shanghai_Garrison");
-        P("FuXiaoan", warlord, "SunChuenfengShanghai", "Shanghai1920GMDmerchant").riche = true;
-        foreach (var c in new[] { zhou, wang }) c.communiste = true;
-        li.warlord = li.officer = true;
+        P("NiuYongjian", gmd, "GMDshanghai", "GMD_Niu_ShanghaiUprising", "politicalworker");
+        P("YuQiaqing", gmd, "GMDshanghai", "GMD_GentryShanghaiUprising", "gentry").riche = true;
+        P("WuZhihui", gmd, "GMDshanghai", "GMD_GentryShanghaiUprising", "statesman");
+        P("ZhouEnlai", communists, "CPPShanghai", "CCP_Unionist_ShanghaiAI", "politicalworker").communiste = true;
+        var wang = P("WangShouhua", communists, "CPPShanghai", "CCP_Unionist_ShanghaiAI", "unionist");
+        wang.communiste = true;
+        P("LuoYinong", communists, "CPPShanghai", "CCP_PoliticalWorker_Shanghai_AI", "politicalworker").communiste = true;
+        P("ZhaoShiyan", communists, "CPPShanghai", "CCP_PoliticalWorker_Shanghai_AI", "politicalworker").communiste = true;
+        P("Borodine", communists, "Komintern", "CCP_PoliticalWorker_Shanghai_AI", "sovietniki").communiste = true;
+        P("Voitinsky", communists, "Komintern", "CCP_PoliticalWorker_Shanghai_AI", "sovietniki").communiste = true;
+        P("DuYuesheng", greenGang, "GreenGangShanghai", "GreenGang_Shanghai_AI", "gamgman").triade = true;
+        P("HuangJinrong", greenGang, "GreenGangShanghai", "GreenGang_Shanghai_AI", "gamgman").triade = true;
+        P("ZhangXiaolin", greenGang, "GreenGangShanghai", "GreenGang_Shanghai_AI", "gamgman").triade = true;
+        P("EtienneFiori", greenGang, "GreenGangShanghai", "GMDShanghaiPolicingAI", "police");
+        var li = P("LiBaozhang", warlord, "SunChuenfengShanghai", "Warlord_Shanghai_Garrison", "warlord");
+        li.officer = true;
+        P("FuXiaoan", warlord, "SunChuenfengShanghai", "Shanghai1920GMDmerchant", "gentry").riche = true;
         ville.TaxeCollector = li;
 
         // the units on the city map: Sun Chuanfang's garrison in Shanghai, the General Trade Union's pickets in Zhabei,
@@ -188,6 +209,7 @@ public static partial class Scenes
             u.nom = nom;
             u.faction = f;
             u.Controller = controller;
+            u.ListeFactions = factionList.transform;
             u.origine = u.province = shanghai;
             u.uprisingSpot = spot;
             u.spawnCoords = spot.transform.localPosition;
