@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -74,6 +75,18 @@ public static partial class Scenes
         merchant.listAssocs = As("ShanghaiChamberOfCommerce", "FedMarchandsRue", "QuianjiangGuildHQ", "AnhuiGuildHQ");
         merchant.Communists = communists;
 
+        // the uprising's end panels (shown by UprisingManager's outcome check), each holding its button and text
+        var uprising = Get<UprisingManager>(managersRoot, "UprisingManager");
+        foreach (var end in new[] { "ShanghaiSurrender", "ShanghaiConclude" })
+        {
+            var endPanel = Child(uprising.gameObject, end);
+            typeof(UprisingManager).GetField(end).SetValue(uprising, endPanel);
+            typeof(UprisingManager).GetField(end + "Btn").SetValue(uprising, Child(endPanel, end + "Btn", typeof(Image), typeof(Button)).GetComponent<Button>());
+            typeof(UprisingManager).GetField(end + "Texte").SetValue(uprising, Child(endPanel, end + "Texte", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            endPanel.SetActive(false);
+        }
+        var gunboat = Get<GunboatOnCityMap>(world, "ShanghaiGunboat");
+        Get<ActionsManager>(managersRoot, "ActionsManager").ShanghaiGunboat = uprising.ShanghaiGunboat = gunboat;
         // the association panel's actions sit on it, shown with it
         var panel = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager");
         panel.PanelAction ??= Child(panel.gameObject, "PanelAction");
@@ -82,7 +95,8 @@ public static partial class Scenes
         // the city map, and the counter an uprising copies onto it (a token whose child carries the counter)
         var actions = Get<ActionsManager>(managersRoot, "ActionsManager");
         actions.CarteShanghai = shanghai.Map;
-        var held = Child(managersRoot, "CityMapPrefabs");
+        var held = Child(managersRoot, "ShanghaiPrefabs");
+        actions.BoostShanghaiPropagandaPrefab = ActionPrefab(held, "BoostShanghaiPropaganda"); // what the propaganda office offers
         actions.UprisingUnitPrefab = Child(held, "UprisingUnit");
         var pion = Child(actions.UprisingUnitPrefab, "PionUniteVille", typeof(SpriteRenderer), typeof(PionUniteVille));
         pion.tag = "UnitOnMap";
@@ -131,6 +145,16 @@ public static partial class Scenes
         }).ToList();
         for (int i = 0; i < spots.Count; i++) { spots[i].MapSpotsVoisins.Add(spots[(i + 1) % spots.Count]); spots[(i + 1) % spots.Count].MapSpotsVoisins.Add(spots[i]); }
         shanghai.listUprisingSpots = spots;
+        // the gunboat on the river, out of sight until an uprising brings it
+        var gunboat = (GunboatOnCityMap)Add(Child(shanghai.Map, "ShanghaiGunboat", typeof(SpriteRenderer)), typeof(GunboatOnCityMap));
+        gunboat.province = shanghai;
+        gunboat.ShellableSpots = spots;
+        shanghai.gunboat = gunboat;
+        gunboat.gameObject.SetActive(false);
+        // the garrison's counters take the spots in turn (unit N the Nth), from the arsenal on
+        shanghai.listSpawnMapSpotsGarrison = shanghai.listSpawnMapSpotsGarrisonB = spots.Skip(2).Concat(spots.Take(2)).ToList();
+        shanghai.listSpawnCoordsGarrison = shanghai.listSpawnCoordsGarrisonB = shanghai.listSpawnMapSpotsGarrison.Select(sp => sp.transform.localPosition).ToList();
+        (shanghai.SpotGarrison, shanghai.SpotGarrisonB) = (spots[2], spots[4]);
         (shanghai.SpotGareA, shanghai.SpotGareB) = (spots[1], spots[1]);
         (shanghai.CoordsSpotGareA, shanghai.CoordsSpotGareB) = (spots[1].transform.localPosition, spots[1].transform.localPosition);
 
@@ -141,6 +165,7 @@ public static partial class Scenes
             a.nom = nom;
             a.localization = a.AffiniteProvinciale = shanghai;
             a.ListePnj = persos.transform;
+            a.OnMapBtn = Child(a.gameObject, nom + "OnMapBtn"); // its button on the city map
             kind?.Invoke(a);
             shanghai.listAssocs.Add(a);
             return a;
@@ -155,6 +180,9 @@ public static partial class Scenes
         Assoc("ChineseRatePayerAssociation", a => { a.civic = true; a.notCreated = true; });
         Assoc("SGTshanghai", a => { a.revolutionary = a.AffiniteCommuniste = true; a.AffiniteMilieu = "ouvrier"; });
         Assoc("JiangsuPartyAffairsCommittee", a => a.revolutionary = true);
+        assocs.transform.Find("BaiChongxiHQ").GetComponent<AssociationManager>().vitalite = 0; // the NRA's approach: at 100 its divisions reach the city
+        var municipality = assocs.transform.Find("GouvernementMunicipalProvisoirShanghai").GetComponent<AssociationManager>();
+        municipality.OnMapBtn.transform.localScale = new Vector3(0, 0, 1); // not founded yet: its map button lies collapsed
         Assoc("FactionCollinesOuestShanghai", a => a.AntiCommuniste = true);
         // each association's first action (taken at a relation of 0), as the scripts take it first there
         var actionPrefabs = Child(world, "AssociationActions");
@@ -162,13 +190,7 @@ public static partial class Scenes
             ("CornucopiaTeaHouse", "IntroduceToHuangJinrong"), ("FactionCollinesOuestShanghai", "RenouerContactWesternHills"), ("SGTshanghai", "entrisme"),
             ("UniversiteShanghai", "SensibilisationPolitique"), ("ShanghaiWusongPoliceHQ", "scoutPlace"), ("PudongPoliceHQ", "scoutPlace"), ("ZhabeiPoliceHQ", "scoutPlace") })
         {
-            var btn = (ActionBtn)Add(Child(actionPrefabs, action, typeof(Image), typeof(Button)), typeof(ActionBtn));
-            btn.tag = "ActionBtn";
-            btn.gameObject.AddComponent<UI_Infobulle>();
-            btn.dialogue = btn.nomaction = action;
-            foreach (var role in typeof(ActionBtn).GetFields().Where(f => f.FieldType == typeof(bool) && typeof(PnjManager).GetField(f.Name)?.FieldType == typeof(bool)))
-                role.SetValue(btn, true); // the roles that may take it: unknown, so every role (as the Inspector's action prefabs)
-            assocs.transform.Find(nom).GetComponent<AssociationManager>().Action0 = btn.gameObject;
+            assocs.transform.Find(nom).GetComponent<AssociationManager>().Action0 = ActionPrefab(actionPrefabs, action);
         }
         actionPrefabs.SetActive(false);
         shanghai.CCPUprisingPlanningComitee = shanghai.GMDUprisingPlanningComitee = assocs.transform.Find("JiangsuPartyAffairsCommittee").GetComponent<AssociationManager>();
@@ -225,5 +247,18 @@ public static partial class Scenes
         var militia = Unit("NRAirregularMilitiaShanghai", gmd, null, spots[3], 0);
         militia.ParentAssociation = assocs.transform.Find("FactionCollinesOuestShanghai").GetComponent<AssociationManager>();
         militia.ParentAssociation.unitRecrut1 = militia;
+    }
+
+    /// <summary>An action's button (copied onto a panel), named after its ActionsManager method, as the Inspector makes them:
+    /// its dialogue key is its name; the roles that may take it are unknown, so every role.</summary>
+    static GameObject ActionPrefab(GameObject holder, string action)
+    {
+        var btn = (ActionBtn)Add(Child(holder, action, typeof(Image), typeof(Button)), typeof(ActionBtn));
+        btn.tag = "ActionBtn";
+        btn.gameObject.AddComponent<UI_Infobulle>();
+        btn.dialogue = btn.nomaction = action;
+        foreach (var role in typeof(ActionBtn).GetFields().Where(f => f.FieldType == typeof(bool) && typeof(PnjManager).GetField(f.Name)?.FieldType == typeof(bool)))
+            role.SetValue(btn, true);
+        return btn.gameObject;
     }
 }
