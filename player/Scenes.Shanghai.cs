@@ -13,12 +13,12 @@ public static partial class Scenes
     /// <summary>The scenario button, its panel with the four sides' buttons (the keys SetUpPJ gives a side) and its launch.</summary>
     static partial void ShanghaiScenario(GameObject scenarioPanel)
     {
-        var scenario = Child(scenarioPanel, "ShanghaiUprising", typeof(Image), typeof(Button), typeof(ScenarioSelection));
-        scenario.tag = "selectscenaricon";
         var characters = Child(scenarioPanel, "PanelShanghaiUprising");
-        scenario.GetComponent<ScenarioSelection>().PanelScenario = characters;
         var launch = Child(characters, "Launch", typeof(Image), typeof(Button), typeof(LaunchScenario));
         launch.tag = "LaunchBtn";
+        var scenario = Child(scenarioPanel, "ShanghaiUprising", typeof(Image), typeof(Button), typeof(ScenarioSelection));
+        scenario.GetComponent<ScenarioSelection>().PanelScenario = characters;
+        scenario.tag = "selectscenaricon";
         foreach (var (button, key) in new[] { ("NiuYongjian", "GMDshanghai"), ("ZhouEnlai", "CPPShanghai"), ("DuYuesheng", "GreenGangShanghai"), ("LiBaozhang", "SunChuenfengShanghai") })
         {
             var side = Child(characters, button, typeof(Image), typeof(Button), typeof(SelectCharacter));
