@@ -32,8 +32,8 @@ public static partial class Scenes
         characters.SetActive(false);
     }
 
-    /// <summary>Every script AIManager dispatches to by pj.IA (a class with Resolve(PnjManager));
-    /// the Shanghai scripts hold the city's associations and units; the city map's counter, copied onto the city map by an uprising.</summary>
+    /// <summary>Every script AIManager dispatches to by pj.IA (a class with Resolve(PnjManager)), the Shanghai ones holding the city's
+    /// associations and units; the uprising's end panels; the city map's counter, copied onto the city map by an uprising.</summary>
     static partial void ShanghaiScene(GameObject managersRoot, GameObject world)
     {
         var ai = Root("AIScripts"); // a root of its own, filled after the world (AIManager finds the scene's scripts by type)
@@ -85,15 +85,14 @@ public static partial class Scenes
             typeof(UprisingManager).GetField(end + "Texte").SetValue(uprising, Child(endPanel, end + "Texte", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
             endPanel.SetActive(false);
         }
-        var gunboat = Get<GunboatOnCityMap>(world, "ShanghaiGunboat");
-        Get<ActionsManager>(managersRoot, "ActionsManager").ShanghaiGunboat = uprising.ShanghaiGunboat = gunboat;
+        var actions = Get<ActionsManager>(managersRoot, "ActionsManager");
+        actions.ShanghaiGunboat = uprising.ShanghaiGunboat = Get<GunboatOnCityMap>(world, "ShanghaiGunboat");
         // the association panel's actions sit on it, shown with it
         var panel = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager");
         panel.PanelAction ??= Child(panel.gameObject, "PanelAction");
         // the Soviet Union's faction, named URSS in the world (SetUpAssociations' name)
-        Get<ActionsManager>(managersRoot, "ActionsManager").USSR = Get<FactionManager>(world, "URSS");
+        actions.USSR = Get<FactionManager>(world, "URSS");
         // the city map, and the counter an uprising copies onto it (a token whose child carries the counter)
-        var actions = Get<ActionsManager>(managersRoot, "ActionsManager");
         actions.CarteShanghai = shanghai.Map;
         var held = Child(managersRoot, "ShanghaiPrefabs");
         actions.BoostShanghaiPropagandaPrefab = ActionPrefab(held, "BoostShanghaiPropaganda"); // what the propaganda office offers
