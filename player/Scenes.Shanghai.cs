@@ -89,7 +89,7 @@ public static partial class Scenes
         actions.ShanghaiGunboat = uprising.ShanghaiGunboat = Get<GunboatOnCityMap>(world, "ShanghaiGunboat");
         // the association panel's actions sit on it, shown with it
         var panel = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager");
-        panel.PanelAction ??= Child(panel.gameObject, "PanelAction");
+        panel.PanelAction ??= Child(panel.gameObject, "AssociationPanelAction"); // a name of its own: the other panels' PanelAction is another
         // the Soviet Union's faction, named URSS in the world (SetUpAssociations' name)
         actions.USSR = Get<FactionManager>(world, "URSS");
         // the city map, and the counter an uprising copies onto it (a token whose child carries the counter)

@@ -53,17 +53,17 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 		{
 			if (BaiChongxiHQ.vitalite < 100 && perso.Energie >= 2 && perso.Influence >= 5)
 			{
-				ActionsManager.manager.SpeedUpNRA(perso, BaiChongxiHQ);
+				ActionsManager.manager.SpeedUpNRA(perso, BaiChongxiHQ, false);
 			}
 
 			if (BaiChongxiHQ.vitalite < 100 && perso.Energie >= 2 && perso.Influence >= 5)
 			{
-				ActionsManager.manager.SpeedUpNRA(perso, BaiChongxiHQ);
+				ActionsManager.manager.SpeedUpNRA(perso, BaiChongxiHQ, false);
 			}
 
 			if (BaiChongxiHQ.vitalite < 100 && perso.Energie >= 2 && perso.Influence >= 5)
 			{
-				ActionsManager.manager.SpeedUpNRA(perso, BaiChongxiHQ);
+				ActionsManager.manager.SpeedUpNRA(perso, BaiChongxiHQ, false);
 			}
 		}
 
@@ -174,13 +174,13 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 		if (listeArmees.Count > 0 && FacteurSurprise <= 9)
 		{
 			var orderedlist = listeArmees.OrderBy(op => op.manpower).ToList();
-			ActionsManager.manager.RecruitUprisingMilitia(perso, orderedlist[0]);
+			ActionsManager.manager.RecruitUprisingMilitia(perso, orderedlist[0], false);
 		}
 
 		// on claime l'union du district du port
 		if (SGT.RelationsInfluenceurs[perso] >= 25 && !this.ClaimedDone && perso.Energie >= 1 && perso.Influence >= 15 && !SGT.InShamble)
 		{
-			ActionsManager.manager.DefineClaims(perso, this.SGT);
+			ActionsManager.manager.DefineClaims(perso, this.SGT, false);
 			this.ClaimedDone = true;
 		}
 
@@ -191,7 +191,7 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 			// and the SGT relation at 100.
 			if (perso.Energie >= 2 && perso.Influence >= 50 && CPPcontroled >= 3 && !this.GreveGeneraleDone && this.SGT.RelationsInfluenceurs[perso] >= 100 && !this.SGT.InShamble)
 			{
-				ActionsManager.manager.GreveGenerale(perso, this.SGT);
+				ActionsManager.manager.GreveGenerale(perso, this.SGT, false);
 				this.GreveGeneraleDone = true;
 			}
 			// action assez aléatoire de levée en masse par UT
@@ -205,7 +205,7 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 					{
 						if (!orga.InShamble)
 						{
-							ActionsManager.manager.GiantStrikeMeeting(perso, orga);
+							ActionsManager.manager.GiantStrikeMeeting(perso, orga, false);
 						}
 					}
 				}
@@ -215,7 +215,7 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 			{
 				if (!SGT.InShamble)
 				{
-					ActionsManager.manager.RaiseStrikesFunds(perso, this.SGT);
+					ActionsManager.manager.RaiseStrikesFunds(perso, this.SGT, false);
 				}
 			}
 
@@ -227,7 +227,7 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 				{
 					if (!orga.InShamble)
 					{
-						ActionsManager.manager.SpendStrikeFunds(perso, orga);
+						ActionsManager.manager.SpendStrikeFunds(perso, orga, false);
 					}
 				}
 			}
@@ -241,11 +241,11 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 			{
 				if (perso.Energie >= 1 && perso.Influence >= 10 && SGT.RelationsInfluenceurs[perso] >= 75 && SGT.GetFactionMaxRelation(SetUpAssociations.setup.GreenGang) >= 50 && !SetUpAssociations.setup.WangShouhua.TestSiJob("DuYueshangDisciple"))
 				{
-					ActionsManager.manager.PurgeSyndicat(perso, SGT);
+					ActionsManager.manager.PurgeSyndicat(perso, SGT, false);
 				}
 				else if (perso.Energie >= 2 && SGT.RelationsInfluenceurs[perso] < 100)
 				{
-					ActionsManager.manager.militer(perso, SGT);
+					ActionsManager.manager.militer(perso, SGT, false);
 				}
 			}
 
@@ -254,7 +254,7 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 
 		if (FacteurSurprise <= 4 && SGT.RelationsInfluenceurs[perso] >= 25 && perso.Energie >= 1 && perso.Influence >= 5 && perso.Partisans <= 10 && SGT.vitalite >= 50)
 		{
-			ActionsManager.manager.recruterpartisanspeu(perso, SGT);
+			ActionsManager.manager.recruterpartisanspeu(perso, SGT, false);
 		}
 
 		AssociationManager UsineAiSelected = AIManager.manager.PickOrgaInList(ListeUsines);
@@ -275,16 +275,16 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 				// action en faveur du syndicat
 				if (perso.Energie >= 1 && perso.Influence >= 5 && UsineAiSelected.GetFactionMaxRelation(SetUpAssociations.setup.GreenGang) >= 75 && !UsineAiSelected.CCPswornBrothers)
 				{
-					ActionsManager.manager.DrinkRosterBlood(perso, UsineAiSelected);
+					ActionsManager.manager.DrinkRosterBlood(perso, UsineAiSelected, false);
 				}
 				// action de sensibilisation générale
 				if (perso.Energie >= 3 && UsineAiSelected.RelationsInfluenceurs[perso] > 0 && UsineAiSelected.RelationsInfluenceurs[perso] < 100 && FacteurSurprise >= 15)
 				{
-					ActionsManager.manager.SensibilisationPolitique(perso, UsineAiSelected);
+					ActionsManager.manager.SensibilisationPolitique(perso, UsineAiSelected, false);
 				}
 				if (perso.Energie >= 3 && UsineAiSelected.RelationsInfluenceurs[perso] > 0 && UsineAiSelected.RelationsInfluenceurs[perso] < 75)
 				{
-					ActionsManager.manager.SensibilisationPolitique(perso, UsineAiSelected);
+					ActionsManager.manager.SensibilisationPolitique(perso, UsineAiSelected, false);
 				}
 
 
@@ -292,38 +292,38 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 				// and 3 Energie, 50 Partisans and 15 Influence.
 				if (UsineAiSelected.RelationsInfluenceurs[perso] >= 75 && UsineAiSelected.vitalite > 50 && CPPcontroled >= 3 && perso.Energie >= 3 && perso.Partisans >= 50 && perso.Influence >= 15 && UsineAiSelected.CPPunion)
 				{
-					ActionsManager.manager.organiserGreve(perso, UsineAiSelected);
+					ActionsManager.manager.organiserGreve(perso, UsineAiSelected, false);
 				}
 				else if (UsineAiSelected.RelationsInfluenceurs[perso] <= 0 && perso.Energie >= 2)
 				{
-					ActionsManager.manager.militer(perso, UsineAiSelected);
+					ActionsManager.manager.militer(perso, UsineAiSelected, false);
 				}
 
 				if (perso.Energie >= 1 && UsineAiSelected.enGreve && FacteurSurprise <= 10)
 				{
-					ActionsManager.manager.GiantStrikeMeeting(perso, UsineAiSelected);
+					ActionsManager.manager.GiantStrikeMeeting(perso, UsineAiSelected, false);
 				}
 				else if (perso.Energie >= 3 && UsineAiSelected.RelationsInfluenceurs[perso] <= 25)
 				{
-					ActionsManager.manager.SensibilisationPolitique(perso, UsineAiSelected);
+					ActionsManager.manager.SensibilisationPolitique(perso, UsineAiSelected, false);
 				}
 				else if (!UsineAiSelected.CPPunion && perso.Energie >= 3 && perso.Influence >= 10 && perso.Partisans >= 5 && UsineAiSelected.RelationsInfluenceurs[perso] >= 25)
 				{
-					ActionsManager.manager.CreateUnions(perso, UsineAiSelected);
+					ActionsManager.manager.CreateUnions(perso, UsineAiSelected, false);
 				}
 				else if (UsineAiSelected.unitRecrut1 != null && UsineAiSelected.unitRecrut1.Controller == null && perso.Partisans >= 25 && perso.Energie >= 1)
 				{
-					ActionsManager.manager.formermiliceouvriere(perso, UsineAiSelected);
+					ActionsManager.manager.formermiliceouvriere(perso, UsineAiSelected, false);
 				}
 				else if (perso.Energie >= 1 && UsineAiSelected.RelationsInfluenceurs[perso] >= 25 && UsineAiSelected.vitalite >= 30 && perso.Influence >= 5 && perso.Partisans <= 50)
 				{
-					ActionsManager.manager.recruterpartisanspeu(perso, UsineAiSelected);
+					ActionsManager.manager.recruterpartisanspeu(perso, UsineAiSelected, false);
 				}
 
 				// greve de solidarité
 				if (UsineAiSelected.vitalite <= 20 && perso.Energie >= 2 && perso.Influence >= 2 && perso.Partisans >= 2)
 				{
-					ActionsManager.manager.PartyCell(perso, UsineAiSelected);
+					ActionsManager.manager.PartyCell(perso, UsineAiSelected, false);
 				}
 			}
 		}
@@ -345,34 +345,34 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 				// action de sensibilisation
 				if (perso.Energie >= 3 && UsineConcession.RelationsInfluenceurs[perso] > 0 && UsineConcession.RelationsInfluenceurs[perso] < 100 && FacteurSurprise >= 15)
 				{
-					ActionsManager.manager.SensibilisationPolitique(perso, UsineConcession);
+					ActionsManager.manager.SensibilisationPolitique(perso, UsineConcession, false);
 				}
 				if (perso.Energie >= 3 && UsineConcession.RelationsInfluenceurs[perso] > 0 && UsineConcession.RelationsInfluenceurs[perso] < 75)
 				{
-					ActionsManager.manager.SensibilisationPolitique(perso, UsineConcession);
+					ActionsManager.manager.SensibilisationPolitique(perso, UsineConcession, false);
 				}
 
 				// action en faveur du syndicat à la con
 				if (perso.Energie >= 1 && perso.Influence >= 5 && UsineConcession.GetFactionMaxRelation(SetUpAssociations.setup.GreenGang) >= 75 && !UsineConcession.CCPswornBrothers)
 				{
-					ActionsManager.manager.DrinkRosterBlood(perso, UsineConcession);
+					ActionsManager.manager.DrinkRosterBlood(perso, UsineConcession, false);
 				}
 
 				if (UsineConcession.RelationsInfluenceurs[perso] <= 0 && perso.Energie >= 2)
 				{
-					ActionsManager.manager.militer(perso, UsineConcession);
+					ActionsManager.manager.militer(perso, UsineConcession, false);
 				}
 				else if (perso.Energie >= 3 && UsineConcession.RelationsInfluenceurs[perso] <= 50)
 				{
-					ActionsManager.manager.SensibilisationPolitique(perso, UsineConcession);
+					ActionsManager.manager.SensibilisationPolitique(perso, UsineConcession, false);
 				}
 				else if (!UsineConcession.CPPunion && perso.Energie >= 3 && perso.Influence >= 10 && perso.Partisans >= 5 && UsineConcession.RelationsInfluenceurs[perso] >= 25)
 				{
-					ActionsManager.manager.CreateUnions(perso, UsineConcession);
+					ActionsManager.manager.CreateUnions(perso, UsineConcession, false);
 				}
 				else if (perso.Energie >= 1 && UsineConcession.RelationsInfluenceurs[perso] >= 25 && perso.Influence >= 5 && perso.Partisans <= 50)
 				{
-					ActionsManager.manager.recruterpartisanspeu(perso, UsineConcession);
+					ActionsManager.manager.recruterpartisanspeu(perso, UsineConcession, false);
 				}
 
 				// greve de solidarité
@@ -380,7 +380,7 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 				{
 					if (!UsineConcession.enGreve)
 					{
-						ActionsManager.manager.PartyCell(perso, UsineConcession);
+						ActionsManager.manager.PartyCell(perso, UsineConcession, false);
 					}
 				}
 			}
