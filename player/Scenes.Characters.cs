@@ -24,6 +24,16 @@ public static partial class Scenes
         // of the same names are not theirs)
         foreach (var row in Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager").ListBtnsPJ)
             Own(row.GetComponent<PickAvailableCharacter>(), row, row.name, "portrait", "iconFonction", "txtcost", "txtnom", "txtexiled", "flag", "iconeAi");
+        // the pool's panel (the hub's CharacterPool, closed until CharacterPoolBtn opens it) holds the rows and the selected
+        // character's panel, which holds the delegation button
+        var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
+        var hub = Get<SwitchPJ_Hub>(managersRoot, "SwitchPJ_Hub");
+        var poolPanel = hub.CharacterPool = hub.panelCharacterPool = Get<TutorialManager>(managersRoot, "TutorialManager").PanelCharacterPool = Child(pool.gameObject, "CharacterPool");
+        foreach (var row in pool.ListBtnsPJ) row.transform.SetParent(poolPanel.transform, false);
+        pool.rightCharacterPanel = hub.panelCharacterPoolRightDetails = Child(poolPanel, "rightCharacterPanel");
+        pool.delegateToAIBtn = Child(pool.rightCharacterPanel, "delegateToAIBtn", typeof(Image), typeof(Button)).GetComponent<Button>();
+        pool.rightCharacterPanel.SetActive(false);
+        poolPanel.SetActive(false);
         var hq = Get<DistrictHQManager>(managersRoot, "DistrictHQManager");
         foreach (var card in hq.ListCharJoueurBtns.Concat(hq.ListCharAlliesBtns).Concat(hq.ListCharEnnemisBtns))
         {
