@@ -252,18 +252,7 @@ public static partial class Inspector
         foreach (var t in comps)
         {
             var c = go.AddComponent(t);
-            if (c is ActionBtn ab)
-            {
-                go.tag = "ActionBtn";
-                go.AddComponent<UI_Infobulle>();
-                ab.dialogue = action != null && routedKeys.TryGetValue(action, out var routed) ? routed : action; // the inspector held the action's dialogue key
-                ab.nomaction = action;
-                if (ab.dialogue != null && costs.TryGetValue(ab.dialogue, out var cost)) // and its costs
-                    foreach (var f in cost) typeof(ActionBtn).GetField(f.Split('=')[0]).SetValue(ab, int.Parse(f.Split('=')[1]));
-                // the roles that may take it (the flags a character has too): unknown, so every role
-                foreach (var role in typeof(ActionBtn).GetFields().Where(f => f.FieldType == typeof(bool) && typeof(PnjManager).GetField(f.Name)?.FieldType == typeof(bool)))
-                    role.SetValue(ab, true);
-            }
+            if (c is ActionBtn ab) Action(ab, action);
         }
         if (comps.Any(t => t == typeof(RoomButton) || t == typeof(TitleManager) || t.Name.StartsWith("SetUp"))) go.tag = "PrefabsToClean"; // list rows and titles: cleared by tag
         if (tags.TryGetValue(key, out var tag)) go.tag = tag;
@@ -272,6 +261,20 @@ public static partial class Inspector
         if (comps.Any(ReceivesRpcs)) go.AddComponent<PhotonView>();
         go.SetActive(true);
         return go;
+    }
+
+    /// <summary>An action's button as the inspector held it: its tag and tooltip, its dialogue key, its costs, its roles.</summary>
+    internal static void Action(ActionBtn ab, string action)
+    {
+        ab.tag = "ActionBtn";
+        ab.gameObject.AddComponent<UI_Infobulle>();
+        ab.dialogue = action != null && routedKeys.TryGetValue(action, out var routed) ? routed : action; // the inspector held the action's dialogue key
+        ab.nomaction = action;
+        if (ab.dialogue != null && costs.TryGetValue(ab.dialogue, out var cost)) // and its costs
+            foreach (var f in cost) typeof(ActionBtn).GetField(f.Split('=')[0]).SetValue(ab, int.Parse(f.Split('=')[1]));
+        // the roles that may take it (the flags a character has too): unknown, so every role
+        foreach (var role in typeof(ActionBtn).GetFields().Where(f => f.FieldType == typeof(bool) && typeof(PnjManager).GetField(f.Name)?.FieldType == typeof(bool)))
+            role.SetValue(ab, true);
     }
 
     /// <summary>A component with [PunRPC] methods needs a PhotonView on its object.</summary>

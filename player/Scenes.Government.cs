@@ -76,8 +76,8 @@ public static partial class Scenes
                 blank.SetActive(false);
                 gov = blank.AddComponent<GovernmentManager>();
             }
-            SetFieldValue(assoc, row[0], gov);
-            SetFieldValue(diplo, row[1], gov);
+            Set(assoc, row[0], gov);
+            Set(diplo, row[1], gov);
             // the card that SetDefaultPanel opens (GovObject, and the left slot where the code names one): the manage buttons, the flags, recognition
             var card = Child(diplo.gameObject, row[2].Replace("UI", ""), typeof(GovernmentUI));
             card.SetActive(false);
@@ -89,16 +89,16 @@ public static partial class Scenes
             ui.recognizedGov = Child(card, "recognizedGov");
             ui.recognizedGov.SetActive(false);
             ui.btnRconnaitre = Child(card, "btnRconnaitre", typeof(Image), typeof(Button)).GetComponent<Button>();
-            SetFieldValue(diplo, row[4], ui.btnManage = Child(card, row[4], typeof(Image), typeof(Button)).GetComponent<Button>());
-            if (row[5] != null) SetFieldValue(diplo, row[5], ui.btnManageCentre = Child(card, row[5], typeof(Image), typeof(Button)).GetComponent<Button>());
-            if (row[3] != null) SetFieldValue(diplo, row[3], card);
-            SetFieldValue(diplo, row[2], ui);
+            Set(diplo, row[4], ui.btnManage = Child(card, row[4], typeof(Image), typeof(Button)).GetComponent<Button>());
+            if (row[5] != null) Set(diplo, row[5], ui.btnManageCentre = Child(card, row[5], typeof(Image), typeof(Button)).GetComponent<Button>());
+            if (row[3] != null) Set(diplo, row[3], card);
+            Set(diplo, row[2], ui);
             if (gov.transform.parent == inWorld) (diplo.ListGovernments ??= new List<GovernmentUI>()).Add(ui);
             // the page that Open*Gvt opens
             var page = Child(diplo.gameObject, row[6]);
             page.SetActive(false);
-            SetFieldValue(diplo, row[6], page);
-            SetFieldValue(diplo, row[7], Child(page, row[7], typeof(Image), typeof(Button)).GetComponent<Button>());
+            Set(diplo, row[6], page);
+            Set(diplo, row[7], Child(page, row[7], typeof(Image), typeof(Button)).GetComponent<Button>());
         }
         BeijingPages(diplo, world);
 
@@ -132,14 +132,14 @@ public static partial class Scenes
             post.post = p.post;
             post.postweight = p.weight;
             post.vacancytext = "vacantpost";
-            foreach (var t in new[] { "TexteNameMan", "TextePost", "TexteCostToFire" }) SetFieldValue(post, t, Child(post.gameObject, t, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
-            foreach (var i in new[] { "portrait", "FactionWeight", "flag" }) SetFieldValue(post, i, Child(post.gameObject, i, typeof(Image)).GetComponent<Image>());
+            foreach (var t in new[] { "TexteNameMan", "TextePost", "TexteCostToFire" }) Set(post, t, Child(post.gameObject, t, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            foreach (var i in new[] { "portrait", "FactionWeight", "flag" }) Set(post, i, Child(post.gameObject, i, typeof(Image)).GetComponent<Image>());
             post.BtnHire = Child(post.gameObject, "BtnHire", typeof(Image), typeof(Button));
             post.Hire = post.BtnHire.GetComponent<Button>();
             post.BtnFire = Child(post.gameObject, "BtnFire", typeof(Image), typeof(Button), typeof(UI_Infobulle));
             post.Fire = post.BtnFire.GetComponent<Button>();
             post.FireInfobulle = post.BtnFire.GetComponent<UI_Infobulle>();
-            SetFieldValue(manager, p.field, post);
+            Set(manager, p.field, post);
             return post;
         }).ToList();
         manager.President = manager.president = manager.postPresident;
@@ -156,22 +156,21 @@ public static partial class Scenes
                 string name = "Candidate" + group + n;
                 var slot = Child(manager.Candidats, name, typeof(Image), typeof(Button), typeof(UI_Infobulle));
                 slot.SetActive(false);
-                SetFieldValue(manager, name, slot);
-                SetFieldValue(manager, name + "Btn", slot.GetComponent<Button>());
+                Set(manager, name, slot);
+                Set(manager, name + "Btn", slot.GetComponent<Button>());
                 foreach (var i in group == "Player" ? new[] { name + "Img", name + "Flag", "ColorPlayer" + n } : new[] { name + "Img", name + "Flag" }) // the player's group is coloured
-                    SetFieldValue(manager, i, Child(slot, i, typeof(Image)).GetComponent<Image>());
-                SetFieldValue(manager, name + "name", Child(slot, name + "name", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+                    Set(manager, i, Child(slot, i, typeof(Image)).GetComponent<Image>());
+                Set(manager, name + "name", Child(slot, name + "name", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
             }
             foreach (var side in new[] { "A", "B" })
             {
                 var arrow = Child(manager.Candidats, "Arrow" + group + side, typeof(Image), typeof(Button));
                 arrow.SetActive(false);
-                SetFieldValue(manager, "Arrow" + group + side, arrow);
-                SetFieldValue(manager, "BtnArrow" + group + side, arrow.GetComponent<Button>());
+                Set(manager, "Arrow" + group + side, arrow);
+                Set(manager, "BtnArrow" + group + side, arrow.GetComponent<Button>());
             }
         }
     }
 
     static object FieldValue(object target, string name) => target.GetType().GetField(name).GetValue(target);
-    static void SetFieldValue(object target, string name, object value) => target.GetType().GetField(name).SetValue(target, value);
 }

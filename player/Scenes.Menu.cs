@@ -10,7 +10,7 @@ public static partial class Scenes
 {
     static partial void MenuParts(GameObject canvas, GameObject landing)
     {
-        var music = roots.First(r => r.name == "SoundManager").GetComponent<AudioSource>(); // SoundManager's source since MenuButton
+        var music = MenuMusic; // SoundManager's source since MenuButton
         var lp = landing.GetComponent<LandingPageManagement>();
         lp.Musique = music;
         // the slideshow: the background and its pictures, each faded in over waitTime seconds
@@ -55,7 +55,7 @@ public static partial class Scenes
     {
         var panel = Child(canvas, "MenuPanel", typeof(MenuManager));
         var menu = panel.GetComponent<MenuManager>();
-        menu.Musique = roots.First(r => r.name == "SoundManager").GetComponent<AudioSource>();
+        menu.Musique = MenuMusic;
         menu.SoundOnchecked = Child(panel, "SoundOnchecked"); // minor sounds are on until the toggle turns them off
         var unused = Child(panel, "InGameOnly");
         foreach (var n in new[] { "SaveBtn", "SaveBtnB", "SaveBtnC", "SaveBtnD", "SaveBtnE", "OpenFolder", "HeadOnTipsbtn" })
@@ -86,7 +86,7 @@ public static partial class Scenes
     static void MenuButton(GameObject canvas)
     {
         var bm = (BoutonMenu)Add(Child(canvas, "BoutonMenu", typeof(Image), typeof(Button)), typeof(BoutonMenu));
-        var music = roots.First(r => r.name == "SoundManager").GetComponent<AudioSource>();
+        var music = MenuMusic;
         music.GetComponent<SoundManager>().source = music;
         bm.Musique1 = bm.Musique2 = bm.Musique3 = bm.Musique4 = bm.Musique5 = music.gameObject;
         bm.SoundOnOff = (bm.SoundBtn = Entry(bm.gameObject, "SoundBtn")).gameObject;
@@ -94,6 +94,9 @@ public static partial class Scenes
         bm.Quit = (bm.QuitBtn = Entry(bm.gameObject, "QuitBtn")).gameObject;
         bm.BackLandingPage = (bm.BackLandingPageBtn = Entry(bm.gameObject, "BackLandingPageBtn")).gameObject;
     }
+
+    /// <summary>The scene's one music source: the SoundManager object's.</summary>
+    static AudioSource MenuMusic => roots.First(r => r.name == "SoundManager").GetComponent<AudioSource>();
 
     /// <summary>A list entry: a button hidden until its menu button opens the list.</summary>
     static Button Entry(GameObject menu, string name)

@@ -16,14 +16,14 @@ public static partial class Scenes
         foreach (var x in new[] { "A", "B", "C" })
         {
             var objet = Child(dialogues.PanelDialogue, "ObjetChoix" + x);
-            typeof(DialoguesManager).GetField("ObjetChoix" + x).SetValue(dialogues, objet);
-            Buttons(dialogues, objet, "Choix" + x);
+            Set(dialogues, "ObjetChoix" + x, objet);
+            Own(dialogues, objet, "", "Choix" + x);
         }
         var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
-        Buttons(pool, pool.delegateToAIConfirmationPanel = Panel(pool.gameObject, "delegateToAIConfirmationPanel"), "delegateToAIYESBtn");
+        Own(pool, pool.delegateToAIConfirmationPanel = Panel(pool.gameObject, "delegateToAIConfirmationPanel"), "", "delegateToAIYESBtn");
         var autres = Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel");
         var plusMinus = new[] { "MoneyPlus", "MoneyMinus", "FacePlus", "FaceMinus", "PartisansPlus", "PartisansMinus", "GunsPlus", "GunsMinus" };
-        Buttons(autres, autres.PaneauTransfer = Panel(autres.gameObject, "PaneauTransfer"), plusMinus.Append("ValidateTransfer").ToArray());
+        Own(autres, autres.PaneauTransfer = Panel(autres.gameObject, "PaneauTransfer"), "", plusMinus.Append("ValidateTransfer").ToArray());
         foreach (var n in plusMinus) Add(autres.PaneauTransfer.transform.Find(n).gameObject, typeof(Ui_ContinuousPress)); // held, they repeat
         // the panels whose script sits on them start closed, as PanelDistrict does: their buttons with them
         var association = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager").gameObject;
@@ -43,7 +43,7 @@ public static partial class Scenes
         hq.ProvinceHQPanel = hq.HqPanel = Panel(hq.gameObject, "ProvinceHQPanel");
         hq.DistrictHolder = Child(hq.ProvinceHQPanel, "DistrictHolder");
         hq.PersosHolder = Child(hq.ProvinceHQPanel, "PersosHolder");
-        Buttons(hq, hq.ProvinceHQPanel, "ShowDistrictsBtns", "ShowPersosBtns", "GoToProvinceBtn");
+        Own(hq, hq.ProvinceHQPanel, "", "ShowDistrictsBtns", "ShowPersosBtns", "GoToProvinceBtn");
         foreach (var card in hq.ListCharJoueurBtns.Concat(hq.ListCharAlliesBtns).Concat(hq.ListCharEnnemisBtns)) card.transform.SetParent(hq.PersosHolder.transform, false);
         hq.DistrictsBtns = Enumerable.Range(1, 12).Select(i => (DistrictHQ)Add(Child(hq.DistrictHolder, "DistrictHQ" + i, typeof(Image), typeof(Button)), typeof(DistrictHQ))).ToList();
 
@@ -96,12 +96,5 @@ public static partial class Scenes
         var panel = Child(parent, name);
         panel.SetActive(false);
         return panel;
-    }
-
-    /// <summary>The owner's buttons of these names, made inside the panel that holds them.</summary>
-    static void Buttons(Component owner, GameObject panel, params string[] names)
-    {
-        foreach (var n in names)
-            owner.GetType().GetField(n).SetValue(owner, Child(panel, n, typeof(Image), typeof(Button)).GetComponent<Button>());
     }
 }

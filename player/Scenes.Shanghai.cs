@@ -11,26 +11,8 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     /// <summary>The scenario button, its panel with the four sides' buttons (the keys SetUpPJ gives a side) and its launch.</summary>
-    static partial void ShanghaiScenario(GameObject scenarioPanel)
-    {
-        var characters = Child(scenarioPanel, "PanelShanghaiUprising");
-        var launch = Child(characters, "Launch", typeof(Image), typeof(Button), typeof(LaunchScenario));
-        launch.tag = "LaunchBtn";
-        var scenario = Child(scenarioPanel, "ShanghaiUprising", typeof(Image), typeof(Button), typeof(ScenarioSelection));
-        scenario.GetComponent<ScenarioSelection>().PanelScenario = characters;
-        scenario.tag = "selectscenaricon";
-        foreach (var (button, key) in new[] { ("NiuYongjian", "GMDshanghai"), ("ZhouEnlai", "CPPShanghai"), ("DuYuesheng", "GreenGangShanghai"), ("LiBaozhang", "SunChuenfengShanghai") })
-        {
-            var side = Child(characters, button, typeof(Image), typeof(Button), typeof(SelectCharacter));
-            side.tag = "selectcharactericon";
-            side.GetComponent<SelectCharacter>().nomPerso = key;
-            side.GetComponent<SelectCharacter>().Launch = launch.GetComponent<Button>();
-        }
-        var ls = launch.GetComponent<LaunchScenario>();
-        ls.scenename = "SampleScene";
-        ls.scenarioName = "ShanghaiUprising";
-        characters.SetActive(false);
-    }
+    static partial void ShanghaiScenario(GameObject scenarioPanel) => Scenario(scenarioPanel, "ShanghaiUprising",
+        ("NiuYongjian", "GMDshanghai"), ("ZhouEnlai", "CPPShanghai"), ("DuYuesheng", "GreenGangShanghai"), ("LiBaozhang", "SunChuenfengShanghai"));
 
     /// <summary>Every script AIManager dispatches to by pj.IA (a class with Resolve(PnjManager)), the Shanghai ones holding the city's
     /// associations and units; the uprising's end panels; the city map's counter, copied onto the city map by an uprising.</summary>
@@ -80,9 +62,8 @@ public static partial class Scenes
         foreach (var end in new[] { "ShanghaiSurrender", "ShanghaiConclude" })
         {
             var endPanel = Child(uprising.gameObject, end);
-            typeof(UprisingManager).GetField(end).SetValue(uprising, endPanel);
-            typeof(UprisingManager).GetField(end + "Btn").SetValue(uprising, Child(endPanel, end + "Btn", typeof(Image), typeof(Button)).GetComponent<Button>());
-            typeof(UprisingManager).GetField(end + "Texte").SetValue(uprising, Child(endPanel, end + "Texte", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>());
+            Set(uprising, end, endPanel);
+            Own(uprising, endPanel, "", end + "Btn", end + "Texte");
             endPanel.SetActive(false);
         }
         var actions = Get<ActionsManager>(managersRoot, "ActionsManager");
@@ -248,16 +229,11 @@ public static partial class Scenes
         militia.ParentAssociation.unitRecrut1 = militia;
     }
 
-    /// <summary>An action's button (copied onto a panel), named after its ActionsManager method, as the Inspector makes them:
-    /// its dialogue key is its name; the roles that may take it are unknown, so every role.</summary>
+    /// <summary>An action's button (copied onto a panel), named after its ActionsManager method, as the Inspector makes them.</summary>
     static GameObject ActionPrefab(GameObject holder, string action)
     {
         var btn = (ActionBtn)Add(Child(holder, action, typeof(Image), typeof(Button)), typeof(ActionBtn));
-        btn.tag = "ActionBtn";
-        btn.gameObject.AddComponent<UI_Infobulle>();
-        btn.dialogue = btn.nomaction = action;
-        foreach (var role in typeof(ActionBtn).GetFields().Where(f => f.FieldType == typeof(bool) && typeof(PnjManager).GetField(f.Name)?.FieldType == typeof(bool)))
-            role.SetValue(btn, true);
+        Inspector.Action(btn, action);
         return btn.gameObject;
     }
 }

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     /// <summary>The Tutorial with the character SetUpPJ sets up for it ("TangShengzhi").</summary>
-    static partial void TutorialScenario(GameObject scenarioPanel) => Scenario(scenarioPanel, "Tutorial", "TangShengzhi");
+    static partial void TutorialScenario(GameObject scenarioPanel) => Scenario(scenarioPanel, "Tutorial", ("TangShengzhi", "TangShengzhi"));
 
     /// <summary>Hunan on the map CarteHunan, closed until the Tutorial opens it: Changsha and Yueyang held by Wu Peifu's
     /// faction under Zhao Hengti, Hengyang by the GMD's Tang Shengzhi with Bai Chongxi, an army each side; the province

@@ -94,25 +94,29 @@ public static partial class Scenes
     /// <summary>The scenario buttons, each with its panel holding the character button and the launch button.</summary>
     static Button ScenarioButtons(GameObject panel)
     {
-        var launch = Scenario(panel, "ShanxiTraining", "YanXishan1920");
+        var launch = Scenario(panel, "ShanxiTraining", ("YanXishan1920", "YanXishan1920"));
         ShanghaiScenario(panel);
         TutorialScenario(panel);
         return launch;
     }
 
-    static Button Scenario(GameObject panel, string name, string character)
+    /// <summary>A scenario's button and its panel: a button for each side (named `button`, setting up the character key `key`), then Launch.</summary>
+    static Button Scenario(GameObject panel, string name, params (string button, string key)[] sides)
     {
         var scenario = Child(panel, name, typeof(Image), typeof(Button), typeof(ScenarioSelection));
         scenario.tag = "selectscenaricon";
         var characters = Child(panel, "Panel" + name);
         scenario.GetComponent<ScenarioSelection>().PanelScenario = characters;
-        var pick = Child(characters, character, typeof(Image), typeof(Button), typeof(SelectCharacter));
-        pick.tag = "selectcharactericon";
+        var picks = sides.Select(side =>
+        {
+            var pick = Child(characters, side.button, typeof(Image), typeof(Button), typeof(SelectCharacter));
+            pick.tag = "selectcharactericon";
+            pick.GetComponent<SelectCharacter>().nomPerso = side.key;
+            return pick.GetComponent<SelectCharacter>();
+        }).ToList();
         var launch = Child(characters, "Launch", typeof(Image), typeof(Button), typeof(LaunchScenario));
         launch.tag = "LaunchBtn";
-        var select = pick.GetComponent<SelectCharacter>();
-        select.nomPerso = character;
-        select.Launch = launch.GetComponent<Button>();
+        foreach (var select in picks) select.Launch = launch.GetComponent<Button>();
         var ls = launch.GetComponent<LaunchScenario>();
         ls.scenename = "SampleScene";
         ls.scenarioName = name;
