@@ -97,10 +97,10 @@ public class NextTurnResolve : MonoBehaviourPunCallbacks
         // en ligne, les Spawn... de SpawnUnitsManager ne font rien apparaître (ils rendent null) et les hooks
         // s'en servent sans test : ce qui fait apparaître des unités (bandits, révoltes, Wuhan) ne se résout que hors ligne
         bool spawns = PhotonNetwork.IsConnected == false;
-        foreach (ProvinceSpots district in districts) { if (spawns) district.ResolveBandits(); }
+        if (spawns) foreach (ProvinceSpots district in districts) { district.ResolveBandits(); }
         // ResolveRadicals marque checkRevolte, que ResolveRebels lit
         foreach (ProvinceSpots district in districts) { district.ResolveRadicals(); }
-        foreach (ProvinceSpots district in districts) { if (spawns) district.ResolveRebels(); }
+        if (spawns) foreach (ProvinceSpots district in districts) { district.ResolveRebels(); }
 
         foreach (UniteCombattante unit in ListManager.manager.GetListArmees())
         {
