@@ -83,7 +83,7 @@ public static class PlayerConsole
         }
         else if (verb == "click")
         {
-            var target = Live(arg).LastOrDefault(Clickable); // the newest of that name: drawn last, on top
+            var target = Pick(arg, Clickable);
             if (target == null) { output.WriteLine("nothing to click named " + arg); return; }
             var button = target.GetComponent<Button>();
             if (button != null && button.interactable) button.onClick.Invoke();
@@ -91,13 +91,13 @@ public static class PlayerConsole
         }
         else if (verb == "hover") // the pointer leaves what it was over and enters the named object
         {
-            var target = Live(arg).LastOrDefault();
+            var target = Pick(arg, g => true);
             if (target == null) { output.WriteLine("nothing to hover named " + arg); return; }
             if (hovered != null) foreach (var h in hovered.GetComponents<IPointerExitHandler>()) h.OnPointerExit(new PointerEventData(null));
             hovered = target;
             foreach (var h in target.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(new PointerEventData(null));
         }
-        else { output.WriteLine("commands: click NAME, hover NAME, key KEYCODE, type NAME TEXT, show, frames N, quit"); return; }
+        else { output.WriteLine("commands: click NAME[#N], hover NAME[#N], key KEYCODE, type NAME TEXT, show, frames N, quit"); return; }
         EngineLoop.Frame();
     }
 
@@ -106,6 +106,15 @@ public static class PlayerConsole
     /// <summary>The live objects of that name, or of that PARENT/NAME (e.g. Taiyuan/Armee1Token).</summary>
     static IEnumerable<GameObject> Live(string name) => EngineLoop.AllObjects.Where(g => g.activeInHierarchy
         && (g.name == name || Name(g) == name || g.transform.parent != null && g.transform.parent.name + "/" + Name(g) == name));
+
+    /// <summary>The live object of that name that `fits`: the newest (drawn last, on top), or with NAME#N the Nth of them
+    /// in the order `show` lists their texts (e.g. PrefabBtn#1, the roster bar's first entry).</summary>
+    static GameObject Pick(string arg, Func<GameObject, bool> fits)
+    {
+        int at = arg.LastIndexOf('#');
+        if (at > 0 && int.TryParse(arg.Substring(at + 1), out int n)) return Live(arg.Substring(0, at)).Where(fits).ElementAtOrDefault(n - 1);
+        return Live(arg).LastOrDefault(fits);
+    }
 
     static readonly FieldInfo listeners = typeof(UnityEngine.Events.UnityEventBase).GetField("listeners", BindingFlags.Instance | BindingFlags.NonPublic);
 

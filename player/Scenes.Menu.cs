@@ -1,4 +1,4 @@
-// The menu scene's parts (the slideshow, the one music source, the menu buttons and their lists, the options, the unlock
+// The menu scene's parts (the slideshow, the music tracks, the menu buttons and their lists, the options, the unlock
 // code, the links and credits, the lobby panel) and the game scene's music source.
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +10,7 @@ public static partial class Scenes
 {
     static partial void MenuParts(GameObject canvas, GameObject landing)
     {
-        var music = MenuMusic; // SoundManager's source since MenuButton
+        var music = MenuMusic;
         var lp = landing.GetComponent<LandingPageManagement>();
         lp.Musique = music;
         // the slideshow: the background and its pictures, each faded in over waitTime seconds
@@ -20,7 +20,11 @@ public static partial class Scenes
         // the lobby panel that btnMulti opens as it connects, holding what PhotonManager shows there
         lp.LobbyMulti = Child(landing, "LobbyMulti");
         foreach (var n in new[] { "btnEnterTheRoom", "btnNewRoom", "btnRefresh", "btnLeaveRoom", "changeName" })
-            Child(Child(lp.LobbyMulti, n, typeof(Image), typeof(Button)), "Text", typeof(TextMeshProUGUI));
+        {
+            var button = Child(lp.LobbyMulti, n, typeof(Image), typeof(Button));
+            Child(button, "Text", typeof(TextMeshProUGUI));
+            button.SetActive(n != "btnEnterTheRoom"); // PhotonManager shows it once a room is created or joined
+        }
         Child(lp.LobbyMulti, "nameInputField", typeof(TMP_InputField));
         foreach (var n in new[] { "txtSatusConnexion", "PlayerNameTmp", "LabelTmp" }) Child(lp.LobbyMulti, n, typeof(TextMeshProUGUI));
         Child(lp.LobbyMulti, "MultiPanel");
@@ -82,21 +86,33 @@ public static partial class Scenes
         return panel;
     }
 
-    /// <summary>The menu button and its list (languages, sound, track, quit, back), the tracks being the one music source.</summary>
-    static void MenuButton(GameObject canvas)
+    /// <summary>The menu button and its list (languages, sound, track, quit, back), switching its five tracks on and off.</summary>
+    static void MenuButton(GameObject canvas, GameObject[] tracks)
     {
         var bm = (BoutonMenu)Add(Child(canvas, "BoutonMenu", typeof(Image), typeof(Button)), typeof(BoutonMenu));
-        var music = MenuMusic;
-        music.GetComponent<SoundManager>().source = music;
-        bm.Musique1 = bm.Musique2 = bm.Musique3 = bm.Musique4 = bm.Musique5 = music.gameObject;
+        (bm.Musique1, bm.Musique2, bm.Musique3, bm.Musique4, bm.Musique5) = (tracks[0], tracks[1], tracks[2], tracks[3], tracks[4]);
         bm.SoundOnOff = (bm.SoundBtn = Entry(bm.gameObject, "SoundBtn")).gameObject;
         bm.ChangeTrackBtn = (bm.TrackBtn = Entry(bm.gameObject, "TrackBtn")).gameObject;
         bm.Quit = (bm.QuitBtn = Entry(bm.gameObject, "QuitBtn")).gameObject;
         bm.BackLandingPage = (bm.BackLandingPageBtn = Entry(bm.gameObject, "BackLandingPageBtn")).gameObject;
     }
 
-    /// <summary>The scene's one music source: the SoundManager object's.</summary>
-    static AudioSource MenuMusic => roots.First(r => r.name == "SoundManager").GetComponent<AudioSource>();
+    /// <summary>The menu's music: five tracks (`Musique1` ... `Musique5`), each playing its clip when shown (Play On Awake), the first
+    /// one shown.</summary>
+    static GameObject[] MenuTracks()
+    {
+        var music = Root("Music");
+        return Enumerable.Range(1, 5).Select(i =>
+        {
+            var track = (AudioSource)Add(Child(music, "Musique" + i), typeof(AudioSource));
+            track.clip = new AudioClip { name = "track" + i };
+            track.gameObject.SetActive(i == 1);
+            return track.gameObject;
+        }).ToArray();
+    }
+
+    /// <summary>The menu's music source (LandingPageManagement's, the options' and the light menu's): the first track.</summary>
+    static AudioSource MenuMusic => roots.First(r => r.name == "Music").transform.GetChild(0).GetComponent<AudioSource>();
 
     /// <summary>A list entry: a button hidden until its menu button opens the list.</summary>
     static Button Entry(GameObject menu, string name)

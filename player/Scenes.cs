@@ -60,13 +60,17 @@ public static partial class Scenes
     // ---------------------------------------------------------------- menu and mainroom
     static void Menu()
     {
-        Root("SoundManager", typeof(AudioSource), typeof(SoundManager));
+        // the menu's SoundManager holds no music source, so its playlist (SoundManager.Update) plays in the game only: made
+        // outside the scene's roots, which the inspector fills; the menu's music is its own tracks (MenuTracks)
+        new GameObject("SoundManager", typeof(SoundManager)).GetComponent<SoundManager>().ListeBo = new List<AudioClip>();
+        var tracks = MenuTracks(); // before the canvas: the first track plays on awake, then LandingPageManagement's Awake applies the stored switch
         var canvas = Root("Canvas");
         var landing = Child(canvas, "LandingPage", typeof(LandingPageManagement));
-        MenuButton(canvas);
+        MenuButton(canvas, tracks);
         Root("PhotonManager", typeof(PhotonManager));
         var panel = Child(canvas, "ScenarioPanel");
         var launch = ScenarioButtons(panel);
+        foreach (var b in panel.GetComponentsInChildren<Button>(true).Where(b => b.tag == "LaunchBtn")) b.interactable = false; // locked until a side is picked
         panel.SetActive(false);
         MenuParts(canvas, landing);
         var lp = landing.GetComponent<LandingPageManagement>();
@@ -85,13 +89,15 @@ public static partial class Scenes
 
     static void MainRoom()
     {
-        Root("SoundManager", typeof(AudioSource), typeof(SoundManager));
+        var sound = Root("SoundManager", typeof(AudioSource), typeof(SoundManager));
+        var source = sound.GetComponent<SoundManager>().source = sound.GetComponent<AudioSource>();
+        source.playOnAwake = false; // the playlist plays it: the menu button's tracks (this object) switched off and on move it to the next track
         var canvas = Root("Canvas", typeof(ScenarioRoomPhotonManager), typeof(MainRoomChat), typeof(WhoIsConnected), typeof(LeaveMulti));
-        MenuButton(canvas);
+        MenuButton(canvas, Enumerable.Repeat(sound, 5).ToArray());
         ScenarioButtons(Child(canvas, "ScenarioPanel"));
     }
 
-    /// <summary>The scenario buttons, each with its panel holding the character button and the launch button.</summary>
+    /// <summary>The scenario buttons, each with its panel holding the character buttons and the launch button; returns ShanxiTraining's.</summary>
     static Button ScenarioButtons(GameObject panel)
     {
         var launch = Scenario(panel, "ShanxiTraining", ("YanXishan1920", "YanXishan1920"));
@@ -100,7 +106,8 @@ public static partial class Scenes
         return launch;
     }
 
-    /// <summary>A scenario's button and its panel: a button for each side (named `button`, setting up the character key `key`), then Launch.</summary>
+    /// <summary>A scenario's button and its panel: a button for each side (named `button`, setting up the character key `key`), then Launch,
+    /// which the panel's LaunchScenario shows (online to the master only) and starts.</summary>
     static Button Scenario(GameObject panel, string name, params (string button, string key)[] sides)
     {
         var scenario = Child(panel, name, typeof(Image), typeof(Button), typeof(ScenarioSelection));
@@ -114,10 +121,11 @@ public static partial class Scenes
             pick.GetComponent<SelectCharacter>().nomPerso = side.key;
             return pick.GetComponent<SelectCharacter>();
         }).ToList();
-        var launch = Child(characters, "Launch", typeof(Image), typeof(Button), typeof(LaunchScenario));
+        var launch = Child(characters, "Launch", typeof(Image), typeof(Button));
         launch.tag = "LaunchBtn";
         foreach (var select in picks) select.Launch = launch.GetComponent<Button>();
-        var ls = launch.GetComponent<LaunchScenario>();
+        var ls = (LaunchScenario)Add(characters, typeof(LaunchScenario)); // on the panel: its Update runs on while it hides Launch
+        ls.LauchGameBtn = launch.GetComponent<Button>();
         ls.scenename = "SampleScene";
         ls.scenarioName = name;
         characters.SetActive(false);

@@ -758,7 +758,7 @@ public class MenuManager : MonoBehaviour
   SoundManager.manager.MakeClicSound();
   string path = Application.persistentDataPath;
   path = path.Replace("/", "\\");
-  System.Diagnostics.Process.Start(path);
+  Process.Start(path);
  }
 
  /// <summary>

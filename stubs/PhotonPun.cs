@@ -2,7 +2,7 @@
 // client. Operations (connect, lobby, create/join/leave room) answer in the next frame through the
 // MonoBehaviourPunCallbacks callbacks of every live, enabled component, as Photon's dispatch does.
 // A room's master client is its first player. PhotonView.RPC calls the [PunRPC] methods
-// of the view's GameObject at once for every target that includes this client.
+// of the view's GameObject at once for every target that includes this client (MasterClient: only on the master).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,7 +45,8 @@ namespace Photon.Pun
 
         public void RPC(string methodName, RpcTarget target, params object[] parameters)
         {
-            if (PhotonNetwork.CanSendRpc(methodName) && target != RpcTarget.Others && target != RpcTarget.OthersBuffered)
+            if (PhotonNetwork.CanSendRpc(methodName) && target != RpcTarget.Others && target != RpcTarget.OthersBuffered
+                && (target != RpcTarget.MasterClient || PhotonNetwork.IsMasterClient))
                 ExecuteRpc(methodName, parameters ?? new object[0]);
         }
 

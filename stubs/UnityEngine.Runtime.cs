@@ -220,8 +220,14 @@ namespace UnityEngine
         public float volume = 1f;
         [SerializeField] bool playing;
         public bool isPlaying => playing;
-        public void Play() => playing = clip != null;
+        public void Play()
+        {
+            if (!isActiveAndEnabled) Debug.LogWarning("Can not play a disabled audio source");
+            else playing = clip != null;
+        }
         public void Stop() => playing = false;
+        public bool playOnAwake = true;
+        void OnEnable() { if (playOnAwake) Play(); }
         void OnDisable() => playing = false;
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
     }

@@ -1,7 +1,8 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// I18n reads Resources/I18n/en.txt (and its category files) beside the build.
+// I18n reads Resources/I18n/<lang>.txt (and its category files) beside the build, English as the fallback.
 public class I18nTests
 {
     [Fact]
@@ -14,5 +15,19 @@ public class I18nTests
         Assert.Equal("Turn 341", I18n.DisplayText("turn341"));
         Assert.StartsWith("Oups! Some text is missing here", I18n.DisplayText("noSuchKey"));
         Assert.Equal("", I18n.DisplayText("noSuchKey", false));
+    }
+
+    // German and Chinese hold every English key, so every label follows the language
+    [Theory]
+    [InlineData("DE", "Runde 341")]
+    [InlineData("ZH", "第341回合")]
+    public void LanguageHoldsEveryEnglishKey(string langue, string turn341)
+    {
+        EngineLoop.Reset();
+        PlayerPrefs.SetString("langue", langue);
+        I18n.LoadLanguage();
+
+        Assert.Equal(turn341, I18n.DisplayText("turn341"));
+        Assert.Empty(I18n.BackupFields.Keys.Except(I18n.Fields.Keys));
     }
 }

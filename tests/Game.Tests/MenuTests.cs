@@ -19,16 +19,31 @@ public class MenuTests
         Assert.Equal("Fond2", GameObject.Find("Fond").GetComponent<Image>().sprite.name);
     }
 
-    // the options' volume and music switch act on the source that plays the music (SoundManager's, the title's too)
+    // the options' volume and music switch act on the title's music
     [Fact]
     public void VolumeAndMusicOffReachThePlayingSource()
     {
         PlayerTests.Play(Options + "click SoundVolumeDown\nclick MusicOnOffbtn\n");
 
-        var source = SoundManager.manager.source;
-        Assert.Same(source, GameObject.Find("LandingPage").GetComponent<LandingPageManagement>().Musique);
+        var source = GameObject.Find("LandingPage").GetComponent<LandingPageManagement>().Musique;
+        Assert.Same(source, UnityEngine.Object.FindObjectOfType<MenuManager>().Musique);
         Assert.Equal(0.9f, source.volume, 3);
         Assert.False(source.isPlaying);
+    }
+
+    // the options' music off holds at the next start (PlayerPrefs kept in the player's folder), and on again plays
+    [Fact]
+    public void MusicOffHeldAtRestart()
+    {
+        PlayerTests.Play(Options + "click MusicOnOffbtn\n");
+        string folder = Application.persistentDataPath;
+        EngineLoop.Reset();
+        Application.persistentDataPath = folder;
+        var output = new StringWriter();
+        PlayerConsole.Run(new StringReader("frames 5\nshow\n" + Options + "click MusicOnOffbtn\n"), output);
+
+        Assert.Contains("[Musique1] music track1, volume 1, stopped", output.ToString());
+        Assert.True(GameObject.Find("LandingPage").GetComponent<LandingPageManagement>().Musique.isPlaying);
     }
 
     // in the game scene too the options' music switch stops the playing music
@@ -86,16 +101,50 @@ public class MenuTests
         Assert.Contains("[CreditsText] ~credits", screen);
     }
 
+    // the game menu's OpenFolder and the bug button open the saves' folder (the file browser's stand-in prints it)
+    [Fact]
+    public void FolderOpens()
+    {
+        var console = Console.Out;
+        var desktop = new StringWriter();
+        Console.SetOut(desktop);
+        try { PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick OpenFolder\nclick BugBtn\n"); }
+        finally { Console.SetOut(console); }
+
+        Assert.Contains("Open folder: " + Application.persistentDataPath.Replace("/", "\\") + "\n", desktop.ToString());
+        Assert.Contains("Open folder: " + Application.persistentDataPath + "\nOpen URL: ", desktop.ToString());
+    }
+
     // the menu button opens its list; its track entry moves the music to the next track
     [Fact]
     public void MenuButtonListChangesTrack()
     {
-        string screen = PlayerTests.Play("click BoutonMenu\nclick TrackBtn\n");
+        string screen = PlayerTests.Play("click BoutonMenu\nclick TrackBtn\nshow\n");
 
         Assert.Contains("+TrackBtn", screen);
         Assert.Equal(2, BoutonMenu.menu.Track);
-        Assert.Equal("track3", SoundManager.manager.source.clip.name);
-        Assert.True(SoundManager.manager.source.isPlaying);
+        Assert.Contains("[Musique1] music track1, volume 1, stopped", screen);
+        Assert.Contains("[Musique2] music track2, volume 1, playing", screen);
+    }
+
+    // a scenario's Launch stays locked until one of its sides is picked
+    [Fact]
+    public void LaunchLockedUntilASideIsPicked()
+    {
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick Launch\nclick ZhouEnlai\n");
+
+        Assert.Contains("nothing to click named Launch", screen);
+        Assert.Contains("+Launch", screen.Substring(screen.IndexOf("> click ZhouEnlai")));
+    }
+
+    // several objects of one name (the roster bar's entries): NAME#N clicks the Nth, in the order `show` lists them
+    [Fact]
+    public void NumberedNamePicksOneOfSeveral()
+    {
+        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick CharacterPoolBtn\nkey C\n"
+            + "type codeInputField yollo\nclick GoCheat\nclick PickCharacter1\nclick SelectBtn\nclick PrefabBtn\nclick PrefabBtn#1\n");
+
+        Assert.Equal("YanXishan", GameSetUp.setup.PJ.nom);
     }
 
     // the lobby's buttons sit in the panel btnMulti opens as it connects
