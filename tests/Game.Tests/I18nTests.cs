@@ -26,8 +26,12 @@ public class I18nTests
         EngineLoop.Reset();
         PlayerPrefs.SetString("langue", langue);
         I18n.LoadLanguage();
+        string turn = I18n.DisplayText("turn341");
+        var lacking = I18n.BackupFields.Keys.Except(I18n.Fields.Keys).ToList();
+        PlayerPrefs.SetString("langue", "EN"); // English back: I18n's texts outlive a test
+        I18n.LoadLanguage();
 
-        Assert.Equal(turn341, I18n.DisplayText("turn341"));
-        Assert.Empty(I18n.BackupFields.Keys.Except(I18n.Fields.Keys));
+        Assert.Equal(turn341, turn);
+        Assert.Empty(lacking);
     }
 }

@@ -69,7 +69,7 @@ public class MenuTests
     [Fact]
     public void ResolutionAndLanguageChosen()
     {
-        string screen = PlayerTests.Play(Options + "click Res1280x720\nclick LangDE\n");
+        string screen = PlayerTests.Play(Options + "click Res1280x720\nclick LangDE\nclick LangEN\n"); // English back: I18n's texts outlive a test
 
         Assert.Equal(1280, Screen.width);
         Assert.Contains("[TexteBtn1] Charakter erstellen", screen);
