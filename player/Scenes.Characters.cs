@@ -1,5 +1,6 @@
 // The game scene's character panels: the roster bar's entry prefab, the pool rows' and HQ cards' own widgets, the resource
-// exchange (its six rows and its fixed trades), the gift action, the faction list, the chat button, the wiki and the head-on tips.
+// exchange (its six rows and its fixed trades), the gift action, the faction list and a faction's panel, the chat button, the wiki
+// and the head-on panel.
 using System.Collections.Generic;
 using System.Linq;
 using TMPro;
@@ -24,14 +25,17 @@ public static partial class Scenes
         // of the same names are not theirs)
         foreach (var row in Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager").ListBtnsPJ)
             Own(row.GetComponent<PickAvailableCharacter>(), row, row.name, "portrait", "iconFonction", "txtcost", "txtnom", "txtexiled", "flag", "iconeAi");
-        // the pool's panel (the hub's CharacterPool, closed until CharacterPoolBtn opens it) holds the rows and the selected
-        // character's panel, which holds the delegation button
+        // the pool's panel (the hub's CharacterPool, closed until CharacterPoolBtn opens it) holds the rows, the create buttons, the
+        // page arrows and the selected character's panel, which holds the delegation button and the recruit button
         var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
         var hub = Get<SwitchPJ_Hub>(managersRoot, "SwitchPJ_Hub");
         var poolPanel = hub.CharacterPool = hub.panelCharacterPool = Get<TutorialManager>(managersRoot, "TutorialManager").PanelCharacterPool = Child(pool.gameObject, "CharacterPool");
         foreach (var row in pool.ListBtnsPJ) row.transform.SetParent(poolPanel.transform, false);
         pool.rightCharacterPanel = hub.panelCharacterPoolRightDetails = Child(poolPanel, "rightCharacterPanel");
         pool.delegateToAIBtn = Child(pool.rightCharacterPanel, "delegateToAIBtn", typeof(Image), typeof(Button)).GetComponent<Button>();
+        Own(pool, pool.rightCharacterPanel, "", "SelectBtn");
+        Own(pool, poolPanel, "", "btnCreatePoliceman", "btnCreateSpy", "btnCreateOfficer", "btnCreateUnionist", "btnCreatePoliticalWorker", "btnCreateGentry",
+            "btnCreateStatesman", "btnCreateDiplomat", "btnCreateTerrorist", "btnCreatePeasantLeader", "DefileRight", "DefileLeft");
         pool.rightCharacterPanel.SetActive(false);
         poolPanel.SetActive(false);
         var hq = Get<DistrictHQManager>(managersRoot, "DistrictHQManager");
@@ -79,11 +83,13 @@ public static partial class Scenes
         Own(open, give, "", "nomBtn");
         Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel").GiveRessources = give;
 
-        // the faction list's rows sit in Panel_C_Gauche, which the list opens
+        // the faction list's rows and its arrows sit in Panel_C_Gauche, which the list opens; the arrows to the next faction in a
+        // faction's panel, Panel_B_Gauche
         var diplomacy = Get<DiplomacyManager>(managersRoot, "DiplomacyManager");
-        diplomacy.Panel_C_Gauche = Child(diplomacy.gameObject, "Panel_C_Gauche");
+        diplomacy.Panel_C_Gauche = Panel(diplomacy.gameObject, "Panel_C_Gauche");
         diplomacy.PanelFactions = Child(diplomacy.Panel_C_Gauche, "PanelFactions");
-        diplomacy.Panel_C_Gauche.SetActive(false);
+        Own(diplomacy, diplomacy.Panel_C_Gauche, "", "DefileFactionUp", "DefileFactionDown");
+        Own(diplomacy, diplomacy.Panel_B_Gauche = Panel(diplomacy.gameObject, "Panel_B_Gauche"), "", "DefileFactionNext", "DefileFactionPrevious");
 
         // the chat button GameSetUp shows online only
         var setup = roots.First(r => r.name == "GameSetUp").GetComponent<GameSetUp>();
@@ -97,6 +103,8 @@ public static partial class Scenes
         Own(wiki, wiki.gameObject, "", "DefaultRightTitle", "DefaultRightContent", "Cheatbtn", "ShortCutsbtn", "MapNavigationbtn", "Characterbtn", "Uprisingbtn",
             "Associationsbtn", "Provincesbtn", "Armiesbtn", "WikiData");
         Own(wiki, wiki.WikiData, "", "WikiDataTitle", "WikiIllustration", "WikiDataTexte", "DefileTextUp", "DefileTextDown");
+        wiki.DefileTextUp.gameObject.SetActive(false); // shown for a long text
+        wiki.DefileTextDown.gameObject.SetActive(false);
         var groups = new[] {
             ("CharacterWikiPanel", new[] { "CharacterTraitsbtn", "CharacterRolesbtn", "CharacterTitlesbtn", "QIbtn", "Facebtn", "Supportersbtn" }),
             ("UprisingWikiPanel", new[] { "UprisingBasicsbtn", "UprisingStepsbtn", "UprisingPolicebtn", "Uprisingmobsbtn", "Uprisingconcessionsbtn", "Uprisingbribingbtn", "UprisingArmingbtn", "UprisingMovingUnitsbtn" }),
@@ -115,13 +123,14 @@ public static partial class Scenes
         wiki.WikiData.SetActive(false);
         wiki.gameObject.SetActive(false);
 
+        // the game's head-on panel holds its title and text; the tutorial's head-on panels and the tips' panel (TutoManager's, closed
+        // by the panels that open over it) are this one
+        setup.HeadOnPanel = Panel(setup.gameObject, "HeadOnPanel");
+        Own(setup, setup.HeadOnPanel, "", "zoneTexteHeadOnTitle", "zoneTexteHeadOnDescription");
+        var tutorial = Get<TutorialManager>(managersRoot, "TutorialManager");
+        tutorial.IngameHeadOn = tutorial.HeadonPanel = Get<TutoManager>(managersRoot, "TutoManager").HeadOnTipPanel = Get<ProvinceDistrictManager>(managersRoot, "PanelDistrict").HeadOnTipPanel
+            = Get<ProvincePanelManager>(managersRoot, "PanelProvince").HeadOnTipPanel = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager").HeadOnTipPanel = setup.HeadOnPanel;
         // head-on tips: a zone on Shanxi's map (the province control tip) and a button on the exchange panel (the exchange's tip), both in the game's head-on panel
-        if (setup.HeadOnPanel == null)
-        {
-            setup.HeadOnPanel = Child(setup.gameObject, "HeadOnPanel");
-            setup.HeadOnPanel.SetActive(false);
-            Own(setup, setup.gameObject, "", "zoneTexteHeadOnTitle", "zoneTexteHeadOnDescription");
-        }
         var zone = (HeadOnTrigger)Add(Child(world.transform.Find("listeProvincestranform/Shanxi").gameObject, "HeadOnShanxi", typeof(SpriteRenderer)), typeof(HeadOnTrigger));
         (zone.headOnPanel, zone.zoneTitre, zone.zoneTexte, zone.title, zone.texte) = (setup.HeadOnPanel, setup.zoneTexteHeadOnTitle, setup.zoneTexteHeadOnDescription, "AutomaticProvinceControlheadontitle", "AutomaticProvinceControlheadondescription");
         var tip = (HeadOnTrigger_UI)Add(Child(exchange.gameObject, "BtnHeadOnTooltipRessources", typeof(Image), typeof(Button)), typeof(HeadOnTrigger_UI));

@@ -1,7 +1,9 @@
 // The game scene's panels as Unity's scene held them: the buttons inside the panels the code opens for them, the
 // navigation's lists of panels and maps, the province HQ's district rows, each province's map, the army HQ button,
-// the operations between neighbouring provinces, each district's battle marker and the world reports button.
+// the operations between neighbouring provinces, each district's battle marker and the world reports button; the context,
+// the association panel's badges, the policy wiki's panels, the game menu and the city map's association buttons.
 using System.Linq;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,6 +21,7 @@ public static partial class Scenes
             Set(dialogues, "ObjetChoix" + x, objet);
             Own(dialogues, objet, "", "Choix" + x);
         }
+        Own(dialogues, dialogues.PanelDialogue, "", "TextePrincipal");
         var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
         Own(pool, pool.delegateToAIConfirmationPanel = Panel(pool.gameObject, "delegateToAIConfirmationPanel"), "", "delegateToAIYESBtn");
         var autres = Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel");
@@ -33,6 +36,16 @@ public static partial class Scenes
         var operations = Get<OperationPanelManager>(managersRoot, "OperationPanelManager").gameObject;
         var battleReports = Get<BattleRepportPanelManager>(managersRoot, "BattleRepportPanelManager");
         foreach (var p in new[] { association, armyDetails, hqPanel.gameObject, reports.gameObject, operations, battleReports.gameObject }) p.SetActive(false);
+        // the association panel's badges, each holding its button (UniteCree its logo too), shown as the association has them
+        var associationPanel = association.GetComponent<PanelAssociationManager>();
+        associationPanel.PanelAssociation = association; // the panel its SetUp opens (the city map's buttons open it so)
+        foreach (var (badge, inside) in new[] { ("UniteCree", new[] { "UniteCreeLogo", "UniteCreeBtn" }), ("SyndicatCCP", new[] { "SyndicatCCPBtn" }),
+            ("SyndicatGMD", new[] { "SyndicatGMDBtn" }), ("Strike", new[] { "StrikeBtn" }), ("DelegateSent", new[] { "DelegateSentBtn" }), ("SovietCreated", new[] { "SovietCreatedBtn" }) })
+        {
+            var holder = Own(associationPanel, association, "", badge)[0].gameObject;
+            Own(associationPanel, holder, "", inside);
+            holder.SetActive(false);
+        }
         var armyPanel = Get<ArmyPanel>(managersRoot, "ArmyPanel");
         armyPanel.ArmyDetailsPanel = armyDetails;
         reports.Panel = reports.gameObject; // the reports' rows are put on the manager's object
@@ -44,6 +57,10 @@ public static partial class Scenes
         hq.DistrictHolder = Child(hq.ProvinceHQPanel, "DistrictHolder");
         hq.PersosHolder = Child(hq.ProvinceHQPanel, "PersosHolder");
         Own(hq, hq.ProvinceHQPanel, "", "ShowDistrictsBtns", "ShowPersosBtns", "GoToProvinceBtn");
+        hq.nextPreviousHolder = Child(hq.ProvinceHQPanel, "nextPreviousHolder");
+        Own(hq, hq.nextPreviousHolder, "", "NextProvinceBtn", "PreviousProvinceBtn");
+        hq.VerticalDefiler = Panel(hq.DistrictHolder, "VerticalDefiler"); // the rows' two pages, shown for a province of more than twelve districts
+        Own(hq, hq.VerticalDefiler, "", "VerticalArrowA", "VerticalArrowB");
         foreach (var card in hq.ListCharJoueurBtns.Concat(hq.ListCharAlliesBtns).Concat(hq.ListCharEnnemisBtns)) card.transform.SetParent(hq.PersosHolder.transform, false);
         hq.DistrictsBtns = Enumerable.Range(1, 12).Select(i => (DistrictHQ)Add(Child(hq.DistrictHolder, "DistrictHQ" + i, typeof(Image), typeof(Button)), typeof(DistrictHQ))).ToList();
 
@@ -89,6 +106,39 @@ public static partial class Scenes
         nav.ContextPanel = Panel(managersRoot, "ContextPanel");
         machine.TexteZone = Child(nav.ContextPanel, "TexteZone", typeof(TMPro.TextMeshProUGUI)).GetComponent<TMPro.TextMeshProUGUI>();
         machine.speed = 0.02f;
+        var setup = roots.First(r => r.name == "GameSetUp").GetComponent<GameSetUp>();
+        Own(setup, nav.ContextPanel, "", "ContextTitre", "ContextImage");
+
+        // the policy wiki's four panels, each holding its section's texts, marks and buttons (the fields under its header) and its close button
+        var policy = Get<PolicyWiki>(managersRoot, "PolicyWiki");
+        policy.listwikipanels = new[] { "DefenceWikiPanel", "SocietyWikiPanel", "EconomyWikiPanel", "MassWikiPanel" }.Select(n => Own(policy, policy.gameObject, "", n)[0].gameObject).ToList();
+        int section = -1;
+        foreach (var f in typeof(PolicyWiki).GetFields())
+        {
+            if (f.IsDefined(typeof(HeaderAttribute), false)) section++;
+            if (section < 4 && (f.FieldType == typeof(Button) || f.FieldType == typeof(GameObject) || f.FieldType == typeof(TextMeshProUGUI)))
+                Own(policy, policy.listwikipanels[section], "", f.Name);
+        }
+        foreach (var (panel, close) in policy.listwikipanels.Zip(new[] { "CloseDefenseWikiBtn", "CloseSocietyWikiBtn", "CloseEconomyWikiBtn", "CloseMassWikiBtn" }))
+        {
+            Own(policy, panel, "", close);
+            panel.SetActive(false);
+        }
+
+        // the game menu (key M): its panel holds the saves and their labels and the game's options (the music and the sound mark
+        // are the music's part; the quit text and the dialogue's look are others')
+        var menu = Get<MenuManager>(managersRoot, "MenuManager");
+        nav.MenuPanel = Panel(menu.gameObject, "MenuPanel");
+        Own(menu, nav.MenuPanel, "", typeof(MenuManager).GetFields().Where(f => f.GetValue(menu) == null && f.Name != "zoneTexte" && f.Name != "DialogueTxt"
+            && (f.FieldType == typeof(Button) || f.FieldType == typeof(GameObject) || f.FieldType == typeof(TextMeshProUGUI))).Select(f => f.Name).ToArray());
+        foreach (var save in new[] { menu.SaveBtn, menu.SaveBtnB, menu.SaveBtnC, menu.SaveBtnD, menu.SaveBtnE }) Add(save.gameObject, typeof(UI_Infobulle)); // the slot's summary
+
+        // the city map's association buttons (opening theirs while no uprising opens the city's zone): ActionsManager's Zhabei and
+        // Nandao buttons are those associations'
+        Get<Province>(world, "Shanghai").UprisingProofObject = world.transform.Find("ZONE_concessionInternationale").gameObject;
+        var actions = Get<ActionsManager>(managersRoot, "ActionsManager");
+        actions.ZhabeiTchonOnMap = Get<AssociationManager>(world, "ZhabeiDistrict").OnMapBtn;
+        actions.NandaoTchonOnMap = Get<AssociationManager>(world, "NandaoDistrict").OnMapBtn;
     }
 
     static GameObject Panel(GameObject parent, string name)

@@ -145,7 +145,8 @@ public static partial class Scenes
             a.nom = nom;
             a.localization = a.AffiniteProvinciale = shanghai;
             a.ListePnj = persos.transform;
-            a.OnMapBtn = Child(a.gameObject, nom + "OnMapBtn"); // its button on the city map
+            a.OnMapBtn = Child(shanghai.Map, nom + "OnMapBtn", typeof(SpriteRenderer)); // its button on the city map, which opens it
+            ((GenerateActionsAssociations)Add(a.OnMapBtn, typeof(GenerateActionsAssociations))).association = a;
             kind?.Invoke(a);
             shanghai.listAssocs.Add(a);
             return a;

@@ -72,13 +72,14 @@ public static partial class Scenes
         var lp = landing.GetComponent<LandingPageManagement>();
         lp.LaunchGame = launch;
         // the load buttons start the game scene on a save (GameSetUp reads the scenario name)
-        var slots = new[] { "btnLoadSave", "LoadDefaultSavedGame", "btnLoadSaveB", "LoadSavedGameB", "btnLoadSaveC", "LoadSavedGameC",
-            "btnLoadSaveD", "LoadSavedGameD", "btnLoadSaveE", "LoadSavedGameE", "btnLoadAutoSave", "LoadAutoSavedGame" };
-        for (int i = 0; i < slots.Length; i += 2)
+        var slots = new[] { ("btnLoadSave", "LoadDefaultSavedGame", "LoadTexteA"), ("btnLoadSaveB", "LoadSavedGameB", "LoadTexteB"), ("btnLoadSaveC", "LoadSavedGameC", "LoadTexteC"),
+            ("btnLoadSaveD", "LoadSavedGameD", "LoadTexteD"), ("btnLoadSaveE", "LoadSavedGameE", "LoadTexteE"), ("btnLoadAutoSave", "LoadAutoSavedGame", null) };
+        foreach (var (button, scenario, label) in slots)
         {
-            var load = (LaunchScenario)Add(Child(landing, slots[i], typeof(Image), typeof(Button)), typeof(LaunchScenario));
+            var load = (LaunchScenario)Add(Child(landing, button, typeof(Image), typeof(Button)), typeof(LaunchScenario));
             load.scenename = "SampleScene";
-            load.scenarioName = slots[i + 1];
+            load.scenarioName = scenario;
+            if (label != null) Set(lp, label, Child(load.gameObject, label, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>()); // the slot's label, on it
             load.gameObject.SetActive(false); // btnToggleSave shows them
         }
     }
@@ -185,10 +186,11 @@ public static partial class Scenes
         victory.continueBtn = Child(ecranFinal, "ContinueBtn", typeof(Image), typeof(Button)).GetComponent<Button>();
         ecranFinal.SetActive(false);
         var chat = Get<ChatManager>(managersRoot, "ChatManager"); // the channels GameSetUp opens by name in the Shanghai scenarios
-        chat.ListeCanaux = new[] { "ChatGeneral", "ChatGMDCCP", "ChatGMDGreenGang", "ChatGMDWarlord", "ChatCCPGreenGang", "ChatCCPWarlord", "ChatGrrenGangWarlord" }
-            .Select(n => (ChatCanalBtn)Add(Child(chat.gameObject, n, typeof(Image), typeof(Button)), typeof(ChatCanalBtn))).ToList();
         var btnChat = (BtnChat)Add(Child(chat.gameObject, "BtnChat", typeof(Image), typeof(Button)), typeof(BtnChat));
         btnChat.Panel = Child(chat.gameObject, "ChatPanel"); // NavigationManager's ChatPanel too (by name); BtnChat opens it
+        chat.ListeCanaux = new[] { "ChatGeneral", "ChatGMDCCP", "ChatGMDGreenGang", "ChatGMDWarlord", "ChatCCPGreenGang", "ChatCCPWarlord", "ChatGrrenGangWarlord" }
+            .Select(n => (ChatCanalBtn)Add(Child(btnChat.Panel, n, typeof(Image), typeof(Button)), typeof(ChatCanalBtn))).ToList();
+        Own(chat, btnChat.Panel, "", "ConversationText", "MessageInputField", "CloseBtn"); // the panel holds the channels, the conversation, the input and its close button
         btnChat.Panel.SetActive(false);
         nav.CharacterListPanel = Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel").gameObject;
         // the province HQ's character cards: twenty a side (the player's, allies', enemies'), shown as it fills them
