@@ -128,8 +128,10 @@ public static partial class Scenes
         setup.HeadOnPanel = Panel(setup.gameObject, "HeadOnPanel");
         Own(setup, setup.HeadOnPanel, "", "zoneTexteHeadOnTitle", "zoneTexteHeadOnDescription");
         var tutorial = Get<TutorialManager>(managersRoot, "TutorialManager");
-        tutorial.IngameHeadOn = tutorial.HeadonPanel = Get<TutoManager>(managersRoot, "TutoManager").HeadOnTipPanel = Get<ProvinceDistrictManager>(managersRoot, "PanelDistrict").HeadOnTipPanel
+        var tips = Get<TutoManager>(managersRoot, "TutoManager");
+        tutorial.IngameHeadOn = tutorial.HeadonPanel = tips.HeadOnTipPanel = Get<ProvinceDistrictManager>(managersRoot, "PanelDistrict").HeadOnTipPanel
             = Get<ProvincePanelManager>(managersRoot, "PanelProvince").HeadOnTipPanel = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager").HeadOnTipPanel = setup.HeadOnPanel;
+        (tips.zoneTexteHeadOnTitle, tips.zoneTexteHeadOnDescription) = (setup.zoneTexteHeadOnTitle, setup.zoneTexteHeadOnDescription);
         // head-on tips: a zone on Shanxi's map (the province control tip) and a button on the exchange panel (the exchange's tip), both in the game's head-on panel
         var zone = (HeadOnTrigger)Add(Child(world.transform.Find("listeProvincestranform/Shanxi").gameObject, "HeadOnShanxi", typeof(SpriteRenderer)), typeof(HeadOnTrigger));
         (zone.headOnPanel, zone.zoneTitre, zone.zoneTexte, zone.title, zone.texte) = (setup.HeadOnPanel, setup.zoneTexteHeadOnTitle, setup.zoneTexteHeadOnDescription, "AutomaticProvinceControlheadontitle", "AutomaticProvinceControlheadondescription");

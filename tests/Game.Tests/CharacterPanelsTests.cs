@@ -1,4 +1,6 @@
-// Tests of the character panels as the start joins them: roster bar, pool, resource exchange, gifts, faction list, chat, wiki, head-on tips.
+// Tests of the character panels as the start joins them: roster bar, pool, resource exchange, gifts, faction list, chat, wiki, head-on tips,
+// the province HQ's arrows.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -99,5 +101,87 @@ public class CharacterPanelsTests
         string screen = PlayerTests.Play(Start + "click HeadOnShanxi\n");
 
         Assert.Contains("[zoneTexteHeadOnTitle] ~AutomaticProvinceControlheadontitle", screen);
+    }
+
+    // at launch the closed panels' buttons can't be clicked: the HQ's arrows, the faction panels', the pool's, the chat's
+    [Fact]
+    public void ClosedPanelsHoldTheirButtons()
+    {
+        var names = new[] { "VerticalArrowA", "NextProvinceBtn", "DefileFactionNext", "DefileFactionUp", "SelectBtn", "btnCreateOfficer", "DefileLeft", "ChatGeneral", "CloseBtn" };
+        string screen = PlayerTests.Play(Start + string.Concat(names.Select(n => "click " + n + "\n")));
+
+        foreach (var n in names) Assert.Contains("nothing to click named " + n, screen);
+        Assert.False(Object.FindObjectOfType<BtnWiki>().Panel.GetComponent<WikiManager>().DefileTextUp.gameObject.activeSelf);
+    }
+
+    // the HQ's province switch opens the next province; its arrows page a province of more than twelve districts
+    [Fact]
+    public void ProvinceHQSwitchesAndPages()
+    {
+        string screen = PlayerTests.Play(Start + "click Shanxi\nclick OpenProvinceHQBtn\nclick ShowDistrictsBtns\nclick NextProvinceBtn\n");
+        Assert.Contains("[TitleTxt] Zhili", screen);
+
+        var hq = Object.FindObjectOfType<DistrictHQManager>();
+        var shanxi = GameObject.Find("Shanxi").GetComponent<Province>();
+        while (shanxi.ListeDistricts.Count < 12) shanxi.ListeDistricts.Add(shanxi.ListeDistricts[0]);
+        shanxi.ListeDistricts.Add(GameObject.Find("Baoding").GetComponent<ProvinceSpots>());
+        hq.SetList(shanxi);
+        Assert.True(hq.VerticalArrowA.gameObject.activeInHierarchy);
+        hq.VerticalArrowA.onClick.Invoke();
+        Assert.Equal("Baoding", hq.DistrictsBtns[0].district.nom);
+    }
+
+    // a faction's panel pages to the next faction
+    [Fact]
+    public void FactionPanelPagesToTheNextFaction()
+    {
+        string screen = PlayerTests.Play(Start + "click FactionListBtn\nclick prefabFaction\nclick DefileFactionNext\n");
+
+        Assert.Contains("[TextenonFaction] Shanxi clique", screen.Substring(screen.IndexOf("> click DefileFactionNext")));
+    }
+
+    // the pool's SelectBtn recruits once: its panel closes with the recruit
+    [Fact]
+    public void SelectBtnRecruitsOnce()
+    {
+        string screen = PlayerTests.Play(KungJoins + "click SelectBtn\n");
+
+        Assert.Contains("nothing to click named SelectBtn", screen);
+        Assert.Equal(975, Perso("YanXishan").Influence);
+    }
+
+    // the wiki's text arrows show for a long text only, and page it
+    [Fact]
+    public void WikiArrowsPageALongText()
+    {
+        PlayerTests.Play(Start + "click BtnWiki\nclick MapNavigationbtn\n");
+        var wiki = Object.FindObjectOfType<WikiManager>();
+        Assert.False(wiki.DefileTextDown.gameObject.activeInHierarchy);
+
+        wiki.RapportADefiler(new string('a', 800) + new string('b', 100));
+        wiki.DefileTextDown.onClick.Invoke();
+        Assert.Equal(new string('a', 10) + new string('b', 100), wiki.WikiDataTexte.text);
+    }
+
+    // the head-on panel holds its tip: a district opened over it closes it, title and text with it; it is the tutorial's head-on panel
+    [Fact]
+    public void HeadOnTipCloses()
+    {
+        string screen = PlayerTests.Play(Start + "key Escape\nclick HeadOnShanxi\nclick Taiyuan\nshow\n");
+
+        Assert.Contains("[zoneTexteHeadOnTitle] ~AutomaticProvinceControlheadontitle", screen);
+        Assert.DoesNotContain("[zoneTexteHeadOnTitle]", screen.Substring(screen.LastIndexOf("> show")));
+        Assert.Same(GameSetUp.setup.HeadOnPanel, Object.FindObjectOfType<TutorialManager>().HeadonPanel);
+    }
+
+    // online, the chat's panel holds its channels and input: a message sent on a channel shows, and the panel closes
+    [Fact]
+    public void ChatSendsInItsPanel()
+    {
+        string screen = PlayerTests.Play("click btnMulti\nframes 1\nclick btnEnterTheRoom\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n"
+            + "click BtnChat\nclick ChatGeneral\ntype MessageInputField hello\nkey Return\nclick CloseBtn\nclick ChatGeneral\n");
+
+        Assert.Contains("[ConversationText] [General] ", screen);
+        Assert.Contains("nothing to click named ChatGeneral", screen.Substring(screen.IndexOf("> click CloseBtn")));
     }
 }

@@ -70,4 +70,71 @@ public class UiComponentsTests
         Assert.Equal("ZhiliArmyA", ArmyPanel.panel.Activeunit.nom);
         Assert.True(ArmyPanel.panel.ArmyDetailsPanel.activeInHierarchy);
     }
+
+    const string Shanxi = "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n";
+    const string Shanghai = "click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\n";
+
+    // the game menu's saves and options sit in its panel, which `key M` opens; a save there saves
+    [Fact]
+    public void GameMenuHoldsTheSaves()
+    {
+        string screen = PlayerTests.Play(Shanxi + "click SaveBtn\nkey M\nclick SaveBtn\n");
+
+        Assert.Contains("nothing to click named SaveBtn", screen);
+        Assert.Contains("[SavedTexte] Saved!", screen);
+        Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/Data.dat"));
+    }
+
+    // the policy wiki's panel holds its close button, which closes it
+    [Fact]
+    public void PolicyWikiCloses()
+    {
+        string screen = PlayerTests.Play(Shanxi + "key Escape\nclick Taiyuan\nclick EconomyBtn\nclick CloseEconomyWikiBtn\n");
+
+        Assert.Contains("clickable: -CloseEconomyWikiBtn", screen);
+        Assert.False(Object.FindObjectOfType<PolicyWiki>().EconomyWikiPanel.activeSelf);
+    }
+
+    // the context's title and picture close with the context panel; the dialogue's text sits in the dialogue's panel
+    [Fact]
+    public void ContextAndDialogueTextsCloseWithTheirPanels()
+    {
+        string screen = PlayerTests.Play(Shanxi + "key Escape\nshow\n");
+
+        Assert.Contains("[ContextTitre] ", screen);
+        Assert.DoesNotContain("[ContextTitre]", screen.Substring(screen.LastIndexOf("> show")));
+        Assert.Same(DialoguesManager.manager.PanelDialogue, DialoguesManager.manager.TextePrincipal.transform.parent.gameObject);
+    }
+
+    // the menu's load slots hold their labels: the second btnToggleSave hides both
+    [Fact]
+    public void LoadSlotsLabelsHideWithTheSlots()
+    {
+        string screen = PlayerTests.Play("click btnToggleSave\nclick btnToggleSave\nshow\n");
+
+        Assert.Contains("[LoadTexteA] Empty slot", screen);
+        Assert.DoesNotContain("[LoadTexteA]", screen.Substring(screen.LastIndexOf("> show")));
+    }
+
+    // an association's badge holds its button: a police precinct has no delegate, so no DelegateSentBtn
+    [Fact]
+    public void AssociationBadgesHoldTheirButtons()
+    {
+        string screen = PlayerTests.Play(Shanghai + "click Police\nclick BtnOrga\nclick DelegateSentBtn\n");
+
+        Assert.Contains("nothing to click named DelegateSentBtn", screen);
+    }
+
+    // the city map's buttons open their association (Zhabei's is ActionsManager's ZhabeiTchonOnMap); ShanxiTraining shows none
+    [Fact]
+    public void CityMapButtonOpensItsAssociation()
+    {
+        Assert.Contains("nothing to click named ZhabeiTchonOnMap", PlayerTests.Play(Shanxi + "click ZhabeiTchonOnMap\n"));
+        PlayerTests.Play(Shanghai + "click ShanghaiVille\nclick EnterCityBtn\nkey Escape\nclick ZhabeiDistrictOnMapBtn\n");
+
+        var panel = NavigationManager.manager.AssociationPanel.GetComponent<PanelAssociationManager>();
+        Assert.True(panel.gameObject.activeInHierarchy);
+        Assert.Equal("ZhabeiDistrict", panel.association.nom);
+        Assert.Same(panel.association.OnMapBtn, ActionsManager.manager.ZhabeiTchonOnMap);
+    }
 }
