@@ -67,6 +67,9 @@ public static partial class Scenes
             endPanel.SetActive(false);
         }
         var actions = Get<ActionsManager>(managersRoot, "ActionsManager");
+        // the saves name the associations' actions: the prefabs the world's associations hold, and the propaganda office's (below)
+        var save = Get<SaveManager>(managersRoot, "SaveManager");
+        save.ListActions = world.transform.Find("AssociationActions").Cast<Transform>().Select(t => t.gameObject).ToList();
         actions.ShanghaiGunboat = uprising.ShanghaiGunboat = Get<GunboatOnCityMap>(world, "ShanghaiGunboat");
         // the association panel's actions sit on it, shown with it
         var panel = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager");
@@ -77,6 +80,7 @@ public static partial class Scenes
         actions.CarteShanghai = shanghai.Map;
         var held = Child(managersRoot, "ShanghaiPrefabs");
         actions.BoostShanghaiPropagandaPrefab = ActionPrefab(held, "BoostShanghaiPropaganda"); // what the propaganda office offers
+        save.ListActions.Add(actions.BoostShanghaiPropagandaPrefab);
         actions.UprisingUnitPrefab = Child(held, "UprisingUnit");
         var pion = Child(actions.UprisingUnitPrefab, "PionUniteVille", typeof(SpriteRenderer), typeof(PionUniteVille));
         pion.tag = "UnitOnMap";
@@ -129,6 +133,7 @@ public static partial class Scenes
         var gunboat = (GunboatOnCityMap)Add(Child(shanghai.Map, "ShanghaiGunboat", typeof(SpriteRenderer)), typeof(GunboatOnCityMap));
         gunboat.province = shanghai;
         gunboat.ShellableSpots = spots;
+        gunboat.escapeRoute = new List<Vector3> { new Vector3(2, 0, 0), new Vector3(4, 0, 0) }; // its way out when the fight turns: down the river, off the map
         shanghai.gunboat = gunboat;
         gunboat.gameObject.SetActive(false);
         // the garrison's counters take the spots in turn (unit N the Nth), from the arsenal on
@@ -227,6 +232,23 @@ public static partial class Scenes
         var militia = Unit("NRAirregularMilitiaShanghai", gmd, null, spots[3], 0);
         militia.ParentAssociation = assocs.transform.Find("FactionCollinesOuestShanghai").GetComponent<AssociationManager>();
         militia.ParentAssociation.unitRecrut1 = militia;
+        // what an uprising calls up (ActionsManager.LaunchShanghaiUprising): the districts' crowds under the crowd leaders
+        // (the Communists' rising), and, when Japan is crossed, its navy's landing party and its thugs under the henchmen's leader;
+        // the two leaders are out of play, as the rebels' and the brigands'
+        var japan = Existing("Japan");
+        PnjManager Leader(string nom, FactionManager f)
+        {
+            var leader = Perso(persos, nom, f, "", shanghai);
+            leader.HorsJeu = true;
+            leader.Available = false;
+            return leader;
+        }
+        var crowd = Leader("Crowdleaders", communists);
+        var henchmen = Leader("HenchmenLeader", japan);
+        foreach (var (nom, spot) in new[] { ("ShanghaiUprisingMobZhabei", spots[0]), ("ShanghaiUprisingMobNandao", spots[3]), ("ShanghaiUprisingMobPudong", spots[4]), ("ShanghaiUprisingMobXiaoxadu", spots[5]) })
+            Unit(nom, communists, crowd, spot, 0).Mob = true;
+        Unit("JapanNavy_Shanghai_1", japan, henchmen, spots[4], 500).Soldats = true;
+        Unit("ShanghaiJapanThugs1", japan, henchmen, spots[0], 50);
     }
 
     /// <summary>An action's button (copied onto a panel), named after its ActionsManager method, as the Inspector makes them.</summary>

@@ -12,9 +12,10 @@ public static partial class Scenes
     static partial void TutorialScenario(GameObject scenarioPanel) => Scenario(scenarioPanel, "Tutorial", ("TangShengzhi", "TangShengzhi"));
 
     /// <summary>Hunan on the map CarteHunan, closed until the Tutorial opens it: Changsha and Yueyang held by Wu Peifu's
-    /// faction under Zhao Hengti, Hengyang by the GMD's Tang Shengzhi with Bai Chongxi, an army each side; the province
-    /// itself sits, closed and not playable, in the provinces' list. Wu Peifu's faction is out of play and the Canton
-    /// government in office until the Tutorial's setup turns them round.</summary>
+    /// faction under Zhao Hengti, Hengyang by the GMD's Tang Shengzhi with Bai Chongxi, an army each side (Wu Peifu's in
+    /// Yueyang, north of the capital the Tutorial asks for); the province itself sits, closed, in the provinces' list, playable
+    /// as the map's other provinces (the code switches on only the city provinces). Wu Peifu's faction is out of play and the
+    /// Canton government in office (the setups that want it off switch it off) until the Tutorial's setup turns them round.</summary>
     static partial void HunanWorld(GameObject world)
     {
         GameObject In(string n) => world.transform.Find(n).gameObject;
@@ -26,6 +27,7 @@ public static partial class Scenes
 
         var carte = Child(world, "CarteHunan");
         var hunan = Province(In("listeProvincestranform"), "Hunan", wu);
+        hunan.Map = carte; // its map, where the moving armies' tokens go
         var changsha = District(hunan, "Changsha", wu);
         var yueyang = District(hunan, "Yueyang", wu);
         var hengyang = District(hunan, "Hengyang", gmd);
@@ -39,7 +41,6 @@ public static partial class Scenes
             d.transform.SetParent(carte.transform, false);
         }
         hunan.gameObject.SetActive(false);
-        hunan.playable = false; // no setup makes it playable: its districts are not resolved at the end of a turn
         carte.SetActive(false);
 
         var persos = In("listePersostranform");
@@ -51,7 +52,7 @@ public static partial class Scenes
         changsha.TaxeCollector = yueyang.TaxeCollector = zhao;
         hengyang.TaxeCollector = tang;
         Army(In("listeArmeestranform"), "TangShengzhi4thDivision", gmd, hengyang, tang);
-        Army(In("listeArmeestranform"), "HunanDiv1", wu, changsha, zhao);
+        Army(In("listeArmeestranform"), "HunanDiv1", wu, yueyang, zhao);
 
         var canton = (GovernmentManager)Add(Child(In("listeGovstranform"), "CantonGovernment"), typeof(GovernmentManager));
         canton.nom = "CantonGovernment";

@@ -212,6 +212,7 @@ public static partial class Scenes
         ShanghaiScene(managersRoot, world);
         TutorialScene(managersRoot, world);
         GovernmentScene(managersRoot, world);
+        WorldScene(managersRoot, world);
     }
 
     // The scene parts in files of their own (Scenes.*.cs); a part not written is no call.
@@ -225,12 +226,13 @@ public static partial class Scenes
     static partial void ShanghaiScene(GameObject managersRoot, GameObject world);
     static partial void TutorialScene(GameObject managersRoot, GameObject world);
     static partial void GovernmentScene(GameObject managersRoot, GameObject world);
+    static partial void WorldScene(GameObject managersRoot, GameObject world);
     static partial void ShanghaiWorld(GameObject world);
     static partial void HunanWorld(GameObject world);
     static partial void GovernmentWorld(GameObject world);
 
     /// <summary>Shanxi (three districts) and Zhili (one), the Shanxi clique and the Zhili clique, the characters
-    /// ShanxiTraining and SetUpPJ name, three armies.</summary>
+    /// ShanxiTraining and SetUpPJ name and Shang Zhen, the clique's fifth, three armies.</summary>
     static void World(GameObject world)
     {
         var provinces = Child(world, "listeProvincestranform");
@@ -247,6 +249,7 @@ public static partial class Scenes
         shanxiClique.Enemies.Add(zhiliClique);
         zhiliClique.Enemies.Add(shanxiClique);
         shanxiClique.Argent = 100; shanxiClique.Armes = 20;
+        shanxiClique.createOfficer = true; // the pool's create button a warlord clique has (CreateOfficer's warlords and bandits)
         zhiliClique.Argent = 50; zhiliClique.Armes = 20;
         // the powers and parties the managers' fields name (resolved by name): in the factions list, out of play until a scenario brings them in
         foreach (var n in new[] { "Japan", "UK", "USA", "France", "URSS", "Communists", "GMD" }) Faction(factions, n).inGame = false;
@@ -275,6 +278,9 @@ public static partial class Scenes
         Perso(persos, "HHKung", shanxiClique, "CliqueShanxi", shanxi).statesman = true;
         Perso(persos, "ZhaoDaiwen", shanxiClique, "CliqueShanxi", shanxi).officer = true;
         Perso(persos, "NanGuixin", shanxiClique, "CliqueShanxi", shanxi).officer = true;
+        var shang = Perso(persos, "ShangZhen", shanxiClique, "CliqueShanxi", shanxi); // the clique's fifth (GameSetUp.6.cs:775): in the pool, as ShanxiTraining leaves him
+        shang.officer = true;
+        shang.IA = "GeneralistOfficerAI";
         var cao = Perso(persos, "CaoKun", zhiliClique, "FactionCliqueZhili", zhili);
         cao.warlord = true; cao.factionleadership = 10;
         foreach (var (n, f) in new[] { ("RebelLeader", rebels), ("BanditLeader", brigands) })
@@ -308,6 +314,7 @@ public static partial class Scenes
         var p = (Province)Add(go, typeof(Province));
         p.nom = nom;
         p.owner = owner;
+        owner.HomeProvince ??= p; // a faction's first province is its home
         p.playable = true;
         p.ListeDistricts = new List<ProvinceSpots>();
         p.ProvincesVoisines = new List<Province>();

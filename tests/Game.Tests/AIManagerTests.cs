@@ -113,4 +113,21 @@ public class AIManagerTests
         train.provinceSpots = beijing;
         Assert.Null(ai.GetRailPatrolDestination(train, beijing, ligne));
     }
+
+    // ShanxiTraining, Face from the cheat yollo: with the clique's four brought in from the pool, an officer created with the pool's
+    // create button joins the world's characters, the delegation button hands him to the computer, and he plays through DelegatedAI
+    // at the next turn (serving another faction than his loyalty's costs him a point of loyalty)
+    [Fact]
+    public void PoolCharacterDelegatedToTheComputerPlaysAtTheNextTurn()
+    {
+        string pick = "click PickCharacter1\nclick SelectBtn\n";
+        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\nkey C\ntype codeInputField yollo\nclick GoCheat\n"
+            + "click CharacterPoolBtn\n" + pick + pick + pick + pick + "click btnCreateOfficer\nclick PickCharacter1\nclick delegateToAIBtn\nclick delegateToAIYESBtn\nclick btnNextTurn\n");
+
+        var officer = CharacterPoolManager.charpool.selectedpj;
+        Assert.Equal("listePersostranform", officer.transform.parent.name);
+        Assert.True(officer.AI_delegated);
+        Assert.Equal("DelegatedAI", officer.IA);
+        Assert.Equal(49, officer.Loyaute); // 50 when created
+    }
 }

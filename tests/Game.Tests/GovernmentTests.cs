@@ -19,4 +19,17 @@ public class GovernmentTests
         Assert.Contains("[TexteNameMan] H. H. Kung", screen); // the post's holder on its page
         Assert.Equal("HHKung", beijing.GetPjForRole("BeijingPresidentOfChina").nom);
     }
+
+    // the Zhili clique, asked from the faction list to end the quarrels (the cheat yollo for the costs): the dialogue names its home
+    // province, Zhili
+    [Fact]
+    public void EndQuarrelsWithTheZhiliClique()
+    {
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\n"
+            + "key C\ntype codeInputField yollo\nclick GoCheat\nclick FactionListBtn\nclick prefabFaction\nclick EndQuarrels\n");
+
+        Assert.Contains("[TextePrincipal] ~EndQuarrelsDone", screen);
+        Assert.Contains("clickable: +ChoixB", screen);
+        Assert.Same(SetUpAssociations.setup.Zhili, SetUpAssociations.setup.FactionCliqueZhili.HomeProvince);
+    }
 }

@@ -52,4 +52,16 @@ public class SaveLoadTests
         Assert.Equal(3, army.Supply);
         Assert.True(army.OpiumAddict);
     }
+
+    // ShanghaiUprising saved and loaded from the menu: the precincts keep their action (SaveManager finds scoutPlace among the
+    // action prefabs it lists), which the player then takes
+    [Fact]
+    public void ShanghaiSaveKeepsTheAssociationsActions()
+    {
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\nclick SaveBtn\nclick btnMainMenu\n"
+            + "click btnToggleSave\nclick btnLoadSave\nclick Police\nclick BtnOrga\nclick scoutPlace\n");
+
+        Assert.Equal("scoutPlace", SetUpAssociations.setup.ShanghaiWusongPoliceHQ.Action0.GetComponent<ActionBtn>().nomaction);
+        Assert.Contains("[TextePrincipal] ~scoutPlaceDone", screen);
+    }
 }

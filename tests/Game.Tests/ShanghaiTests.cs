@@ -32,4 +32,25 @@ public class ShanghaiTests
         Assert.Contains("~InsurrectionShanghaiContreeInsurgents", screen);
         Assert.Equal(0f, SetUpAssociations.setup.ZONE_concessionInternationale.transform.localScale.x);
     }
+
+    // as Du Yuesheng, the Communists' script launches the uprising by its own conditions at turn 831: it calls up the districts'
+    // crowds under the crowd leaders and Japan's units, all on the city map with their sides, where it is fought
+    [Fact]
+    public void ComputerLaunchedUprisingCallsUpItsUnits()
+    {
+        string turns = string.Concat(System.Linq.Enumerable.Repeat("click btnNextTurn\n", 16));
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick DuYuesheng\nclick Launch\nclick ChoixB\n" + turns
+            + "click ChoixB\nframes 1500\n");
+
+        Assert.Contains("[TextePrincipal] ~OtherFactionShanghaiUprising", screen);
+        foreach (var nom in new[] { "ShanghaiUprisingMobZhabei", "ShanghaiUprisingMobPudong", "JapanNavy_Shanghai_1", "ShanghaiJapanThugs1" })
+        {
+            var unit = Find<UniteCombattante>(nom);
+            Assert.True(unit.pionInsurrection.gameObject.activeInHierarchy); // its counter on the city map
+            Assert.Same(unit.faction, unit.Controller.faction);
+        }
+        Assert.Same(SetUpAssociations.setup.Crowdleaders, Find<UniteCombattante>("ShanghaiUprisingMobZhabei").Controller);
+        Assert.Contains("+ShanghaiConcludeBtn", screen);
+    }
 }
+

@@ -56,14 +56,27 @@ public class TutorialTests
         Assert.Contains("[zoneTexteHeadOnTitle] ~Ressourcesheadontitle", screen.Substring(on));
     }
 
-    // ShanxiTraining leaves Hunan out of play: its map closed, its province not playable (no draws at the end of a turn)
+    // Hunan is playable as the map's other provinces: Tang Shengzhi's army moves from Hengyang to Changsha, takes the district
+    // (QuickReclaimBtn), and the victory conditions count the Tutorial's (Changsha held by the player's faction: 15 points)
+    [Fact]
+    public void ArmyTakesChangshaForTheVictoryCondition()
+    {
+        string screen = PlayerTests.Play(Launch + "click Hengyang/Armee1Token\nclick MoveToChangsha\nclick Changsha/Armee1Token\nclick Inspect\n"
+            + "click QuickReclaimBtn\nclick BtnVC\n");
+
+        Assert.Contains("clickable: +Inspect +MoveToChangsha", screen);
+        Assert.Same(SetUpAssociations.setup.GMD, SetUpAssociations.setup.Changsha.owner);
+        Assert.Contains("~VCMajorVictory  15~VCpts", screen);
+    }
+
+    // ShanxiTraining leaves Hunan out of play (its map closed, its factions and men out), though its province is playable
     [Fact]
     public void ShanxiTrainingLeavesHunanOut()
     {
         string screen = PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n");
 
         Assert.False(GameSetUp.setup.CarteHunan.activeSelf);
-        Assert.False(SetUpAssociations.setup.Hunan.playable);
+        Assert.True(SetUpAssociations.setup.Hunan.playable);
         Assert.False(SetUpAssociations.setup.factionWuPeifu.inGame);
         Assert.True(SetUpAssociations.setup.TangShengzhi.HorsJeu);
         Assert.DoesNotContain("Changsha", screen);
