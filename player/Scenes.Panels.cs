@@ -132,6 +132,7 @@ public static partial class Scenes
         Own(menu, nav.MenuPanel, "", typeof(MenuManager).GetFields().Where(f => f.GetValue(menu) == null && f.Name != "zoneTexte" && f.Name != "DialogueTxt"
             && (f.FieldType == typeof(Button) || f.FieldType == typeof(GameObject) || f.FieldType == typeof(TextMeshProUGUI))).Select(f => f.Name).ToArray());
         foreach (var save in new[] { menu.SaveBtn, menu.SaveBtnB, menu.SaveBtnC, menu.SaveBtnD, menu.SaveBtnE }) Add(save.gameObject, typeof(UI_Infobulle)); // the slot's summary
+        Get<BugManager>(managersRoot, "BugManager").targetUrl = "https://example.com"; // the bug report page BugBtn opens after the saves' folder
 
         // the city map's association buttons (opening theirs while no uprising opens the city's zone): ActionsManager's Zhabei and
         // Nandao buttons are those associations'

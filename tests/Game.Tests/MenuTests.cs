@@ -50,7 +50,7 @@ public class MenuTests
     [Fact]
     public void GameMusicOffStopsThePlayingSource()
     {
-        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nframes 2\nclick MusicOnOffbtn\n");
+        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nframes 2\nkey M\nclick MusicOnOffbtn\n");
 
         Assert.False(SoundManager.manager.source.isPlaying);
         Assert.Equal(0, PlayerPrefs.GetInt("PlayMusic", 1));

@@ -49,7 +49,7 @@ public class TutorialTests
     [Fact]
     public void HeadOnTipsToggle()
     {
-        string screen = PlayerTests.Play(Launch + "click HeadOnTipsbtn\nclick ArgentBtn\nclick HeadOnTipsbtn\nclick ArgentBtn\n");
+        string screen = PlayerTests.Play(Launch + "key M\nclick HeadOnTipsbtn\nclick ArgentBtn\nclick HeadOnTipsbtn\nclick ArgentBtn\n");
 
         int on = screen.LastIndexOf("> click HeadOnTipsbtn");
         Assert.DoesNotContain("Ressourcesheadontitle", screen.Substring(0, on));

@@ -60,14 +60,14 @@ public class UiComponentsTests
         Assert.True(chat.btnChat.Alert.activeSelf);
     }
 
-    // the army list (shown when the details close) opens the army of the row clicked: the last row, Zhili's
+    // the army list (shown when the details close) opens the army of the row clicked: the last row, Hunan's (Wu Peifu's)
     [Fact]
     public void ArmyButtonOpensItsArmy()
     {
         PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick Taiyuan/Armee1Token\nclick Inspect\n"
             + "click CloseAmyDetailsBtn\nclick BtnArmee\n");
 
-        Assert.Equal("ZhiliArmyA", ArmyPanel.panel.Activeunit.nom);
+        Assert.Equal("HunanDiv1", ArmyPanel.panel.Activeunit.nom);
         Assert.True(ArmyPanel.panel.ArmyDetailsPanel.activeInHierarchy);
     }
 
