@@ -4,7 +4,11 @@
 // object named like the field; anything else gets a blank placeholder named after the field, filled the
 // same way one level deep. Prefab fields (those the code copies with Instantiate) get a placeholder carrying the components
 // the code reads from its copies and the tag it looks them up by; a button several scripts wire under one name is one each; any
-// placeholder carries the components the code asks its field for (`field.GetComponent<T>()`, read from the IL).
+// placeholder carries the components the code asks its field for (`field.GetComponent<T>()`, read from the IL). A script's
+// Button is its object's own, but a list row's (or a listed prefab's) that wires several has each its own button, a child of the
+// row, and a script that reads its owner beside itself (`gameObject.GetComponent<Owner>()`) sits on the owner's object. A widget or panel that another script
+// already holds under the same field name is that script's: a field of that name elsewhere gets its own. A scene with no world
+// (the menu) leaves unset a reference to a script that holds the world's pieces.
 // Two limits: a world piece's references to other world pieces are the world's data (Scenes sets them), and
 // a field holding what the game is busy with (the active district, the unit in a dialogue ...) starts empty.
 // A game script's placeholder is data for its owner: it sits under an inactive holder and runs nothing.
@@ -81,6 +85,7 @@ public static partial class Inspector
            || owner is PanelAssociationManager && field == "association" || owner is DiplomacyManager && field == "leader" || owner is ChatManager && field == "CanalActif";
 
     static Dictionary<string, List<GameObject>> byName;
+    static Dictionary<GameObject, HashSet<(Type, string)>> held; // an object -> the scripts' fields (class, name) that hold it
     static Dictionary<Type, Component> only;
     static HashSet<Object> placeholders;
     static Transform holder, prefabs;
@@ -93,6 +98,8 @@ public static partial class Inspector
         byName = EngineLoop.AllObjects.GroupBy(g => g.name).ToDictionary(g => g.Key, g => g.ToList());
         placeholders = new HashSet<Object>();
         only = new Dictionary<Type, Component>();
+        held = new Dictionary<GameObject, HashSet<(Type, string)>>();
+        foreach (var c in all) if (c.GetType().Assembly == game) foreach (var f in Serialized(c.GetType())) Hold(c, f.Name, f.GetValue(c));
         holder = Off("Inspector placeholders").transform;
         prefabs = Off("Prefabs").transform;
         foreach (var c in all) if (c.GetType().Assembly == game) Fill(c, 0);
@@ -127,6 +134,7 @@ public static partial class Inspector
             if (v is Object o ? o : v != null) continue;
             object nv = Value(f.FieldType, f.Name, target as Component, depth);
             if (nv != null) f.SetValue(target, nv);
+            if (depth == 0) Hold(target as Component, f.Name, nv);
         }
     }
 
@@ -159,17 +167,19 @@ public static partial class Inspector
             // an object the code asks a game component of, which the scene holds once: that component's object
             if (owner != null && Reads.TryGetValue(owner.GetType().Name + "." + name, out var read))
                 foreach (var rt in read) if (rt.Assembly == game && Only(rt) is Component one) return one.gameObject;
-            var named = Named(name, null);
+            var named = Named(name, null, owner);
             if (named != null) return named;
             return Placeholder(name, null, owner, depth).gameObject;
         }
         if (typeof(Component).IsAssignableFrom(t))
         {
-            if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null) return owner.GetComponent<Button>();
-            if ((Entity(t) || owner is ChatManager) && (owner == null || Entity(owner.GetType()) || InWorld(owner) || State(owner, name))) return null;
+            if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null && !(Listed(owner) && wired.Count(w => w.Value.Contains(owner.GetType())) > 1)) return owner.GetComponent<Button>();
+            if (owner != null && beside.TryGetValue(t, out var reads) && reads.Contains(owner.GetType())) return Comp(owner.gameObject, t) ?? Beside(owner, t, depth);
+            if (t.Assembly == game && !byName.ContainsKey("World") && Serialized(t).Any(f => Entity(f.FieldType))) return null; // the game scene's, out of a scene with no world
+            if ((Entity(t) || owner is ChatManager) && (owner == null || Entity(owner.GetType()) || InWorld(owner) || State(owner, name) || Row(owner))) return null; // a row's piece is the code's to set
             if (t.Assembly == game && !Entity(t) && Only(t) is Component one) return one; // a world piece is one of many in the game
             // a placeholder's own widgets are its own, and so are a list row's, and a button that other scripts wire to their own handlers under the same name
-            var byname = (depth == 0 || t.Assembly == game) && !(t == typeof(Button) && wired.TryGetValue(name, out var by) && by.Count > 1) && !(t.Assembly != game && Row(owner)) ? Named(name, t) : null;
+            var byname = (depth == 0 || t.Assembly == game) && !(t == typeof(Button) && wired.TryGetValue(name, out var by) && by.Count > 1) && !(t.Assembly != game && Row(owner)) ? Named(name, t, owner) : null;
             if (byname != null) return Comp(byname, t);
             if (t.IsAbstract) return null;
             return Placeholder(name, t, owner, depth);
@@ -191,10 +201,29 @@ public static partial class Inspector
         return one;
     }
 
-    static GameObject Named(string name, Type t)
+    /// <summary>The object of that name (with that component), not a widget that another script holds under that name.</summary>
+    static GameObject Named(string name, Type t, Component owner)
     {
         if (!byName.TryGetValue(name, out var list)) return null;
-        return list.FirstOrDefault(g => g && (t == null || Comp(g, t) != null));
+        return list.FirstOrDefault(g => g && (t == null || Comp(g, t) != null) && (t != null && t.Assembly == game || owner == null
+            || !held.TryGetValue(g, out var by) || !by.Any(h => h.Item2 == name && h.Item1 != owner.GetType())));
+    }
+
+    /// <summary>A scene script's field holds this widget or panel (world pieces aside: the world's data is shared).</summary>
+    static void Hold(Component owner, string name, object value)
+    {
+        var go = value is GameObject g ? g : value is Component c && c.GetType().Assembly != game ? c.gameObject : null;
+        if (go == null || owner == null || InWorld(owner)) return;
+        if (!held.TryGetValue(go, out var by)) held[go] = by = new HashSet<(Type, string)>();
+        by.Add((owner.GetType(), name));
+    }
+
+    /// <summary>A script that reads its owner beside itself, added to the owner's object.</summary>
+    static Component Beside(Component owner, Type t, int depth)
+    {
+        var c = owner.gameObject.AddComponent(t);
+        Fill(c, depth + 1);
+        return c;
     }
 
     /// <summary>A panel (a GameObject field) the code opens, or checks for being open, starts closed as Unity's scenes keep them.</summary>
@@ -208,6 +237,9 @@ public static partial class Inspector
 
     /// <summary>A list row (one of several of its class side by side, out of the world): its widgets are its own.</summary>
     static bool Row(Component c) => c != null && !InWorld(c) && c.transform.parent != null && c.transform.parent.Cast<Transform>().Count(s => Comp(s.gameObject, c.GetType()) != null) > 1;
+
+    /// <summary>A list row, or a prefab the code copies into a list.</summary>
+    static bool Listed(Component c) => Row(c) || c.transform.parent == prefabs;
 
     static bool Entity(Type t) => entities.Any(e => e.IsAssignableFrom(t));
 
@@ -293,6 +325,8 @@ public static partial class Inspector
     static readonly Dictionary<string, string> tags = new Dictionary<string, string>();
     // Button field name -> the classes that wire a listener to their button of that name: several, several buttons.
     static readonly Dictionary<string, HashSet<Type>> wired = new Dictionary<string, HashSet<Type>>();
+    // Script class -> the game classes it reads on its own object (`gameObject.GetComponent<T>()`): it sits beside them.
+    static readonly Dictionary<Type, HashSet<Type>> beside = new Dictionary<Type, HashSet<Type>>();
     static string Key(FieldInfo f) => f.DeclaringType.Name + "." + f.Name;
     static readonly Dictionary<short, System.Reflection.Emit.OpCode> opcodes = typeof(System.Reflection.Emit.OpCodes).GetFields()
         .Select(f => (System.Reflection.Emit.OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
@@ -307,6 +341,7 @@ public static partial class Inspector
                 var il = m.GetMethodBody()?.GetILAsByteArray();
                 if (il == null) continue;
                 FieldInfo field = null, opening = null, first = null, made = null; // first: the first object field of a statement (what Instantiate copies)
+                bool self = false; // `this` (or this.gameObject) is what the next call reads
                 var locals = new Dictionary<int, FieldInfo>(); // a local holding a copy of a prefab field
                 var madeHere = new List<FieldInfo>();
                 var tagsHere = new List<string>();
@@ -315,6 +350,8 @@ public static partial class Inspector
                 {
                     var was = opening;
                     var copy = made;
+                    var itself = self;
+                    self = false;
                     opening = made = null;
                     short code = il[i] == 0xFE ? (short)(0xFE00 | il[i + 1]) : il[i];
                     if (!opcodes.TryGetValue(code, out var op)) break;
@@ -333,6 +370,10 @@ public static partial class Inspector
                     if (member is FieldInfo g && g.FieldType == typeof(GameObject) && op != System.Reflection.Emit.OpCodes.Stfld) first ??= g;
                     if (stloc >= 0 || op == System.Reflection.Emit.OpCodes.Stfld || op == System.Reflection.Emit.OpCodes.Pop || op.FlowControl is System.Reflection.Emit.FlowControl.Branch
                         or System.Reflection.Emit.FlowControl.Cond_Branch or System.Reflection.Emit.FlowControl.Return) first = null;
+                    if (code == 0x02 && !m.IsStatic && !type.IsValueType) self = true; // ldarg.0: this
+                    else if (itself && member is MethodInfo go && go.Name == "get_gameObject") self = true;
+                    else if (itself && member is MethodInfo near && near.Name == "GetComponent" && near.IsGenericMethod && near.GetGenericArguments()[0].Assembly == game && !near.IsStatic)
+                        (beside.TryGetValue(type, out var by) ? by : beside[type] = new HashSet<Type>()).Add(near.GetGenericArguments()[0]);
                     if (ldloc >= 0 && locals.TryGetValue(ldloc, out var prefab)) field = prefab;
                     else if (member is FieldInfo f && typeof(Object).IsAssignableFrom(f.FieldType)) field = f;
                     else if (member is MethodInfo call && call.Name.StartsWith("GetComponent") && call.IsGenericMethod && field != null)

@@ -45,7 +45,14 @@ public static partial class Scenes
         hq.PersosHolder = Child(hq.ProvinceHQPanel, "PersosHolder");
         Own(hq, hq.ProvinceHQPanel, "", "ShowDistrictsBtns", "ShowPersosBtns", "GoToProvinceBtn");
         foreach (var card in hq.ListCharJoueurBtns.Concat(hq.ListCharAlliesBtns).Concat(hq.ListCharEnnemisBtns)) card.transform.SetParent(hq.PersosHolder.transform, false);
-        hq.DistrictsBtns = Enumerable.Range(1, 12).Select(i => (DistrictHQ)Add(Child(hq.DistrictHolder, "DistrictHQ" + i, typeof(Image), typeof(Button)), typeof(DistrictHQ))).ToList();
+        hq.DistrictsBtns = Enumerable.Range(1, 12).Select(i => // a row's buttons sit in its Flag, which SetList hides on the rows it leaves unfilled; an army's in its icon, which SetUp hides when none stands there
+        {
+            var row = (DistrictHQ)Add(Child(hq.DistrictHolder, "DistrictRow" + i), typeof(DistrictHQ));
+            var flag = Own(row, row.gameObject, "", "Flag")[0].gameObject;
+            row.Districtbtn = Child(flag, "DistrictHQ" + i, typeof(Image), typeof(Button)).GetComponent<Button>();
+            foreach (var army in new[] { "ArmeeA", "ArmeeB" }) Own(row, Own(row, flag, "", army)[0].gameObject, "", army + "btn");
+            return row;
+        }).ToList();
 
         // the map: each province's own (hidden by its scale until the code shows it), the panels Escape closes
         var nav = Get<NavigationManager>(managersRoot, "NavigationManager");

@@ -155,8 +155,9 @@ public static partial class Scenes
         Child(cheat.gameObject, "GoCheat", typeof(Image), typeof(Button));
         cheat.cheatConsole = cheat.gameObject;
         cheat.gameObject.SetActive(false);
-        var provincePanel = Child(managersRoot, "PanelProvince", typeof(ProvincePanelManager));
-        provincePanel.SetActive(false);
+        Panel(managersRoot, "PanelProvince"); // the district panel's province page (by name)
+        var provincePanel = Panel(managersRoot, "ProvincePanelManager"); // the province panel: nothing opens it, its buttons with it
+        Add(provincePanel, typeof(ProvincePanelManager));
         var camera = Root("Main Camera", typeof(Camera));
         camera.tag = "MainCamera";
         var setup = Root("GameSetUp", typeof(GameSetUp)).GetComponent<GameSetUp>(); // after the managers: its Start runs the scenario, which the world's Starts read
@@ -212,6 +213,7 @@ public static partial class Scenes
         ShanghaiScene(managersRoot, world);
         TutorialScene(managersRoot, world);
         GovernmentScene(managersRoot, world);
+        GameWiring(managersRoot, world);
     }
 
     // The scene parts in files of their own (Scenes.*.cs); a part not written is no call.
@@ -225,6 +227,7 @@ public static partial class Scenes
     static partial void ShanghaiScene(GameObject managersRoot, GameObject world);
     static partial void TutorialScene(GameObject managersRoot, GameObject world);
     static partial void GovernmentScene(GameObject managersRoot, GameObject world);
+    static partial void GameWiring(GameObject managersRoot, GameObject world);
     static partial void ShanghaiWorld(GameObject world);
     static partial void HunanWorld(GameObject world);
     static partial void GovernmentWorld(GameObject world);
