@@ -5,10 +5,11 @@
 // same way one level deep. Prefab fields (those the code copies with Instantiate) get a placeholder carrying the components
 // the code reads from its copies and the tag it looks them up by; a button several scripts wire under one name is one each; any
 // placeholder carries the components the code asks its field for (`field.GetComponent<T>()`, read from the IL). A script's
-// Button is its object's own, but a list row's (or a listed prefab's) that wires several has each its own button, a child of the
-// row, and a script that reads its owner beside itself (`gameObject.GetComponent<Owner>()`) sits on the owner's object. A widget or panel that another script
-// already holds under the same field name is that script's: a field of that name elsewhere gets its own. A scene with no world
-// (the menu) leaves unset a reference to a script that holds the world's pieces.
+// Button is its object's own, but a list row (or a listed prefab) that wires several has each its own button, a child of the
+// row; a script that reads its owner beside itself (`gameObject.GetComponent<Owner>()`) sits on the owner's object. Fields that
+// share a name are different objects where another script holds one under that name: its text label (two writers overwrite
+// each other) or, for a script on a closed panel, an object out of that panel. A scene that sets up no game (the menu) leaves
+// unset a reference to a script that holds the world's pieces.
 // Two limits: a world piece's references to other world pieces are the world's data (Scenes sets them), and
 // a field holding what the game is busy with (the active district, the unit in a dialogue ...) starts empty.
 // A game script's placeholder is data for its owner: it sits under an inactive holder and runs nothing.
@@ -85,7 +86,8 @@ public static partial class Inspector
            || owner is PanelAssociationManager && field == "association" || owner is DiplomacyManager && field == "leader" || owner is ChatManager && field == "CanalActif";
 
     static Dictionary<string, List<GameObject>> byName;
-    static Dictionary<GameObject, HashSet<(Type, string)>> held; // an object -> the scripts' fields (class, name) that hold it
+    static Dictionary<GameObject, HashSet<(Type, string)>> held; // an object -> the scene scripts' fields (class, name) that hold it
+    static bool setUp; // the scene sets up a game (GameSetUp): it holds a world
     static Dictionary<Type, Component> only;
     static HashSet<Object> placeholders;
     static Transform holder, prefabs;
@@ -99,6 +101,7 @@ public static partial class Inspector
         placeholders = new HashSet<Object>();
         only = new Dictionary<Type, Component>();
         held = new Dictionary<GameObject, HashSet<(Type, string)>>();
+        setUp = EngineLoop.AllObjects.Any(g => g.GetComponent<GameSetUp>() != null);
         foreach (var c in all) if (c.GetType().Assembly == game) foreach (var f in Serialized(c.GetType())) Hold(c, f.Name, f.GetValue(c));
         holder = Off("Inspector placeholders").transform;
         prefabs = Off("Prefabs").transform;
@@ -175,7 +178,7 @@ public static partial class Inspector
         {
             if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null && !(Listed(owner) && wired.Count(w => w.Value.Contains(owner.GetType())) > 1)) return owner.GetComponent<Button>();
             if (owner != null && beside.TryGetValue(t, out var reads) && reads.Contains(owner.GetType())) return Comp(owner.gameObject, t) ?? Beside(owner, t, depth);
-            if (t.Assembly == game && !byName.ContainsKey("World") && Serialized(t).Any(f => Entity(f.FieldType))) return null; // the game scene's, out of a scene with no world
+            if (t.Assembly == game && !Entity(t) && !setUp && Serialized(t).Any(f => Entity(f.FieldType))) return null; // the game scene's, out of a scene with no game set up (the menu)
             if ((Entity(t) || owner is ChatManager) && (owner == null || Entity(owner.GetType()) || InWorld(owner) || State(owner, name) || Row(owner))) return null; // a row's piece is the code's to set
             if (t.Assembly == game && !Entity(t) && Only(t) is Component one) return one; // a world piece is one of many in the game
             // a placeholder's own widgets are its own, and so are a list row's, and a button that other scripts wire to their own handlers under the same name
@@ -201,15 +204,27 @@ public static partial class Inspector
         return one;
     }
 
-    /// <summary>The object of that name (with that component), not a widget that another script holds under that name.</summary>
+    /// <summary>The object of that name (with that component), but not another script's own under that name: a text label it
+    /// writes (two writers overwrite each other), or, for a script on a panel, an object out of its panel.</summary>
     static GameObject Named(string name, Type t, Component owner)
     {
         if (!byName.TryGetValue(name, out var list)) return null;
-        return list.FirstOrDefault(g => g && (t == null || Comp(g, t) != null) && (t != null && t.Assembly == game || owner == null
-            || !held.TryGetValue(g, out var by) || !by.Any(h => h.Item2 == name && h.Item1 != owner.GetType())));
+        return list.FirstOrDefault(g => g && (t == null || Comp(g, t) != null) && !(owner != null && Others(g, name, owner)
+            && (typeof(TMP_Text).IsAssignableFrom(t) || typeof(Text).IsAssignableFrom(t) || t == null && Closed(owner) && !Under(g.transform, owner.transform))));
     }
 
-    /// <summary>A scene script's field holds this widget or panel (world pieces aside: the world's data is shared).</summary>
+    static bool Others(GameObject g, string name, Component owner) => held.TryGetValue(g, out var by) && by.Any(h => h.Item2 == name && h.Item1 != owner.GetType());
+
+    /// <summary>A script on a panel: an object the scene keeps closed (the roots are all inactive until filled).</summary>
+    static bool Closed(Component c) => c.transform.parent != null && !c.gameObject.activeSelf;
+
+    static bool Under(Transform t, Transform parent)
+    {
+        for (; t != null; t = t.parent) if (t == parent) return true;
+        return false;
+    }
+
+    /// <summary>A scene script's field holds this widget or panel (the world's pieces aside).</summary>
     static void Hold(Component owner, string name, object value)
     {
         var go = value is GameObject g ? g : value is Component c && c.GetType().Assembly != game ? c.gameObject : null;

@@ -1,4 +1,6 @@
 // The game scene's panels, map navigation, army HQ, battles, operations and reports, played from the start.
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,6 +13,16 @@ public class GameSceneTests
     const string Attack = Start + "click Taiyuan/Armee1Token\nclick MoveToBaoding\nframes 100\nclick ChoixB\n";
 
     static UniteCombattante Unit(string nom) => GameObject.Find(nom).GetComponent<UniteCombattante>();
+
+    // a session played with what it logs on standard error (a fault in a click is logged there as an exception)
+    static string Play(string commands, out string errors)
+    {
+        var err = new StringWriter();
+        var was = Console.Error;
+        Console.SetError(err);
+        try { return PlayerTests.Play(commands); }
+        finally { Console.SetError(was); errors = err.ToString(); }
+    }
 
     // a closed panel's buttons are not on screen: the dialogue's choices, the HQ's, the delegation's, the gift's
     [Fact]
@@ -118,5 +130,68 @@ public class GameSceneTests
         PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nframes 20\n");
 
         Assert.InRange(GameSetUp.setup.ContextMachine.TexteZone.text.Length, 15, 25);
+    }
+
+    // an army HQ row's button opens its army and nothing else: no district, no quick action (Qi unchanged), no fault
+    [Fact]
+    public void HQArmyRowOpensItsArmyAlone()
+    {
+        Play(Start + "click BtnArmee\nclick OpenARmyPanelBtn\n", out string errors);
+
+        Assert.True(ArmyDetailPanel.manager.gameObject.activeInHierarchy);
+        Assert.False(NavigationManager.manager.districtPanelManager.gameObject.activeInHierarchy);
+        Assert.Equal(6, GameSetUp.setup.PJ.Energie);
+        Assert.DoesNotContain("Exception", errors);
+    }
+
+    // the province HQ's rows: one for each of Shanxi's three districts, a row's army button opening that army
+    [Fact]
+    public void ProvinceHQRowsOpenTheirDistrictsArmies()
+    {
+        string screen = Play(Start + "click Shanxi\nclick OpenProvinceHQBtn\nclick ShowDistrictsBtns\nclick DistrictHQ4\nclick ArmeeAbtn\n", out string errors);
+
+        Assert.Contains("nothing to click named DistrictHQ4", screen);
+        Assert.Contains("[TexteNomUnite] ~ShanxiArmyB", screen);
+        Assert.DoesNotContain("Exception", errors);
+    }
+
+    // a district offers the quick actions it allows (Taiyuan: not the lamas', the road's until begun), no city button
+    // without a playable city, not the province panel's buttons; Escape takes its action buttons away
+    [Fact]
+    public void DistrictOffersItsOwnButtons()
+    {
+        string screen = PlayerTests.Play(Start + "click Taiyuan\nclick WooLamasQuick\nclick EnterCityBtn\nclick BudgetBtn\nclick RoadBuildingQuick\nclick RoadBuildingQuick\nkey Escape\nclick RoadBuilding\n");
+
+        foreach (var n in new[] { "WooLamasQuick", "EnterCityBtn", "BudgetBtn", "RoadBuildingQuick", "RoadBuilding" })
+            Assert.Contains("nothing to click named " + n, screen);
+        Assert.Equal(1, GameObject.Find("Taiyuan").GetComponent<ProvinceSpots>().progression_Routes);
+    }
+
+    // the city button of a district with a playable city opens it: Shanghai's, from ShanghaiVille
+    [Fact]
+    public void CityButtonOpensTheCity()
+    {
+        PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\nclick ShanghaiVille\nclick EnterCityBtn\n");
+
+        Assert.Equal(8f, Camera.main.orthographicSize);
+    }
+
+    // the language button shows its message in its own label, not in the context's
+    [Fact]
+    public void ChineseButtonShowsItsMessage()
+    {
+        PlayerTests.Play(Start + "click ChineseBtn\nframes 2\n");
+
+        Assert.EndsWith("ChineseTadam", GameObject.Find("ChineseTranslation").GetComponent<ChineseTranslation>().TexteZone.text);
+    }
+
+    // the menu's Chinese streamer toggle, with no game set up, sets the option and touches no world
+    [Fact]
+    public void MenuChineseStreamerToggles()
+    {
+        Play("click BoutonMenuLight\nclick CompleteMenuBtn\nclick ChineseStreamerbtn\n", out string errors);
+
+        Assert.Equal(1, PlayerPrefs.GetInt("ChineseStreamer", 0));
+        Assert.DoesNotContain("Exception", errors);
     }
 }
