@@ -1,7 +1,6 @@
 // The game scene's wiring that the district panel's code reads across its objects: the quick-action slots (each holding
 // the quick buttons, with their tooltips, that ProvinceDistrictManager shows right after hiding that slot, hidden until it
-// shows one) and the
-// city button, one object with what the code hides when the district has no playable city.
+// shows one) and the city button, one object with what the code hides when the district has no playable city.
 using System.Linq;
 using UnityEngine;
 
