@@ -130,7 +130,7 @@ public static partial class Scenes
         var tutorial = Get<TutorialManager>(managersRoot, "TutorialManager");
         var tips = Get<TutoManager>(managersRoot, "TutoManager");
         tutorial.IngameHeadOn = tutorial.HeadonPanel = tips.HeadOnTipPanel = Get<ProvinceDistrictManager>(managersRoot, "PanelDistrict").HeadOnTipPanel
-            = Get<ProvincePanelManager>(managersRoot, "PanelProvince").HeadOnTipPanel = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager").HeadOnTipPanel = setup.HeadOnPanel;
+            = Get<ProvincePanelManager>(managersRoot, "ProvincePanelManager").HeadOnTipPanel = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager").HeadOnTipPanel = setup.HeadOnPanel;
         (tips.zoneTexteHeadOnTitle, tips.zoneTexteHeadOnDescription) = (setup.zoneTexteHeadOnTitle, setup.zoneTexteHeadOnDescription);
         // head-on tips: a zone on Shanxi's map (the province control tip) and a button on the exchange panel (the exchange's tip), both in the game's head-on panel
         var zone = (HeadOnTrigger)Add(Child(world.transform.Find("listeProvincestranform/Shanxi").gameObject, "HeadOnShanxi", typeof(SpriteRenderer)), typeof(HeadOnTrigger));

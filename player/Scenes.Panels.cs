@@ -62,7 +62,14 @@ public static partial class Scenes
         hq.VerticalDefiler = Panel(hq.DistrictHolder, "VerticalDefiler"); // the rows' two pages, shown for a province of more than twelve districts
         Own(hq, hq.VerticalDefiler, "", "VerticalArrowA", "VerticalArrowB");
         foreach (var card in hq.ListCharJoueurBtns.Concat(hq.ListCharAlliesBtns).Concat(hq.ListCharEnnemisBtns)) card.transform.SetParent(hq.PersosHolder.transform, false);
-        hq.DistrictsBtns = Enumerable.Range(1, 12).Select(i => (DistrictHQ)Add(Child(hq.DistrictHolder, "DistrictHQ" + i, typeof(Image), typeof(Button)), typeof(DistrictHQ))).ToList();
+        hq.DistrictsBtns = Enumerable.Range(1, 12).Select(i => // a row's buttons sit in its Flag, which SetList hides on the rows it leaves unfilled; an army's in its icon, which SetUp hides when none stands there
+        {
+            var row = (DistrictHQ)Add(Child(hq.DistrictHolder, "DistrictRow" + i), typeof(DistrictHQ));
+            var flag = Own(row, row.gameObject, "", "Flag")[0].gameObject;
+            row.Districtbtn = Child(flag, "DistrictHQ" + i, typeof(Image), typeof(Button)).GetComponent<Button>();
+            foreach (var army in new[] { "ArmeeA", "ArmeeB" }) Own(row, Own(row, flag, "", army)[0].gameObject, "", army + "btn");
+            return row;
+        }).ToList();
 
         // the map: each province's own (hidden by its scale until the code shows it), the panels Escape closes
         var nav = Get<NavigationManager>(managersRoot, "NavigationManager");
@@ -129,6 +136,7 @@ public static partial class Scenes
         // are the music's part; the quit text and the dialogue's look are others')
         var menu = Get<MenuManager>(managersRoot, "MenuManager");
         nav.MenuPanel = Panel(menu.gameObject, "MenuPanel");
+        nav.ListePanels.Add(nav.MenuPanel); // Escape closes it with the others
         Own(menu, nav.MenuPanel, "", typeof(MenuManager).GetFields().Where(f => f.GetValue(menu) == null && f.Name != "zoneTexte" && f.Name != "DialogueTxt"
             && (f.FieldType == typeof(Button) || f.FieldType == typeof(GameObject) || f.FieldType == typeof(TextMeshProUGUI))).Select(f => f.Name).ToArray());
         foreach (var save in new[] { menu.SaveBtn, menu.SaveBtnB, menu.SaveBtnC, menu.SaveBtnD, menu.SaveBtnE }) Add(save.gameObject, typeof(UI_Infobulle)); // the slot's summary

@@ -108,11 +108,11 @@ public class MenuTests
         var console = Console.Out;
         var desktop = new StringWriter();
         Console.SetOut(desktop);
-        try { PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick OpenFolder\nclick BugBtn\n"); }
+        try { PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey M\nclick OpenFolder\nclick BugBtn\n"); }
         finally { Console.SetOut(console); }
 
         Assert.Contains("Open folder: " + Application.persistentDataPath.Replace("/", "\\") + "\n", desktop.ToString());
-        Assert.Contains("Open folder: " + Application.persistentDataPath + "\nOpen URL: ", desktop.ToString());
+        Assert.Contains("Open folder: " + Application.persistentDataPath + "\nOpen URL: https://example.com", desktop.ToString());
     }
 
     // the menu button opens its list; its track entry moves the music to the next track

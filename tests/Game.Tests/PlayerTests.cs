@@ -10,6 +10,7 @@ public class PlayerTests
         EngineLoop.Reset();
         Random.InitState(4); // under this seed peasants rise in the fourth turn
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + System.Guid.NewGuid());
+        I18n.LoadLanguage(); // a new play session reads its stored language (none: English), as a domain reload does
         var output = new StringWriter();
         PlayerConsole.Run(new StringReader(commands), output);
         return output.ToString();
