@@ -105,6 +105,8 @@ public static partial class Scenes
         Own(wiki, wiki.WikiData, "", "WikiDataTitle", "WikiIllustration", "WikiDataTexte", "DefileTextUp", "DefileTextDown");
         wiki.DefileTextUp.gameObject.SetActive(false); // shown for a long text
         wiki.DefileTextDown.gameObject.SetActive(false);
+        var sheet = Get<characterPanel>(managersRoot, "characterPanel"); // the character sheet's text arrows, in the holder it shows for a long biography
+        Own(sheet, sheet.DefileTextArrows = Panel(sheet.gameObject, "DefileTextArrows"), "", "DefileTextUp", "DefileTextDown");
         var groups = new[] {
             ("CharacterWikiPanel", new[] { "CharacterTraitsbtn", "CharacterRolesbtn", "CharacterTitlesbtn", "QIbtn", "Facebtn", "Supportersbtn" }),
             ("UprisingWikiPanel", new[] { "UprisingBasicsbtn", "UprisingStepsbtn", "UprisingPolicebtn", "Uprisingmobsbtn", "Uprisingconcessionsbtn", "Uprisingbribingbtn", "UprisingArmingbtn", "UprisingMovingUnitsbtn" }),

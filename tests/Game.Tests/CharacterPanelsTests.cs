@@ -103,11 +103,11 @@ public class CharacterPanelsTests
         Assert.Contains("[zoneTexteHeadOnTitle] ~AutomaticProvinceControlheadontitle", screen);
     }
 
-    // at launch the closed panels' buttons can't be clicked: the HQ's arrows, the faction panels', the pool's, the chat's
+    // at launch the closed panels' buttons can't be clicked: the HQ's arrows, the faction panels', the pool's, the chat's, the character sheet's text arrows
     [Fact]
     public void ClosedPanelsHoldTheirButtons()
     {
-        var names = new[] { "VerticalArrowA", "NextProvinceBtn", "DefileFactionNext", "DefileFactionUp", "SelectBtn", "btnCreateOfficer", "DefileLeft", "ChatGeneral", "CloseBtn" };
+        var names = new[] { "VerticalArrowA", "NextProvinceBtn", "DefileFactionNext", "DefileFactionUp", "SelectBtn", "btnCreateOfficer", "DefileLeft", "ChatGeneral", "CloseBtn", "DefileTextUp" };
         string screen = PlayerTests.Play(Start + string.Concat(names.Select(n => "click " + n + "\n")));
 
         foreach (var n in names) Assert.Contains("nothing to click named " + n, screen);
