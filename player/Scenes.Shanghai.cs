@@ -237,15 +237,8 @@ public static partial class Scenes
         // (the Communists' rising), and, when Japan is crossed, its navy's landing party and its thugs under the henchmen's leader;
         // the two leaders are out of play, as the rebels' and the brigands'
         var japan = Existing("Japan");
-        PnjManager Leader(string nom, FactionManager f)
-        {
-            var leader = Perso(persos, nom, f, "", shanghai);
-            leader.HorsJeu = true;
-            leader.Available = false;
-            return leader;
-        }
-        var crowd = Leader("Crowdleaders", communists);
-        var henchmen = Leader("HenchmenLeader", japan);
+        var crowd = Leader(persos, "Crowdleaders", communists, shanghai);
+        var henchmen = Leader(persos, "HenchmenLeader", japan, shanghai);
         foreach (var (nom, spot) in new[] { ("ShanghaiUprisingMobZhabei", spots[0]), ("ShanghaiUprisingMobNandao", spots[3]), ("ShanghaiUprisingMobPudong", spots[4]), ("ShanghaiUprisingMobXiaoxadu", spots[5]) })
             Unit(nom, communists, crowd, spot, 0).Mob = true;
         Unit("JapanNavy_Shanghai_1", japan, henchmen, spots[4], 500).Soldats = true;

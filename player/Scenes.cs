@@ -215,6 +215,7 @@ public static partial class Scenes
         hq.ListCharEnnemisBtns = Cards("CharEnnemis");
         // the character pool's fifteen buttons, one per available character
         var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
+        pool.ParentPJs = Container("listePersostranform").gameObject; // the characters it creates join the world's
         pool.ListBtnsPJ = Enumerable.Range(1, 15).Select(i => Child(pool.gameObject, "PickCharacter" + i, typeof(Image), typeof(Button), typeof(PickAvailableCharacter))).ToList();
         GameMusic(managersRoot);
         GamePanels(managersRoot, world);
@@ -223,7 +224,6 @@ public static partial class Scenes
         ShanghaiScene(managersRoot, world);
         TutorialScene(managersRoot, world);
         GovernmentScene(managersRoot, world);
-        WorldScene(managersRoot, world);
         GameWiring(managersRoot, world);
     }
 
@@ -238,7 +238,6 @@ public static partial class Scenes
     static partial void ShanghaiScene(GameObject managersRoot, GameObject world);
     static partial void TutorialScene(GameObject managersRoot, GameObject world);
     static partial void GovernmentScene(GameObject managersRoot, GameObject world);
-    static partial void WorldScene(GameObject managersRoot, GameObject world);
     static partial void GameWiring(GameObject managersRoot, GameObject world);
     static partial void ShanghaiWorld(GameObject world);
     static partial void HunanWorld(GameObject world);
@@ -296,12 +295,8 @@ public static partial class Scenes
         shang.IA = "GeneralistOfficerAI";
         var cao = Perso(persos, "CaoKun", zhiliClique, "FactionCliqueZhili", zhili);
         cao.warlord = true; cao.factionleadership = 10;
-        foreach (var (n, f) in new[] { ("RebelLeader", rebels), ("BanditLeader", brigands) })
-        {
-            var leader = Perso(persos, n, f, "", shanxi);
-            leader.HorsJeu = true;
-            leader.Available = false;
-        }
+        Leader(persos, "RebelLeader", rebels, shanxi);
+        Leader(persos, "BanditLeader", brigands, shanxi);
         foreach (var d in new[] { taiyuan, datong, yuncheng }) d.TaxeCollector = yan;
         baoding.TaxeCollector = cao;
 
@@ -390,6 +385,15 @@ public static partial class Scenes
         p.Energie = 6; p.Argent = 10; p.Influence = 5; p.Partisans = 5; p.Armes = 2; p.Loyaute = 5;
         faction.factionMembers.Add(p);
         return p;
+    }
+
+    /// <summary>A leader out of play, in no pool: the one who commands the bands or units the code raises for his faction.</summary>
+    static PnjManager Leader(GameObject container, string nom, FactionManager faction, Province where)
+    {
+        var leader = Perso(container, nom, faction, "", where);
+        leader.HorsJeu = true;
+        leader.Available = false;
+        return leader;
     }
 
     static void Army(GameObject container, string nom, FactionManager faction, ProvinceSpots spot, PnjManager controller)
