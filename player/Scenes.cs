@@ -225,6 +225,9 @@ public static partial class Scenes
         TutorialScene(managersRoot, world);
         GovernmentScene(managersRoot, world);
         GameWiring(managersRoot, world);
+        ClosedLists(managersRoot, world);
+        ClosedPanels(managersRoot, world);
+        GameJoins(managersRoot, world);
     }
 
     // The scene parts in files of their own (Scenes.*.cs); a part not written is no call.
@@ -239,6 +242,9 @@ public static partial class Scenes
     static partial void TutorialScene(GameObject managersRoot, GameObject world);
     static partial void GovernmentScene(GameObject managersRoot, GameObject world);
     static partial void GameWiring(GameObject managersRoot, GameObject world);
+    static partial void ClosedLists(GameObject managersRoot, GameObject world);
+    static partial void ClosedPanels(GameObject managersRoot, GameObject world);
+    static partial void GameJoins(GameObject managersRoot, GameObject world);
     static partial void ShanghaiWorld(GameObject world);
     static partial void HunanWorld(GameObject world);
     static partial void GovernmentWorld(GameObject world);
