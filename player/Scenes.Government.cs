@@ -124,7 +124,7 @@ public static partial class Scenes
         diplo.PekinManager = manager;
         manager.Pekingov = gov;
         manager.Zhilifaction = Get<FactionManager>(world, "FactionCliqueZhili");
-        manager.CCP = Get<FactionManager>(world, "Communists");
+        manager.CCP = Get<FactionManager>(world, "factionCommuniste");
         gov.GovernmentPositions = beijingPosts.Select(p =>
         {
             var post = (GovPostManagement)Add(Child(diplo.PanelPekin1, p.field), typeof(GovPostManagement));

@@ -24,7 +24,6 @@ public static partial class Scenes
         AssociationManager A(string n) => Get<AssociationManager>(world, n);
         List<AssociationManager> As(params string[] n) => n.Select(A).ToList();
         var shanghai = Get<Province>(world, "Shanghai");
-        var communists = Get<FactionManager>(world, "Communists");
         var districts = As("ZhabeiDistrict", "NandaoDistrict", "PudongDistrict", "XiaoshaduDistrict");
         var factories = As("BritishAmericanTobacco", "CommercialPress", "CompagnieTramwayElectricite", "NagaiWata", "ToyodaCottonIndustry");
         var precincts = As("ShanghaiWusongPoliceHQ", "PudongPoliceHQ", "ZhabeiPoliceHQ");
@@ -55,7 +54,6 @@ public static partial class Scenes
         (garrison.ListeQuartiers, garrison.ListeUsines, garrison.ListeCommissariats) = (districts, factories, precincts);
         var merchant = ai.GetComponent<Shanghai1920GMDmerchant>();
         merchant.listAssocs = As("ShanghaiChamberOfCommerce", "FedMarchandsRue", "QuianjiangGuildHQ", "AnhuiGuildHQ");
-        merchant.Communists = communists;
 
         // the uprising's end panels (shown by UprisingManager's outcome check), each holding its button and text
         var uprising = Get<UprisingManager>(managersRoot, "UprisingManager");
@@ -74,16 +72,25 @@ public static partial class Scenes
         // the association panel's actions sit on it, shown with it
         var panel = Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager");
         panel.PanelAction ??= Child(panel.gameObject, "AssociationPanelAction"); // a name of its own: the other panels' PanelAction is another
-        // the Soviet Union's faction, named URSS in the world (SetUpAssociations' name)
-        actions.USSR = Get<FactionManager>(world, "URSS");
         // the city map, and the counter an uprising copies onto it (a token whose child carries the counter)
         actions.CarteShanghai = shanghai.Map;
+        actions.littleTokyo = Get<UprisingMapSpot>(world, "UprisingMapSpot_LittleTokyo");
         var held = Child(managersRoot, "ShanghaiPrefabs");
         actions.BoostShanghaiPropagandaPrefab = ActionPrefab(held, "BoostShanghaiPropaganda"); // what the propaganda office offers
         save.ListActions.Add(actions.BoostShanghaiPropagandaPrefab);
         actions.UprisingUnitPrefab = Child(held, "UprisingUnit");
-        var pion = Child(actions.UprisingUnitPrefab, "PionUniteVille", typeof(SpriteRenderer), typeof(PionUniteVille));
+        // the counter holds its tooltip (MapElementsUi: with it SetUnit makes the counter's unit the target of its attack,
+        // PionUniteVille.cs:78-91), the attack on it that the player's selected counter offers (AttackMethode), and the disband
+        // button the player's own counter offers (DisbandUnit removes the token)
+        var pion = Child(actions.UprisingUnitPrefab, "PionUniteVille", typeof(SpriteRenderer), typeof(MapElementsUi), typeof(PionUniteVille)).GetComponent<PionUniteVille>();
         pion.tag = "UnitOnMap";
+        pion.AttackAction = Child(pion.gameObject, "AttackAction", typeof(SpriteRenderer), typeof(AttackOnCityMap));
+        pion.AttackMethode = pion.AttackAction.GetComponent<AttackOnCityMap>();
+        pion.ActionDisband = Child(pion.gameObject, "ActionDisband", typeof(SpriteRenderer), typeof(DisbandUnit));
+        var disband = pion.ActionDisband.GetComponent<DisbandUnit>();
+        (disband.pion, disband.goPion) = (pion, actions.UprisingUnitPrefab);
+        pion.AttackAction.SetActive(false);
+        pion.ActionDisband.SetActive(false);
         held.SetActive(false);
     }
 
@@ -97,10 +104,10 @@ public static partial class Scenes
         var armies = world.transform.Find("listeArmeestranform").gameObject;
         var assocs = world.transform.Find("listeAssociationstranform").gameObject;
         FactionManager Existing(string n) => factionList.transform.Find(n).GetComponent<FactionManager>();
-        var gmd = Existing("GMD");
-        var communists = Existing("Communists");
-        var greenGang = Faction(factionList, "GreenGang");
-        var warlord = Faction(factionList, "WarlordSunChuanfang");
+        var gmd = Existing("factionRevolutionnaires");
+        var communists = Existing("factionCommuniste");
+        var greenGang = Faction(factionList, "factionBandeVerte");
+        var warlord = Faction(factionList, "FactionSunChuanfang");
         greenGang.inGame = warlord.inGame = false;
 
         var jiangsu = Province(provinces, "Jiangsu", warlord);
@@ -118,13 +125,21 @@ public static partial class Scenes
         shanghai.Map.transform.localScale = new Vector3(0, 0, 1);
         foreach (var n in new[] { "ZONE_concessionFrancaise", "ZONE_vieilleville", "ZONE_Nandao", "ZONE_Longhua", "ZONE_Pudong", "ZONE_RoutesExterieureEst", "ZONE_Zhabei", "ZONE_RoutesExterieurOuest" })
             Child(world, n).transform.localScale = new Vector3(0, 0, 1);
-        // the uprising spots, on a ring (each a neighbour of the next)
-        var spots = new[] { "Zhabei", "GareNord", "Arsenal", "Nandao", "Pudong", "Xiaoshadu" }.Select((n, i) =>
+        // the uprising spots, on a ring (each a neighbour of the next); Little Tokyo, where an uprising sends Japan's navy and
+        // thugs (ActionsManager.littleTokyo), between Xiaoshadu and Zhabei. Each spot has its own move and attack icons, which
+        // the code shows around the selected counter: MoveOnCityMap sends it to the spot (UprisingMapSpot.cs:161)
+        var spots = new[] { "Zhabei", "GareNord", "Arsenal", "Nandao", "Pudong", "Xiaoshadu", "LittleTokyo" }.Select((n, i) =>
         {
             var s = (UprisingMapSpot)Add(Child(shanghai.Map, "UprisingMapSpot_" + n, typeof(SpriteRenderer)), typeof(UprisingMapSpot));
             s.province = shanghai;
-            s.transform.localPosition = new Vector3((float)Math.Cos(i * 1.047), (float)Math.Sin(i * 1.047), 0);
+            s.transform.localPosition = new Vector3((float)Math.Cos(i * 2 * Math.PI / 7), (float)Math.Sin(i * 2 * Math.PI / 7), 0);
             s.MapSpotsVoisins = new List<UprisingMapSpot>();
+            s.IconeMove = Child(s.gameObject, "IconeMove", typeof(SpriteRenderer), typeof(MoveOnCityMap));
+            s.IconeMove.GetComponent<MoveOnCityMap>().spot = s;
+            s.IconeAttack = Child(s.gameObject, "IconeAttack", typeof(SpriteRenderer), typeof(AttackOnCityMap));
+            s.IconeAttack.GetComponent<AttackOnCityMap>().spot = s;
+            s.IconeMove.SetActive(false);
+            s.IconeAttack.SetActive(false);
             return s;
         }).ToList();
         for (int i = 0; i < spots.Count; i++) { spots[i].MapSpotsVoisins.Add(spots[(i + 1) % spots.Count]); spots[(i + 1) % spots.Count].MapSpotsVoisins.Add(spots[i]); }
@@ -242,7 +257,7 @@ public static partial class Scenes
         foreach (var (nom, spot) in new[] { ("ShanghaiUprisingMobZhabei", spots[0]), ("ShanghaiUprisingMobNandao", spots[3]), ("ShanghaiUprisingMobPudong", spots[4]), ("ShanghaiUprisingMobXiaoxadu", spots[5]) })
             Unit(nom, communists, crowd, spot, 0).Mob = true;
         Unit("JapanNavy_Shanghai_1", japan, henchmen, spots[4], 500).Soldats = true;
-        Unit("ShanghaiJapanThugs1", japan, henchmen, spots[0], 50);
+        Unit("ShanghaiJapanThugs1", japan, henchmen, spots[6], 50);
     }
 
     /// <summary>An action's button (copied onto a panel), named after its ActionsManager method, as the Inspector makes them.</summary>

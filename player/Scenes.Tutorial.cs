@@ -19,7 +19,7 @@ public static partial class Scenes
     static partial void HunanWorld(GameObject world)
     {
         GameObject In(string n) => world.transform.Find(n).gameObject;
-        var gmd = Get<FactionManager>(In("listeFactionstranform"), "GMD");
+        var gmd = Get<FactionManager>(In("listeFactionstranform"), "factionRevolutionnaires");
         var wu = Faction(In("listeFactionstranform"), "factionWuPeifu");
         wu.inGame = false;
         gmd.Enemies.Add(wu);

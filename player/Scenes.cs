@@ -216,6 +216,12 @@ public static partial class Scenes
         // the character pool's fifteen buttons, one per available character
         var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
         pool.ParentPJs = Container("listePersostranform").gameObject; // the characters it creates join the world's
+        // the character CreateOfficer copies (a held prefab): an available character out of play, as a pool character is, until
+        // SelectBtn brings him in (CharacterPoolManager.cs:999-1000)
+        var held = Child(pool.gameObject, "PoolPrefabs");
+        pool.PrefabPJ = Child(held, "PrefabPJ", typeof(PnjManager));
+        pool.PrefabPJ.GetComponent<PnjManager>().HorsJeu = true;
+        held.SetActive(false);
         pool.ListBtnsPJ = Enumerable.Range(1, 15).Select(i => Child(pool.gameObject, "PickCharacter" + i, typeof(Image), typeof(Button), typeof(PickAvailableCharacter))).ToList();
         GameMusic(managersRoot);
         GamePanels(managersRoot, world);
@@ -228,6 +234,26 @@ public static partial class Scenes
         ClosedLists(managersRoot, world);
         ClosedPanels(managersRoot, world);
         GameJoins(managersRoot, world);
+        FactionFields(world);
+    }
+
+    // The scene scripts' faction fields named otherwise than the world's factions (the others resolve by name): the faction the
+    // code means by each (UprisingManager.BandeVerte the Green Gang, compared with the player's at UprisingManager.cs:817; the AI
+    // scripts' Bandits and Rebels the brigands and the peasant rebels, whose units they look for; ActionsManager.USSR the Soviet Union).
+    static readonly Dictionary<string, string> factionFields = new (string nom, string fields)[]
+    {
+        ("factionCommuniste", "Communists Communist CCP"), ("factionRevolutionnaires", "GMD"), ("factionBandeVerte", "BandeVerte GreenGang"),
+        ("FactionSunChuanfang", "SunChanfang WarlordSunChuanfang"), ("factionUK", "UK"), ("factionSovietUnion", "URSS USSR"), ("Japan", "factionJapan"),
+        ("factionRandomBrigands", "Bandits bandits BanditsFaction Brigands"), ("factionPeasantRebels", "Rebels rebels RebelFaction"),
+        ("FactionCliqueZhili", "Zhili"), ("factionWuPeifu", "FactionWuPeifu"),
+    }.SelectMany(p => p.fields.Split(' ').Select(field => (field, p.nom))).ToDictionary(p => p.field, p => p.nom);
+
+    static void FactionFields(GameObject world)
+    {
+        foreach (var c in roots.Where(r => r != world).SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(true)))
+            foreach (var f in Inspector.Serialized(c.GetType()))
+                if (f.FieldType == typeof(FactionManager) && f.GetValue(c) == null && factionFields.TryGetValue(f.Name, out var nom))
+                    f.SetValue(c, Get<FactionManager>(world, nom));
     }
 
     // The scene parts in files of their own (Scenes.*.cs); a part not written is no call.
@@ -269,8 +295,9 @@ public static partial class Scenes
         shanxiClique.Argent = 100; shanxiClique.Armes = 20;
         shanxiClique.createOfficer = true; // the pool's create button a warlord clique has (CreateOfficer's warlords and bandits)
         zhiliClique.Argent = 50; zhiliClique.Armes = 20;
-        // the powers and parties the managers' fields name (resolved by name): in the factions list, out of play until a scenario brings them in
-        foreach (var n in new[] { "Japan", "UK", "USA", "France", "URSS", "Communists", "GMD" }) Faction(factions, n).inGame = false;
+        // the powers and parties the managers' fields name, under the names the code compares (faction.nom: "factionUK",
+        // "factionSovietUnion", "factionCommuniste", "factionRevolutionnaires" the GMD): out of play until a scenario brings them in
+        foreach (var n in new[] { "Japan", "factionUK", "USA", "France", "factionSovietUnion", "factionCommuniste", "factionRevolutionnaires" }) Faction(factions, n).inGame = false;
         var rebels = Faction(factions, "factionPeasantRebels"); // the peasant risings' and the brigands' factions, out of play
         var brigands = Faction(factions, "factionRandomBrigands");
         rebels.inGame = brigands.inGame = false;
@@ -388,7 +415,8 @@ public static partial class Scenes
         p.Localisation = where;
         p.province = where;
         p.Available = true;
-        p.Energie = 6; p.Argent = 10; p.Influence = 5; p.Partisans = 5; p.Armes = 2; p.Loyaute = 5;
+        p.Energie = 6; p.Argent = 10; p.Influence = 5; p.Partisans = 5; p.Armes = 2;
+        p.Loyaute = 75; // loyal: the code gives one who joins a faction 50 to 100 (PnjManager.cs:1009, 1067)
         faction.factionMembers.Add(p);
         return p;
     }

@@ -12,7 +12,7 @@ public class AssociationsTests
         EngineLoop.Reset();
         PhotonNetwork.Server.Reset();
         var setup = Add<SetUpAssociations>("SetUpAssociations");
-        communists = Add<FactionManager>("Communists");
+        communists = Add<FactionManager>("factionCommuniste");
         communists.nom = "factionCommuniste";
         GameSetUp.setup = Add<GameSetUp>("GameSetUp");
         GameSetUp.setup.PJ = Add<PnjManager>("PJ");
@@ -36,7 +36,7 @@ public class AssociationsTests
         setup.ZhabeiPoliceHQ.Action2 = new GameObject("OldAction");
         var uprising = Add<UprisingManager>("UprisingManager");
         uprising.Communists = communists;
-        uprising.GMD = Add<FactionManager>("GMD");
+        uprising.GMD = Add<FactionManager>("factionRevolutionnaires");
         uprising.Shanghai = Add<Province>("Shanghai");
         uprising.Shanghai.owner = communists;
 
@@ -67,7 +67,7 @@ public class AssociationsTests
         setup.ConfuciusSociety = Add<AssociationManager>("Confucius");
         setup.SendDelegatesGuangzhou = new GameObject("SendDelegatesGuangzhou");
         setup.OrganizeStrikersAccomodation = new GameObject("OrganizeStrikersAccomodation");
-        setup.GMD = Add<FactionManager>("GMD");
+        setup.GMD = Add<FactionManager>("factionRevolutionnaires");
         var pj = GameSetUp.setup.PJ;
         pj.nom = "PJ";
         var committee = Add<AssociationManager>("StrikeCommittee");
