@@ -25,19 +25,34 @@ public static partial class Scenes
         // of the same names are not theirs)
         foreach (var row in Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager").ListBtnsPJ)
             Own(row.GetComponent<PickAvailableCharacter>(), row, row.name, "portrait", "iconFonction", "txtcost", "txtnom", "txtexiled", "flag", "iconeAi");
-        // the pool's panel (the hub's CharacterPool, closed until CharacterPoolBtn opens it) holds the rows, the create buttons, the
-        // page arrows and the selected character's panel, which holds the delegation button and the recruit button
+        // the pool's panel (the hub's CharacterPool, closed until CharacterPoolBtn opens it, closed by Escape as the other panels)
+        // holds the rows, its texts and flag, the create buttons (each holding its cost), the page arrows, the buttons to the
+        // personal bounds' and the traitors' panels (each holding its title) and back, and the selected character's panel, which
+        // holds his texts, the delegation button and the recruit button
         var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
         var hub = Get<SwitchPJ_Hub>(managersRoot, "SwitchPJ_Hub");
         var poolPanel = hub.CharacterPool = hub.panelCharacterPool = Get<TutorialManager>(managersRoot, "TutorialManager").PanelCharacterPool = Child(pool.gameObject, "CharacterPool");
+        var nav = Get<NavigationManager>(managersRoot, "NavigationManager");
+        nav.ListePanels.Add(poolPanel);
         foreach (var row in pool.ListBtnsPJ) row.transform.SetParent(poolPanel.transform, false);
         pool.rightCharacterPanel = hub.panelCharacterPoolRightDetails = Child(poolPanel, "rightCharacterPanel");
         pool.delegateToAIBtn = Child(pool.rightCharacterPanel, "delegateToAIBtn", typeof(Image), typeof(Button)).GetComponent<Button>();
-        Own(pool, pool.rightCharacterPanel, "", "SelectBtn");
-        Own(pool, poolPanel, "", "btnCreatePoliceman", "btnCreateSpy", "btnCreateOfficer", "btnCreateUnionist", "btnCreatePoliticalWorker", "btnCreateGentry",
-            "btnCreateStatesman", "btnCreateDiplomat", "btnCreateTerrorist", "btnCreatePeasantLeader", "DefileRight", "DefileLeft");
+        Own(pool, pool.rightCharacterPanel, "", "SelectBtn", "portrait", "TexteNomCharacter", "TexteBioCharacter", "TextePostes", "TexteTraits");
+        foreach (var create in Own(pool, poolPanel, "", "btnCreatePoliceman", "btnCreateSpy", "btnCreateOfficer", "btnCreateUnionist", "btnCreatePoliticalWorker",
+            "btnCreateGentry", "btnCreateStatesman", "btnCreateDiplomat", "btnCreateTerrorist", "btnCreatePeasantLeader"))
+            Own(pool, create.gameObject, "", "coutCreate" + create.name.Substring("btnCreate".Length));
+        Own(pool, poolPanel, "", "DefileRight", "DefileLeft", "TexteCharacterPool", "TexteCharacterPoolEmpty", "Drapeau", "btnPersonalBounds", "btnInfoPersonalBounds",
+            "btnTraitors", "btnInfoTraitors", "btnFactionPool");
+        Own(pool, pool.PersonalBoundspanel = Panel(poolPanel, "PersonalBoundspanel"), "", "PersonalBoundsTitle");
+        Own(pool, pool.Traitorspanel = Panel(poolPanel, "Traitorspanel"), "", "TraitorsTitle");
         pool.rightCharacterPanel.SetActive(false);
         poolPanel.SetActive(false);
+        // character creation's trait panel (NavigationManager.loadCharacterCreationPanel opens it): TraitsPanelManager's object, closed,
+        // holding the trait buttons and their labels, its texts (the inspector's, on it) and CharacterManager's points
+        var traits = Get<TraitsPanelManager>(managersRoot, "TraitsPanelManager").gameObject;
+        nav.TraitButtonsPanel = traits;
+        Own(Get<CharacterManager>(managersRoot, "CharacterManager"), traits, "", "TexteTraitPoints");
+        traits.SetActive(false);
         var hq = Get<DistrictHQManager>(managersRoot, "DistrictHQManager");
         foreach (var card in hq.ListCharJoueurBtns.Concat(hq.ListCharAlliesBtns).Concat(hq.ListCharEnnemisBtns))
         {

@@ -19,9 +19,15 @@ public static partial class Scenes
         {
             var objet = Child(dialogues.PanelDialogue, "ObjetChoix" + x);
             Set(dialogues, "ObjetChoix" + x, objet);
-            Own(dialogues, objet, "", "Choix" + x);
+            Own(dialogues, objet, "", "Choix" + x, "TexteChoix" + x);
         }
-        Own(dialogues, dialogues.PanelDialogue, "", "TextePrincipal");
+        // the panel holds its texts, its skip button and its pictures: the speakers', the background, the player's portrait
+        // (GameSetUp's) and the box whose look the game menu switches (MenuManager's, with its text, the dialogue's)
+        Own(dialogues, dialogues.PanelDialogue, "", "TextePrincipal", "ChoixSkip", "NomInterlocuteur", "NomJoueur", "ImageInterlocuteur", "ImageJoueur", "ImageFond");
+        Own(roots.First(r => r.name == "GameSetUp").GetComponent<GameSetUp>(), dialogues.PanelDialogue, "", "PersonnageDialogue");
+        var menu = Get<MenuManager>(managersRoot, "MenuManager");
+        Own(menu, dialogues.PanelDialogue, "", "DialoguePanel");
+        menu.DialogueTxt = dialogues.TextePrincipal;
         var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
         Own(pool, pool.delegateToAIConfirmationPanel = Panel(pool.gameObject, "delegateToAIConfirmationPanel"), "", "delegateToAIYESBtn");
         var autres = Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel");
@@ -71,13 +77,16 @@ public static partial class Scenes
             return row;
         }).ToList();
 
-        // the map: each province's own (hidden by its scale until the code shows it), the panels Escape closes
+        // the maps: China's (shown at ChinaSize by the scenarios' setups), the map of the provinces with none of their own, holding
+        // their districts; the others' own (Hunan's, Shanghai's city), hidden by their scale until the code shows them. Showing a
+        // province's map hides the others (RefreshProvinceMap: Hunan's hides China's in the Tutorial). The panels Escape closes
         var nav = Get<NavigationManager>(managersRoot, "NavigationManager");
         var provinces = world.GetComponentsInChildren<Province>(true);
+        nav.CarteChine = Child(world, "CarteChine");
         foreach (var p in provinces.Where(p => p.Map == null))
         {
-            p.Map = Child(p.gameObject, "Carte" + p.nom);
-            p.Map.transform.localScale = new Vector3(0, 0, 1);
+            p.Map = nav.CarteChine;
+            foreach (var d in p.ListeDistricts) d.transform.SetParent(p.Map.transform, false);
         }
         nav.ListeCartes = provinces.Select(p => p.Map).Distinct().ToList();
         nav.DialoguePanel = dialogues.PanelDialogue;
@@ -133,11 +142,11 @@ public static partial class Scenes
         }
 
         // the game menu (key M): its panel holds the saves and their labels and the game's options (the music and the sound mark
-        // are the music's part; the quit text and the dialogue's look are others')
-        var menu = Get<MenuManager>(managersRoot, "MenuManager");
-        nav.MenuPanel = Panel(menu.gameObject, "MenuPanel");
+        // are the music's part; the quit text is others', the dialogue's look the dialogue's)
+        nav.MenuPanel = menu.gameObject; // MenuManager sits on it: its OnEnable resets the save labels at each opening
+        nav.MenuPanel.SetActive(false);
         nav.ListePanels.Add(nav.MenuPanel); // Escape closes it with the others
-        Own(menu, nav.MenuPanel, "", typeof(MenuManager).GetFields().Where(f => f.GetValue(menu) == null && f.Name != "zoneTexte" && f.Name != "DialogueTxt"
+        Own(menu, nav.MenuPanel, "", typeof(MenuManager).GetFields().Where(f => f.GetValue(menu) == null && f.Name != "zoneTexte"
             && (f.FieldType == typeof(Button) || f.FieldType == typeof(GameObject) || f.FieldType == typeof(TextMeshProUGUI))).Select(f => f.Name).ToArray());
         foreach (var save in new[] { menu.SaveBtn, menu.SaveBtnB, menu.SaveBtnC, menu.SaveBtnD, menu.SaveBtnE }) Add(save.gameObject, typeof(UI_Infobulle)); // the slot's summary
         Get<BugManager>(managersRoot, "BugManager").targetUrl = "https://example.com"; // the bug report page BugBtn opens after the saves' folder

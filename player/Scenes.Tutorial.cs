@@ -42,6 +42,7 @@ public static partial class Scenes
         }
         hunan.gameObject.SetActive(false);
         carte.SetActive(false);
+        carte.transform.localScale = new Vector3(0, 0, 1); // hidden by its scale as the other maps, until the Tutorial shows it
 
         var persos = In("listePersostranform");
         var tang = Perso(persos, "TangShengzhi", gmd, "TangShengzhi", hunan);

@@ -171,7 +171,7 @@ public class GameSceneTests
     [Fact]
     public void CityButtonOpensTheCity()
     {
-        PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\nclick ShanghaiVille\nclick EnterCityBtn\n");
+        PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\nclick Shanxi\nclick ShanghaiVille\nclick EnterCityBtn\n");
 
         Assert.Equal(8f, Camera.main.orthographicSize);
     }
