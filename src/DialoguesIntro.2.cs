@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -20,7 +22,9 @@ public partial class DialoguesIntro : MonoBehaviour
     /// <summary>
     /// Node "" shows the event nomConversationEnCours: its text (key = the event), the player, a
     /// speaker of the player's side, and one choice (key = the event + "Btn") that closes it.
-    /// Closing moves on to the next queued event.
+    /// Closing moves on to the next queued event. CharacterAI, queued once for each delegated character
+    /// of the player's side in the order of his faction's pjsAIThisTurn (DelegatedAI.cs:1650-1653),
+    /// shows that character's AIbio, him as the speaker.
     /// </summary>
     public void AiguillageConversation()
     {
@@ -41,7 +45,9 @@ public partial class DialoguesIntro : MonoBehaviour
         dm.NomJoueur.text = I18n.DisplayText(PJ.nom);
         dm.ImageJoueur.sprite = PJ.portraitdialogue;
 
-        PnjManager interlocuteur = dm.PickInterlocutor(null, PJ);
+        List<PnjManager> delegues = PJ.faction.pjsAIThisTurn.FindAll(p => p.subfaction == PJ.subfaction);
+        PnjManager delegue = nom == "CharacterAI" ? delegues.ElementAtOrDefault(delegues.Count - dm.ListDialogues.Skip(dm.numeroDialogue).Count(d => d == nom)) : null;
+        PnjManager interlocuteur = dm.PickInterlocutor(delegue, PJ);
         dm.ImageInterlocuteur.gameObject.SetActive(interlocuteur != null);
         dm.IdInterlocuteur.SetActive(interlocuteur != null);
         if (interlocuteur != null)
@@ -51,7 +57,7 @@ public partial class DialoguesIntro : MonoBehaviour
             dm.InterlocuteurTooltip.SetInterlocuteurTooltip(interlocuteur.nom, interlocuteur.biographie);
         }
 
-        dm.TextePrincipal.text = I18n.DisplayText(nom);
+        dm.TextePrincipal.text = delegue != null ? delegue.AIbio : I18n.DisplayText(nom);
         dm.TexteChoixB.text = I18n.DisplayText(nom + "Btn");
         dm.ObjetChoixA.SetActive(false);
         dm.ObjetChoixB.SetActive(true);

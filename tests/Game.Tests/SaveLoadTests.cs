@@ -53,15 +53,21 @@ public class SaveLoadTests
         Assert.True(army.OpiumAddict);
     }
 
-    // ShanghaiUprising saved and loaded from the menu: the precincts keep their action (SaveManager finds scoutPlace among the
-    // action prefabs it lists), which the player then takes
+    // ShanghaiUprising as Zhou Enlai (Face from the cheat yollo): entrisme on the union opens its dissent action; saved from the game
+    // menu and loaded from the menu's first slot, the union keeps the player's influence and that action (SaveManager finds it among
+    // the action prefabs it lists), which the player then takes for its cost
     [Fact]
     public void ShanghaiSaveKeepsTheAssociationsActions()
     {
-        string screen = PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\nclick SaveBtn\nclick btnMainMenu\n"
-            + "click btnToggleSave\nclick btnLoadSave\nclick Police\nclick BtnOrga\nclick scoutPlace\n");
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\nkey C\ntype codeInputField yollo\n"
+            + "click GoCheat\nclick SGTshanghaiOnMapBtn\nclick entrisme\nclick ChoixB\nkey M\nclick SaveBtn\nclick btnMainMenu\nclick btnToggleSave\n"
+            + "click btnLoadSave\nclick SGTshanghaiOnMapBtn\nclick creerdissensions\n");
 
-        Assert.Equal("scoutPlace", SetUpAssociations.setup.ShanghaiWusongPoliceHQ.Action0.GetComponent<ActionBtn>().nomaction);
-        Assert.Contains("[TextePrincipal] ~scoutPlaceDone", screen);
+        Assert.DoesNotContain("nothing to click", screen);
+        string loaded = screen.Substring(screen.IndexOf("> click btnLoadSave"));
+        Assert.Contains("[zoneScoreRelations] ~influencejoueur 10 %", loaded);
+        Assert.Contains("[TextePrincipal] ~creerdissensionsDone", loaded);
+        Assert.Contains("[Face] 975", loaded); // 1000 less its 25
+        Assert.Equal("creerdissensions", SetUpAssociations.setup.SGTshanghai.Action3.GetComponent<ActionBtn>().nomaction);
     }
 }

@@ -1,0 +1,38 @@
+// The parts the start joins last: the delegated characters' report and Shanghai's town marker on the China map.
+using UnityEngine;
+using Xunit;
+
+public class JoinsTests
+{
+    const string Shanxi = "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\nkey C\ntype codeInputField yollo\nclick GoCheat\n";
+
+    // three of the pool's four and a created officer brought in, the fourth (Shang Zhen, loyalty 5) delegated: at the next turn
+    // DelegatedAI writes his bio (he answers no more the calls), which the report shows with him speaking
+    [Fact]
+    public void DelegatedCharacterReportsHisBioAtTheNextTurn()
+    {
+        string screen = PlayerTests.Play(Shanxi + "click CharacterPoolBtn\nclick PickCharacter1\nclick SelectBtn\nclick PickCharacter1\nclick SelectBtn\n"
+            + "click PickCharacter1\nclick SelectBtn\nclick btnCreateOfficer\nclick PickCharacter2\nclick SelectBtn\nclick PickCharacter1\n"
+            + "click delegateToAIBtn\nclick delegateToAIYESBtn\nclick btnNextTurn\n");
+
+        Assert.Contains("[TextePrincipal] ~answersnomorethecalls\n  [NomInterlocuteur] Shang Zhen", screen.Replace("\r", ""));
+    }
+
+    // Shanghai's marker opens the province panel on the town, whose tabs show their pages; for a character in Shanghai it zooms
+    // into the city map instead
+    [Fact]
+    public void ShanghaiTownMarkerOpensTheProvincePanelOrTheCity()
+    {
+        string screen = PlayerTests.Play(Shanxi + "click ShanghaiTownMarker\nclick BudgetBtn\nclick RelationsBtn\nclick HazardsBtn\nclick CloseProvincePanelBtn\n");
+
+        Assert.Contains("[zoneTitre] ~shanghai", screen);
+        Assert.Contains("[zoneTexteBudget] ~budgetprovincial", screen);
+        Assert.Contains("[zoneTexteBudget] ~RelationsSociety", screen);
+        Assert.Contains("[zoneTexteBudget] ~Provincehazards", screen);
+        var shanghai = GameObject.Find("Shanghai").GetComponent<Province>();
+        GameSetUp.setup.PJ.Localisation = shanghai;
+        GameObject.Find("ShanghaiTownMarker").SendMessage("OnMouseDown");
+        Assert.Equal(2.2f, shanghai.Map.transform.localScale.x);
+        Assert.Equal(0f, NavigationManager.manager.CarteChine.transform.localScale.x);
+    }
+}
