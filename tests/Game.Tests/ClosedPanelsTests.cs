@@ -81,9 +81,9 @@ public class ClosedPanelsTests
     {
         string screen = PlayerTests.Play("click btnSolo\nclick Tutorial\nclick TangShengzhi\nclick Launch\nclick Taiyuan\nclick Changsha\n");
 
-        Assert.Contains("[zoneTexteTitlepanel] ~Hunan", screen);
+        Assert.Contains("[zoneTexteTitlepanel] Hunan", screen);
         Assert.DoesNotContain("~China", screen);
         Assert.Contains("nothing to click named Taiyuan", screen);
-        Assert.Contains("[zoneTitre] ~Changsha", screen);
+        Assert.Contains("[zoneTitre] Changsha", screen);
     }
 }

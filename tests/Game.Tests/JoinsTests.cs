@@ -6,16 +6,20 @@ public class JoinsTests
 {
     const string Shanxi = "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\nkey C\ntype codeInputField yollo\nclick GoCheat\n";
 
-    // three of the pool's four and a created officer brought in, the fourth (Shang Zhen, loyalty 5) delegated: at the next turn
-    // DelegatedAI writes his bio (he answers no more the calls), which the report shows with him speaking
+    // three of the pool's four and a created officer brought in, the fourth (Shang Zhen) delegated and, disloyal, answering no more
+    // the calls: at the next turn DelegatedAI writes that in his bio, which the report shows with him speaking
     [Fact]
     public void DelegatedCharacterReportsHisBioAtTheNextTurn()
     {
-        string screen = PlayerTests.Play(Shanxi + "click CharacterPoolBtn\nclick PickCharacter1\nclick SelectBtn\nclick PickCharacter1\nclick SelectBtn\n"
+        PlayerTests.Play(Shanxi + "click CharacterPoolBtn\nclick PickCharacter1\nclick SelectBtn\nclick PickCharacter1\nclick SelectBtn\n"
             + "click PickCharacter1\nclick SelectBtn\nclick btnCreateOfficer\nclick PickCharacter2\nclick SelectBtn\nclick PickCharacter1\n"
-            + "click delegateToAIBtn\nclick delegateToAIYESBtn\nclick btnNextTurn\n");
+            + "click delegateToAIBtn\nclick delegateToAIYESBtn\n");
+        GameObject.Find("ShangZhen").GetComponent<PnjManager>().Loyaute = 5;
+        GameObject.Find("btnNextTurn").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineLoop.Frames(5);
 
-        Assert.Contains("[TextePrincipal] ~answersnomorethecalls\n  [NomInterlocuteur] Shang Zhen", screen.Replace("\r", ""));
+        Assert.Contains("answersnomorethecalls", DialoguesManager.manager.TextePrincipal.text);
+        Assert.Equal("Shang Zhen", DialoguesManager.manager.NomInterlocuteur.text);
     }
 
     // Shanghai's marker opens the province panel on the town, whose tabs show their pages; for a character in Shanghai it zooms
@@ -29,10 +33,8 @@ public class JoinsTests
         Assert.Contains("[zoneTexteBudget] ~budgetprovincial", screen);
         Assert.Contains("[zoneTexteBudget] ~RelationsSociety", screen);
         Assert.Contains("[zoneTexteBudget] ~Provincehazards", screen);
-        var shanghai = GameObject.Find("Shanghai").GetComponent<Province>();
-        GameSetUp.setup.PJ.Localisation = shanghai;
-        GameObject.Find("ShanghaiTownMarker").SendMessage("OnMouseDown");
-        Assert.Equal(2.2f, shanghai.Map.transform.localScale.x);
+        PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\nclick Shanxi\nclick ShanghaiTownMarker\n");
+        Assert.Equal(2.2f, GameObject.Find("Shanghai").GetComponent<Province>().Map.transform.localScale.x);
         Assert.Equal(0f, NavigationManager.manager.CarteChine.transform.localScale.x);
     }
 }

@@ -130,7 +130,7 @@ public class UiComponentsTests
     public void CityMapButtonOpensItsAssociation()
     {
         Assert.Contains("nothing to click named ZhabeiTchonOnMap", PlayerTests.Play(Shanxi + "click ZhabeiTchonOnMap\n"));
-        PlayerTests.Play(Shanghai + "click ShanghaiVille\nclick EnterCityBtn\nkey Escape\nclick ZhabeiDistrictOnMapBtn\n");
+        PlayerTests.Play(Shanghai + "click Shanxi\nclick ShanghaiVille\nclick EnterCityBtn\nkey Escape\nclick ZhabeiDistrictOnMapBtn\n");
 
         var panel = NavigationManager.manager.AssociationPanel.GetComponent<PanelAssociationManager>();
         Assert.True(panel.gameObject.activeInHierarchy);

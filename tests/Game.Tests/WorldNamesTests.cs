@@ -52,7 +52,7 @@ public class WorldNamesTests
     [Fact]
     public void PlayerOrdersHisCounters()
     {
-        string screen = Play(out _, AsZhouEnlai, "click ShanghaiVille\nclick EnterCityBtn\nkey C\ntype codeInputField redsu\nclick GoCheat\nclick PionUniteVille#1\n"
+        string screen = Play(out _, AsZhouEnlai, "click Shanxi\nclick ShanghaiVille\nclick EnterCityBtn\nkey C\ntype codeInputField redsu\nclick GoCheat\nclick PionUniteVille#1\n"
             + "click UprisingMapSpot_GareNord/IconeMove\nframes 600\nclick PionUniteVille#1\nclick AttackAction\nclick PionUniteVille#1\nclick ActionDisband\n");
         var pickets = Find<UniteCombattante>("MiliceOuvriereZhabei");
 
