@@ -302,7 +302,7 @@ public static partial class Inspector
             if (c is ActionBtn ab) Action(ab, action);
         }
         if (comps.Any(t => t == typeof(RoomButton) || t == typeof(TitleManager) || t.Name.StartsWith("SetUp"))) go.tag = "PrefabsToClean"; // list rows and titles: cleared by tag
-        if (tags.TryGetValue(key, out var tag)) go.tag = tag;
+        if (tags.TryGetValue(key, out var tag) || tags.TryGetValue(name.ToLowerInvariant(), out tag)) go.tag = tag;
         go.transform.SetParent(prefabs, false);
         foreach (var c in go.GetComponents<MonoBehaviour>()) if (c.GetType().Assembly == game) Fill(c, 1);
         if (comps.Any(ReceivesRpcs)) go.AddComponent<PhotonView>();
@@ -335,7 +335,8 @@ public static partial class Inspector
     static readonly HashSet<string> opened = new HashSet<string>();
     static Dictionary<string, HashSet<Type>> Reads => reads ??= ReadComponents();
     // Owner.field of the objects the code copies (Instantiate): prefabs; and the tag the code looks their copies up by
-    // (`FindGameObjectsWithTag("X")` where it makes them): the tag they carry.
+    // (`FindGameObjectsWithTag("X")` where it makes them, or elsewhere a tag named like the prefab: ActionsManager.battlereport's
+    // copies, which BattleRepportPanelManager finds as BattleReport): the tag they carry.
     static readonly HashSet<string> instantiated = new HashSet<string>();
     static readonly Dictionary<string, string> tags = new Dictionary<string, string>();
     // Button field name -> the classes that wire a listener to their button of that name: several, several buttons.
@@ -380,7 +381,7 @@ public static partial class Inspector
                     if (stloc >= 0) { if (copy != null) locals[stloc] = copy; else locals.Remove(stloc); }
                     if (code == 0x74) made = copy; // castclass
                     if (op == System.Reflection.Emit.OpCodes.Ldstr) str = m.Module.ResolveString(token);
-                    if (member is MethodInfo find && find.Name == "FindGameObjectsWithTag" && str != null) tagsHere.Add(str);
+                    if (member is MethodInfo find && find.Name == "FindGameObjectsWithTag" && str != null) { tagsHere.Add(str); tags[str.ToLowerInvariant()] = str; }
                     if (member is MethodInfo inst && inst.Name == "Instantiate" && inst.GetParameters()[0].ParameterType.IsAssignableFrom(typeof(GameObject)) && first != null) { madeHere.Add(made = first); instantiated.Add(Key(first)); }
                     if (member is FieldInfo g && g.FieldType == typeof(GameObject) && op != System.Reflection.Emit.OpCodes.Stfld) first ??= g;
                     if (stloc >= 0 || op == System.Reflection.Emit.OpCodes.Stfld || op == System.Reflection.Emit.OpCodes.Pop || op.FlowControl is System.Reflection.Emit.FlowControl.Branch

@@ -59,7 +59,7 @@ public class SaveLoadTests
     public void ShanghaiSaveKeepsTheAssociationsActions()
     {
         string screen = PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\nclick SaveBtn\nclick btnMainMenu\n"
-            + "click btnToggleSave\nclick btnLoadSave\nclick Police\nclick BtnOrga\nclick scoutPlace\n");
+            + "click btnToggleSave\nclick btnLoadSave\nkey F11\nclick Police\nclick BtnOrga\nclick scoutPlace\n");
 
         Assert.Equal("scoutPlace", SetUpAssociations.setup.ShanghaiWusongPoliceHQ.Action0.GetComponent<ActionBtn>().nomaction);
         Assert.Contains("[TextePrincipal] ~scoutPlaceDone", screen);

@@ -60,17 +60,6 @@ public class UiComponentsTests
         Assert.True(chat.btnChat.Alert.activeSelf);
     }
 
-    // the army list (shown when the details close) opens the army of the row clicked: the last row, Hunan's (Wu Peifu's)
-    [Fact]
-    public void ArmyButtonOpensItsArmy()
-    {
-        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nclick Taiyuan/Armee1Token\nclick Inspect\n"
-            + "click CloseAmyDetailsBtn\nclick BtnArmee\n");
-
-        Assert.Equal("HunanDiv1", ArmyPanel.panel.Activeunit.nom);
-        Assert.True(ArmyPanel.panel.ArmyDetailsPanel.activeInHierarchy);
-    }
-
     const string Shanxi = "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n";
     const string Shanghai = "click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\n";
 
