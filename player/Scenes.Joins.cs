@@ -16,10 +16,9 @@ public static partial class Scenes
         held.SetActive(false);
         Get<SaveManager>(managersRoot, "SaveManager").ListActions.AddRange(new[] { dialogues.PrefabEntrisme, dialogues.PrefabCreerDissensions });
 
-        // the China map (at ChinaSize, 1, as the scenarios show it) and Shanghai's marker on it (DisplayTownMap): clicked, it zooms
-        // into the city map for a character standing in Shanghai, else it opens the province panel on the town
+        // Shanghai's marker on the China map (DisplayTownMap): clicked, it zooms into the city map for a character standing in
+        // Shanghai, else it opens the province panel on the town
         var nav = Get<NavigationManager>(managersRoot, "NavigationManager");
-        nav.CarteChine ??= Child(world, "CarteChine");
         var town = (DisplayTownMap)Add(Child(nav.CarteChine, "ShanghaiTownMarker", typeof(SpriteRenderer)), typeof(DisplayTownMap));
         town.homeProvince = Get<Province>(world, "Shanghai");
         town.Town = town.homeProvince.Map;
