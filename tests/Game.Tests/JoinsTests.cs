@@ -11,12 +11,9 @@ public class JoinsTests
     [Fact]
     public void DelegatedCharacterReportsHisBioAtTheNextTurn()
     {
-        PlayerTests.Play(Shanxi + "click CharacterPoolBtn\nclick PickCharacter1\nclick SelectBtn\nclick PickCharacter1\nclick SelectBtn\n"
+        PlayerTests.Play(out _, Shanxi + "click CharacterPoolBtn\nclick PickCharacter1\nclick SelectBtn\nclick PickCharacter1\nclick SelectBtn\n"
             + "click PickCharacter1\nclick SelectBtn\nclick btnCreateOfficer\nclick PickCharacter2\nclick SelectBtn\nclick PickCharacter1\n"
-            + "click delegateToAIBtn\nclick delegateToAIYESBtn\n");
-        GameObject.Find("ShangZhen").GetComponent<PnjManager>().Loyaute = 5;
-        GameObject.Find("btnNextTurn").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-        EngineLoop.Frames(5);
+            + "click delegateToAIBtn\nclick delegateToAIYESBtn", (System.Action)(() => GameObject.Find("ShangZhen").GetComponent<PnjManager>().Loyaute = 5), "click btnNextTurn");
 
         Assert.Contains("answersnomorethecalls", DialoguesManager.manager.TextePrincipal.text);
         Assert.Equal("Shang Zhen", DialoguesManager.manager.NomInterlocuteur.text);

@@ -1,6 +1,5 @@
 // Online from the menu with other players' rooms and players on the stand-in server: the room list, a listed room joined and entered, online turns.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using Photon.Pun;
@@ -9,21 +8,6 @@ using Xunit;
 
 public class MultiplayerTests
 {
-    // console lines, and the server's doings (an Action, run in place of a line and followed by a frame, in which the game hears of it)
-    class Session : TextReader
-    {
-        readonly Queue<object> steps;
-        public Session(params object[] steps) => this.steps = new Queue<object>(steps);
-        public override string ReadLine()
-        {
-            if (steps.Count == 0) return null;
-            object step = steps.Dequeue();
-            if (step is string line) return line;
-            ((Action)step)();
-            return "frames 1";
-        }
-    }
-
     // two list updates and btnRefresh, a listed room joined (not master there: the enter button shows only then, Launch stays
     // hidden) and entered; its first player left, this one is master: Launch shows, and it ends the online turns, the first
     // one that a peasant revolt used to stop too
@@ -34,7 +18,7 @@ public class MultiplayerTests
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid());
         var output = new StringWriter();
         bool joinerIsMaster = true;
-        PlayerConsole.Run(new Session((Action)(() => PhotonNetwork.Server.AddRoom("Jade Dragons", 1, 4)), "click btnMulti", "frames 1",
+        PlayerConsole.Run(new PlayerTests.Session((Action)(() => PhotonNetwork.Server.AddRoom("Jade Dragons", 1, 4)), "click btnMulti", "frames 1",
             "click btnEnterTheRoom", (Action)(() => PhotonNetwork.Server.AddRoom("Wild Tigers", 4, 4)), "click btnRefresh", "click RoomListEntryPrefab",
             (Action)(() => joinerIsMaster = PhotonNetwork.IsMasterClient), "click btnEnterTheRoom", "click ShanxiTraining", "click YanXishan1920",
             "click Launch", (Action)(() => PhotonNetwork.Server.RemovePlayer("Player1")), "click Launch",

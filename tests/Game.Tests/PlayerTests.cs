@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -8,11 +10,47 @@ public class PlayerTests
     internal static string Play(string commands)
     {
         EngineLoop.Reset();
-        Random.InitState(4); // under this seed peasants rise in the fourth turn
+        UnityEngine.Random.InitState(4); // under this seed peasants rise in the fourth turn
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + System.Guid.NewGuid());
         I18n.LoadLanguage(); // a new play session reads its stored language (none: English), as a domain reload does
         var output = new StringWriter();
         PlayerConsole.Run(new StringReader(commands), output);
+        return output.ToString();
+    }
+
+    // console lines (a string of several, split), and changes made between them (an Action, run in place of a line, then a frame)
+    internal class Session : TextReader
+    {
+        readonly Queue<object> steps = new Queue<object>();
+        public Session(params object[] steps)
+        {
+            foreach (var s in steps)
+                if (s is string lines) foreach (var l in lines.Split('\n', StringSplitOptions.RemoveEmptyEntries)) this.steps.Enqueue(l);
+                else this.steps.Enqueue(s);
+        }
+        public override string ReadLine()
+        {
+            if (steps.Count == 0) return null;
+            object step = steps.Dequeue();
+            if (step is string line) return line;
+            ((Action)step)();
+            return "frames 1";
+        }
+    }
+
+    // a session from the start (as Play above) of lines and changes; what the game logged goes to `errors`
+    internal static string Play(out string errors, params object[] steps)
+    {
+        var err = new StringWriter();
+        var was = Console.Error;
+        Console.SetError(err);
+        EngineLoop.Reset();
+        UnityEngine.Random.InitState(4);
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid());
+        I18n.LoadLanguage();
+        var output = new StringWriter();
+        try { PlayerConsole.Run(new Session(steps), output); }
+        finally { Console.SetError(was); errors = err.ToString(); }
         return output.ToString();
     }
 

@@ -1,8 +1,6 @@
 // The world under the names and values the code reads: the factions' names, Shanghai's city map and its counters' orders,
 // the characters' loyalty, the created officer, the labels.
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
 using Photon.Pun;
 using UnityEngine;
@@ -19,7 +17,7 @@ public class WorldNamesTests
     [Fact]
     public void PoliceScriptSeesCommunistInfluence()
     {
-        Play(out _, AsZhouEnlai, (Action)(() =>
+        PlayerTests.Play(out _, AsZhouEnlai, (Action)(() =>
         {
             var fiori = Find<PnjManager>("EtienneFiori");
             fiori.Argent = 15;
@@ -36,7 +34,7 @@ public class WorldNamesTests
     [Fact]
     public void GreenGangUprisingWithJapansCounters()
     {
-        string screen = Play(out string errors, "click btnSolo\nclick ShanghaiUprising\nclick DuYuesheng\nclick Launch\nclick ChoixB\n"
+        string screen = PlayerTests.Play(out string errors, "click btnSolo\nclick ShanghaiUprising\nclick DuYuesheng\nclick Launch\nclick ChoixB\n"
             + string.Concat(System.Linq.Enumerable.Repeat("click btnNextTurn\n", 16)) + "click ChoixB\nclick PionUniteVille#6\nclick PionUniteVille#7\nframes 1500\nclick ShanghaiConcludeBtn\n");
         string end = screen.Substring(screen.IndexOf("> click ShanghaiConcludeBtn"));
 
@@ -52,7 +50,7 @@ public class WorldNamesTests
     [Fact]
     public void PlayerOrdersHisCounters()
     {
-        string screen = Play(out _, AsZhouEnlai, "click Shanxi\nclick ShanghaiVille\nclick EnterCityBtn\nkey C\ntype codeInputField redsu\nclick GoCheat\nclick PionUniteVille#1\n"
+        string screen = PlayerTests.Play(out _, AsZhouEnlai, "click Shanxi\nclick ShanghaiVille\nclick EnterCityBtn\nkey C\ntype codeInputField redsu\nclick GoCheat\nclick PionUniteVille#1\n"
             + "click UprisingMapSpot_GareNord/IconeMove\nframes 600\nclick PionUniteVille#1\nclick AttackAction\nclick PionUniteVille#1\nclick ActionDisband\n");
         var pickets = Find<UniteCombattante>("MiliceOuvriereZhabei");
 
@@ -67,7 +65,7 @@ public class WorldNamesTests
     [Fact]
     public void CreatedOfficerAndDelegatedMember()
     {
-        string screen = Play(out _, "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\nkey C\ntype codeInputField yollo\n"
+        string screen = PlayerTests.Play(out _, "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\nkey C\ntype codeInputField yollo\n"
             + "click GoCheat\nclick CharacterPoolBtn\nclick btnCreateOfficer\nclick PickCharacter5\nclick SelectBtn\nclick PickCharacter4\nclick SelectBtn\n"
             + "click PickCharacter3\nclick SelectBtn\nclick PickCharacter2\nclick SelectBtn\nclick PickCharacter1\nclick delegateToAIBtn\nclick delegateToAIYESBtn\n"
             + "click btnNextTurn\nclick btnNextTurn\nclick btnNextTurn\n");
@@ -85,7 +83,7 @@ public class WorldNamesTests
     [Fact]
     public void LobbyAndTutorialShowTheirNames()
     {
-        string lobby = Play(out _, (Action)(() => PhotonNetwork.Server.AddRoom("Jade Dragons", 1, 4)), "click btnMulti\nframes 1\nclick RoomListEntryPrefab\nclick btnEnterTheRoom",
+        string lobby = PlayerTests.Play(out _, (Action)(() => PhotonNetwork.Server.AddRoom("Jade Dragons", 1, 4)), "click btnMulti\nframes 1\nclick RoomListEntryPrefab\nclick btnEnterTheRoom",
             (Action)(() => PhotonNetwork.Server.RemovePlayer("Player1")));
         string tutorial = PlayerTests.Play("click btnSolo\nclick Tutorial\nclick TangShengzhi\nclick Launch\nclick Changsha\n");
 
@@ -93,41 +91,5 @@ public class WorldNamesTests
         Assert.Contains("[zoneTexteNomPersonnage] Tang Shengzhi", tutorial);
         Assert.Contains("(Hunan)", tutorial);
         Assert.Contains("[zoneTitre] Changsha", tutorial);
-    }
-
-    // console lines (a string of several, split), and changes made between them (an Action, run in place of a line, then a frame)
-    class Session : TextReader
-    {
-        readonly Queue<object> steps = new Queue<object>();
-        public Session(object[] steps)
-        {
-            foreach (var s in steps)
-                if (s is string lines) foreach (var l in lines.Split('\n', StringSplitOptions.RemoveEmptyEntries)) this.steps.Enqueue(l);
-                else this.steps.Enqueue(s);
-        }
-        public override string ReadLine()
-        {
-            if (steps.Count == 0) return null;
-            object step = steps.Dequeue();
-            if (step is string line) return line;
-            ((Action)step)();
-            return "frames 1";
-        }
-    }
-
-    // a session from the start (as PlayerTests.Play) of lines and changes; what the game logged goes to `errors`
-    static string Play(out string errors, params object[] steps)
-    {
-        var err = new StringWriter();
-        var was = Console.Error;
-        Console.SetError(err);
-        EngineLoop.Reset();
-        UnityEngine.Random.InitState(4);
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid());
-        I18n.LoadLanguage();
-        var output = new StringWriter();
-        try { PlayerConsole.Run(new Session(steps), output); }
-        finally { Console.SetError(was); errors = err.ToString(); }
-        return output.ToString();
     }
 }
