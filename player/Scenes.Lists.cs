@@ -27,9 +27,10 @@ public static partial class Scenes
         (details.ActionArrowUp, details.ActionArrowDown) = (army.ActionArrowUp, army.ActionArrowDown);
         // the army list is ArmyPanel's own object (BtnArmee.Panel: BtnArmee's Start wires the HQ instead, so nothing opens it), the other
         // characters' (NavigationManager.CharacterListPanel) and the associations' (AssociationListPanel, F11 or BtnLiseAssocs) theirs:
-        // closed, their buttons and labels on them
-        foreach (var panel in new Component[] { army, Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel"), Get<PanelListesOrgas>(managersRoot, "PanelListesOrgas") })
-            panel.gameObject.SetActive(false);
+        // closed, their buttons and labels on them; the two lists have no close button of their own: Escape and the background close them
+        var lists = new Component[] { Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel"), Get<PanelListesOrgas>(managersRoot, "PanelListesOrgas") };
+        foreach (var panel in lists.Append(army)) panel.gameObject.SetActive(false);
+        Get<NavigationManager>(managersRoot, "NavigationManager").ListePanels.AddRange(lists.Select(l => l.gameObject));
 
         // the district's action list (its buttons in BordureAction, its arrows in the holder DisplayButtons shows for more than six) in
         // PanelAction, which SetUp hides (ProvinceDistrictManager.3.cs:11): names of their own, as the other panels' PanelAction and

@@ -9,13 +9,13 @@ public class ClosedListsTests
     const string Start = "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\n";
 
     // at launch none of the lists' buttons and labels is on screen; each works once its panel opens (the army's details by its
-    // token, the characters' list by OpenActionsBtn, the associations' by F11), and the details close without the army list
+    // token, the characters' list by OpenActionsBtn, the associations' by F11, Escape closing each), and the details close without the army list
     [Fact]
     public void ListsOpenWithTheirPanels()
     {
         var closed = new[] { "Yours", "byMen", "QuitPanelBtn", "EquipArmyBtn", "ActionArrowDown", "byFace", "ClosePJDetailsBtn", "Factory", "byVitality" };
         string screen = PlayerTests.Play(Start + string.Concat(closed.Select(n => "click " + n + "\n")) + "click Taiyuan/Armee1Token\nclick Inspect\n"
-            + "click OrganizeBtn\nclick ActionArrowDown\nclick CloseAmyDetailsBtn\nclick OpenActionsBtn\nclick Enemies\nkey F11\nclick Factory\n");
+            + "click OrganizeBtn\nclick ActionArrowDown\nclick CloseAmyDetailsBtn\nclick OpenActionsBtn\nclick Enemies\nkey Escape\nkey F11\nclick Factory\n");
 
         foreach (var n in closed) Assert.Contains("nothing to click named " + n, screen);
         Assert.DoesNotContain("[txtTitreSelectByFaction]", screen.Substring(0, screen.IndexOf("> click OpenActionsBtn")));
@@ -23,6 +23,7 @@ public class ClosedListsTests
         Assert.False(ArmyDetailPanel.manager.armypanel.TexteNomUnite.gameObject.activeInHierarchy);
         Assert.DoesNotContain("[TexteListe]", screen);
         Assert.Equal("enemies", AutresPersosPanel.panel.type);
+        Assert.False(AutresPersosPanel.panel.gameObject.activeSelf); // closed by Escape
         Assert.Equal("factory", PanelListesOrgas.panel.type);
     }
 
