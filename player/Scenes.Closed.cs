@@ -1,5 +1,5 @@
 // The game scene's closed panels holding what other scene parts make: diplomacy's buttons in the panels DiplomacyManager
-// shows them with, and Canton's uprising ends in their panels (as Shanghai's).
+// shows them with.
 using UnityEngine;
 
 public static partial class Scenes
@@ -11,15 +11,5 @@ public static partial class Scenes
         var diplomacy = Get<DiplomacyManager>(managersRoot, "DiplomacyManager");
         Own(diplomacy, diplomacy.Panel_B_Gauche, "", "btnClosePanelB", "leaderBtn");
         Own(diplomacy, diplomacy.Panel_C_Gauche, "", "btnClosePanelC", "btnSortbyMen", "btnSortbyDistrict", "btnSortbyIncome", "btnSortbyRelations");
-
-        // Canton's uprising ends (shown by UprisingManager's outcome check), each holding its button and text
-        var uprising = Get<UprisingManager>(managersRoot, "UprisingManager");
-        foreach (var end in new[] { "CantonSurrender", "CantonConclude" })
-        {
-            var endPanel = Child(uprising.gameObject, end);
-            Set(uprising, end, endPanel);
-            Own(uprising, endPanel, "", end + "Btn", end + "Texte");
-            endPanel.SetActive(false);
-        }
     }
 }

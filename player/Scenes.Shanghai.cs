@@ -55,9 +55,9 @@ public static partial class Scenes
         var merchant = ai.GetComponent<Shanghai1920GMDmerchant>();
         merchant.listAssocs = As("ShanghaiChamberOfCommerce", "FedMarchandsRue", "QuianjiangGuildHQ", "AnhuiGuildHQ");
 
-        // the uprising's end panels (shown by UprisingManager's outcome check), each holding its button and text
+        // the uprisings' end panels, Shanghai's and Canton's (shown by UprisingManager's outcome check), each holding its button and text
         var uprising = Get<UprisingManager>(managersRoot, "UprisingManager");
-        foreach (var end in new[] { "ShanghaiSurrender", "ShanghaiConclude" })
+        foreach (var end in new[] { "ShanghaiSurrender", "ShanghaiConclude", "CantonSurrender", "CantonConclude" })
         {
             var endPanel = Child(uprising.gameObject, end);
             Set(uprising, end, endPanel);
