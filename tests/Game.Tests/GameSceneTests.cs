@@ -1,6 +1,4 @@
 // The game scene's panels, map navigation, army HQ, battles, operations and reports, played from the start.
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,14 +13,7 @@ public class GameSceneTests
     static UniteCombattante Unit(string nom) => GameObject.Find(nom).GetComponent<UniteCombattante>();
 
     // a session played with what it logs on standard error (a fault in a click is logged there as an exception)
-    static string Play(string commands, out string errors)
-    {
-        var err = new StringWriter();
-        var was = Console.Error;
-        Console.SetError(err);
-        try { return PlayerTests.Play(commands); }
-        finally { Console.SetError(was); errors = err.ToString(); }
-    }
+    static string Play(string commands, out string errors) => PlayerTests.Play(out errors, commands);
 
     // a closed panel's buttons are not on screen: the dialogue's choices, the HQ's, the delegation's, the gift's
     [Fact]

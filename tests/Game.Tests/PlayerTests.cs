@@ -7,16 +7,7 @@ using Xunit;
 public class PlayerTests
 {
     // a console session from the start (the menu), as `dotnet run --project player` plays it; used by the other tests too
-    internal static string Play(string commands)
-    {
-        EngineLoop.Reset();
-        UnityEngine.Random.InitState(4); // under this seed peasants rise in the fourth turn
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + System.Guid.NewGuid());
-        I18n.LoadLanguage(); // a new play session reads its stored language (none: English), as a domain reload does
-        var output = new StringWriter();
-        PlayerConsole.Run(new StringReader(commands), output);
-        return output.ToString();
-    }
+    internal static string Play(string commands) => Play(out _, commands);
 
     // console lines (a string of several, split), and changes made between them (an Action, run in place of a line, then a frame)
     internal class Session : TextReader
@@ -38,16 +29,16 @@ public class PlayerTests
         }
     }
 
-    // a session from the start (as Play above) of lines and changes; what the game logged goes to `errors`
+    // a session from the start of lines and changes; what the game logged goes to `errors`
     internal static string Play(out string errors, params object[] steps)
     {
         var err = new StringWriter();
         var was = Console.Error;
         Console.SetError(err);
         EngineLoop.Reset();
-        UnityEngine.Random.InitState(4);
+        UnityEngine.Random.InitState(4); // under this seed peasants rise in the fourth turn
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + Guid.NewGuid());
-        I18n.LoadLanguage();
+        I18n.LoadLanguage(); // a new play session reads its stored language (none: English), as a domain reload does
         var output = new StringWriter();
         try { PlayerConsole.Run(new Session(steps), output); }
         finally { Console.SetError(was); errors = err.ToString(); }

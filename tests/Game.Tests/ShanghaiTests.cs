@@ -4,9 +4,9 @@ using Xunit;
 
 public class ShanghaiTests
 {
-    const string AsZhouEnlai = "click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\n";
+    internal const string AsZhouEnlai = "click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\n";
 
-    static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+    internal static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
     // a turn ended as Zhou Enlai: the other sides' characters act through the scripts their IA names (Niu Yongjian plans the uprising with the committee)
     [Fact]

@@ -8,25 +8,21 @@ using Xunit;
 
 public class WorldNamesTests
 {
-    const string AsZhouEnlai = "click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\n";
-
-    static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
-
     // Zhou Enlai's side at 20 in the precincts: Fiori's police script reads the communists' influence there (GetMaxInfluenceCoco)
     // and primes the Mauser holders (he holds 25 there and the 15 it costs)
     [Fact]
     public void PoliceScriptSeesCommunistInfluence()
     {
-        PlayerTests.Play(out _, AsZhouEnlai, (Action)(() =>
+        PlayerTests.Play(out _, ShanghaiTests.AsZhouEnlai, (Action)(() =>
         {
-            var fiori = Find<PnjManager>("EtienneFiori");
+            var fiori = ShanghaiTests.Find<PnjManager>("EtienneFiori");
             fiori.Argent = 15;
             foreach (var n in new[] { "ShanghaiWusongPoliceHQ", "PudongPoliceHQ", "ZhabeiPoliceHQ" })
-                (Find<AssociationManager>(n).RelationsInfluenceurs[Find<PnjManager>("ZhouEnlai")], Find<AssociationManager>(n).RelationsInfluenceurs[fiori]) = (20, 25);
+                (ShanghaiTests.Find<AssociationManager>(n).RelationsInfluenceurs[ShanghaiTests.Find<PnjManager>("ZhouEnlai")], ShanghaiTests.Find<AssociationManager>(n).RelationsInfluenceurs[fiori]) = (20, 25);
         }), "click btnNextTurn");
 
         Assert.Contains(new[] { "ShanghaiWusongPoliceHQ", "PudongPoliceHQ", "ZhabeiPoliceHQ" },
-            n => Find<AssociationManager>(n).ListeRapportsMineurs.Exists(r => r.Contains("PrimeMauserHoldersIA")));
+            n => ShanghaiTests.Find<AssociationManager>(n).ListeRapportsMineurs.Exists(r => r.Contains("PrimeMauserHoldersIA")));
     }
 
     // as Du Yuesheng, the Communists' script launches the uprising: Japan's counters (sent to Little Tokyo) are clicked without
@@ -50,9 +46,9 @@ public class WorldNamesTests
     [Fact]
     public void PlayerOrdersHisCounters()
     {
-        string screen = PlayerTests.Play(out _, AsZhouEnlai, "click Shanxi\nclick ShanghaiVille\nclick EnterCityBtn\nkey C\ntype codeInputField redsu\nclick GoCheat\nclick PionUniteVille#1\n"
+        string screen = PlayerTests.Play(out _, ShanghaiTests.AsZhouEnlai, "click Shanxi\nclick ShanghaiVille\nclick EnterCityBtn\nkey C\ntype codeInputField redsu\nclick GoCheat\nclick PionUniteVille#1\n"
             + "click UprisingMapSpot_GareNord/IconeMove\nframes 600\nclick PionUniteVille#1\nclick AttackAction\nclick PionUniteVille#1\nclick ActionDisband\n");
-        var pickets = Find<UniteCombattante>("MiliceOuvriereZhabei");
+        var pickets = ShanghaiTests.Find<UniteCombattante>("MiliceOuvriereZhabei");
 
         Assert.DoesNotContain("nothing to click", screen);
         Assert.Equal("UprisingMapSpot_GareNord", pickets.uprisingSpot.name);
@@ -74,7 +70,7 @@ public class WorldNamesTests
 
         Assert.DoesNotContain("[nomtxt] " + officer, screen.Substring(0, select));
         Assert.Contains("[nomtxt] " + officer, screen.Substring(select));
-        var kung = Find<PnjManager>("HHKung");
+        var kung = ShanghaiTests.Find<PnjManager>("HHKung");
         Assert.True(kung.AI_delegated);
         Assert.False(kung.AIlowLoyaltyDone);
     }
