@@ -42,7 +42,6 @@ public static partial class Inspector
         ["ArmyPanel.NewOperation"] = new[] { typeof(Button), typeof(ActionBtn) },
         ["ProvincePanelManager.ArmyPrefab"] = new[] { typeof(Button), typeof(SetUpBtnArmeeSmall) },
         ["OperationPanelManager.ArmyPrefab"] = new[] { typeof(Button), typeof(SetUpBtnArmeeSmall) },
-        ["ProvincePanelManager.Voyager"] = new[] { typeof(Button), typeof(ActionBtn) },
         ["AutresPersosPanel.BtnPnj"] = new[] { typeof(Button), typeof(SetUpBtnAutreJoueur) },
         ["SwitchPJ_Hub.PrefabBtn"] = new[] { typeof(Button), typeof(SwitchPJ) },
         ["HQpanel.prefabArmyBtn"] = new[] { typeof(Button), typeof(HQArmyBtn) },

@@ -1,6 +1,9 @@
 // The game scene's joined parts, made last (after the other scene parts, before the Inspector fills the scene): the actions
-// the code puts on an association (the union's entrisme and dissent), and Shanghai's town marker on the China map.
+// the code puts on an association (the union's entrisme and dissent), Shanghai's town marker on the China map, the button back
+// to China's map and the player's portrait.
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class Scenes
 {
@@ -25,5 +28,20 @@ public static partial class Scenes
         town.China = nav.CarteChine;
         town.PanelManager = Get<ProvincePanelManager>(managersRoot, "ProvincePanelManager");
         town.PanelProvince = town.PanelManager.gameObject;
+
+        // the button back to China's map (BtnChina.DisplayChinaMap): NavigationManager's GoChinaMap (its zoom-out too, NavigationManager.cs:250),
+        // GameSetUp's BtnChine (hidden in ShanghaiUprising, GameSetUp.cs:331) and UprisingManager's BtnChina (shown after an uprising,
+        // UprisingManager.cs:726); its Canton map is the inspector's, as the world has none
+        var china = (BtnChina)Add(Child(managersRoot, "BtnChina", typeof(Image), typeof(Button)), typeof(BtnChina));
+        (china.China, china.navigation, china.Shanghai) = (nav.CarteChine, nav, town.Town);
+        nav.GoChinaMap = china;
+        var setup = roots.First(r => r.name == "GameSetUp").GetComponent<GameSetUp>();
+        setup.BtnChine = Get<UprisingManager>(managersRoot, "UprisingManager").BtnChina = china.gameObject;
+
+        // the player's portrait (GameSetUp.BtnPersonnage, whose picture the setups set, GameSetUp.9.cs:168): it opens his own sheet
+        var portrait = (BtnPersonnage)Add(Child(managersRoot, "BtnPersonnage", typeof(Image), typeof(Button)), typeof(BtnPersonnage));
+        portrait.Persopanel = Get<characterPanel>(managersRoot, "characterPanel");
+        portrait.Panel = portrait.Persopanel.gameObject;
+        setup.BtnPersonnage = portrait.GetComponent<Image>();
     }
 }

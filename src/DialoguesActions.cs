@@ -123,6 +123,7 @@ public class DialoguesActions : MonoBehaviour
         if (ActiveAssociation != null && (System.Array.IndexOf(types, typeof(AssociationManager)) >= 0 || nav.AssociationPanel.activeSelf)) return ActiveAssociation.localization;
         if (ActiveDistrict != null && nav.districtPanelManager.gameObject.activeSelf) return ActiveDistrict.province;
         if (ActiveUnit != null && nav.armydetail.gameObject.activeSelf) return ActiveUnit.province;
+        if (ActionsManager.manager.provincepanel.gameObject.activeSelf) return ActionsManager.manager.provincepanel.activeProvince;
         return ActiveProvince;
     }
 }
