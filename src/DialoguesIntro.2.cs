@@ -24,7 +24,9 @@ public partial class DialoguesIntro : MonoBehaviour
     /// speaker of the player's side, and one choice (key = the event + "Btn") that closes it.
     /// Closing moves on to the next queued event. CharacterAI, queued once for each delegated character
     /// of the player's side in the order of his faction's pjsAIThisTurn (DelegatedAI.cs:1650-1653),
-    /// shows that character's AIbio, him as the speaker.
+    /// shows that character's AIbio, him as the speaker; CharacterDead, queued once for each character of the player's side who
+    /// dies or defects, in the order of his faction's pjsKilledThisTurn (a defector has left the side), shows his deathBio, him as
+    /// the speaker.
     /// </summary>
     public void AiguillageConversation()
     {
@@ -45,9 +47,10 @@ public partial class DialoguesIntro : MonoBehaviour
         dm.NomJoueur.text = I18n.DisplayText(PJ.nom);
         dm.ImageJoueur.sprite = PJ.portraitdialogue;
 
-        List<PnjManager> delegues = PJ.faction.pjsAIThisTurn.FindAll(p => p.subfaction == PJ.subfaction);
-        PnjManager delegue = nom == "CharacterAI" ? delegues.ElementAtOrDefault(delegues.Count - dm.ListDialogues.Skip(dm.numeroDialogue).Count(d => d == nom)) : null;
-        PnjManager interlocuteur = dm.PickInterlocutor(delegue, PJ);
+        List<PnjManager> delegues = nom == "CharacterDead" ? PJ.faction.pjsKilledThisTurn.FindAll(p => p.faction != PJ.faction || p.subfaction == PJ.subfaction)
+            : PJ.faction.pjsAIThisTurn.FindAll(p => p.subfaction == PJ.subfaction);
+        PnjManager delegue = nom == "CharacterAI" || nom == "CharacterDead" ? delegues.ElementAtOrDefault(delegues.Count - dm.ListDialogues.Skip(dm.numeroDialogue).Count(d => d == nom)) : null;
+        PnjManager interlocuteur = nom == "CharacterDead" && delegue != null ? delegue : dm.PickInterlocutor(delegue, PJ);
         dm.ImageInterlocuteur.gameObject.SetActive(interlocuteur != null);
         dm.IdInterlocuteur.SetActive(interlocuteur != null);
         if (interlocuteur != null)
@@ -57,7 +60,7 @@ public partial class DialoguesIntro : MonoBehaviour
             dm.InterlocuteurTooltip.SetInterlocuteurTooltip(interlocuteur.nom, interlocuteur.biographie);
         }
 
-        dm.TextePrincipal.text = delegue != null ? delegue.AIbio : I18n.DisplayText(nom);
+        dm.TextePrincipal.text = delegue == null ? I18n.DisplayText(nom) : nom == "CharacterDead" ? delegue.deathBio : delegue.AIbio;
         dm.TexteChoixB.text = I18n.DisplayText(nom + "Btn");
         dm.ObjetChoixA.SetActive(false);
         dm.ObjetChoixB.SetActive(true);
