@@ -31,6 +31,20 @@ public static partial class Scenes
         var lists = new Component[] { Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel"), Get<PanelListesOrgas>(managersRoot, "PanelListesOrgas") };
         foreach (var panel in lists.Append(army)) panel.gameObject.SetActive(false);
         Get<NavigationManager>(managersRoot, "NavigationManager").ListePanels.AddRange(lists.Select(l => l.gameObject));
+        // the officer change (OpenOfficerSelection, ArmyDetailPanel.cs:373-380): its panel, closed, holds the six candidates' cards, each a
+        // NewCommander with its button, portrait, bio, troop count, rank icons and Selected mark in its WholeObject (which SetButton hides on
+        // a card no candidate fills), the page arrows and the validate button (with its tooltip); ListSelectedCommanders holds the marks
+        var officers = details.PanelNewOfficer = Panel(details.gameObject, "PanelNewOfficer");
+        Own(details, officers, "", "validateOfficerBtn", "arrowListCommandersLeft", "arrowListCommandersRight");
+        details.infobullevalidate = (UI_Infobulle)Add(details.validateOfficerBtn.gameObject, typeof(UI_Infobulle));
+        details.ListSelectedCommanders = Enumerable.Range(1, 6).Select(i =>
+        {
+            var card = (NewCommander)Add(Child(officers, "Officer" + i), typeof(NewCommander));
+            Set(details, card.name, card);
+            Own(card, Own(card, card.gameObject, card.name, "WholeObject")[0].gameObject, card.name, "CommanderBtn", "commanderPortrait", "commanderBio", "nbreTroupes",
+                "IconGeneralissimo", "IconOfficer", "IconPolice", "IconBandit", "Selected");
+            return card.Selected;
+        }).ToList();
 
         // the district's action list (its buttons in BordureAction, its arrows in the holder DisplayButtons shows for more than six) in
         // PanelAction, which SetUp hides (ProvinceDistrictManager.3.cs:11): names of their own, as the other panels' PanelAction and
