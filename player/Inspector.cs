@@ -68,13 +68,13 @@ public static partial class Inspector
     static readonly Dictionary<string, string> armyActions = new Dictionary<string, string> { ["ArmyPanel.NewOperation"] = "LaunchOperation", ["ArmyPanel.Assault"] = "Assault" };
     // Action prefabs named otherwise than an ActionsManager method: the dialogue key DialoguesManager routes to the method their
     // quick buttons call (HQArmyBtn.DoQuick*, ProvinceDistrictManager.DoSecundarySchoolingQuick; ReviveConfucianLegacy: the one that
-    // advances progression_ReviveConfuceanLegacy). An association's slots, which the game fills with other actions' prefabs, fit no
-    // key: they keep their name.
-    static readonly Dictionary<string, string> routedKeys = new Dictionary<string, string> { ["HireBoxingMaster"] = "HiringBoxingMaster",
+    // advances progression_ReviveConfuceanLegacy; the province panel's DevelopArsenal: DevelopperArsenal). An association's slots, which
+    // the game fills with other actions' prefabs, and the province panel's FormerMilicePaysanne fit no key: they keep their name.
+    static readonly Dictionary<string, string> routedKeys = new Dictionary<string, string> { ["DevelopArsenal"] = "DevelopperArsenal", ["HireBoxingMaster"] = "HiringBoxingMaster",
         ["MagicalRituals"] = "MagicalBattleRituals", ["OustMagistrates"] = "ReplaceEvilMagistrates", ["RecruterCoolies"] = "RecruitCoolies",
         ["RecruterSoldats"] = "LeverTroupes", ["ReviveConfucianLegacy"] = "ReviveConfucean", ["SecundarySchooling"] = "SecondarySchooling",
         ["SpiritRecruit"] = "RecruitNewSpiritWarriors", ["SpiritTrain"] = "TrainSpiritAndBody", ["Training"] = "TrainTroops" };
-    static readonly HashSet<string> otherActions = new HashSet<string>(routedKeys.Keys) { "ActionRecrutement1", "TemporaryAction1", "TemporaryAction2" };
+    static readonly HashSet<string> otherActions = new HashSet<string>(routedKeys.Keys) { "ActionRecrutement1", "TemporaryAction1", "TemporaryAction2", "FormerMilicePaysanne" };
     // The costs each action's method takes unconditionally (player/action-costs.txt): method -> "coutX=N" for ActionBtn's fields.
     static readonly Dictionary<string, string[]> costs = File.ReadLines(Path.Combine(AppContext.BaseDirectory, "action-costs.txt"))
         .Where(l => l != "" && !l.StartsWith("#")).Select(l => l.Split(' ')).ToDictionary(l => l[0], l => l[1..]);
