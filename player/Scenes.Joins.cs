@@ -38,7 +38,7 @@ public static partial class Scenes
         var setup = roots.First(r => r.name == "GameSetUp").GetComponent<GameSetUp>();
         setup.BtnChine = Get<UprisingManager>(managersRoot, "UprisingManager").BtnChina = china.gameObject;
 
-        // the player's portrait (GameSetUp.BtnPersonnage, whose picture the setups set, GameSetUp.9.cs:168): it opens his own sheet
+        // the player's portrait (GameSetUp.BtnPersonnage, whose picture the setups set, GameSetUp.9.cs:167): it opens his own sheet
         var portrait = (BtnPersonnage)Add(Child(managersRoot, "BtnPersonnage", typeof(Image), typeof(Button)), typeof(BtnPersonnage));
         portrait.Persopanel = Get<characterPanel>(managersRoot, "characterPanel");
         portrait.Panel = portrait.Persopanel.gameObject;
