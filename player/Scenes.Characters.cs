@@ -28,7 +28,7 @@ public static partial class Scenes
         // the pool's panel (the hub's CharacterPool, closed until CharacterPoolBtn opens it, closed by Escape as the other panels)
         // holds the rows, its texts and flag, the create buttons (each holding its cost), the page arrows, the buttons to the
         // personal bounds' and the traitors' panels (each holding its title) and back, and the selected character's panel, which
-        // holds his texts, the delegation button and the recruit button
+        // holds his texts, his roles' icons, the delegation button and the recruit button
         var pool = Get<CharacterPoolManager>(managersRoot, "CharacterPoolManager");
         var hub = Get<SwitchPJ_Hub>(managersRoot, "SwitchPJ_Hub");
         var poolPanel = hub.CharacterPool = hub.panelCharacterPool = Get<TutorialManager>(managersRoot, "TutorialManager").PanelCharacterPool = Child(pool.gameObject, "CharacterPool");
@@ -38,6 +38,7 @@ public static partial class Scenes
         pool.rightCharacterPanel = hub.panelCharacterPoolRightDetails = Child(poolPanel, "rightCharacterPanel");
         pool.delegateToAIBtn = Child(pool.rightCharacterPanel, "delegateToAIBtn", typeof(Image), typeof(Button)).GetComponent<Button>();
         Own(pool, pool.rightCharacterPanel, "", "SelectBtn", "portrait", "TexteNomCharacter", "TexteBioCharacter", "TextePostes", "TexteTraits");
+        foreach (var role in Own(pool, pool.rightCharacterPanel, "", "Role1", "Role2", "Role3", "Role4", "Role5")) Add(role.gameObject, typeof(UI_Infobulle)); // his roles' icons, each with its tooltip (CharacterPoolManager.cs:703-737)
         foreach (var create in Own(pool, poolPanel, "", "btnCreatePoliceman", "btnCreateSpy", "btnCreateOfficer", "btnCreateUnionist", "btnCreatePoliticalWorker",
             "btnCreateGentry", "btnCreateStatesman", "btnCreateDiplomat", "btnCreateTerrorist", "btnCreatePeasantLeader"))
             Own(pool, create.gameObject, "", "coutCreate" + create.name.Substring("btnCreate".Length));
@@ -98,13 +99,15 @@ public static partial class Scenes
         Own(open, give, "", "nomBtn");
         Get<AutresPersosPanel>(managersRoot, "AutresPersosPanel").GiveRessources = give;
 
-        // the faction list's rows and its arrows sit in Panel_C_Gauche, which the list opens; the arrows to the next faction in a
-        // faction's panel, Panel_B_Gauche
+        // the diplomacy panel (BtnDiplomacy's, closed; DiplomacyManager stays on the managers, its Start runs at launch): the faction
+        // list's rows and its arrows sit in its Panel_C_Gauche, which the list opens; the arrows to the next faction in a faction's
+        // panel, Panel_B_Gauche
         var diplomacy = Get<DiplomacyManager>(managersRoot, "DiplomacyManager");
-        diplomacy.Panel_C_Gauche = Panel(diplomacy.gameObject, "Panel_C_Gauche");
+        diplomacy.Diplomacypanel = Panel(diplomacy.gameObject, "Diplomacypanel");
+        diplomacy.Panel_C_Gauche = Panel(diplomacy.Diplomacypanel, "Panel_C_Gauche");
         diplomacy.PanelFactions = Child(diplomacy.Panel_C_Gauche, "PanelFactions");
         Own(diplomacy, diplomacy.Panel_C_Gauche, "", "DefileFactionUp", "DefileFactionDown");
-        Own(diplomacy, diplomacy.Panel_B_Gauche = Panel(diplomacy.gameObject, "Panel_B_Gauche"), "", "DefileFactionNext", "DefileFactionPrevious");
+        Own(diplomacy, diplomacy.Panel_B_Gauche = Panel(diplomacy.Diplomacypanel, "Panel_B_Gauche"), "", "DefileFactionNext", "DefileFactionPrevious");
 
         // the chat button GameSetUp shows online only
         var setup = roots.First(r => r.name == "GameSetUp").GetComponent<GameSetUp>();

@@ -65,7 +65,6 @@ public static partial class Scenes
         var diplo = Get<DiplomacyManager>(managersRoot, "DiplomacyManager");
         var assoc = Get<SetUpAssociations>(managersRoot, "SetUpAssociations");
         var inWorld = world.transform.Find("listeGovstranform");
-        diplo.Diplomacypanel ??= diplo.gameObject; // the panel NavigationManager.DiplomacyPanel is (FlagBtn reads its DiplomacyManager)
         foreach (var row in governmentPages)
         {
             // one government for both fields, the world's of that name; one not in the world is a blank stand-in
@@ -79,7 +78,7 @@ public static partial class Scenes
             Set(assoc, row[0], gov);
             Set(diplo, row[1], gov);
             // the card that SetDefaultPanel opens (GovObject, and the left slot where the code names one): the manage buttons, the flags, recognition
-            var card = Child(diplo.gameObject, row[2].Replace("UI", ""), typeof(GovernmentUI));
+            var card = Child(diplo.Diplomacypanel, row[2].Replace("UI", ""), typeof(GovernmentUI));
             card.SetActive(false);
             var ui = card.GetComponent<GovernmentUI>();
             ui.Government = gov;
@@ -94,11 +93,12 @@ public static partial class Scenes
             if (row[3] != null) Set(diplo, row[3], card);
             Set(diplo, row[2], ui);
             if (gov.transform.parent == inWorld) (diplo.ListGovernments ??= new List<GovernmentUI>()).Add(ui);
-            // the page that Open*Gvt opens
-            var page = Child(diplo.gameObject, row[6]);
+            // the page that Open*Gvt opens; the cards and pages are pages of the diplomacy panel, which it closes as it opens one (ListPanels)
+            var page = Child(diplo.Diplomacypanel, row[6]);
             page.SetActive(false);
             Set(diplo, row[6], page);
             Set(diplo, row[7], Child(page, row[7], typeof(Image), typeof(Button)).GetComponent<Button>());
+            (diplo.ListPanels ??= new List<GameObject>()).AddRange(new[] { card, page });
         }
         BeijingPages(diplo, world);
 
@@ -117,8 +117,8 @@ public static partial class Scenes
         var gov = diplo.PekinGvt;
         gov.camembos = (Camembert)Add(Child(diplo.PanelPekin1, "CamembertPekin"), typeof(Camembert));
         gov.camembos.gov = gov;
-        var page2 = Child(diplo.gameObject, "PanelPekin2");
-        page2.SetActive(false);
+        var page2 = Panel(diplo.Diplomacypanel, "PanelPekin2");
+        diplo.ListPanels.Add(page2);
         var manager = (ManageBeijing1920Government)Add(page2, typeof(ManageBeijing1920Government));
         diplo.PanelPekin2 = page2;
         diplo.PekinManager = manager;

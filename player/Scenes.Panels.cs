@@ -57,12 +57,13 @@ public static partial class Scenes
         reports.Panel = reports.gameObject; // the reports' rows are put on the manager's object
         battleReports.Panel = battleReports.gameObject;
 
-        // the province HQ: its districts' rows and its characters' cards in their holders, with the buttons that switch them
+        // the province HQ: its title and picture, its districts' rows and its characters' cards in their holders, with the buttons
+        // that switch them and their marks
         var hq = Get<DistrictHQManager>(managersRoot, "DistrictHQManager");
         hq.ProvinceHQPanel = hq.HqPanel = Panel(hq.gameObject, "ProvinceHQPanel");
         hq.DistrictHolder = Child(hq.ProvinceHQPanel, "DistrictHolder");
         hq.PersosHolder = Child(hq.ProvinceHQPanel, "PersosHolder");
-        Own(hq, hq.ProvinceHQPanel, "", "ShowDistrictsBtns", "ShowPersosBtns", "GoToProvinceBtn");
+        Own(hq, hq.ProvinceHQPanel, "", "TitleTxt", "ProvinceImg", "ShowDistrictsBtns", "SelectedShowDistrict", "ShowPersosBtns", "SelectedShowPersos", "GoToProvinceBtn");
         hq.nextPreviousHolder = Child(hq.ProvinceHQPanel, "nextPreviousHolder");
         Own(hq, hq.nextPreviousHolder, "", "NextProvinceBtn", "PreviousProvinceBtn");
         hq.VerticalDefiler = Panel(hq.DistrictHolder, "VerticalDefiler"); // the rows' two pages, shown for a province of more than twelve districts

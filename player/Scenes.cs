@@ -114,6 +114,7 @@ public static partial class Scenes
         var scenario = Child(panel, name, typeof(Image), typeof(Button), typeof(ScenarioSelection));
         scenario.tag = "selectscenaricon";
         var characters = Child(panel, "Panel" + name);
+        characters.tag = "ToTurnOff"; // choosing another scenario closes it (ScenarioSelection.cs:73-77)
         scenario.GetComponent<ScenarioSelection>().PanelScenario = characters;
         var picks = sides.Select(side =>
         {

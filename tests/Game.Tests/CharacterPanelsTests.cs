@@ -69,7 +69,7 @@ public class CharacterPanelsTests
     [Fact]
     public void FactionListOpensAFactionForAnAction()
     {
-        string screen = PlayerTests.Play(KungJoins + "click FactionListBtn\nclick prefabFaction\nclick CircularTelegramCondemn\n");
+        string screen = PlayerTests.Play(KungJoins + "click BtnDiplomacy\nclick FactionListBtn\nclick prefabFaction\nclick CircularTelegramCondemn\n");
 
         Assert.Contains("[txtnom] Zhili clique", screen);
         Assert.Contains("~CircularTelegramCondemnDone", screen);
@@ -135,7 +135,7 @@ public class CharacterPanelsTests
     [Fact]
     public void FactionPanelPagesToTheNextFaction()
     {
-        string screen = PlayerTests.Play(Start + "click FactionListBtn\nclick prefabFaction\nclick DefileFactionNext\n");
+        string screen = PlayerTests.Play(Start + "click BtnDiplomacy\nclick FactionListBtn\nclick prefabFaction\nclick DefileFactionNext\n");
 
         Assert.Contains("[TextenonFaction] Shanxi clique", screen.Substring(screen.IndexOf("> click DefileFactionNext")));
     }

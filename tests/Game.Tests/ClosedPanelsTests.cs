@@ -1,5 +1,5 @@
-// Tests of the closed panels holding their parts (issue 32): diplomacy's, the pool's, the dialogue's, Canton's uprising ends,
-// character creation's, the game menu on the object that opens, the Tutorial's map.
+// Tests of the closed panels holding their parts (issues 32, 36): diplomacy's and its pages, the pool's, the dialogue's, Canton's
+// uprising ends, character creation's, the province HQ's, the game menu on the object that opens, the Tutorial's map.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -29,7 +29,7 @@ public class ClosedPanelsTests
         I18n.LoadLanguage();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "player-tests-" + System.Guid.NewGuid());
         var output = new StringWriter();
-        PlayerConsole.Run(new Canton(Start + "show\n# Canton\nshow\nclick FactionListBtn\nclick btnSortbyMen\nclick btnClosePanelC\nclick FactionListBtn\n"
+        PlayerConsole.Run(new Canton(Start + "show\n# Canton\nshow\nclick BtnDiplomacy\nclick FactionListBtn\nclick btnSortbyMen\nclick btnClosePanelC\nclick FactionListBtn\n"
             + "click prefabFaction\nclick leaderBtn\nkey Escape\nclick CharacterPoolBtn\nclick PickCharacter1\n"), output);
         string screen = output.ToString(), launch = screen.Substring(screen.IndexOf("> show"), screen.IndexOf("> show", screen.IndexOf("> show") + 1) - screen.IndexOf("> show"));
 
@@ -63,6 +63,39 @@ public class ClosedPanelsTests
         Assert.DoesNotContain("[TexteChoixB]", after);
         Assert.DoesNotContain("[TextePrincipal]", after);
         Assert.DoesNotContain("[TexteCharacterPool]", after);
+    }
+
+    // diplomacy's pages hold their parts and close one another (ListPanels): the faction page closes the list and the cards, its close
+    // button its texts and actions; the budget page holds its tip's button; Escape closes the panel, the budget page with it
+    [Fact]
+    public void DiplomacyPagesHoldTheirPartsAndEscapeClosesThem()
+    {
+        string screen = PlayerTests.Play(Start + "click BtnHeadOnTooltipBudget\nkey C\ntype codeInputField yollo\nclick GoCheat\nclick BtnDiplomacy\nclick FactionListBtn\n"
+            + "click prefabFaction\nclick btnRconnaitre\nclick btnSortbyMen\nclick btnClosePanelC\nclick btnClosePanelB\nclick CircularTelegramCondemn\nshow\n"
+            + "click OpenBudgetBtn\nkey Escape\nshow\n");
+
+        foreach (var n in new[] { "BtnHeadOnTooltipBudget", "btnRconnaitre", "btnSortbyMen", "btnClosePanelC", "CircularTelegramCondemn" })
+            Assert.Contains("nothing to click named " + n, screen);
+        Assert.Contains("+CircularTelegramCondemn", screen);
+        string closed = screen.Substring(screen.IndexOf("> show"), screen.IndexOf("> click OpenBudgetBtn") - screen.IndexOf("> show"));
+        Assert.DoesNotContain("[TextenonFaction]", closed);
+        Assert.DoesNotContain("[nomBtn] ~CircularTelegramCondemn", closed);
+        Assert.Contains("[Texteincome]", screen);
+        Assert.DoesNotContain("[Texteincome]", screen.Substring(screen.LastIndexOf("> show")));
+    }
+
+    // the province HQ's title and the pool's role icons (with their tooltips' buttons) close with their panels
+    [Fact]
+    public void HqTitleAndPoolRolesCloseWithTheirPanels()
+    {
+        string screen = PlayerTests.Play(Start + "click Shanxi\nclick OpenProvinceHQBtn\nkey Escape\nclick CharacterPoolBtn\nclick PickCharacter1\nshow\nkey Escape\nshow\nclick ChoiceBtn\n");
+        string after = screen.Substring(screen.LastIndexOf("> show"));
+
+        Assert.Contains("[TitleTxt] Shanxi", screen);
+        Assert.Contains("[Role1] image statesman", screen);
+        Assert.DoesNotContain("[TitleTxt]", after);
+        Assert.DoesNotContain("[Role", after);
+        Assert.Contains("nothing to click named ChoiceBtn", after);
     }
 
     // the game menu opened again after a save reads Save Game (MenuManager's OnEnable)

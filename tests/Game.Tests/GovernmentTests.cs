@@ -6,8 +6,8 @@ public class GovernmentTests
     [Fact]
     public void BeijingRecognisedTakenAndAPostFilled()
     {
-        string screen = PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n"
-            + "click BtnDiplomacy\nclick btnRconnaitre\nclick ChoixB\nclick OpenGov\nclick ClosePekinGvtBtn\n"
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\n"
+            + "click BtnDiplomacy\nclick btnRconnaitre\nclick ChoixB\nclick OpenGov\nclick ClosePekinGvtBtn\nkey Escape\n"
             + "click Datong/Armee1Token\nclick MoveToBeijing\nclick Beijing/Armee1Token\nclick Inspect\nclick QuickReclaimBtn\nclick ChoixB\n"
             + "click OpenGov\nclick postPresident/BtnHire\nclick CandidatePlayer2\n");
 
@@ -26,7 +26,7 @@ public class GovernmentTests
     public void EndQuarrelsWithTheZhiliClique()
     {
         string screen = PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\n"
-            + "key C\ntype codeInputField yollo\nclick GoCheat\nclick FactionListBtn\nclick prefabFaction\nclick EndQuarrels\n");
+            + "key C\ntype codeInputField yollo\nclick GoCheat\nclick BtnDiplomacy\nclick FactionListBtn\nclick prefabFaction\nclick EndQuarrels\n");
 
         Assert.Contains("[TextePrincipal] ~EndQuarrelsDone", screen);
         Assert.Contains("clickable: +ChoixB", screen);

@@ -137,6 +137,15 @@ public class MenuTests
         Assert.Contains("+Launch", screen.Substring(screen.IndexOf("> click ZhouEnlai")));
     }
 
+    // choosing another scenario closes the character panel of the one chosen before (tagged ToTurnOff)
+    [Fact]
+    public void AnotherScenarioClosesTheFirstOnesCharacters()
+    {
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ShanxiTraining\nclick ZhouEnlai\n");
+
+        Assert.Contains("nothing to click named ZhouEnlai", screen);
+    }
+
     // several objects of one name (the roster bar's entries): NAME#N clicks the Nth, in the order `show` lists them
     [Fact]
     public void NumberedNamePicksOneOfSeveral()
