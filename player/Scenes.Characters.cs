@@ -37,7 +37,7 @@ public static partial class Scenes
         foreach (var row in pool.ListBtnsPJ) row.transform.SetParent(poolPanel.transform, false);
         pool.rightCharacterPanel = hub.panelCharacterPoolRightDetails = Child(poolPanel, "rightCharacterPanel");
         pool.delegateToAIBtn = Child(pool.rightCharacterPanel, "delegateToAIBtn", typeof(Image), typeof(Button)).GetComponent<Button>();
-        Own(pool, pool.rightCharacterPanel, "", "SelectBtn", "portrait", "TexteNomCharacter", "TexteBioCharacter", "TextePostes", "TexteTraits");
+        Own(pool, pool.rightCharacterPanel, "", "SelectBtn", "FalseBtn", "portrait", "TexteNomCharacter", "TexteBioCharacter", "TextePostes", "TexteTraits");
         foreach (var role in Own(pool, pool.rightCharacterPanel, "", "Role1", "Role2", "Role3", "Role4", "Role5")) Add(role.gameObject, typeof(UI_Infobulle)); // his roles' icons, each with its tooltip (CharacterPoolManager.cs:703-737)
         foreach (var create in Own(pool, poolPanel, "", "btnCreatePoliceman", "btnCreateSpy", "btnCreateOfficer", "btnCreateUnionist", "btnCreatePoliticalWorker",
             "btnCreateGentry", "btnCreateStatesman", "btnCreateDiplomat", "btnCreateTerrorist", "btnCreatePeasantLeader"))
