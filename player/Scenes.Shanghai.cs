@@ -1,5 +1,5 @@
 // The scenario ShanghaiUprising in the start: its menu buttons, the computer's scripts in the game scene, and
-// Shanghai's world (the city, its associations, the four sides' fifteen characters, the units an uprising puts on
+// Shanghai's world (the city, its associations, the four sides' fifteen characters and Bi Shusheng, the units an uprising puts on
 // the city map), out of play until GameSetUp.SetUpShanghaiUprising brings it in.
 using System;
 using System.Collections.Generic;
@@ -65,7 +65,7 @@ public static partial class Scenes
             endPanel.SetActive(false);
         }
         var actions = Get<ActionsManager>(managersRoot, "ActionsManager");
-        // the saves name the associations' actions: the prefabs the world's associations hold, and the propaganda office's (below)
+        // the saves name the associations' actions: the prefabs the world's associations hold, and those the code puts there (Scenes.Associations.cs)
         var save = Get<SaveManager>(managersRoot, "SaveManager");
         save.ListActions = world.transform.Find("AssociationActions").Cast<Transform>().Select(t => t.gameObject).ToList();
         actions.ShanghaiGunboat = uprising.ShanghaiGunboat = Get<GunboatOnCityMap>(world, "ShanghaiGunboat");
@@ -76,8 +76,6 @@ public static partial class Scenes
         actions.CarteShanghai = shanghai.Map;
         actions.littleTokyo = Get<UprisingMapSpot>(world, "UprisingMapSpot_LittleTokyo");
         var held = Child(managersRoot, "ShanghaiPrefabs");
-        actions.BoostShanghaiPropagandaPrefab = ActionPrefab(held, "BoostShanghaiPropaganda"); // what the propaganda office offers
-        save.ListActions.Add(actions.BoostShanghaiPropagandaPrefab);
         actions.UprisingUnitPrefab = Child(held, "UprisingUnit");
         // the counter holds its tooltip (MapElementsUi: with it SetUnit makes the counter's unit the target of its attack,
         // PionUniteVille.cs:78-91), the attack on it that the player's selected counter offers (AttackMethode), and the disband
@@ -95,7 +93,7 @@ public static partial class Scenes
     }
 
     /// <summary>Shanghai, a city province inside Jiangsu (its district ShanghaiVille leads into it), owned by Sun Chuanfang's
-    /// warlords; its associations, the sides' fifteen characters and the units on its map; all out of play until the scenario.</summary>
+    /// warlords; its associations, the sides' fifteen characters and Bi Shusheng, the units on its map; all out of play until the scenario.</summary>
     static partial void ShanghaiWorld(GameObject world)
     {
         var provinces = world.transform.Find("listeProvincestranform").gameObject;
@@ -108,7 +106,8 @@ public static partial class Scenes
         var communists = Existing("factionCommuniste");
         var greenGang = Faction(factionList, "factionBandeVerte");
         var warlord = Faction(factionList, "FactionSunChuanfang");
-        greenGang.inGame = warlord.inGame = false;
+        var shandong = Faction(factionList, "FactionZhangZongchang"); // Bi Shusheng's (GameSetUp.8.cs:492)
+        greenGang.inGame = warlord.inGame = shandong.inGame = false;
 
         var jiangsu = Province(provinces, "Jiangsu", warlord);
         jiangsu.playable = false;
@@ -191,7 +190,7 @@ public static partial class Scenes
             ("CornucopiaTeaHouse", "IntroduceToHuangJinrong"), ("FactionCollinesOuestShanghai", "RenouerContactWesternHills"), ("SGTshanghai", "entrisme"),
             ("UniversiteShanghai", "SensibilisationPolitique"), ("ShanghaiWusongPoliceHQ", "scoutPlace"), ("PudongPoliceHQ", "scoutPlace"), ("ZhabeiPoliceHQ", "scoutPlace") })
         {
-            assocs.transform.Find(nom).GetComponent<AssociationManager>().Action0 = ActionPrefab(actionPrefabs, action);
+            assocs.transform.Find(nom).GetComponent<AssociationManager>().Action0 = SharedAction(actionPrefabs, action);
         }
         actionPrefabs.SetActive(false);
         shanghai.CCPUprisingPlanningComitee = shanghai.GMDUprisingPlanningComitee = assocs.transform.Find("JiangsuPartyAffairsCommittee").GetComponent<AssociationManager>();
@@ -223,6 +222,9 @@ public static partial class Scenes
         li.officer = true;
         P("FuXiaoan", warlord, "SunChuenfengShanghai", "Shanghai1920GMDmerchant", "gentry").riche = true;
         ville.TaxeCollector = li;
+        // Bi Shusheng, whom the warlords' victory conditions weigh beside Li (VictoryManager.3.cs:295-320) and SetUpPJ can pick
+        // (GameSetUp.9.cs:248): out of play, as the setup leaves him, under Zhang Zongchang's Shandong clique (GameSetUp.8.cs:491-492)
+        P("BiShusheng", shandong, "CliqueShandong", "", "warlord");
 
         // the units on the city map: Sun Chuanfang's garrison in Shanghai, the General Trade Union's pickets in Zhabei,
         // the Western Hills' militia (raised by the GMD's Niu Yongjian)

@@ -234,6 +234,7 @@ public static partial class Scenes
         ClosedLists(managersRoot, world);
         ClosedPanels(managersRoot, world);
         GameJoins(managersRoot, world);
+        Associations(managersRoot, world);
         FactionFields(world);
     }
 
@@ -274,6 +275,7 @@ public static partial class Scenes
     static partial void ShanghaiWorld(GameObject world);
     static partial void HunanWorld(GameObject world);
     static partial void GovernmentWorld(GameObject world);
+    static partial void Associations(GameObject managersRoot, GameObject world);
 
     /// <summary>Shanxi (three districts) and Zhili (one), the Shanxi clique and the Zhili clique, the characters
     /// ShanxiTraining and SetUpPJ name and Shang Zhen, the clique's fifth, three armies.</summary>

@@ -1,0 +1,49 @@
+// The associations' parts that the managers hold, made after the other scene parts: the action prefabs the code puts into an
+// association's slots (one prefab an action, which the saves' list holds), and Shanghai's city-map influence toggles.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    // The slot prefabs named otherwise than their ActionsManager method, the method read from where the code puts them (the other
+    // SetUpAssociations slot prefabs are named after theirs, case aside: ScoutPlace is scoutPlace, Dazibao dazibao ...)
+    static readonly Dictionary<string, string> slotActions = new Dictionary<string, string>
+    {
+        ["ActionsManager.BoostShanghaiPropagandaPrefab"] = "BoostShanghaiPropaganda", // what the propaganda office offers (ActionsManager.3.cs:638)
+        ["ActionsManager.CreateStudentjournalPrefab"] = "StudentJournal", // the students' union's journal (ActionsManager.5.cs:26)
+        ["ActionsManager.CreatePopularSchoolprefab"] = "PopularSchool", // the districts' schools (ActionsManager.4.cs:550-553)
+        ["ActionsManager.CreatePartyCellPrefab"] = "PartyCell", // the cell after the workers' club (ActionsManager.5.cs:473)
+        ["ActionsManager.PorterRevendicationsPrefab"] = "PorterRevendications", // looked up by that name (ActionsManager.5.cs:643-645)
+        ["ActionsManager.CreatePicketPrefab"] = "OrganizePickets", // the union's recruitment slot (ActionsManager.5.cs:647)
+        ["ActionsManager.RedTerrorPrefab"] = "RedTerror", // the red terror squads' (ActionsManager.23.cs:159)
+        ["ActionsManager.StrikePrefab"] = "organiserGreve", // the strike a general strike looks for (ActionsManager.10.cs:324)
+        ["ActionsManager.BoycottJapanPrefab"] = "BoycottJapanGoods", // the anti-imperialists' boycott (ActionsManager.5.cs:253)
+        ["SetUpAssociations.CorrompreArme"] = "acheterFlinguePolice", // the police's and arsenals' guns bought (SetUpAssociations.2.cs:32, UprisingManager.cs:1414)
+        ["SetUpAssociations.FormerMilice"] = "formermiliceouvriere", // the district's militia (ActionsManager.22.cs:503)
+        ["GameSetUp.RecruterPartisansMoyen"] = "EmbaucherPartisansMoyen", // NagaiWata's third bonus (GameSetUp.10.cs:414), as SetUpAssociations.2.cs:77
+        ["GameSetUp.Dazibao"] = "dazibao", // NagaiWata's and the university's (GameSetUp.10.cs:422-423)
+    };
+
+    static partial void Associations(GameObject managersRoot, GameObject world)
+    {
+        // the slot prefabs sit with the world's (Scenes.Shanghai.cs): one an action, each field naming it holds that one
+        var held = world.transform.Find("AssociationActions").gameObject;
+        var methods = typeof(ActionsManager).GetMethods().Where(m => m.ReturnType == typeof(string) && m.GetParameters().FirstOrDefault()?.ParameterType == typeof(PnjManager)).Select(m => m.Name).ToList();
+        var owners = new Component[] { Get<SetUpAssociations>(managersRoot, "SetUpAssociations"), Get<ActionsManager>(managersRoot, "ActionsManager"), roots.Select(r => r.GetComponent<GameSetUp>()).First(g => g != null) };
+        foreach (var owner in owners)
+            foreach (var f in owner.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject)))
+            {
+                var action = slotActions.GetValueOrDefault(owner.GetType().Name + "." + f.Name)
+                    ?? (owner is SetUpAssociations ? methods.FirstOrDefault(m => m == f.Name) ?? methods.FirstOrDefault(m => string.Equals(m, f.Name, StringComparison.OrdinalIgnoreCase)) : null);
+                if (action != null) f.SetValue(owner, SharedAction(held, action));
+            }
+        // the saves name an association's actions: a load finds each among these (SaveManager.5.cs:320)
+        var save = Get<SaveManager>(managersRoot, "SaveManager");
+        save.ListActions.AddRange(held.transform.Cast<Transform>().Select(t => t.gameObject).Except(save.ListActions).ToList());
+    }
+
+    /// <summary>The action's one prefab among those held there, made the first time.</summary>
+    static GameObject SharedAction(GameObject holder, string action) => holder.transform.Find(action)?.gameObject ?? ActionPrefab(holder, action);
+}
