@@ -31,7 +31,8 @@ public static partial class Scenes
         // the slot prefabs sit with the world's (Scenes.Shanghai.cs): one an action, each field naming it holds that one
         var held = world.transform.Find("AssociationActions").gameObject;
         var methods = typeof(ActionsManager).GetMethods().Where(m => m.ReturnType == typeof(string) && m.GetParameters().FirstOrDefault()?.ParameterType == typeof(PnjManager)).Select(m => m.Name).ToList();
-        var owners = new Component[] { Get<SetUpAssociations>(managersRoot, "SetUpAssociations"), Get<ActionsManager>(managersRoot, "ActionsManager"), roots.Select(r => r.GetComponent<GameSetUp>()).First(g => g != null) };
+        var setup = roots.Select(r => r.GetComponent<GameSetUp>()).First(g => g != null);
+        var owners = new Component[] { Get<SetUpAssociations>(managersRoot, "SetUpAssociations"), Get<ActionsManager>(managersRoot, "ActionsManager"), setup };
         foreach (var owner in owners)
             foreach (var f in owner.GetType().GetFields().Where(f => f.FieldType == typeof(GameObject)))
             {
@@ -42,6 +43,26 @@ public static partial class Scenes
         // the saves name an association's actions: a load finds each among these (SaveManager.5.cs:320)
         var save = Get<SaveManager>(managersRoot, "SaveManager");
         save.ListActions.AddRange(held.transform.Cast<Transform>().Select(t => t.gameObject).Except(save.ListActions).ToList());
+
+        // Shanghai's city map carries its influence toggles (ShowInfluenceShanghai, clicked): each draws the zones of the map's
+        // association buttons (their InfluenceZone). The player's own (no faction: his character's relations; its icon the
+        // character's, GameSetUp.InfluencePersonnageCarteShanghai and SwitchPJ_Hub.logoShowActionShanghai, which SwitchPJ_Hub
+        // resets at each change of character, SwitchPJ_Hub.cs:97-106), one per side the world plays there, and the vitality one
+        var map = Get<Province>(world, "Shanghai").Map;
+        ShowInfluenceShanghai Toggle(string name, FactionManager faction = null, bool vitality = false)
+        {
+            var toggle = (ShowInfluenceShanghai)Add(Child(map, "ShowInfluence_" + name, typeof(SpriteRenderer)), typeof(ShowInfluenceShanghai));
+            toggle.tag = "InfluenceShanghai"; // DoTheMagic deselects the others by this tag
+            (toggle.Ville, toggle.panel, toggle.faction, toggle.showVitality) = (map.transform, Get<PanelAssociationManager>(managersRoot, "PanelAssociationManager"), faction, vitality);
+            toggle.selectedAura = Child(toggle.gameObject, "selectedAura", typeof(SpriteRenderer));
+            toggle.selectedAura.SetActive(false);
+            return toggle;
+        }
+        var hub = Get<SwitchPJ_Hub>(managersRoot, "SwitchPJ_Hub");
+        hub.showInfluenceShanghai = Toggle("PJ");
+        hub.logoShowActionShanghai = setup.InfluencePersonnageCarteShanghai = hub.showInfluenceShanghai.GetComponent<SpriteRenderer>();
+        foreach (var side in new[] { "factionRevolutionnaires", "factionCommuniste", "factionBandeVerte", "FactionSunChuanfang" }) Toggle(side, Get<FactionManager>(world, side));
+        Toggle("Vitality", vitality: true);
     }
 
     /// <summary>The action's one prefab among those held there, made the first time.</summary>

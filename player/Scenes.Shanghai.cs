@@ -38,7 +38,7 @@ public static partial class Scenes
         unionist.ListeQuartiers = districts;
         (unionist.JiangsuCommity, unionist.SGT, unionist.BaiChongxiHQ) = (A("JiangsuPartyAffairsCommittee"), A("SGTshanghai"), A("BaiChongxiHQ"));
         var worker = ai.GetComponent<CCP_PoliticalWorker_Shanghai_AI>();
-        // its district and precinct lists stay empty: its Start draws from them, in every scenario, and would shift ShanxiTraining's rolls
+        (worker.ListeQuartiers, worker.ListeComicos) = (districts, precincts);
         (worker.JiangsuCommity, worker.SGT, worker.Universite, worker.BaiChongxiHQ) = (A("JiangsuPartyAffairsCommittee"), A("SGTshanghai"), A("UniversiteShanghai"), A("BaiChongxiHQ"));
         var gang = ai.GetComponent<GreenGang_Shanghai_AI>();
         (gang.OpiumDens, gang.SGT, gang.Cornucopia) = (A("FrenchConcessionOpiumDens"), A("SGTshanghai"), A("CornucopiaTeaHouse"));
@@ -77,17 +77,24 @@ public static partial class Scenes
         actions.littleTokyo = Get<UprisingMapSpot>(world, "UprisingMapSpot_LittleTokyo");
         var held = Child(managersRoot, "ShanghaiPrefabs");
         actions.UprisingUnitPrefab = Child(held, "UprisingUnit");
-        // the counter holds its tooltip (MapElementsUi: with it SetUnit makes the counter's unit the target of its attack,
-        // PionUniteVille.cs:78-91), the attack on it that the player's selected counter offers (AttackMethode), and the disband
-        // button the player's own counter offers (DisbandUnit removes the token)
+        // the counter holds its tooltip (MapElementsUi: with it SetUnit makes the counter's unit the target of its attack and
+        // shelling, PionUniteVille.cs:78-92), the attack on it that the player's selected counter offers (AttackMethode), the
+        // shelling of it that the player's gunboat or armoured train offers (ShellMethode, GunboatOnCityMap.cs:85-88), and the
+        // disband button the player's own counter offers (DisbandUnit removes the token)
         var pion = Child(actions.UprisingUnitPrefab, "PionUniteVille", typeof(SpriteRenderer), typeof(MapElementsUi), typeof(PionUniteVille)).GetComponent<PionUniteVille>();
         pion.tag = "UnitOnMap";
+        // its box on the city map, where counters that touch fight or join forces (PionUniteVille.cs:313-436, the stand-in's contacts):
+        // a quarter of the map's unit, so that a counter withdrawn from a fight (0.25 off, UniteCombattante.withdrawFromFight) parts
+        pion.transform.localScale = new Vector3(0.25f, 0.25f, 1);
         pion.AttackAction = Child(pion.gameObject, "AttackAction", typeof(SpriteRenderer), typeof(AttackOnCityMap));
         pion.AttackMethode = pion.AttackAction.GetComponent<AttackOnCityMap>();
+        pion.ShellAction = Child(pion.gameObject, "ShellAction", typeof(SpriteRenderer), typeof(BombardOnCityMap));
+        pion.ShellMethode = pion.ShellAction.GetComponent<BombardOnCityMap>();
         pion.ActionDisband = Child(pion.gameObject, "ActionDisband", typeof(SpriteRenderer), typeof(DisbandUnit));
         var disband = pion.ActionDisband.GetComponent<DisbandUnit>();
         (disband.pion, disband.goPion) = (pion, actions.UprisingUnitPrefab);
         pion.AttackAction.SetActive(false);
+        pion.ShellAction.SetActive(false);
         pion.ActionDisband.SetActive(false);
         held.SetActive(false);
     }

@@ -2,6 +2,10 @@
 // coroutines, end-of-frame destruction), keeps every live object and calls the messages (Awake,
 // OnEnable, Start, Update, OnDisable, OnDestroy) by reflection. Also Time, Input, and the cloner
 // behind Object.Instantiate.
+// 2D contacts, a plain rule of its own for Unity's 2D physics: an active object carrying a SpriteRenderer and a script that
+// receives OnCollisionEnter2D or OnCollisionExit2D is a body, a box the size of its scale (its sprite a unit square) around its
+// position. Each frame, before the Updates, two bodies whose boxes come to overlap get OnCollisionEnter2D, and when they part
+// (or one of them goes) OnCollisionExit2D, each body's scripts with the other in Collision2D.gameObject.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,6 +37,7 @@ namespace UnityEngine
             Time.time = frame * Time.deltaTime;
             Input.BeginFrame();
             RunStarts();
+            Contacts();
             foreach (var mb in behaviours.ToArray()) if (mb.live && mb.started && !mb.destroyed) Send(mb, "Update");
             foreach (var e in invokes.ToArray())
             {
@@ -60,7 +65,7 @@ namespace UnityEngine
                 go.destroyed = true;
                 foreach (var c in go.components) c.destroyed = true;
             }
-            objects.Clear(); behaviours.Clear(); startQueue.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
+            objects.Clear(); behaviours.Clear(); startQueue.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); contacts.Clear();
             suspended = 0; frame = 0;
             Time.time = 0f;
             Input.Reset();
@@ -78,6 +83,31 @@ namespace UnityEngine
         }
 
         internal static IEnumerable<Transform> Roots() => objects.Where(g => !g.destroyed && g.tr.parentT is null).Select(g => g.tr);
+
+        static readonly HashSet<(GameObject, GameObject)> contacts = new HashSet<(GameObject, GameObject)>();
+        static void Contacts()
+        {
+            var bodies = behaviours.Where(mb => mb.live && (FindMethod(mb.GetType(), "OnCollisionEnter2D", 1) ?? FindMethod(mb.GetType(), "OnCollisionExit2D", 1)) != null)
+                .Select(mb => mb.go).Distinct().Where(g => g.GetComponent<SpriteRenderer>() != null).ToList();
+            foreach (var (a, b) in contacts.ToArray())
+                if (!bodies.Contains(a) || !bodies.Contains(b) || !Touching(a, b)) { contacts.Remove((a, b)); Collide(a, b, "OnCollisionExit2D"); }
+            bodies = bodies.OrderBy(g => g.GetInstanceID()).ToList(); // a pair is (the older, the newer)
+            for (int i = 0; i < bodies.Count; i++)
+                for (int j = i + 1; j < bodies.Count; j++)
+                    if (Touching(bodies[i], bodies[j]) && contacts.Add((bodies[i], bodies[j]))) Collide(bodies[i], bodies[j], "OnCollisionEnter2D");
+        }
+
+        static bool Touching(GameObject a, GameObject b)
+        {
+            Vector3 d = a.tr.position - b.tr.position, sa = a.tr.lossyScale, sb = b.tr.lossyScale;
+            return Math.Abs(d.x) * 2 < Math.Abs(sa.x) + Math.Abs(sb.x) && Math.Abs(d.y) * 2 < Math.Abs(sa.y) + Math.Abs(sb.y);
+        }
+
+        static void Collide(GameObject a, GameObject b, string message)
+        {
+            foreach (var (self, other) in new[] { (a, b), (b, a) })
+                foreach (var c in self.components.ToArray()) if (c is MonoBehaviour mb && mb.live && !mb.destroyed) Send(mb, message, new Collision2D { gameObject = other });
+        }
 
         static void RunStarts()
         {

@@ -34,13 +34,13 @@ public class ShanghaiTests
     }
 
     // as Du Yuesheng, the Communists' script launches the uprising by its own conditions at turn 831: it calls up the districts'
-    // crowds under the crowd leaders and Japan's units, all on the city map with their sides, where it is fought
+    // crowds under the crowd leaders (Zhabei's joins the union's pickets it meets there) and Japan's units, all on the city map with their sides
     [Fact]
     public void ComputerLaunchedUprisingCallsUpItsUnits()
     {
         string turns = string.Concat(System.Linq.Enumerable.Repeat("click btnNextTurn\n", 16));
         string screen = PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick DuYuesheng\nclick Launch\nclick ChoixB\n" + turns
-            + "click ChoixB\nframes 1500\n");
+            + "click ChoixB\n");
 
         Assert.Contains("[TextePrincipal] ~OtherFactionShanghaiUprising", screen);
         foreach (var nom in new[] { "ShanghaiUprisingMobZhabei", "ShanghaiUprisingMobPudong", "JapanNavy_Shanghai_1", "ShanghaiJapanThugs1" })
@@ -49,7 +49,8 @@ public class ShanghaiTests
             Assert.True(unit.pionInsurrection.gameObject.activeInHierarchy); // its counter on the city map
             Assert.Same(unit.faction, unit.Controller.faction);
         }
-        Assert.Same(SetUpAssociations.setup.Crowdleaders, Find<UniteCombattante>("ShanghaiUprisingMobZhabei").Controller);
+        Assert.Same(SetUpAssociations.setup.Crowdleaders, Find<UniteCombattante>("ShanghaiUprisingMobXiaoxadu").Controller);
+        Assert.Same(Find<PnjManager>("WangShouhua"), Find<UniteCombattante>("ShanghaiUprisingMobZhabei").Controller); // it touched the pickets there: joined them
         Assert.Contains("+ShanghaiConcludeBtn", screen);
     }
 }
