@@ -172,7 +172,10 @@ public static partial class Scenes
             a.localization = a.AffiniteProvinciale = shanghai;
             a.ListePnj = persos.transform;
             a.OnMapBtn = Child(shanghai.Map, nom + "OnMapBtn", typeof(SpriteRenderer)); // its button on the city map, which opens it
-            ((GenerateActionsAssociations)Add(a.OnMapBtn, typeof(GenerateActionsAssociations))).association = a;
+            var onMap = (GenerateActionsAssociations)Add(a.OnMapBtn, typeof(GenerateActionsAssociations));
+            onMap.association = a;
+            onMap.InfluenceZone = Child(a.OnMapBtn, "InfluenceZone", typeof(SpriteRenderer)); // its own, which the map's influence toggles draw
+            onMap.InfluenceZone.SetActive(false);
             kind?.Invoke(a);
             shanghai.listAssocs.Add(a);
             return a;

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -70,4 +72,25 @@ public class SaveLoadTests
         Assert.Contains("[Face] 975", loaded); // 1000 less its 25
         Assert.Equal("creerdissensions", SetUpAssociations.setup.SGTshanghai.Action3.GetComponent<ActionBtn>().nomaction);
     }
+
+    // as Zhou Enlai (Face from yollo), eight turns of the computer's sides fill the associations' slots with their action prefabs (the
+    // students' union's StudentJournal, the assembly's PickGovMember ...);
+    // the associations' list opens (each slot's ActionBtn), and a save and its load keep every association's actions and influence
+    [Fact]
+    public void ShanghaiSaveKeepsTheActionsTheComputerPlaced()
+    {
+        string before = null;
+        PlayerTests.Play(out string errors, ShanghaiTests.AsZhouEnlai + "key C\ntype codeInputField yollo\nclick GoCheat\n" + string.Concat(Enumerable.Repeat("click btnNextTurn\n", 8)) + "key F11\nkey Escape\n",
+            (Action)(() => before = Slots()), "key M\nclick SaveBtn\nclick btnMainMenu\nclick btnToggleSave\nclick btnLoadSave\nkey F11\n");
+
+        Assert.Contains("StudentJournal", before);
+        Assert.Contains("PickGovMember", before);
+        Assert.Equal(before, Slots());
+        foreach (var fault in new[] { "Exception", "NOT FOUND", "Erreur Save", "Problem Load" }) Assert.DoesNotContain(fault, errors);
+    }
+
+    // each association: the player's influence and the actions in its slots
+    static string Slots() => string.Join("\n", UnityEngine.Object.FindObjectsOfType<AssociationManager>().OrderBy(a => a.nom).Select(a => a.nom + " "
+        + a.RelationsInfluenceurs.GetValueOrDefault(GameSetUp.setup.PJ) + " " + string.Join(",", typeof(AssociationManager).GetFields()
+            .Where(f => f.Name.StartsWith("Action") && f.FieldType == typeof(GameObject)).Select(f => (f.GetValue(a) as GameObject)?.GetComponent<ActionBtn>().nomaction))));
 }

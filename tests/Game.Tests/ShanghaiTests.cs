@@ -1,4 +1,6 @@
 // ShanghaiUprising through the start: the computer's sides play their scripts, and an uprising is fought out on the city map.
+using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -53,5 +55,53 @@ public class ShanghaiTests
         Assert.Same(Find<PnjManager>("WangShouhua"), Find<UniteCombattante>("ShanghaiUprisingMobZhabei").Controller); // it touched the pickets there: joined them
         Assert.Contains("+ShanghaiConcludeBtn", screen);
     }
-}
 
+    // as Li Baozhang, the victory conditions weigh Niu Yongjian's relations with Li and with Bi Shusheng, out of play in the world
+    [Fact]
+    public void WarlordVictoryShowsBiShusheng()
+    {
+        string screen = PlayerTests.Play(out string errors, "click btnSolo\nclick ShanghaiUprising\nclick LiBaozhang\nclick Launch\nclick ChoixB\nclick btnNextTurn\nclick BtnVC\n");
+
+        Assert.Contains("~VCshanghaiUprisingGoodRelationsNiuYiongjianBiConditions 0%", screen);
+        Assert.DoesNotContain("Exception", errors);
+        Assert.True(Find<PnjManager>("BiShusheng").HorsJeu);
+    }
+
+    // during the uprising (redsu): as Li Baozhang, given the gunboat (the cheat inthenavy), its shell button on the pickets' counter
+    // shells them; as Zhou Enlai, the pickets ordered to attack the garrison at the arsenal march onto it and fight it when they
+    // touch: losses on both sides
+    [Fact]
+    public void CountersShellAndFight()
+    {
+        string shelled = PlayerTests.Play(out string errors, "click btnSolo\nclick ShanghaiUprising\nclick LiBaozhang\nclick Launch\nclick ChoixB\nkey C\n"
+            + "type codeInputField redsu\nclick GoCheat\nkey C\ntype codeInputField inthenavy\nclick GoCheat\nclick ShanghaiGunboat\nclick ShellAction\n");
+        Assert.Contains("[TexteInfo] ~shelledByGunboat", shelled.Substring(shelled.IndexOf("> click ShellAction")));
+        Assert.DoesNotContain("Exception", errors);
+
+        var garrison = 0;
+        PlayerTests.Play(out errors, AsZhouEnlai + "key C\ntype codeInputField redsu\nclick GoCheat\nclick PionUniteVille#1\nclick UprisingMapSpot_GareNord/IconeMove\nframes 600\n",
+            (Action)(() => garrison = Find<UniteCombattante>("GarnisonShanghai_1").manpower), "click PionUniteVille#1\nclick AttackAction\nframes 300\n");
+        Assert.True(Find<UniteCombattante>("GarnisonShanghai_1").manpower < garrison);
+        Assert.Equal(0, Find<UniteCombattante>("MiliceOuvriereZhabei").manpower);
+        Assert.DoesNotContain("Exception", errors);
+    }
+
+    // on the city map, a side's influence toggle shows each association's zone scaled by that side's best score there
+    // (ShowInfluenceShanghai.cs:185-250); the vitality toggle switches them to the associations' vitality
+    [Fact]
+    public void InfluenceTogglesDrawTheirSidesZones()
+    {
+        float Band(int v) => v >= 90 ? 1 : v >= 50 ? v / 10 / 10f : v >= 1 ? 0.4f : 0;
+        GenerateActionsAssociations[] zones = null;
+        float[] gmd = null;
+        PlayerTests.Play(out _, AsZhouEnlai + "click btnNextTurn\nclick ShowInfluence_factionRevolutionnaires\n", (Action)(() =>
+        {
+            zones = UnityEngine.Object.FindObjectsOfType<GenerateActionsAssociations>();
+            gmd = zones.Select(z => z.InfluenceZone.transform.localScale.x).ToArray();
+        }), "click ShowInfluence_Vitality\n");
+
+        Assert.Equal(zones.Select(z => Band(z.association.RelationsInfluenceurs.Where(r => r.Key.faction.nom == "factionRevolutionnaires" && !r.Key.HorsJeu).Select(r => r.Value).DefaultIfEmpty().Max())), gmd);
+        Assert.Contains(gmd, x => x > 0);
+        Assert.All(zones, z => Assert.Equal(Band(z.association.vitalite), z.InfluenceZone.transform.localScale.x));
+    }
+}

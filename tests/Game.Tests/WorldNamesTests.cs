@@ -8,21 +8,16 @@ using Xunit;
 
 public class WorldNamesTests
 {
-    // Zhou Enlai's side at 20 in the precincts: Fiori's police script reads the communists' influence there (GetMaxInfluenceCoco)
-    // and primes the Mauser holders (he holds 25 there and the 15 it costs)
+    // as Zhou Enlai, the Komintern's political workers (the computer's) work the precincts: in two turns they hold 20 or more in
+    // Pudong's (from 5), where Fiori's police script reads the communists' influence (GetMaxInfluenceCoco) and, given the 15 it costs,
+    // primes the Mauser holders
     [Fact]
     public void PoliceScriptSeesCommunistInfluence()
     {
-        PlayerTests.Play(out _, ShanghaiTests.AsZhouEnlai, (Action)(() =>
-        {
-            var fiori = ShanghaiTests.Find<PnjManager>("EtienneFiori");
-            fiori.Argent = 15;
-            foreach (var n in new[] { "ShanghaiWusongPoliceHQ", "PudongPoliceHQ", "ZhabeiPoliceHQ" })
-                (ShanghaiTests.Find<AssociationManager>(n).RelationsInfluenceurs[ShanghaiTests.Find<PnjManager>("ZhouEnlai")], ShanghaiTests.Find<AssociationManager>(n).RelationsInfluenceurs[fiori]) = (20, 25);
-        }), "click btnNextTurn");
+        PlayerTests.Play(out _, ShanghaiTests.AsZhouEnlai + "click btnNextTurn\nclick btnNextTurn\n", (Action)(() => ShanghaiTests.Find<PnjManager>("EtienneFiori").Argent = 15), "click btnNextTurn");
+        var pudong = ShanghaiTests.Find<AssociationManager>("PudongPoliceHQ");
 
-        Assert.Contains(new[] { "ShanghaiWusongPoliceHQ", "PudongPoliceHQ", "ZhabeiPoliceHQ" },
-            n => ShanghaiTests.Find<AssociationManager>(n).ListeRapportsMineurs.Exists(r => r.Contains("PrimeMauserHoldersIA")));
+        Assert.Contains(pudong.ListeRapportsMineurs, r => r.Contains("PrimeMauserHoldersIA"));
     }
 
     // as Du Yuesheng, the Communists' script launches the uprising: Japan's counters (sent to Little Tokyo) are clicked without
