@@ -108,7 +108,12 @@ public static partial class Scenes
         var topMenu = top.GetComponent<DiplomacyTopMenu>();
         topMenu.Government = badge;
         topMenu.OpenGov = badge.GetComponent<Button>();
-        ((BtnDiplomacy)Add(Child(top, "BtnDiplomacy", typeof(Image), typeof(Button)), typeof(BtnDiplomacy))).Panel = diplo.Diplomacypanel;
+        var btnDiplomacy = (BtnDiplomacy)Add(Child(top, "BtnDiplomacy", typeof(Image), typeof(Button)), typeof(BtnDiplomacy));
+        btnDiplomacy.Panel = diplo.Diplomacypanel;
+        // the diplomacy menus that ShanghaiUprising hides (GameSetUp.cs:332-333): the top menu, and the button to the factions, whose
+        // state the saves keep as the diplomacy's (SaveManager.cs:270)
+        var setup = roots.First(r => r.name == "GameSetUp").GetComponent<GameSetUp>();
+        (setup.TopMenuDiplo, setup.BtnFactions) = (top, btnDiplomacy.gameObject);
     }
 
     /// <summary>Beijing's page: its eight posts and its chart; its second page: the candidates (four groups of five) and the balance.</summary>

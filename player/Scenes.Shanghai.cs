@@ -176,6 +176,11 @@ public static partial class Scenes
             onMap.association = a;
             onMap.InfluenceZone = Child(a.OnMapBtn, "InfluenceZone", typeof(SpriteRenderer)); // its own, which the map's influence toggles draw
             onMap.InfluenceZone.SetActive(false);
+            // its own status icons (GenerateActionsAssociations.Update shows them as its state asks) and actions count (Ctrl held, AssociationManager.cs:1125-1134)
+            foreach (var icon in new[] { "iconTroupe", "iconGMDunion", "iconCPPunion", "iconDelegate", "iconSoviet", "DisplaynbreActions" })
+                Set(onMap, icon, Child(a.OnMapBtn, icon, typeof(SpriteRenderer)));
+            onMap.nbreActions = Child(onMap.DisplaynbreActions, "nbreActions", typeof(TextMeshPro)).GetComponent<TextMeshPro>();
+            onMap.DisplaynbreActions.SetActive(false);
             kind?.Invoke(a);
             shanghai.listAssocs.Add(a);
             return a;

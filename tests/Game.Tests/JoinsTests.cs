@@ -60,7 +60,9 @@ public class JoinsTests
         Assert.Equal(1.8f, NavigationManager.manager.CarteChine.transform.localScale.x);
         Assert.Contains("+Taiyuan", back);
         Assert.Contains("-ZhabeiDistrictOnMapBtn", back);
-        Assert.Contains("nothing to click named BtnChina", PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\nclick BtnChina\n"));
+        string shanghai = PlayerTests.Play("click btnSolo\nclick ShanghaiUprising\nclick ZhouEnlai\nclick Launch\nclick ChoixB\nclick BtnChina\nclick BtnDiplomacy\n");
+        Assert.Contains("nothing to click named BtnChina", shanghai); // ShanghaiUprising hides China's map and the diplomacy menus
+        Assert.Contains("nothing to click named BtnDiplomacy", shanghai);
     }
 
     // the portrait opens the player's sheet again once the other characters' list has hidden it
