@@ -11,13 +11,11 @@ public static partial class Scenes
     {
         // entrisme, which a fourbe character opens in an association's first slot (ActionsManager.cs:188), and the dissent it
         // opens in the third (ActionsManager.cs:708-709), named as DialoguesManager.cs:1993/1997 routes them; the saves find an
-        // association's actions by name among SaveManager's prefabs (SaveManager.5.cs:320)
+        // association's actions by name among SaveManager's prefabs (SaveManager.5.cs:320), which hold the world's (Scenes.Associations.cs)
         var dialogues = Get<DialoguesActions>(managersRoot, "DialoguesActions");
-        var held = Child(managersRoot, "AssociationPrefabs");
-        dialogues.PrefabEntrisme = ActionPrefab(held, "entrisme");
-        dialogues.PrefabCreerDissensions = ActionPrefab(held, "creerdissensions");
-        held.SetActive(false);
-        Get<SaveManager>(managersRoot, "SaveManager").ListActions.AddRange(new[] { dialogues.PrefabEntrisme, dialogues.PrefabCreerDissensions });
+        var held = world.transform.Find("AssociationActions").gameObject;
+        dialogues.PrefabEntrisme = SharedAction(held, "entrisme");
+        dialogues.PrefabCreerDissensions = SharedAction(held, "creerdissensions");
 
         // Shanghai's marker on the China map (DisplayTownMap): clicked, it zooms into the city map for a character standing in
         // Shanghai, else it opens the province panel on the town

@@ -47,10 +47,11 @@ public partial class DialoguesIntro : MonoBehaviour
         dm.NomJoueur.text = I18n.DisplayText(PJ.nom);
         dm.ImageJoueur.sprite = PJ.portraitdialogue;
 
-        List<PnjManager> delegues = nom == "CharacterDead" ? PJ.faction.pjsKilledThisTurn.FindAll(p => p.faction != PJ.faction || p.subfaction == PJ.subfaction)
+        bool dead = nom == "CharacterDead";
+        List<PnjManager> delegues = dead ? PJ.faction.pjsKilledThisTurn.FindAll(p => p.faction != PJ.faction || p.subfaction == PJ.subfaction)
             : PJ.faction.pjsAIThisTurn.FindAll(p => p.subfaction == PJ.subfaction);
-        PnjManager delegue = nom == "CharacterAI" || nom == "CharacterDead" ? delegues.ElementAtOrDefault(delegues.Count - dm.ListDialogues.Skip(dm.numeroDialogue).Count(d => d == nom)) : null;
-        PnjManager interlocuteur = nom == "CharacterDead" && delegue != null ? delegue : dm.PickInterlocutor(delegue, PJ);
+        PnjManager delegue = nom == "CharacterAI" || dead ? delegues.ElementAtOrDefault(delegues.Count - dm.ListDialogues.Skip(dm.numeroDialogue).Count(d => d == nom)) : null;
+        PnjManager interlocuteur = dead && delegue != null ? delegue : dm.PickInterlocutor(delegue, PJ);
         dm.ImageInterlocuteur.gameObject.SetActive(interlocuteur != null);
         dm.IdInterlocuteur.SetActive(interlocuteur != null);
         if (interlocuteur != null)
@@ -60,7 +61,7 @@ public partial class DialoguesIntro : MonoBehaviour
             dm.InterlocuteurTooltip.SetInterlocuteurTooltip(interlocuteur.nom, interlocuteur.biographie);
         }
 
-        dm.TextePrincipal.text = delegue == null ? I18n.DisplayText(nom) : nom == "CharacterDead" ? delegue.deathBio : delegue.AIbio;
+        dm.TextePrincipal.text = delegue == null ? I18n.DisplayText(nom) : dead ? delegue.deathBio : delegue.AIbio;
         dm.TexteChoixB.text = I18n.DisplayText(nom + "Btn");
         dm.ObjetChoixA.SetActive(false);
         dm.ObjetChoixB.SetActive(true);
