@@ -236,6 +236,7 @@ public static partial class Scenes
         ClosedPanels(managersRoot, world);
         GameJoins(managersRoot, world);
         Associations(managersRoot, world);
+        Tooltips(managersRoot);
         FactionFields(world);
     }
 
@@ -277,6 +278,7 @@ public static partial class Scenes
     static partial void HunanWorld(GameObject world);
     static partial void GovernmentWorld(GameObject world);
     static partial void Associations(GameObject managersRoot, GameObject world);
+    static partial void Tooltips(GameObject managersRoot);
 
     /// <summary>Shanxi (three districts) and Zhili (one), the Shanxi clique and the Zhili clique, the characters
     /// ShanxiTraining and SetUpPJ name and Shang Zhen, the clique's fifth, three armies.</summary>
