@@ -337,7 +337,8 @@ public static partial class Inspector
     // (`FindGameObjectsWithTag("X")` where it makes them, or elsewhere a tag named like the prefab: ActionsManager.battlereport's
     // copies, which BattleRepportPanelManager finds as BattleReport): the tag they carry.
     static readonly HashSet<string> instantiated = new HashSet<string>();
-    static readonly Dictionary<string, string> tags = new Dictionary<string, string>();
+    // The flag prefabs carry the tag the diplomacy panel clears its old flags by (DiplomacyManager.cs:646-649).
+    static readonly Dictionary<string, string> tags = new Dictionary<string, string> { ["GovernmentUI.PrefabFlag"] = "Diplobtn", ["DiplomacyTopMenu.prefabDrapeaux"] = "Diplobtn" };
     // Button field name -> the classes that wire a listener to their button of that name: several, several buttons.
     static readonly Dictionary<string, HashSet<Type>> wired = new Dictionary<string, HashSet<Type>>();
     // Script class -> the game classes it reads on its own object (`gameObject.GetComponent<T>()`): it sits beside them.

@@ -143,10 +143,11 @@ public static partial class Scenes
         wiki.WikiData.SetActive(false);
         wiki.gameObject.SetActive(false);
 
-        // the game's head-on panel holds its title and text; the tutorial's head-on panels and the tips' panel (TutoManager's, closed
+        // the game's head-on panel holds its title, its text and its close button; the tutorial's head-on panels and the tips' panel (TutoManager's, closed
         // by the panels that open over it) are this one
         setup.HeadOnPanel = Panel(setup.gameObject, "HeadOnPanel");
         Own(setup, setup.HeadOnPanel, "", "zoneTexteHeadOnTitle", "zoneTexteHeadOnDescription");
+        ((Close)Add(Child(setup.HeadOnPanel, "CloseHeadOnBtn", typeof(Image), typeof(Button)), typeof(Close))).ObjectToClose = setup.HeadOnPanel;
         var tutorial = Get<TutorialManager>(managersRoot, "TutorialManager");
         var tips = Get<TutoManager>(managersRoot, "TutoManager");
         tutorial.IngameHeadOn = tutorial.HeadonPanel = tips.HeadOnTipPanel = Get<ProvinceDistrictManager>(managersRoot, "PanelDistrict").HeadOnTipPanel

@@ -24,6 +24,7 @@ public static partial class Scenes
         // the panel holds its texts, its skip button and its pictures: the speakers', the background, the player's portrait
         // (GameSetUp's) and the box whose look the game menu switches (MenuManager's, with its text, the dialogue's)
         Own(dialogues, dialogues.PanelDialogue, "", "TextePrincipal", "ChoixSkip", "NomInterlocuteur", "NomJoueur", "ImageInterlocuteur", "ImageJoueur", "ImageFond");
+        dialogues.SkipButton = Get<NavigationManager>(managersRoot, "NavigationManager").SkipButton = dialogues.ChoixSkip.gameObject; // Escape skips while it shows
         Own(roots.First(r => r.name == "GameSetUp").GetComponent<GameSetUp>(), dialogues.PanelDialogue, "", "PersonnageDialogue");
         var menu = Get<MenuManager>(managersRoot, "MenuManager");
         Own(menu, dialogues.PanelDialogue, "", "DialoguePanel");

@@ -282,6 +282,7 @@ public static partial class Scenes
     {
         var btn = (ActionBtn)Add(Child(holder, action, typeof(Image), typeof(Button)), typeof(ActionBtn));
         Inspector.Action(btn, action);
+        btn.nomBtn = Child(btn.gameObject, "nomBtn", typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>(); // its name, which setUp writes
         return btn.gameObject;
     }
 }

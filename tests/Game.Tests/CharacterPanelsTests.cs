@@ -174,6 +174,17 @@ public class CharacterPanelsTests
         Assert.Same(GameSetUp.setup.HeadOnPanel, Object.FindObjectOfType<TutorialManager>().HeadonPanel);
     }
 
+    // the head-on panel's close button closes the scenario's tip; a later tip opens it again
+    [Fact]
+    public void HeadOnTipClosesByItsButton()
+    {
+        string screen = PlayerTests.Play(Start + "key Escape\nclick CloseHeadOnBtn\nshow\nclick HeadOnShanxi\n");
+
+        string closed = screen.Substring(screen.LastIndexOf("> show"));
+        Assert.DoesNotContain("[zoneTexteHeadOnTitle]", closed.Substring(0, closed.IndexOf("> click HeadOnShanxi")));
+        Assert.Contains("[zoneTexteHeadOnTitle] ~AutomaticProvinceControlheadontitle", closed);
+    }
+
     // online, the chat's panel holds its channels and input: a message sent on a channel shows, and the panel closes
     [Fact]
     public void ChatSendsInItsPanel()

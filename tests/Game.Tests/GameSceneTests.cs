@@ -45,6 +45,17 @@ public class GameSceneTests
         Assert.False(NavigationManager.manager.CheckIfPanelOpen());
     }
 
+    // Escape skips the dialogue shown: the first story event the cheat testdialogue queues goes, the next shows
+    [Fact]
+    public void EscapeSkipsADialogue()
+    {
+        string screen = PlayerTests.Play(Start + "key C\ntype codeInputField testdialogue\nclick GoCheat\nkey Escape\nclick btnNextTurn\nkey Escape\n");
+
+        string skipped = screen.Substring(screen.LastIndexOf("> key Escape"));
+        Assert.Contains("[TextePrincipal] ~ShanghaiMassacreGMD", screen);
+        Assert.Contains("[TextePrincipal] ~MandateofHeaven", skipped);
+    }
+
     // the province HQ lists the province's districts on its rows
     [Fact]
     public void ProvinceHQListsTheDistricts()

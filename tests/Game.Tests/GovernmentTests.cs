@@ -20,6 +20,19 @@ public class GovernmentTests
         Assert.Equal("HHKung", beijing.GetPjForRole("BeijingPresidentOfChina").nom);
     }
 
+    // the diplomacy panel's default page, opened three times, shows its governments' flags once: the old copies go by their tag
+    [Fact]
+    public void GovernmentFlagsDoNotPileUp()
+    {
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\n"
+            + "click BtnDiplomacy\nshow\nkey Escape\nclick BtnDiplomacy\nkey Escape\nclick BtnDiplomacy\nshow\n");
+
+        string first = screen.Substring(screen.IndexOf("> show"), screen.IndexOf("> key Escape", screen.IndexOf("> show")) - screen.IndexOf("> show"));
+        int Flags(string shown) => shown.Split("[ImgDrapeau]").Length - 1;
+        Assert.True(Flags(first) > 0);
+        Assert.Equal(Flags(first), Flags(screen.Substring(screen.LastIndexOf("> show"))));
+    }
+
     // the Zhili clique, asked from the faction list to end the quarrels (the cheat yollo for the costs): the dialogue names its home
     // province, Zhili
     [Fact]

@@ -55,7 +55,7 @@ public class SaveLoadTests
         Assert.True(army.OpiumAddict);
     }
 
-    // ShanghaiUprising as Zhou Enlai (Face from the cheat yollo): entrisme on the union opens its dissent action; saved from the game
+    // ShanghaiUprising as Zhou Enlai (Face from the cheat yollo): entrisme, named on the union's panel, opens its dissent action; saved from the game
     // menu and loaded from the menu's first slot, the union keeps the player's influence and that action (SaveManager finds it among
     // the action prefabs it lists), which the player then takes for its cost
     [Fact]
@@ -66,6 +66,7 @@ public class SaveLoadTests
             + "click btnLoadSave\nclick SGTshanghaiOnMapBtn\nclick creerdissensions\n");
 
         Assert.DoesNotContain("nothing to click", screen);
+        Assert.Contains("[nomBtn] ~entrisme", screen); // the union's action, by its name
         string loaded = screen.Substring(screen.IndexOf("> click btnLoadSave"));
         Assert.Contains("[zoneScoreRelations] ~influencejoueur 10 %", loaded);
         Assert.Contains("[TextePrincipal] ~creerdissensionsDone", loaded);
