@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Photon.Pun;
 using TMPro;
 using UnityEngine;
@@ -46,14 +47,18 @@ public class NextTurnResolve : MonoBehaviourPunCallbacks
         }
 
         // les listes des rapports (CharacterArrested, CharacterDead, CharacterAI...) ont été lues
-        // pendant le tour : elles repartent vides pour celui qui se résout
+        // pendant le tour : elles repartent vides pour celui qui se résout, sauf celles dont un rapport
+        // attend encore (panneau ouvert, AddDialogueTosubFaction) : le routeur les lit par la fin
+        DialoguesManager dm = DialoguesManager.manager;
+        bool mortsEnAttente = dm.ListDialogues.Skip(dm.numeroDialogue).Contains("CharacterDead");
+        bool iaEnAttente = dm.ListDialogues.Skip(dm.numeroDialogue).Contains("CharacterAI");
         foreach (FactionManager faction in ListManager.manager.GetListFactions())
         {
             faction.pjsArrestedThisTurn.Clear();
             faction.pjsAvoidedEnemyThisTurn.Clear();
             faction.pjsEscapedGunFightThisTurn.Clear();
-            faction.pjsKilledThisTurn.Clear();
-            faction.pjsAIThisTurn.Clear();
+            if (!mortsEnAttente) faction.pjsKilledThisTurn.Clear();
+            if (!iaEnAttente) faction.pjsAIThisTurn.Clear();
         }
 
         if (PhotonNetwork.IsConnected)

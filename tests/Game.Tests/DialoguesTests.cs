@@ -117,4 +117,16 @@ public class DialoguesTests
         Assert.False(dm.PanelDialogue.activeSelf);
         Assert.Equal(2, dm.numeroDialogue);
     }
+
+    // a death reported while the pool is open waits for the next turn, and shows then his deathBio, him speaking
+    [Fact]
+    public void DeathReportThatWaitedKeepsHisCharacter()
+    {
+        PlayerTests.Play(out string errors, "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\nkey C\ntype codeInputField yollo\nclick GoCheat\n"
+            + "click CharacterPoolBtn\nkey C\ntype codeInputField sepuku\nclick GoCheat\nkey Escape\nclick btnNextTurn\n");
+
+        Assert.DoesNotContain("Exception", errors);
+        Assert.StartsWith("YanXishan died of Dysentery!", DialoguesManager.manager.TextePrincipal.text);
+        Assert.Equal("Yan Xishan", DialoguesManager.manager.NomInterlocuteur.text);
+    }
 }
