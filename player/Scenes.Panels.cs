@@ -78,12 +78,14 @@ public static partial class Scenes
             return row;
         }).ToList();
 
-        // the maps: China's (shown at ChinaSize by the scenarios' setups), the map of the provinces with none of their own, holding
-        // their districts; the others' own (Hunan's, Shanghai's city), hidden by their scale until the code shows them. Showing a
-        // province's map hides the others (RefreshProvinceMap: Hunan's hides China's in the Tutorial). The panels Escape closes
+        // the maps: China's, the map of the provinces with none of their own, holding their districts, and the others' own (Hunan's,
+        // Shanghai's city), each hidden by its scale until the code shows it: the setups China's at ChinaSize, a load the location's
+        // (SetCartes, which redraws its districts). Showing a province's map hides the others (RefreshProvinceMap: Hunan's hides
+        // China's in the Tutorial). The panels Escape closes
         var nav = Get<NavigationManager>(managersRoot, "NavigationManager");
         var provinces = world.GetComponentsInChildren<Province>(true);
         nav.CarteChine = Child(world, "CarteChine");
+        nav.CarteChine.transform.localScale = new Vector3(0, 0, 1);
         foreach (var p in provinces.Where(p => p.Map == null))
         {
             p.Map = nav.CarteChine;

@@ -89,6 +89,20 @@ public class SaveLoadTests
         foreach (var fault in new[] { "Exception", "NOT FOUND", "Erreur Save", "Problem Load" }) Assert.DoesNotContain(fault, errors);
     }
 
+    // ShanxiTraining: the Datong army moved to Taiyuan, a turn, a save and its load: the loaded map shows it in Taiyuan at once, and
+    // Datong's token no longer offers its moves (under the tests' seed peasants rise in Datong at that turn)
+    [Fact]
+    public void LoadedMapShowsTheArmiesWhereTheyStand()
+    {
+        string screen = PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\nclick Datong/Armee1Token\n"
+            + "click Inspect\nclick MoveToTaiyuan\nclick btnNextTurn\nkey M\nclick SaveBtn\nclick btnMainMenu\nclick btnToggleSave\nclick btnLoadSave\n"
+            + "click Taiyuan/Armee2Token\nkey Escape\nclick Datong/Armee1Token\n");
+
+        string loaded = screen.Substring(screen.IndexOf("> click btnLoadSave"));
+        Assert.Contains("> click Taiyuan/Armee2Token\n  clickable: +Inspect +MoveToBaoding +MoveToDatong", loaded);
+        Assert.DoesNotContain("+MoveToTaiyuan", loaded);
+    }
+
     // each association: the player's influence and the actions in its slots
     static string Slots() => string.Join("\n", UnityEngine.Object.FindObjectsOfType<AssociationManager>().OrderBy(a => a.nom).Select(a => a.nom + " "
         + a.RelationsInfluenceurs.GetValueOrDefault(GameSetUp.setup.PJ) + " " + string.Join(",", typeof(AssociationManager).GetFields()
