@@ -175,6 +175,7 @@ public static partial class Inspector
         }
         if (typeof(Component).IsAssignableFrom(t))
         {
+            if (t == typeof(TextMeshProUGUI) && Tip(owner, name) is GameObject tip) return tip.GetComponentInChildren<TextMeshProUGUI>(true) ?? Placeholder(name, t, tip.transform, depth); // a tooltip's text: the one it holds, else one in it
             if (t == typeof(Button) && owner != null && owner.GetComponent<Button>() != null && !(Listed(owner) && wired.Count(w => w.Value.Contains(owner.GetType())) > 1)) return owner.GetComponent<Button>();
             if (owner != null && beside.TryGetValue(t, out var reads) && reads.Contains(owner.GetType())) return Comp(owner.gameObject, t) ?? Beside(owner, t, depth);
             if (t.Assembly == game && !Entity(t) && !setUp && Serialized(t).Any(f => Entity(f.FieldType))) return null; // the game scene's, out of a scene with no game set up (the menu)
@@ -240,8 +241,13 @@ public static partial class Inspector
         return c;
     }
 
-    /// <summary>A panel (a GameObject field) the code opens, or checks for being open, starts closed as Unity's scenes keep them.</summary>
-    static bool Opened(string field) => Reads != null && opened.Contains(field);
+    /// <summary>A panel (a GameObject field) the code opens, or checks for being open, starts closed as Unity's scenes keep them; so does a tooltip (`...nfobulle`).</summary>
+    static bool Opened(string field) => Reads != null && opened.Contains(field) || field.Contains("nfobulle");
+
+    /// <summary>The tooltip whose text this is: the owner's container named as the start of the text's name (`PostInfobulle`'s
+    /// `PostInfobulletxt`), or its `infobulle` for a `Description` or `TexteInfo`.</summary>
+    static GameObject Tip(Component owner, string name) => owner == null ? null : Serialized(owner.GetType()).Where(f => f.FieldType == typeof(GameObject)
+        && (f.Name.Contains("nfobulle") && name.StartsWith(f.Name) || f.Name == "infobulle" && (name == "Description" || name == "TexteInfo"))).Select(f => f.GetValue(owner) as GameObject).FirstOrDefault(g => g != null);
 
     static bool InWorld(Component c)
     {

@@ -105,6 +105,21 @@ public class UiComponentsTests
         Assert.DoesNotContain("[LoadTexteA]", screen.Substring(screen.LastIndexOf("> show")));
     }
 
+    // a tooltip's text sits in its container: it goes when the pointer leaves (a faction's action, in NavigationManager's
+    // infobulleMax; a pool role icon) and when Escape closes the tooltips (ListeTooltips)
+    [Fact]
+    public void TooltipTextsCloseWithTheirContainers()
+    {
+        string[] shows = PlayerTests.Play(Shanxi + "key Escape\nclick BtnDiplomacy\nclick FactionListBtn\nclick prefabFaction\nhover CircularTelegramCondemn\nhover btnClosePanelB\nshow\n"
+            + "hover CircularTelegramCondemn\nkey Escape\nshow\nclick CharacterPoolBtn\nclick PickCharacter1\nhover Role1\nhover SelectBtn\nshow\n").Split("> show");
+
+        Assert.Contains("[zoneTexteInfobulleMax] ~CircularTelegramCondemn", shows[0]);
+        Assert.DoesNotContain("zoneTexteInfobulleMax", shows[1].Substring(0, shows[1].IndexOf("> hover")));
+        Assert.DoesNotContain("zoneTexteInfobulleMax", shows[2].Substring(0, shows[2].IndexOf("> click")));
+        Assert.Contains("~statesmanrole", shows[2]);
+        Assert.DoesNotContain("statesmanrole", shows[3]);
+    }
+
     // an association's badge holds its button: a police precinct has no delegate, so no DelegateSentBtn
     [Fact]
     public void AssociationBadgesHoldTheirButtons()
