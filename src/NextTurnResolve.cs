@@ -50,15 +50,14 @@ public class NextTurnResolve : MonoBehaviourPunCallbacks
         // pendant le tour : elles repartent vides pour celui qui se résout, sauf celles dont un rapport
         // attend encore (panneau ouvert, AddDialogueTosubFaction) : le routeur les lit par la fin
         DialoguesManager dm = DialoguesManager.manager;
-        bool mortsEnAttente = dm.ListDialogues.Skip(dm.numeroDialogue).Contains("CharacterDead");
-        bool iaEnAttente = dm.ListDialogues.Skip(dm.numeroDialogue).Contains("CharacterAI");
+        List<string> enAttente = dm.ListDialogues.Skip(dm.numeroDialogue).ToList();
         foreach (FactionManager faction in ListManager.manager.GetListFactions())
         {
             faction.pjsArrestedThisTurn.Clear();
             faction.pjsAvoidedEnemyThisTurn.Clear();
             faction.pjsEscapedGunFightThisTurn.Clear();
-            if (!mortsEnAttente) faction.pjsKilledThisTurn.Clear();
-            if (!iaEnAttente) faction.pjsAIThisTurn.Clear();
+            if (!enAttente.Contains("CharacterDead")) faction.pjsKilledThisTurn.Clear();
+            if (!enAttente.Contains("CharacterAI")) faction.pjsAIThisTurn.Clear();
         }
 
         if (PhotonNetwork.IsConnected)
