@@ -46,9 +46,9 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         }
         
         // The picket test runs before the plain weak check. Swapping the two would let the second
-        // branch take this case and cost vitalite. unitRecrut1 is null-checked first, but its
-        // Controller is read without a check.
-        if (association.vitalite < 25 && association.unitRecrut1 != null && association.unitRecrut1.Controller.faction == pj.faction)
+        // branch take this case and cost vitalite. unitRecrut1 and its Controller are null-checked
+        // first.
+        if (association.vitalite < 25 && association.unitRecrut1 != null && association.unitRecrut1.Controller != null && association.unitRecrut1.Controller.faction == pj.faction)
         {
             // Influence is floored at 0, so 3 influence minus 5 gives 0. In this branch
             // association vitalite is left unchanged.
@@ -671,11 +671,12 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         {
             association.AddRapportMineur(result);
         }
-        // Partisans are not sent with the other values, so other clients keep the old partisan
+        // Partisans are sent with the other values, so other clients get the new partisan
         // count for pj.
         if (PhotonNetwork.IsConnected)
         {
             pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
+            pj.photonView.RPC("SetPartisansPJ", RpcTarget.All, pj.Partisans);
             pj.photonView.RPC("SetArgentPJ", RpcTarget.All, pj.Argent);
             association.photonView.RPC("SetMinorReport", RpcTarget.MasterClient, result);
             association.photonView.RPC("SetRelationsPJ", RpcTarget.All, pj.nom, association.RelationsInfluenceurs[pj]);
