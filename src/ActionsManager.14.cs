@@ -115,11 +115,14 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         }
 
         // Only the values changed here are broadcast. Energie is lowered locally but never sent.
-        // The SetHorsJeu(false) RPC is sent even when vitality stayed under 90.
+        // The SetHorsJeu(false) RPC is sent only when vitality reached 90.
         if (PhotonNetwork.IsConnected)
         {
             pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
-            SetUpAssociations.setup.BaiChongxi.photonView.RPC("SetHorsJeu", RpcTarget.All, false);
+            if (association.vitalite >= 90)
+            {
+                SetUpAssociations.setup.BaiChongxi.photonView.RPC("SetHorsJeu", RpcTarget.All, false);
+            }
             association.photonView.RPC("SetRelationsPJ", RpcTarget.All, pj.nom, association.RelationsInfluenceurs[pj]);
             association.photonView.RPC("SetVitalite", RpcTarget.All, association.vitalite);
         }
