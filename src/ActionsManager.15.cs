@@ -332,7 +332,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
                 DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("HighLifeDone");
                 DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("HighLifeBtn");
             }
-            int rndAddict = Random.Range(1, 10);
+            int rndAddict = Random.Range(1, 21);
             if (!pj.opiomane && rndAddict > 10)
             {
                 pj.opiomane = true;
