@@ -360,10 +360,9 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 
         association.AddVisiteur(pj);
 
-        // This clears the action named after KominternMilitaryCommittee for every character, not
-        // the one named after KominternPropagandaDepartement; the swap above already replaces this
-        // action with CounterPropaganda.
-        association.UnsetSpecificActionForAll(SetUpAssociations.setup.KominternMilitaryCommittee.name); //pour rétablir 1 seule fois après avoir servi
+        // This clears the action named after KominternPropagandaDepartement for every character;
+        // the swap above already replaces this action with CounterPropaganda.
+        association.UnsetSpecificActionForAll(SetUpAssociations.setup.KominternPropagandaDepartement.name); //pour rétablir 1 seule fois après avoir servi
 
         association.RelationsInfluenceurs[pj] += 20;
         if (association.RelationsInfluenceurs[pj] > 100)
