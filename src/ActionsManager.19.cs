@@ -765,6 +765,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         
         if (PhotonNetwork.IsConnected)
         {
+            pj.photonView.RPC("SetPartisansPJ", RpcTarget.All, pj.Partisans);
             association.photonView.RPC("SetMajorReport", RpcTarget.Others, message);
             association.photonView.RPC("SetRelationsPJ", RpcTarget.All, pj.nom, association.RelationsInfluenceurs[pj]);
         }
