@@ -420,8 +420,14 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("TranslateAndPublishMarxistDoctrineBtn",true);
         }
 
-        // This path sends the empty rapport string to other clients. AddRapport is never called
-        // here, so nothing is logged when dialogue is false.
+        rapport = I18n.DisplayText(pj.nom,true) + I18n.DisplayText("TranslateAndPublishMarxistDoctrinerapport", true);
+	if (!dialogue)
+        {
+            association.AddRapport(rapport);
+        }
+
+        // This path sends the built rapport string to other clients. AddRapport is called above,
+        // so the report is logged when dialogue is false.
         if (PhotonNetwork.IsConnected)
         {
             pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, new object[] { pj.Influence });
@@ -455,6 +461,10 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         foreach (PnjManager pjC in GameSetUp.setup.PJ.faction.GetListSelectedFactionMembers())
         {
             pjC.Influence += 50;
+            if (PhotonNetwork.IsConnected)
+            {
+                pjC.photonView.RPC("SetInfluencePJ", RpcTarget.All, new object[] { pjC.Influence });
+            }
         }
             
         association.UnsetSpecificAction(SetUpAssociations.setup.FundChineseCCP);
