@@ -316,7 +316,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         {
             foreach (PnjManager pnjGmd in pj.faction.GetListFactionMembers())
             {
-                if (pnjGmd.unionist && association.RelationsInfluenceurs.ContainsKey(pnjGmd))
+                if (pnjGmd.unionist && association2.RelationsInfluenceurs.ContainsKey(pnjGmd))
                 {
                     association2.RelationsInfluenceurs[pnjGmd] += 10;
                     if (association2.RelationsInfluenceurs[pnjGmd] > 100)
@@ -326,7 +326,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
                 }
                 else if (pnjGmd.unionist)
                 {
-                    // Add is only reached when the key is missing from this association's
+                    // Add is only reached when the key is missing from association2's
                     // dictionary. Add throws if the key already exists in association2.
                     association2.RelationsInfluenceurs.Add(pnjGmd, 10);
                 }
@@ -440,23 +440,23 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         peasantLeader1.Available = true;
         peasantLeader1.HorsJeu = true;
         switchperso.RefreshList();
-        // The body only changes this association, so the outer loop repeats the same update once
-        // for each association in the location.
+        // The body changes each association in the location in turn, once per pass of the outer
+        // loop.
         foreach (AssociationManager association2 in association.localization.listAssocs)
         {
             foreach (PnjManager pnjGmd in pj.faction.GetListFactionMembers())
             {
-                if (pnjGmd.peasantleader && association.RelationsInfluenceurs.ContainsKey(pnjGmd))
+                if (pnjGmd.peasantleader && association2.RelationsInfluenceurs.ContainsKey(pnjGmd))
                 {
-                    association.RelationsInfluenceurs[pnjGmd] += 10;
-                    if (association.RelationsInfluenceurs[pnjGmd] > 100)
+                    association2.RelationsInfluenceurs[pnjGmd] += 10;
+                    if (association2.RelationsInfluenceurs[pnjGmd] > 100)
                     {
-                        association.RelationsInfluenceurs[pnjGmd] = 100;
+                        association2.RelationsInfluenceurs[pnjGmd] = 100;
                     }
                 }
                 else if (pnjGmd.peasantleader)
                 {
-                    association.RelationsInfluenceurs.Add(pnjGmd, 10);
+                    association2.RelationsInfluenceurs.Add(pnjGmd, 10);
                 }
             }
         }
