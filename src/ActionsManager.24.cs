@@ -588,9 +588,9 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 
         if (PhotonNetwork.IsConnected)
         {
-            // This reads RelationsFactions[pj.faction] directly, so the key must exist when
-            // connected.
-            unit.photonView.RPC("SetRelationsFaction", RpcTarget.MasterClient, pj.faction.nom, unit.RelationsFactions[pj.faction]);
+            // Relations are sent only when the faction already has an entry.
+            if (unit.RelationsFactions.ContainsKey(pj.faction))
+                unit.photonView.RPC("SetRelationsFaction", RpcTarget.MasterClient, pj.faction.nom, unit.RelationsFactions[pj.faction]);
             unit.photonView.RPC("SetLoyalty", RpcTarget.MasterClient, unit.loyaute);
             // Money was spent, but only influence is synced to the host.
             pj.photonView.RPC("SetInfluencePJ", RpcTarget.MasterClient, pj.Influence);
