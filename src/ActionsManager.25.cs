@@ -672,8 +672,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
             unit.provinceSpots.photonView.RPC("SetBandits", RpcTarget.Others, unit.provinceSpots.Bandits);
             unit.provinceSpots.photonView.RPC("SetBanditGuns", RpcTarget.Others, unit.provinceSpots.BanditGuns);
-            // The owner name is sent even when ownership did not change.
-            unit.provinceSpots.photonView.RPC("SetOwner", RpcTarget.Others, unit.faction.nom);
+            // The owner name is sent only when ownership changed.
+            if (ownerChange) { unit.provinceSpots.photonView.RPC("SetOwner", RpcTarget.Others, unit.faction.nom); }
 
         }
 
