@@ -261,9 +261,12 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         {
             pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
             unit.provinceSpots.photonView.RPC("SetVitalite", RpcTarget.All, unit.provinceSpots.vitalite);
-            // SetOwner and SetTaxeCollector send names, so owner and TaxeCollector must be
-            // non-null here; unit.faction and unit.Controller are assigned to them above.
-            unit.provinceSpots.photonView.RPC("SetOwner", RpcTarget.All, unit.provinceSpots.owner.nom);
+            // SetOwner and SetTaxeCollector send names. owner is null when the unit has no
+            // faction, so it is sent only when set; TaxeCollector must be non-null here.
+            if (unit.provinceSpots.owner != null)
+            {
+                unit.provinceSpots.photonView.RPC("SetOwner", RpcTarget.All, unit.provinceSpots.owner.nom);
+            }
             unit.provinceSpots.photonView.RPC("SetTaxeCollector", RpcTarget.All, unit.provinceSpots.TaxeCollector.nom);
         }
 
@@ -728,8 +731,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         //Multi
         if (PhotonNetwork.IsConnected)
         {
-            // The RPC passes the unit's own faction name, while the local list adds pj.faction.
-            unit.photonView.RPC("AddSpy", RpcTarget.Others, unit.faction.nom);
+            // The RPC passes pj.faction's name, matching what the local list adds.
+            unit.photonView.RPC("AddSpy", RpcTarget.Others, pj.faction.nom);
         }
 
         //Affichage
@@ -772,8 +775,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         //Multi
         if (PhotonNetwork.IsConnected)
         {
-            // As in SpyArmy, the remote side receives the unit's faction name, not pj.faction.
-            unit.photonView.RPC("AddUndercoverAgent", RpcTarget.Others, unit.faction.nom);
+            // As in SpyArmy, the remote side receives pj.faction's name.
+            unit.photonView.RPC("AddUndercoverAgent", RpcTarget.Others, pj.faction.nom);
             pj.photonView.RPC("SetArgentPJ", RpcTarget.Others, pj.Argent);
         }
 
