@@ -496,6 +496,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks {
 		if(PhotonNetwork.IsConnected == true) {
 
 			pj.photonView.RPC ("SetleadPersonally", RpcTarget.Others, unit.nom);
+			unit.photonView.RPC ("SetLoyalty", RpcTarget.Others, unit.loyaute);
 
 		}
 
