@@ -710,6 +710,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             pj.photonView.RPC("ReplaceJob", RpcTarget.All, "HeadOfShanghaiPropaganda", "HeadOfShanghaiPropaganda2");
             pj.photonView.RPC("SetPartisansPJ", RpcTarget.All, pj.Partisans);
             association.photonView.RPC("SetMajorReport", RpcTarget.Others, r);
+            association.photonView.RPC("SetRelationsPJ", RpcTarget.All, pj.nom, association.RelationsInfluenceurs[pj]);
         }
 
         return r;
