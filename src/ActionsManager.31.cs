@@ -48,9 +48,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         }
         if(PhotonNetwork.IsConnected){
             pj.photonView.RPC("SetInfluencePJ",RpcTarget.All, pj.Influence);
-            // owner and TaxeCollector are dereferenced for their names, so both must be set before
-            // these calls.
-            unit.provinceSpots.photonView.RPC("SetOwner", RpcTarget.All, unit.provinceSpots.owner.nom);
+            // owner is null when the unit has no faction, so it is sent only when set;
+            // TaxeCollector is dereferenced for its name and must be set before this call.
+            if(unit.provinceSpots.owner != null){
+                unit.provinceSpots.photonView.RPC("SetOwner", RpcTarget.All, unit.provinceSpots.owner.nom);
+            }
             unit.provinceSpots.photonView.RPC("SetTaxeCollector", RpcTarget.All, unit.provinceSpots.TaxeCollector.nom);
         }
         if(dialogue){
@@ -126,14 +128,14 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         if(pj.province != unit.origine){
             randTir -= 10;
         }
-        // This line and the next check read unit.provinceSpots and unit.province without a null
-        // test, though the block above guards provinceSpots against null.
-        if(pj.ethnie != unit.provinceSpots.ethnie){
+        // The next check reads unit.province without a null test, though the block above guards
+        // provinceSpots against null.
+        if(unit.provinceSpots != null && pj.ethnie != unit.provinceSpots.ethnie){
             randTir -= 30;
         }
         // Crossing the South boundary costs 50 points, which outweighs the largest trait bonus of
         // 15 even when added to the other two.
-        if(pj.province.South != unit.province.South){
+        if(pj.province != null && pj.province.South != unit.province.South){
             randTir -= 50;
         }
         // Random.Range with ints excludes the upper bound, so the roll is 1 to 99; a randTir of 99
@@ -144,14 +146,18 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             unit.SetApparence();
             // Both branches change the gentry and peasant values before SetAllRelationsWithFaction
             // runs, so that call always sees the updated numbers.
-            unit.provinceSpots.GentryRelationsFactions[pj.faction] += 20; //Increases relations with the rebels faction
-            unit.provinceSpots.PeasantsRelationsFactions[pj.faction] += 20;
-            unit.provinceSpots.SetAllRelationsWithFaction(pj.faction);
+            if(unit.provinceSpots != null){
+                unit.provinceSpots.GentryRelationsFactions[pj.faction] += 20; //Increases relations with the rebels faction
+                unit.provinceSpots.PeasantsRelationsFactions[pj.faction] += 20;
+                unit.provinceSpots.SetAllRelationsWithFaction(pj.faction);
+            }
         }else{ // Reduce relations with the rebels factions
             Success = false;
-            unit.provinceSpots.GentryRelationsFactions[pj.faction] -= 5; 
-            unit.provinceSpots.PeasantsRelationsFactions[pj.faction] -= 5;
-            unit.provinceSpots.SetAllRelationsWithFaction(pj.faction);
+            if(unit.provinceSpots != null){
+                unit.provinceSpots.GentryRelationsFactions[pj.faction] -= 5; 
+                unit.provinceSpots.PeasantsRelationsFactions[pj.faction] -= 5;
+                unit.provinceSpots.SetAllRelationsWithFaction(pj.faction);
+            }
         }
         if(dialogue){
             DialoguesManager.manager.ImageFond.sprite = DialoguesManager.manager.Minutan;
@@ -178,7 +184,9 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         if(dialogue){
             armypanel.RefreshDetails(unit);
         }
-        unit.provinceSpots.RefreshMapDisplay();
+        if(unit.provinceSpots != null){
+            unit.provinceSpots.RefreshMapDisplay();
+        }
         return mystring;
     }
 
