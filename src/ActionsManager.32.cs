@@ -128,9 +128,10 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             armypanel.RefreshDetails(unit);
         }
 
-        // This is outside the null check on provinceSpots above, so a unit with no province would
-        // fail here.
-        unit.provinceSpots.RefreshMapDisplay();
+        if (unit.provinceSpots != null)
+        {
+            unit.provinceSpots.RefreshMapDisplay();
+        }
 
         return Reactions;
     }
@@ -338,9 +339,10 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             // After a failure, equipment is capped by the surviving manpower: guns at one per man,
             // machine guns at a third of the men, artillery at one per hundred men. Example: 1000
             // men keep at most 1000 guns, 330 machine guns and 10 artillery.
-            if (unit.guns > unit.manpower) { unit.guns = unit.manpower; }
-            if (unit.mitrailleuses > (int)(unit.manpower * 0.33f)) { unit.mitrailleuses = (int)(unit.manpower * 0.33f); }
-            if (unit.artillerie > (int)(unit.manpower * 0.01f)) { unit.artillerie = (int)(unit.manpower * 0.01f); }
+            int Survivors = unit.manpower - MenLost;
+            if (unit.guns > Survivors) { unit.guns = Survivors; }
+            if (unit.mitrailleuses > (int)(Survivors * 0.33f)) { unit.mitrailleuses = (int)(Survivors * 0.33f); }
+            if (unit.artillerie > (int)(Survivors * 0.01f)) { unit.artillerie = (int)(Survivors * 0.01f); }
         }
 
         // On failure manpower was not reduced above, so the 70 percent loss is taken from the full
@@ -542,7 +544,10 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             armypanel.RefreshDetails(unit);
         }
 
-        unit.provinceSpots.RefreshMapDisplay();
+        if (unit.provinceSpots != null)
+        {
+            unit.provinceSpots.RefreshMapDisplay();
+        }
 
         return Reactions;
     }
