@@ -637,7 +637,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         // online 
         if (PhotonNetwork.IsConnected)
         {
-            pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
+            pj.photonView.RPC("SetArgentPJ", RpcTarget.All, pj.Argent);
             pj.photonView.RPC("SetLocalisationPJ", RpcTarget.All, pj.Localisation.nom);
             province.photonView.RPC("SetMajorReport", RpcTarget.Others, text);
         }
