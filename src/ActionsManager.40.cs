@@ -232,7 +232,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 		}
 		// Stacks with the same-province bonus above; a character from the other half of the
 		// country loses 2, and one from their own province gains 2.
-		if(pj.province.North != district.province.North)
+		if(pj.province != null && pj.province.North != district.province.North)
 		{
 			parti -= 2;
 		}
@@ -398,6 +398,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 		}
 		if(PhotonNetwork.IsConnected){
 			pj.photonView.RPC("SetPartisansPJ", RpcTarget.All, pj.Partisans);
+			pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
 		}
 		return say;
 	}
@@ -536,7 +537,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 		{
 			percentagesuccesofTheFirstTry += 5;
 		}
-		if(pj.province.North != district.province.North)
+		if(pj.province != null && pj.province.North != district.province.North)
 		{
 			percentagesuccesofTheFirstTry -= 5;
 		}
