@@ -177,7 +177,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             if (pj.charismatique) chances += 10;
 
             if (pj.province == district.province) chances += 5;
-            if (pj.province.North != district.province.North) chances -= 5;
+            if (pj.province != null && pj.province.North != district.province.North) chances -= 5;
 
             if (district.Base_revenusMines <= 0 && district.Base_revenusIndustrie <= 0) chances -= 20;
             if (district.Base_revenusMines + district.Base_revenusIndustrie >= 50) chances += 20;
@@ -550,6 +550,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             }
             if (PhotonNetwork.IsConnected)
             {
+                pj.photonView.RPC("SetPartisansPJ", RpcTarget.MasterClient, pj.Partisans);
                 pj.photonView.RPC("SetInfluencePJ", RpcTarget.MasterClient, pj.Influence);
                 district.photonView.RPC("SetTradition", RpcTarget.Others, district.tradition);
                 district.photonView.RPC("SetRadicalSuppression", RpcTarget.Others, district.RadicalSuppression);
@@ -684,7 +685,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             if (pj.gamgman) chanceDiplomatie += 1;
 
             if (pj.province == district.province) chanceDiplomatie += 1;
-            if (pj.province.North != district.province.North) chanceDiplomatie -= 2;
+            if (pj.province != null && pj.province.North != district.province.North) chanceDiplomatie -= 2;
             // The ethnic bonus does not apply to the "han" ethnicity.
             if (pj.ethnie == district.ethnie && district.ethnie != "han") chanceDiplomatie += 3;
 
@@ -793,6 +794,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             }
             if (PhotonNetwork.IsConnected)
             {
+                pj.photonView.RPC("SetPartisansPJ", RpcTarget.MasterClient, pj.Partisans);
                 pj.photonView.RPC("SetInfluencePJ", RpcTarget.MasterClient, pj.Influence);
                 district.photonView.RPC("SetStrike", RpcTarget.Others, district.Strike);
             }
