@@ -660,6 +660,12 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         }
 
 
+        //enregistrement photon
+        if (PhotonNetwork.IsConnected == true)
+        {
+            pj.photonView.RPC("SetInfluencePJ", RpcTarget.MasterClient, pj.Influence);
+        }
+
         // Always returns an empty string; the outcome is only shown through the dialogue.
         return UpdateDisplay;
     }
@@ -710,8 +716,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         }
 
 
-        // Reads pj.province without a null check, unlike the test at the top of SuperviseDistrict.
-        if (pj.province.South != district.province.South)
+        // Checks pj.province for null first, like the test at the top of SuperviseDistrict.
+        if (pj.province != null && pj.province.South != district.province.South)
         {
             goldSucces -= 10;
         }
@@ -1261,7 +1267,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         foreach (FactionManager factions in ListManager.manager.GetListFactions())
         {
 
-            if (factions != pj.faction)
+            if (factions != pj.faction && district.GentryRelationsFactions.ContainsKey(factions) && district.PeasantsRelationsFactions.ContainsKey(factions))
             {
 
                 district.GentryRelationsFactions[factions] -= 30;
