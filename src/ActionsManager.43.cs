@@ -333,13 +333,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         pj.Energie -= 1;
         pj.Argent -= 75;
         pj.Influence -= 25;
-        // The relations raised are those of the local player's faction, GameSetUp.setup.PJ, not
-        // pj's faction, while the recompute below runs for pj's faction. The two only match when
-        // pj belongs to the local player.
-        district.MerchantsRelationsFactions[GameSetUp.setup.PJ.faction] += 10;
-        district.WorkersRelationsFactions[GameSetUp.setup.PJ.faction] += 10;
-        district.PeasantsRelationsFactions[GameSetUp.setup.PJ.faction] += 10;
-        district.StudentsRelationsFactions[GameSetUp.setup.PJ.faction] += 10;
+        // The relations raised and recomputed below are those of pj's faction.
+        district.MerchantsRelationsFactions[pj.faction] += 10;
+        district.WorkersRelationsFactions[pj.faction] += 10;
+        district.PeasantsRelationsFactions[pj.faction] += 10;
+        district.StudentsRelationsFactions[pj.faction] += 10;
         district.SetAllRelationsWithFaction(pj.faction);
         // Tradition is kept within 0 to 100.
         district.tradition += 5;
