@@ -350,10 +350,13 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             {
                 district.TaxeCollector.Loyaute -= LoyaltyDeduction;
                 if (district.TaxeCollector.Loyaute < 0) { district.TaxeCollector.Loyaute = 0; }
-                pj.relationsPJ[district.TaxeCollector] -= 10;
-                district.TaxeCollector.relationsPJ[pj] -= 10;
-                if (pj.relationsPJ[district.TaxeCollector] < 0) { pj.relationsPJ[district.TaxeCollector] = 0; }
-                if (district.TaxeCollector.relationsPJ[pj] < 0) { district.TaxeCollector.relationsPJ[pj] = 0; }
+                if (pj.relationsPJ.ContainsKey(district.TaxeCollector))
+                {
+                    pj.relationsPJ[district.TaxeCollector] -= 10;
+                    district.TaxeCollector.relationsPJ[pj] -= 10;
+                    if (pj.relationsPJ[district.TaxeCollector] < 0) { pj.relationsPJ[district.TaxeCollector] = 0; }
+                    if (district.TaxeCollector.relationsPJ[pj] < 0) { district.TaxeCollector.relationsPJ[pj] = 0; }
+                }
             }
 
             district.checkRevolte = true;
@@ -366,10 +369,13 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
                 // Echec, charge la deloyaute, mais pas la revolte
                 district.TaxeCollector.Loyaute -= 5;
                 if (district.TaxeCollector.Loyaute < 0) { district.TaxeCollector.Loyaute = 0; }
-                pj.relationsPJ[district.TaxeCollector] -= 10;
-                district.TaxeCollector.relationsPJ[pj] -= 10;
-                if (pj.relationsPJ[district.TaxeCollector] < 0) { pj.relationsPJ[district.TaxeCollector] = 0; }
-                if (district.TaxeCollector.relationsPJ[pj] < 0) { district.TaxeCollector.relationsPJ[pj] = 0; }
+                if (pj.relationsPJ.ContainsKey(district.TaxeCollector))
+                {
+                    pj.relationsPJ[district.TaxeCollector] -= 10;
+                    district.TaxeCollector.relationsPJ[pj] -= 10;
+                    if (pj.relationsPJ[district.TaxeCollector] < 0) { pj.relationsPJ[district.TaxeCollector] = 0; }
+                    if (district.TaxeCollector.relationsPJ[pj] < 0) { district.TaxeCollector.relationsPJ[pj] = 0; }
+                }
             }
         }
 
