@@ -207,9 +207,9 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         int pjeffect = 1;
         int relationgain = 1;
         int Loyaltypnjlost = 0;
-        // Compatibility is queried as pnj against itself, not against pj; the result is floored at
+        // Compatibility is queried as pnj against pj; the result is floored at
         // 0 below.
-        relationgain += pnj.GetCompatibility(pnj, true);
+        relationgain += pnj.GetCompatibility(pj, true);
         if (relationgain< 0 ) { relationgain = 0; }
         if (pj.empathique) { pjeffect += 2; }
         if (pj.fourbe) { pjeffect += 1; }
@@ -224,20 +224,20 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         // Intelligence gain floors at 0, so a paranoid, inscrutable target can give nothing.
         if (pjeffect < 0) { pjeffect = 0; }
         if (pj.IntelligencePJs[pnj] > 25) { Loyaltypnjlost += 1; }
-        // Dereferences pnj.faction without the null check used above, so a factionless pnj throws
-        // here.
-        if (pnj.faction.GetFactionLeader() == pnj) { Loyaltypnjlost -= 3; }
+        // Uses the same null check on pnj.faction as above, so a factionless pnj skips the leader
+        // penalty.
+        if (pnj.faction != null && pnj.faction.GetFactionLeader() == pnj) { Loyaltypnjlost -= 3; }
         if (pnj.Loyaute < 75) { Loyaltypnjlost += 1; }
         if (pnj.Loyaute < 25) { Loyaltypnjlost += 1; }
         int pjfacscore = pj.faction.CountFactionManpower();
-        int pnjfacscore = pnj.faction.CountFactionManpower();
+        int pnjfacscore = pnj.faction != null ? pnj.faction.CountFactionManpower() : 0;
         // Manpower dominance: more than double and over 20000 costs 1 loyalty, more than five
         // times and over 50000 another. E.g. 60000 vs 10000 adds 2.
         if (pjfacscore > pnjfacscore * 2 && pjfacscore > 20000) { Loyaltypnjlost += 1; }
         if (pjfacscore > pnjfacscore * 5 && pjfacscore > 50000) { Loyaltypnjlost += 1; }
 
         int pjterscore = pj.faction.CountFactionDistricts();
-        int pnjterscore = pnj.faction.CountFactionDistricts();
+        int pnjterscore = pnj.faction != null ? pnj.faction.CountFactionDistricts() : 0;
         // Same rule for districts with thresholds 10 and 20; 25 districts vs 4 adds 2.
         if (pjterscore > pnjterscore * 2 && pjterscore > 10) { Loyaltypnjlost += 1; }
         if (pjterscore > pnjterscore * 5 && pjterscore > 20) { Loyaltypnjlost += 1; }
