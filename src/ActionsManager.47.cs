@@ -500,7 +500,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             if (relship.Localisation == pj.Localisation)
             {
 
-                if (pj.relationsPJ.ContainsKey(relship) && pj.faction.CheckEnemy(pj.faction) == false)
+                if (pj.relationsPJ.ContainsKey(relship) && pj.faction.CheckEnemy(relship.faction) == false)
                 {
                     pj.relationsPJ[relship] += ingRelMin;
 
