@@ -306,15 +306,15 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
                     }
                     else
                     {
-                        fm.relationsFaction[targetFaction] -= 10;
+                        fm.relationsFaction[pj.faction] -= 10;
 
-                        if (fm.relationsFaction[targetFaction] < 0)
-                            fm.relationsFaction[targetFaction] = 0;
+                        if (fm.relationsFaction[pj.faction] < 0)
+                            fm.relationsFaction[pj.faction] = 0;
 
-                        targetFaction.relationsFaction[fm] -= 10;
+                        pj.faction.relationsFaction[fm] -= 10;
 
-                        if (targetFaction.relationsFaction[fm] < 0)
-                            targetFaction.relationsFaction[fm] = 0;
+                        if (pj.faction.relationsFaction[fm] < 0)
+                            pj.faction.relationsFaction[fm] = 0;
                     }
                 }
 
@@ -628,14 +628,16 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
                 DialoguesManager.manager.TextePrincipal.text += I18n.DisplayText("EndQuarrelsDoneCaseA", true);
             }
 
-            // Both lookups dereference their results without a null check, so the dialogue path
-            // needs the acting faction to have a leader and the target faction a home province;
-            // the action logic above tolerates either being null.
-            DialoguesManager.manager.TextePrincipal.text = DialoguesManager.manager.TextePrincipal.text.Replace("[factionLeader]", I18n.DisplayText(pj.faction.GetFactionLeader().nom, true));
-            DialoguesManager.manager.TextePrincipal.text = DialoguesManager.manager.TextePrincipal.text.Replace("[homeprovince]", I18n.DisplayText(cityOrigine.nom, true));
+            // Each lookup is substituted only when its result exists; the action logic above
+            // tolerates either being null.
+            if (pj.faction.GetFactionLeader() != null)
+                DialoguesManager.manager.TextePrincipal.text = DialoguesManager.manager.TextePrincipal.text.Replace("[factionLeader]", I18n.DisplayText(pj.faction.GetFactionLeader().nom, true));
+            if (cityOrigine != null)
+                DialoguesManager.manager.TextePrincipal.text = DialoguesManager.manager.TextePrincipal.text.Replace("[homeprovince]", I18n.DisplayText(cityOrigine.nom, true));
 
             DialoguesManager.manager.TexteChoixB.text = I18n.DisplayText("EndQuarrelsBtnB", true);
-            DialoguesManager.manager.TexteChoixC.text = I18n.DisplayText("EndQuarrelsBtnC", true).Replace("[factionLeader]", I18n.DisplayText(pj.faction.GetFactionLeader().nom, true));
+            if (pj.faction.GetFactionLeader() != null)
+                DialoguesManager.manager.TexteChoixC.text = I18n.DisplayText("EndQuarrelsBtnC", true).Replace("[factionLeader]", I18n.DisplayText(pj.faction.GetFactionLeader().nom, true));
             DialoguesManager.manager.SetInfobulleC("EndQuarrelsBtnCInfobulle", true);
         }
 
