@@ -184,13 +184,13 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             GameSetUp.setup.PJ.faction.ChangeRelationWithFaction(gov.Controller, 25, true);
         }
 
-        // Every active government with a controller costs 50 relation, with no exclusion, so the
-        // recognized government's controller is hit again here if that government is active.
+        // Every active government held by another controller costs 50 relation; the recognized
+        // government's controller is skipped.
         foreach (GovernmentManager gv in ListManager.manager.GetListGovernment())
         {
             if(gv.isActive == true)
             {
-                if(gv.Controller != null)
+                if(gv.Controller != null && gv.Controller != gov.Controller)
                 {
                     GameSetUp.setup.PJ.faction.ChangeRelationWithFaction(gv.Controller, -50, true);
                 }
