@@ -220,7 +220,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             // Personal skills
             ambushQualityCheck += 5;
         }
-        if (unit.Controller.stratege)
+        if (unit.Controller != null && unit.Controller.stratege)
         {
             // Personal skills
             ambushQualityCheck -= 5;
@@ -1072,7 +1072,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         {
             bandle.skullAttaquant.SetActive(true);
             // LEADERS DEAD
-            if (unit.Controller.leadPersonally == unit) // A bit clumsy, but does the job ?
+            if (unit.Controller != null && unit.Controller.leadPersonally == unit) // A bit clumsy, but does the job ?
             {
                 unit.Controller.ResolveCharactersDeadth("LeaderElimineEnCombat");
             }

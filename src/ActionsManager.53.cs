@@ -142,11 +142,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             power = power * 2 + 250;
         }
         power += unit.armoredTrain * 50;
-        if (unit.Controller.officer)
+        if (unit.Controller != null && unit.Controller.officer)
         {
             power = (int)Mathf.Ceil(power * 1.25f);
         }
-        if (unit.Controller.TestSiJob("SageofBeiyangCannon"))
+        if (unit.Controller != null && unit.Controller.TestSiJob("SageofBeiyangCannon"))
         {
             power = (int)Mathf.Ceil(power * 1.5f);
         }
@@ -231,17 +231,16 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         }
         // Each machine gun, capped by manpower, adds 25.
         powerInfantry += (powerMachineGuns * 25);
-        // unit.Controller is dereferenced here without the null check used earlier, so every unit
-        // reaching this point needs a controller.
-        if (unit.Controller.officer)
+        // Commander bonuses apply only when the unit has a controller.
+        if (unit.Controller != null && unit.Controller.officer)
         {
             powerInfantry = (int)Mathf.Ceil(powerInfantry * 1.25f);
         }
-        if (unit.Controller.stratege)
+        if (unit.Controller != null && unit.Controller.stratege)
         {
             powerInfantry = (int)Mathf.Ceil(powerInfantry * 1.5f);
         }
-        if (unit.Controller.leadPersonally == unit)
+        if (unit.Controller != null && unit.Controller.leadPersonally == unit)
         {
             powerInfantry = (int)Mathf.Ceil(powerInfantry * 1.25f);
         }
@@ -280,7 +279,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             power += unit.automitrailleuse * 50;
         }
 		// The strategist bonus applies twice: once to firepower and again here to the whole total.
-		if(unit.Controller.stratege)
+		if(unit.Controller != null && unit.Controller.stratege)
 		{
 			power = (int)(Mathf.Ceil(power * 1.5f));
 		}
@@ -942,10 +941,9 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             }
         }
 
-        if (factionAsker.HomeProvince != null && factionAsked.HomeProvince != null)
+        if (factionAsker.HomeProvince != null && factionAsked.HomeProvince != null && factionTargeted.HomeProvince != null)
         {
-            // factionTargeted.HomeProvince is dereferenced without a null check, unlike the other
-            // two.
+            // All three home provinces are known here.
             if (factionAsker.HomeProvince.North == factionAsked.HomeProvince.North && factionTargeted.HomeProvince.North != factionAsked.HomeProvince.North)
             {
                 if (factionAsked.relationsFaction[factionAsker] >= 25)
