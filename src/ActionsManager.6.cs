@@ -356,6 +356,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 			n += 1;
 		}
 
+		bool wasFlamboyant = pj.flamboyant;
+
 		if(pj.flamboyant)
 		{
 			n -= 1;
@@ -462,7 +464,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 			{
 				DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("DetournementFondsSyndicauxDoneCaught", true);
 			}
-			else if(pj.flamboyant)
+			else if(wasFlamboyant)
 			{
 				DialoguesManager.manager.TextePrincipal.text = I18n.DisplayText("DetournementFondsSyndicauxDoneA", true);
 			}
@@ -497,9 +499,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 			}
 		}
 
-		// Not an else: a flamboyant pj who was caught overwrites the caught report with this text,
-		// and in report mode AddRapport runs twice.
-		if(pj.flamboyant)
+		// A pj who was flamboyant at the start and was not caught files this text instead.
+		else if(wasFlamboyant)
 		{
 			textdisplay = I18n.DisplayText(pj.nom, true)+" "+I18n.DisplayText("DetournementFondsSyndicauxIA", true);
 			
@@ -525,7 +526,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 			pj.photonView.RPC("setIndechiffrable", RpcTarget.All, new object[]{pj.indechiffrable});
 			// SetMajorReport is sent only when a report text was built; otherwise textdisplay is
 			// empty.
-			if(pj.flamboyant || n <= 2)
+			if(wasFlamboyant || n <= 2)
 			{
 				association.photonView.RPC("SetMajorReport", RpcTarget.Others, new object[]{textdisplay});
 			}
