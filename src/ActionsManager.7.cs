@@ -419,7 +419,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             else if (association.FranceInterests) pj.faction.relationsFaction[France] = Mathf.Clamp(pj.faction.relationsFaction[France] + 3, -100, 100);
         }
         // CPPunion is cleared only when the closure succeeds, that is when success is false.
-        if (success == false) association.CPPunion = false;
+        if (success == false)
+        {
+            association.CPPunion = false;
+            if (PhotonNetwork.IsConnected) association.photonView.RPC("SetCPPunion", RpcTarget.All, association.CPPunion);
+        }
         if (dialogue)
         {
             DialoguesManager.manager.ImageFond.sprite = DialoguesManager.manager.RueRevolution;
