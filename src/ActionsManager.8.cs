@@ -17,8 +17,9 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         // action always raises the relation. Example: affinity -4 gives 1 + -4 = -3, floored to 1.
         int x = 1 + association.ScoreAffinite(pj);
         if (x <= 0) { x = 1; }
-        // Unlike the other relation-raising actions here, this result is not capped at 100.
+        // Like the other relation-raising actions here, this result is capped at 100.
         association.RelationsInfluenceurs[pj] += x;
+        if (association.RelationsInfluenceurs[pj] > 100) { association.RelationsInfluenceurs[pj] = 100; }
         if (dialogue)
         {
             DialoguesManager.manager.ImageFond.sprite = DialoguesManager.manager.Jonque;
