@@ -74,8 +74,8 @@ public class ActivismOnMapReport : MonoBehaviour
         }
         else if (district.RadicalSuppression)
         {
-            // Repression without agitation does not reset the scale, so the marker stays at
-            // whatever size was last set.
+            // Repression without agitation restores the default scale, as agitation does.
+            gameObject.transform.localScale = DefaultSize;
             if (Repression == null)
             {
                 Debug.Log("<color=red>REPRESSION ICON MISSING: </color>" + district + " " + district.province);
