@@ -89,9 +89,8 @@ public class AreaDefenderStayInProvince : MonoBehaviour
             else if (UCn.Bandits && pj.Energie >= 1 && pj.Argent >= UCn.calculatePay())
                 ActionsManager.manager.TurnIntoRegular(pj, UCn, false);
 
-            // Unlike line 70, this reads provinceSpots without a null check. Any army outside the
-            // home province plunders if energy allows.
-            if (UCn.provinceSpots.province != pj.Localisation && pj.Energie >= 1)
+            // Any army outside the home province plunders if energy allows.
+            if (UCn.provinceSpots != null && UCn.provinceSpots.province != pj.Localisation && pj.Energie >= 1)
                 ActionsManager.manager.Plunder(pj, UCn, false);
         }
 
@@ -162,9 +161,9 @@ public class AreaDefenderStayInProvince : MonoBehaviour
             Province selectedprov = assaillant.province;
             ProvinceSpots destination = ai.GetDestinationOffensifSoldats(assaillant);
 
-            // Redirection by compass side is skipped whenever an enemy unit is adjacent. The
-            // default offensive destination is then kept.
-            if (!assaillant.provinceSpots.TestIfEnemyUnitInAdjacentSpots(assaillant.faction))
+            // Redirection by compass side is skipped whenever the army has no spot or an enemy
+            // unit is adjacent. The default offensive destination is then kept.
+            if (assaillant.provinceSpots != null && !assaillant.provinceSpots.TestIfEnemyUnitInAdjacentSpots(assaillant.faction))
             {
                 // Despite the name, these counters count districts whose owner is not allied.
                 int NordAllie = 0;
@@ -264,12 +263,13 @@ public class AreaDefenderStayInProvince : MonoBehaviour
 
             }
 
-            // The second army gets no compass redirection and no check that it stays in the
-            // province.
+            // The second army gets no compass redirection, but it also stays in the province.
             if (ListArmy.Count > 1 && pj.Energie > 0)
             {
                 assaillant = ListArmy[1];
                 destination = ai.GetDestinationOffensifSoldats(assaillant);
+                if (destination != null && destination.province != pj.Localisation)
+                    destination = null;
 
                 if (destination != null && assaillant != null)
                 {
