@@ -1370,6 +1370,7 @@ public class ArmyPanel : MonoBehaviour
     public void SetArmiesActionsList(UniteCombattante unit)
     {
         ActionPrefabs = new List<GameObject>();
+        ShowActionIndex = 0;
         DefineUnitCases(unit);
         InstantiateArmiesAction(ActionPrefabs);
     }
@@ -1551,6 +1552,7 @@ public class ArmyPanel : MonoBehaviour
 
         if (!justcompte)
         {
+            ShowActionIndex = 0;
             PanelMenuActions.SetActive(false);
             CleanActionBtns();
         }
@@ -1838,6 +1840,7 @@ public class ArmyPanel : MonoBehaviour
 
         if (!justcompte)
         {
+            ShowActionIndex = 0;
             PanelMenuActions.SetActive(false);
             CleanActionBtns();
         }
@@ -2016,6 +2019,7 @@ public class ArmyPanel : MonoBehaviour
 
         if (!justcompte)
         {
+            ShowActionIndex = 0;
             PanelMenuActions.SetActive(false);
             CleanActionBtns();
         }
@@ -2059,7 +2063,7 @@ public class ArmyPanel : MonoBehaviour
         if (unitcontrollee && Activeunit.provinceSpots != null && Activeunit.provinceSpots.WhiteRussians && Activeunit.provinceSpots.BanditGuns > 0 && !GameSetUp.setup.PJ.faction.recruitWhiteRussians)
         { ActionPrefabs.Add(DisarmWhiteRussians); }
 
-        if (GameSetUp.setup.PJ.faction.recruitWhiteRussians && Activeunit.provinceSpots.WhiteRaidBase)
+        if (GameSetUp.setup.PJ.faction.recruitWhiteRussians && Activeunit.provinceSpots != null && Activeunit.provinceSpots.WhiteRaidBase)
         {
             ActionPrefabs.Add(RaidRedTerritory);
             if (Activeunit.provinceSpots.owner == GameSetUp.setup.PJ.faction)
@@ -2072,7 +2076,7 @@ public class ArmyPanel : MonoBehaviour
         {
             if (Activeunit.faction.Gologs || Activeunit.faction == SetUpAssociations.setup.FactionJaLama)
             {
-                if (Activeunit.provinceSpots.Steppe || Activeunit.provinceSpots.Desert || Activeunit.provinceSpots.TibetanHighlands || Activeunit.provinceSpots.OasisTown)
+                if (Activeunit.provinceSpots != null && (Activeunit.provinceSpots.Steppe || Activeunit.provinceSpots.Desert || Activeunit.provinceSpots.TibetanHighlands || Activeunit.provinceSpots.OasisTown))
                 {
 
                     ActionPrefabs.Add(GolokPillageCaravans);
