@@ -98,7 +98,7 @@ public class ArmyProvincialMove : MonoBehaviour
 			{
 					GameSetUp.setup.HeadOnPanel.SetActive(true);
 		        	GameSetUp.setup.zoneTexteHeadOnTitle.text = I18n.DisplayText("YouNeedToControlheadontitle");
-		        	GameSetUp.setup.zoneTexteHeadOnDescription.text = I18n.DisplayText("YouNeedToControlheadondescription")+" <color=yellow><b>"+I18n.DisplayText(unit.Controller.nom)+"</b></color>";
+		        	GameSetUp.setup.zoneTexteHeadOnDescription.text = I18n.DisplayText("YouNeedToControlheadondescription")+" <color=yellow><b>"+(unit.Controller!=null ? I18n.DisplayText(unit.Controller.nom) : "")+"</b></color>";
 			        // The extra hint is appended only for a controller who is out of play but
 			        // available.
 			        if (unit.Controller!=null && unit.Controller.HorsJeu && unit.Controller.Available)
@@ -214,7 +214,7 @@ public class ArmyProvincialMove : MonoBehaviour
 			        {
 			        	JetonClone.GetComponentInChildren<MovingArmyProvinceMap>().coordDestination = mirrorDestinationSpot.transform.localPosition;
 		                JetonClone.GetComponentInChildren<MovingArmyProvinceMap>().mirrorDestinationSpot = mirrorDestinationSpot;
-		                if (StartingSpot.province.HugeProvince)
+		                if (StartingSpot!=null && StartingSpot.province.HugeProvince)
 		                {
 		                	// Mirror moves out of a huge province use a much smaller token, 0.175
 		                	// instead of 0.5.
@@ -254,13 +254,13 @@ public class ArmyProvincialMove : MonoBehaviour
 	                unit.provinceSpots = destinationSpot;
 	                unit.province = destinationSpot.province;
 
-	                if (StartingSpot.province.HugeProvince && mirrorDestinationSpot==null)
+	                if (StartingSpot!=null && StartingSpot.province.HugeProvince && mirrorDestinationSpot==null)
 	                {
 	                	JetonClone.transform.localScale = new Vector3(0.5f,0.5f,1);
 	                }
 
 	                //On ménage la chèvre et le chou, on actualise aussi la position du général s'il est en tête d'armée
-	                if (unit.Controller.leadPersonally==unit)
+	                if (unit.Controller!=null && unit.Controller.leadPersonally==unit)
 	                {
 	                	unit.Controller.Localisation = destinationSpot.province;
 	                }
