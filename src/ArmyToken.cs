@@ -87,7 +87,7 @@ public class ArmyToken : MonoBehaviour
 
 				// Arrows are only shown for the player's own faction or a unit controlled by it,
 				// and never for a pinned unit.
-				if ((unit.faction == GameSetUp.setup.PJ.faction || unit.Controller.faction == GameSetUp.setup.PJ.faction) && !unit.Pinned)
+				if ((unit.faction == GameSetUp.setup.PJ.faction || (unit.Controller != null && unit.Controller.faction == GameSetUp.setup.PJ.faction)) && !unit.Pinned)
 				{
 					if (!move.destinationSpot.province.playable)
 					{
@@ -142,7 +142,7 @@ public class ArmyToken : MonoBehaviour
 	            selected.SetActive(true);
 		        Inspect.SetActive(true);
 
-				if ((unit.faction == GameSetUp.setup.PJ.faction || unit.Controller.faction == GameSetUp.setup.PJ.faction) && unit.Pinned==false)
+				if ((unit.faction == GameSetUp.setup.PJ.faction || (unit.Controller != null && unit.Controller.faction == GameSetUp.setup.PJ.faction)) && unit.Pinned==false)
 				{
 				foreach(GameObject move in movesList)
 	            {
