@@ -255,7 +255,7 @@ public class AssociationManager : MonoBehaviourPunCallbacks
             ScoreAffinite++;
 
         //PJ tricad et Gang = +1
-        if (AffiniteTriades == pj.triade)
+        if (AffiniteTriades == pj.triade && AffiniteTriades == true)
             ScoreAffinite++;
 
         // PJ Bourgeois et organisation ouvrière = -5
