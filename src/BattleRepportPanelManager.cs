@@ -120,7 +120,7 @@ public class BattleRepportPanelManager : MonoBehaviour
     }
     public void RepportsDown()
     {
-        // Reports are reparented but keep their scale here, unlike in SetReports.
+        // Reports are reparented but keep their scale here; rows shown below are rescaled.
         foreach (GameObject battleReport in GameObject.FindGameObjectsWithTag("BattleReport"))
         {
             battleReport.transform.SetParent(RepportsStockageTransform);
@@ -129,9 +129,8 @@ public class BattleRepportPanelManager : MonoBehaviour
         // Pages down by 4 while the window holds 5, so the last row of one page becomes the first
         // of the next. With 12 reports: 0, 4, 8, then 11.
         IndexAffichage += 4;
-        // The clamp applies only past the count; exactly equal to the count leaves an empty
-        // window.
-        if (IndexAffichage > source.ListeBattleRapports.Count) { IndexAffichage = source.ListeBattleRapports.Count - 1; }
+        // The clamp applies at or past the count, so the window always holds the last report.
+        if (IndexAffichage >= source.ListeBattleRapports.Count) { IndexAffichage = source.ListeBattleRapports.Count - 1; }
 
 
         float xloc = 11.3f;
@@ -145,6 +144,7 @@ public class BattleRepportPanelManager : MonoBehaviour
             {
                 report.transform.SetParent(PanelBtnsTransform);
                 report.GetComponent<RectTransform>().localPosition = new Vector3(xloc, yloc, 0f);
+                report.transform.localScale = new Vector3(1, 1, 1);
                 count++;
                 yloc -= 120;
             }
@@ -172,6 +172,7 @@ public class BattleRepportPanelManager : MonoBehaviour
             {
                 report.transform.SetParent(PanelBtnsTransform);
                 report.GetComponent<RectTransform>().localPosition = new Vector3(xloc, yloc, 0f);
+                report.transform.localScale = new Vector3(1, 1, 1);
                 count++;
                 yloc -= 120;
             }
