@@ -56,9 +56,9 @@ public class BeijingDefender : MonoBehaviour
                 pj.Partisans >= 15)
                 ActionsManager.manager.CollectNextyearsTaxes(pj, UC.provinceSpots, false);
 
-            // The Desert check reads provinceSpots before the null check that follows it, so an
-            // army without a spot would throw here.
-            if (!UC.provinceSpots.Desert && UC.provinceSpots != null && !UC.provinceSpots.owner.CheckAlliance(UC.faction) && !UC.provinceSpots.TestIfEnemyUnit(UC) && pj.Energie >= 3 && UC.manpower > 0)
+            // The null check on provinceSpots comes before the Desert check, so an army without a
+            // spot skips this step.
+            if (UC.provinceSpots != null && !UC.provinceSpots.Desert && !UC.provinceSpots.owner.CheckAlliance(UC.faction) && !UC.provinceSpots.TestIfEnemyUnit(UC) && pj.Energie >= 3 && UC.manpower > 0)
                 ActionsManager.manager.ReclaimDistrict(pj, UC, false);
 
             // Two citizen-soldier units of the same controller sharing a spot are merged; the loop
@@ -247,10 +247,10 @@ public class BeijingDefender : MonoBehaviour
            
         }
 
-        // The soldier count can never be below zero, so this transfer of 10% of the richest
-        // member's silver and influence does not run as written.
+        // A leader with under 100 silver and no soldiers receives 10% of the richest
+        // member's silver and influence.
         if (pj.Argent < 100
-            && pj.GetNumberOfSoldiers() < 0)
+            && pj.GetNumberOfSoldiers() == 0)
         {
             PnjManager richest = pj.faction.GetRichestFactionCharacter();
 
