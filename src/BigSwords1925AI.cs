@@ -31,16 +31,16 @@ public class BigSwords1925AI : MonoBehaviour
                 && pj.Energie > 1)
                 ActionsManager.manager.Voyager(pj, ZoneLaPlusImportante.province, false);
 
-            // ZoneLaPlusImportante is not null-checked here, unlike in the travel step above.
-            if (pj.Energie >= 2 && pj.Partisans >= 5 && pj.Influence >= 5 && ZoneLaPlusImportante.PeasantsRelationsFactions[pj.faction] < 80)
+            // ZoneLaPlusImportante is null-checked here, as in the travel step above.
+            if (ZoneLaPlusImportante != null && pj.Energie >= 2 && pj.Partisans >= 5 && pj.Influence >= 5 && ZoneLaPlusImportante.PeasantsRelationsFactions[pj.faction] < 80)
                 ActionsManager.manager.SpiritSoldiersLeafletsAndSlogans(pj, ZoneLaPlusImportante, false);
 
-            else if (GameSetUp.setup.Turn % 6 == 0 && ZoneLaPlusImportante.PeasantsRelationsFactions[pj.faction] >= 75
+            else if (ZoneLaPlusImportante != null && GameSetUp.setup.Turn % 6 == 0 && ZoneLaPlusImportante.PeasantsRelationsFactions[pj.faction] >= 75
                 && ZoneLaPlusImportante.Armee2Token.unit == null
                 && pj.Energie >= 4 && pj.Influence >= 25)
                 ActionsManager.manager.FoundingNewChapter(pj, ZoneLaPlusImportante, false);
 
-            else if (ZoneLaPlusImportante.PeasantsRelationsFactions[pj.faction] >= 75  && ZoneLaPlusImportante.Armee2Token.unit == null
+            else if (ZoneLaPlusImportante != null && ZoneLaPlusImportante.PeasantsRelationsFactions[pj.faction] >= 75  && ZoneLaPlusImportante.Armee2Token.unit == null
                 && pj.Energie >= 1 && pj.Partisans >= 25 && pj.Influence >= 15)
                 ActionsManager.manager.GatheringLocalCoalition(pj, ZoneLaPlusImportante, false);
         }
