@@ -100,10 +100,9 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 
 					if (PhotonNetwork.IsConnected)
 					{
-						// Online the faction is sent by name from GameSetUp.setup.PJ, while
-						// offline perso.faction is set directly, so the two paths can name
-						// different factions.
-						UprisingManager.manager.photonView.RPC("SetShanghaiUprisingFaction", RpcTarget.All, GameSetUp.setup.PJ.faction.nom);
+						// Online the faction is sent by name from perso, while
+						// offline perso.faction is set directly.
+						UprisingManager.manager.photonView.RPC("SetShanghaiUprisingFaction", RpcTarget.All, perso.faction.nom);
 						ActionsManager.manager.photonView.RPC("LaunchShanghaiUprising", RpcTarget.All);
 					}
 					else
@@ -126,7 +125,7 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 
 					if (PhotonNetwork.IsConnected)
 					{
-						UprisingManager.manager.photonView.RPC("SetShanghaiUprisingFaction", RpcTarget.All, GameSetUp.setup.PJ.faction.nom);
+						UprisingManager.manager.photonView.RPC("SetShanghaiUprisingFaction", RpcTarget.All, perso.faction.nom);
 						ActionsManager.manager.photonView.RPC("LaunchShanghaiUprising", RpcTarget.All);
 					}
 					else
@@ -146,7 +145,7 @@ public class CCP_Unionist_ShanghaiAI : MonoBehaviourPunCallbacks
 			{
 				if (PhotonNetwork.IsConnected)
 				{
-					UprisingManager.manager.photonView.RPC("SetShanghaiUprisingFaction", RpcTarget.All, GameSetUp.setup.PJ.faction.nom);
+					UprisingManager.manager.photonView.RPC("SetShanghaiUprisingFaction", RpcTarget.All, perso.faction.nom);
 					ActionsManager.manager.photonView.RPC("LaunchShanghaiUprising", RpcTarget.All);
 				}
 				else
