@@ -104,13 +104,13 @@ public class CERpatrol : MonoBehaviour
                 if (unit.Cavalry)
                 {
                     // on recrute des cavaliers
-                    if (unit.manpower < 1000 && unit.provinceSpots.Steppe && pj.Energie > 0 && pj.Argent >= 5)
+                    if (unit.manpower < 1000 && unit.provinceSpots != null && unit.provinceSpots.Steppe && pj.Energie > 0 && pj.Argent >= 5)
                     {
                         ActionsManager.manager.RecruitMoreHorsemen(pj, unit);
                     }
 
                     // on prend du bétail pour nourrir les cavaliers
-                    if (unit.cattle < unit.manpower && pj.Energie > 0 && unit.provinceSpots.Steppe)
+                    if (unit.cattle < unit.manpower && pj.Energie > 0 && unit.provinceSpots != null && unit.provinceSpots.Steppe)
                     {
                         ActionsManager.manager.SeizeLivestock(pj, unit);
                     }
