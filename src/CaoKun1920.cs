@@ -61,15 +61,15 @@ public class CaoKun1920 : MonoBehaviour
     {
 
         // Forced recruitment costs 600 influence once the faction has more selected members than
-        // the cost table covers; otherwise it costs one influence per member.
+        // the cost table covers; otherwise it costs the table value for the current member count.
         int coutForceRecrutement = 0;
-        if(pj.faction.GetListSelectedFactionMembers().Count > ai.CoutFaceRecrutementParAI.Count)
+        if(pj.faction.GetListSelectedFactionMembers().Count >= ai.CoutFaceRecrutementParAI.Count)
         {
             coutForceRecrutement = 600;
         }
         else
         {
-            coutForceRecrutement = pj.faction.GetListSelectedFactionMembers().Count;
+            coutForceRecrutement = ai.CoutFaceRecrutementParAI[pj.faction.GetListSelectedFactionMembers().Count];
         }
 
 
@@ -308,7 +308,7 @@ public class CaoKun1920 : MonoBehaviour
             }
         }
 
-        if (listArmy.Count>0)
+        if (listArmy.Count>0 && listArmy[0].provinceSpots != null && !listArmy[0].Pinned)
         {
             UniteCombattante u = listArmy[0];
             ProvinceSpots destination = ai.GetDestinationOffensifSoldats(u);
