@@ -28,7 +28,7 @@ public class ChenFederalistMarshall1920 : MonoBehaviour
     /// </summary>
     public void Resolve(PnjManager pj)
     {
-        if (MaYuhang.Available = pj.Influence >= MaYuhang.CalculateRecruitPrice() && MaYuhang.faction == pj.faction) { MaYuhang.Available = false; MaYuhang.HorsJeu = false; pj.Influence -= MaYuhang.CalculateRecruitPrice(); }
+        if (MaYuhang.Available && pj.Influence >= MaYuhang.CalculateRecruitPrice() && MaYuhang.faction == pj.faction) { MaYuhang.Available = false; MaYuhang.HorsJeu = false; pj.Influence -= MaYuhang.CalculateRecruitPrice(); }
 
         // Pulls the leader back to Guangdong before acting, since the district choices below all
         // come from Guangdong.
