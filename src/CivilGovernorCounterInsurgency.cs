@@ -294,7 +294,7 @@ public class CivilGovernorCounterInsurgency : MonoBehaviour
 
             // The direction logic runs only if no enemy is adjacent; otherwise the offensive
             // target is kept.
-            if (!HQarmy.provinceSpots.TestIfEnemyUnitInAdjacentSpots(HQarmy.faction))
+            if (HQarmy.provinceSpots != null && !HQarmy.provinceSpots.TestIfEnemyUnitInAdjacentSpots(HQarmy.faction))
             {
                 // Calculer les district au sud nord est et ouest
 
