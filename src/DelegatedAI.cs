@@ -854,8 +854,8 @@ public class DelegatedAI : MonoBehaviour
             foreach (UniteCombattante army in armies)
             {
 
-                // army.provinceSpots is read here before its null test further down.
-                if (pj.Energie > 1 && army.provinceSpots.province != pj.Localisation)
+                // army.provinceSpots is tested for null before it is read here.
+                if (army.provinceSpots != null && pj.Energie > 1 && army.provinceSpots.province != pj.Localisation)
                 {
 
                     ActionsManager.manager.Voyager(pj, army.provinceSpots.province, false);
