@@ -295,7 +295,7 @@ public class DisplayFaction : MonoBehaviour
                 foreach (var pnj in MembresParHonneur)
                 {
                     // The player goes in just before the first member with strictly less honour,
-                    // so ties rank the member first; a player below every member is never added.
+                    // so ties rank the member first; a player below every member goes last.
                     if (CharacterManager.manager.Honneur > pnj.Value && playerPassed==false)
                     {
                     playerPassed = true;
@@ -303,6 +303,11 @@ public class DisplayFaction : MonoBehaviour
                     PlayerAsPnj.icone = CharacterManager.manager.icone;
                     }                              
                     ListFactionBosses.Add(pnj.Key);
+                }
+                if (playerPassed == false)
+                {
+                    ListFactionBosses.Add(PlayerAsPnj);
+                    PlayerAsPnj.icone = CharacterManager.manager.icone;
                 }
         } 
 
