@@ -766,7 +766,7 @@ public class FactionManager : MonoBehaviourPunCallbacks
 
         if (MembersList.Count > 0)
         {
-            MembersList = MembersList.OrderByDescending(a => a.generalissimo).ThenBy(b => b.Influence).ThenBy(c => c.Partisans).ToList();
+            MembersList = MembersList.OrderByDescending(a => a.generalissimo).ThenByDescending(b => b.Influence).ThenByDescending(c => c.Partisans).ToList();
             Leader = MembersList[0];
         }
 
@@ -859,7 +859,7 @@ public class FactionManager : MonoBehaviourPunCallbacks
         {
             if (MembersList.Count > 0)
             {
-                MembersList = MembersList.OrderByDescending(a => a.generalissimo).ThenBy(b => b.TitlesAndJobs.Count).ThenBy(b => b.GetNumberOfSoldiers()).ThenBy(c => c.Loyaute).ToList();
+                MembersList = MembersList.OrderByDescending(a => a.generalissimo).ThenByDescending(b => b.TitlesAndJobs.Count).ThenByDescending(b => b.GetNumberOfSoldiers()).ThenBy(c => c.Loyaute).ToList();
                 Leader = MembersList[0];
             }
         }
