@@ -419,7 +419,7 @@ public class FengYuxiang1925AI : MonoBehaviour
 
 
                     // RECRUIT HORSEMEN BY THE METRE
-                    else if (Army.Cavalry && Army.provinceSpots.Steppe && pj.Energie > 0 && pj.Argent >= 5)
+                    else if (Army.Cavalry && Army.provinceSpots != null && Army.provinceSpots.Steppe && pj.Energie > 0 && pj.Argent >= 5)
                     {
                         ActionsManager.manager.RecruitMoreHorsemen(pj, Army, false);
                     }
