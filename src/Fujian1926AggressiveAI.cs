@@ -68,10 +68,10 @@ public class Fujian1926AggressiveAI : MonoBehaviour
 				{
 					ActionsManager.manager.TornDownBuddistTemple(pj, Unit.provinceSpots);
 				}
-			}
-			else if (!Unit.Paid && Unit.provinceSpots != null && Unit.provinceSpots.TaxeCollector == pj && Unit.provinceSpots.vitalite > 25 && pj.Energie >= 2 && pj.Partisans >= 15)
-			{
-				ActionsManager.manager.CollectNextyearsTaxes(pj, Unit.provinceSpots);
+				if (Unit.provinceSpots.TaxeCollector == pj && Unit.provinceSpots.vitalite > 25 && pj.Energie >= 2 && pj.Partisans >= 15)
+				{
+					ActionsManager.manager.CollectNextyearsTaxes(pj, Unit.provinceSpots);
+				}
 			}
 			else if (pj.Partisans <= 15 && pj.Energie > 0 && pj.Influence >= 5)
 			{
