@@ -95,9 +95,9 @@ public class GMDGeneral1925 : MonoBehaviour
             }
         }
 
-        if(jasagTarget == SetUpAssociations.setup.Guangzhou)
+        if(jasagTarget == SetUpAssociations.setup.Guangzhou && dudeToHandle != null)
 		{
-			// dudeToHandle is dereferenced here with no null check.
+			// dudeToHandle is dereferenced here, only when it is not null.
 			Debug.Log("<color=purple><b>CAS CANTON</b></color> " + dudeToHandle + " moving from " + dudeToHandle.provinceSpots 
 			+ " à canton il y a " + SetUpAssociations.setup.Guangzhou.GetListUnitsOnSpot().Count + " unités");
 		}
@@ -146,8 +146,8 @@ public class GMDGeneral1925 : MonoBehaviour
         PnjManager ministreFinances = govCanton.GetPjForRole("GuangzhouFinanceMinistry");
 
         // When the general has armies, all its Argent and Influence go to a living finance
-        // minister of the same faction, which may be this character.
-        if (ministreFinances != null && pj.Energie >= 1 
+        // minister of the same faction other than this character.
+        if (ministreFinances != null && ministreFinances != pj && pj.Energie >= 1 
         && !ministreFinances.isDead && pj.faction == ministreFinances.faction && listArmees.Count > 0)
         {
             ministreFinances.Argent += pj.Argent;
