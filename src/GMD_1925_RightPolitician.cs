@@ -82,7 +82,7 @@ public class GMD_1925_RightPolitician : MonoBehaviour
             	ActionsManager.manager.SensibilisationPolitique(pj, SunYatSenUniversity, false);
             }
             
-        }else if( Cas ==2 && SunYatSenUniversity.vitalite >0 && !mechanicDone)
+        }else if( Cas ==2 && MechanicsCanton.vitalite >0 && !mechanicDone)
         {
         	if(MechanicsCanton.RelationsInfluenceurs[pj]>=100)
             {
@@ -100,7 +100,7 @@ public class GMD_1925_RightPolitician : MonoBehaviour
             if(MechanicsCanton.RelationsInfluenceurs[pj]>=50  && MechanicsCanton.RelationsInfluenceurs[pj] < 100 && pj.Energie >= 1 && pj.Influence >=10)
             {
             	ActionsManager.manager.PorterRevendications(pj, MechanicsCanton, false);
-            }else if(MechanicsCanton.RelationsInfluenceurs[pj]<100 && pj.Energie >=3 && SunYatSenUniversity.vitalite > 0)
+            }else if(MechanicsCanton.RelationsInfluenceurs[pj]<100 && pj.Energie >=3 && MechanicsCanton.vitalite > 0)
             {
             	ActionsManager.manager.SensibilisationPolitique(pj, MechanicsCanton, false);
             }
