@@ -30,11 +30,11 @@ public class GMD_GentryShanghaiUprising : MonoBehaviour
     /// </summary>
     public void Resolve(PnjManager perso)
     {
-        // Unity's integer Random.Range leaves out the upper bound, so i is 1, 2, 3 or 4, each with
+        // Unity's integer Random.Range leaves out the upper bound, so i is 1, 2, 3, 4 or 5, each with
         // equal chance.
-        int i = Random.Range(1, 5);
+        int i = Random.Range(1, 6);
 
-        // Runs only when i is 1 or 2, so about half of turns. Influence must stay above 25 for
+        // Runs only when i is 1 or 2, so about two turns in five. Influence must stay above 25 for
         // each sponsorship, which keeps the sponsor from draining itself below the level it helps
         // others up to.
         if(perso.Influence > 50 && i <= 2)
@@ -51,7 +51,7 @@ public class GMD_GentryShanghaiUprising : MonoBehaviour
             }            
         }
 
-        // Runs only when i is 4, so about a quarter of turns. Each gift needs at least 5 money and
+        // Runs only when i is 4 or 5, so about two turns in five. Each gift needs at least 5 money and
         // goes only to same-subfaction characters holding under 50.
         if (perso.Argent > 50 && i >= 4)
         {
