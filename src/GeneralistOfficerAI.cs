@@ -50,7 +50,7 @@ public class GeneralistOfficerAI : MonoBehaviour
         //Reclaiming district
         foreach (var une_armee in armies)
         {
-        if (une_armee.provinceSpots.Desert == false && une_armee.provinceSpots != null && une_armee.provinceSpots.owner.CheckAlliance(une_armee.faction) == false && une_armee.provinceSpots.TestIfEnemyUnit(une_armee) == false && pj.Energie >= 3 && une_armee.manpower > 0)
+        if (une_armee.provinceSpots != null && une_armee.provinceSpots.Desert == false && une_armee.provinceSpots.owner.CheckAlliance(une_armee.faction) == false && une_armee.provinceSpots.TestIfEnemyUnit(une_armee) == false && pj.Energie >= 3 && une_armee.manpower > 0)
         {
             ActionsManager.manager.ReclaimDistrict(pj, une_armee);
         }
