@@ -198,7 +198,7 @@ public class GenericDudeAI : MonoBehaviour {
                 }
             }
             if (curDistricts.Count > 0 && pj.Localisation != null) {
-                curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
+                curDistricts = curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
                 // The district acted on is the first one in curDistricts.
                 ProvinceSpots spot = curDistricts [0];
                 // Village assembly and peasant training are independent checks. Both can happen in
@@ -242,7 +242,7 @@ public class GenericDudeAI : MonoBehaviour {
             // faction with loyaute below 60, because of the break.
             if (pj.Argent > 100) { 
                 List<UniteCombattante> Armees = ListManager.manager.GetListActiveArmees(); 
-                Armees.ToList().OrderByDescending(item => item.manpower).ToList();
+                Armees = Armees.ToList().OrderByDescending(item => item.manpower).ToList();
                 foreach (UniteCombattante unit in Armees) {
                     if (unit.province == pj.Localisation && unit.faction == pj.faction && unit.provinceSpots != null) {
                         if (! unit.Paid && unit.loyaute < 60 && pj.Energie >= 1 && pj.Argent >= unit.calculatePay ()) {
@@ -302,7 +302,7 @@ public class GenericDudeAI : MonoBehaviour {
             // Northern provinces go to Japan and southern ones to the USA, each only once per
             // district.
             if (curDistricts.Count > 0 && pj.Localisation != null && GameSetUp.setup.Turn % 10 == 0 && pj.faction != Communists) {
-                curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
+                curDistricts = curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
                 ProvinceSpots spot = curDistricts [0];
                 if (spot.province.North && pj.faction != Communists && spot.InterestJapan == false && pj.Influence >= 10 && pj.Energie >= 2) {
                     ActionsManager.manager.GiveExplotationsRightsToForeignersJapan (pj, spot);
@@ -444,7 +444,7 @@ public class GenericDudeAI : MonoBehaviour {
                 }
             }
             if (curDistricts.Count > 0 && pj.Localisation != null) {
-                curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
+                curDistricts = curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
                 ProvinceSpots spot = curDistricts [0];
                 // Opium is promoted only where cultivation progress is exactly 0.
                 if (spot.progression_CultureOpium == 0 && pj.Energie >= 2 && pj.Influence >= 10) {
@@ -563,7 +563,7 @@ public class GenericDudeAI : MonoBehaviour {
                     }
                 }
                 if (curDistricts.Count > 0 && pj.Localisation != null) {
-                    curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
+                    curDistricts = curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
                     ProvinceSpots spot = curDistricts [0];
                     if (spot.progression_CultureOpium == 0 && pj.Energie >= 2 && pj.Influence >= 10) {
                         ActionsManager.manager.PromoteOpiumCulture (pj, spot);
@@ -574,14 +574,14 @@ public class GenericDudeAI : MonoBehaviour {
                     }
                 }
                 if (StrikeNeeds.Count > 0) {
-                    StrikeNeeds.ToList().OrderByDescending(item => item.Base_revenusTaxesCommerce).ToList();
+                    StrikeNeeds = StrikeNeeds.ToList().OrderByDescending(item => item.Base_revenusTaxesCommerce).ToList();
                     if (pj.Energie >= 2 && pj.Influence >= 20) {
                         // The crackdown targets the first district in StrikeNeeds.
                         ActionsManager.manager.CrackDownDistrictStrike(pj, StrikeNeeds[0]);
                     }
                 }
                 if (CommunistAgitationNeeds.Count > 0) {
-                    CommunistAgitationNeeds.ToList().OrderByDescending(item => item.PeasantsRelationsFactions[Communists]).ToList();
+                    CommunistAgitationNeeds = CommunistAgitationNeeds.ToList().OrderByDescending(item => item.PeasantsRelationsFactions[Communists]).ToList();
                     // Cracking down on activists needs 20 Partisans.
                     if (pj.Energie >= 2 && pj.Partisans >= 20) {
                         ActionsManager.manager.CrackDownRadicalActivists(pj, CommunistAgitationNeeds[0]);
@@ -590,7 +590,7 @@ public class GenericDudeAI : MonoBehaviour {
             }
 
             foreach (UniteCombattante unit in armies) {
-                if (pj.Energie > 1 && unit.provinceSpots.province != pj.Localisation) {
+                if (pj.Energie > 1 && unit.provinceSpots != null && unit.provinceSpots.province != pj.Localisation) {
                     ActionsManager.manager.Voyager (pj, unit.provinceSpots.province);
                 }
                 //Pay troops
@@ -630,7 +630,7 @@ public class GenericDudeAI : MonoBehaviour {
                     //Handpick
                     ActionsManager.manager.HandpickTrustedMen(pj, unit);
                 }
-                if (!unit.provinceSpots.Desert && unit.provinceSpots != null && !unit.provinceSpots.owner.CheckAlliance (unit.faction) && !unit.provinceSpots.TestIfEnemyUnit (unit) && pj.Energie >= 3 && unit.manpower > 0) {
+                if (unit.provinceSpots != null && !unit.provinceSpots.Desert && !unit.provinceSpots.owner.CheckAlliance (unit.faction) && !unit.provinceSpots.TestIfEnemyUnit (unit) && pj.Energie >= 3 && unit.manpower > 0) {
                     ActionsManager.manager.ReclaimDistrict (pj, unit);
                 } else if (pj.warlord || pj.bandit) {
                     if (unit.provinceSpots != null && unit.provinceSpots.owner == pj.faction && unit.provinceSpots.TaxeCollector != pj && pj.Energie >= 2 && pj.Influence > 10) {
@@ -730,7 +730,7 @@ public class GenericDudeAI : MonoBehaviour {
             }
             // Rifle smuggling is considered only on every fourth turn.
             if (curDistricts.Count > 0 && pj.Localisation != null && GameSetUp.setup.Turn % 4 == 0) {
-                curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
+                curDistricts = curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
                 ProvinceSpots spot = curDistricts [0];
                 if (spot.SmugglingHub && pj.Energie >= 2 && pj.Argent >= 100) {
                     ActionsManager.manager.Smugglingrifles (pj, spot);
@@ -813,7 +813,7 @@ public class GenericDudeAI : MonoBehaviour {
                             }
             }
             if (curDistricts.Count > 0 && pj.Localisation != null) {
-                curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
+                curDistricts = curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
                 ProvinceSpots spot = curDistricts [0];
                 // Police do at most one of these projects per turn, in this order of priority.
                 if (spot.progression_AssembleesVillageoises == 0 && pj.Energie >= 2 && pj.Influence >= 5) {
@@ -827,13 +827,13 @@ public class GenericDudeAI : MonoBehaviour {
                 } 
             }
             if (StrikeNeeds.Count > 0) {
-                StrikeNeeds.ToList().OrderByDescending(item => item.Base_revenusTaxesCommerce).ToList();
+                StrikeNeeds = StrikeNeeds.ToList().OrderByDescending(item => item.Base_revenusTaxesCommerce).ToList();
                 if (pj.Energie >= 2 && pj.Influence >= 20) {
                     ActionsManager.manager.CrackDownDistrictStrike(pj, StrikeNeeds[0]);
                 }
             }
             if (CommunistAgitationNeeds.Count > 0) {
-                CommunistAgitationNeeds.ToList().OrderByDescending(item => item.PeasantsRelationsFactions[Communists]).ToList();
+                CommunistAgitationNeeds = CommunistAgitationNeeds.ToList().OrderByDescending(item => item.PeasantsRelationsFactions[Communists]).ToList();
                 if (pj.Energie >= 2 && pj.Partisans >= 20) {
                     ActionsManager.manager.CrackDownRadicalActivists(pj, CommunistAgitationNeeds[0]);
                 }
@@ -865,7 +865,7 @@ public class GenericDudeAI : MonoBehaviour {
                             }
             }
             if (curDistricts.Count > 0 && pj.Localisation != null) {
-                curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
+                curDistricts = curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
                 ProvinceSpots spot = curDistricts [0];
                 // Gentry do one local-government step and one market step per turn at most.
                 if (spot.progression_AssembleesVillageoises == 0 && pj.Energie >= 2 && pj.Influence >= 5) {
@@ -886,13 +886,13 @@ public class GenericDudeAI : MonoBehaviour {
 
             }
             if (StrikeNeeds.Count > 0) {
-                StrikeNeeds.ToList().OrderByDescending(item => item.Base_revenusTaxesCommerce).ToList();
+                StrikeNeeds = StrikeNeeds.ToList().OrderByDescending(item => item.Base_revenusTaxesCommerce).ToList();
                 if (pj.Energie >= 2 && pj.Influence >= 20) {
                     ActionsManager.manager.CrackDownDistrictStrike(pj, StrikeNeeds[0]);
                 }
             }
             if (CommunistAgitationNeeds.Count > 0) {
-                CommunistAgitationNeeds.ToList().OrderByDescending(item => item.PeasantsRelationsFactions[Communists]).ToList();
+                CommunistAgitationNeeds = CommunistAgitationNeeds.ToList().OrderByDescending(item => item.PeasantsRelationsFactions[Communists]).ToList();
                 if (pj.Energie >= 2 && pj.Partisans >= 20) {
                     ActionsManager.manager.CrackDownRadicalActivists(pj, CommunistAgitationNeeds[0]);
                 }
@@ -962,7 +962,7 @@ public class GenericDudeAI : MonoBehaviour {
                 }
             }
             if (curDistricts.Count > 0 && pj.Localisation != null) {
-                curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
+                curDistricts = curDistricts.OrderBy(item => UnityEngine.Random.Range(0, 100)).ToList();
                 ProvinceSpots spot = curDistricts [0];
                 // Schooling and village and peasant projects are independent, so one turn can fund
                 // several of them.
