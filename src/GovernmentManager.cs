@@ -548,7 +548,7 @@ public class GovernmentManager : MonoBehaviourPunCallbacks {
 
             
 
-            // The report is queued locally and then sent to every client; SetChangeGovRPCs also
+            // The report is queued locally and then sent to the other clients; SetChangeGovRPCs also
             // runs ResetAllGovPosts on this client through RpcTarget.All.
             if (rapport != "" && ChangeGovRapport != "") {
                 
@@ -692,9 +692,11 @@ public class GovernmentManager : MonoBehaviourPunCallbacks {
         if (PhotonNetwork.IsConnected ) {    
 
 
-            this.photonView.RPC("SetController",RpcTarget.All,  Controller.nom);
+            if (Controller != null) {
+                this.photonView.RPC("SetController",RpcTarget.All,  Controller.nom);
+            }
             this.photonView.RPC("ResetAllGovPosts",RpcTarget.All);
-            this.photonView.RPC("AddDialogue",RpcTarget.All, ChangeGovRapport);
+            this.photonView.RPC("AddDialogue",RpcTarget.Others, ChangeGovRapport);
 
         }
     }
