@@ -129,7 +129,7 @@ public class GreenGang_Shanghai_AI : MonoBehaviour
             ActionsManager.manager.Recruthuanghenchmen(perso, Cornucopia, false);
         }
 
-        if( perso.Energie > 0 && perso.Partisans >= 1)
+        if( Usine != null && perso.Energie > 0 && perso.Partisans >= 1)
         {
             ActionsManager.manager.PlaceInformants(perso, Usine, false);
         }
