@@ -26,9 +26,8 @@ public class ComebackInHomeProvinceAI : MonoBehaviour
             ActionsManager.manager.Voyager(pj, pj.province);
         }
         
-        // GetNumberOfSoldiers below zero is needed here, so this transfer only runs if that count
-        // can be negative.
-        if (pj.Argent < 100 && pj.GetNumberOfSoldiers() < 0)
+        // With no soldiers and under 100 money, the character takes from the richest member.
+        if (pj.Argent < 100 && pj.GetNumberOfSoldiers() <= 0)
         {
             PnjManager RichestMan = pj.faction.GetRichestFactionCharacter();
 

@@ -223,7 +223,7 @@ public class GuerillaBanditWarlord : MonoBehaviour
                 {
                     destination = ai.GetDestinationOffensifSoldats(armee);
                 }
-                else if (armee.provinceSpots.Armee2Token.unit != null && armee.provinceSpots.Armee2Token.unit.faction == armee.provinceSpots.Armee1Token.unit.faction)
+                else if (armee.provinceSpots.Armee1Token.unit != null && armee.provinceSpots.Armee2Token.unit != null && armee.provinceSpots.Armee2Token.unit.faction == armee.provinceSpots.Armee1Token.unit.faction)
                 {
                     //Si on est déja dans une ville on se barre
                     destination = ai.GetRandomDestination(armee);
@@ -362,7 +362,7 @@ public class GuerillaBanditWarlord : MonoBehaviour
             }
         }
 
-        if(pj.Argent < 100 && pj.GetNumberOfSoldiers() < 0) {
+        if(pj.Argent < 100 && pj.GetNumberOfSoldiers() <= 0) {
             PnjManager richest = pj.faction.GetRichestFactionCharacter();
 
             if(richest != null && richest != pj) {
