@@ -218,12 +218,12 @@ public class GunboatOnCityMap : MonoBehaviourPunCallbacks
         }
     }
     /// <summary>
-    /// The local client only sets the flag; the route move and busy display run through Leaving,
-    /// which this call sends to the other clients only.
+    /// The route move and busy display run through Leaving, which this call runs locally and
+    /// sends to the other clients.
     /// </summary>
     public void TriggerLeaving()
     {
-        this.isleaving = true;
+        Leaving();
         if (PhotonNetwork.IsConnected)
         {
             photonView.RPC("Leaving", RpcTarget.Others, new object[] { });
