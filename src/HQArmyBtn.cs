@@ -141,6 +141,7 @@ public class HQArmyBtn : MonoBehaviour
             ProvinceSpot.sprite = unit.provinceSpots.gameObject.GetComponent<SpriteRenderer>().sprite;
             DrapeauProvinceSpot.sprite = unit.provinceSpots.owner.Drapeau;
             txtNomProvinceSpot.text = I18n.DisplayText(unit.provinceSpots.nom, true);
+            districtStatus.gameObject.SetActive(true);
 
             // Only one status is shown, in priority order: plague, then the district being unable
             // to supply its troops, then drought. With none of these, the status image is hidden.
@@ -592,6 +593,7 @@ public class HQArmyBtn : MonoBehaviour
     /// </summary>
     void OpenMap()
     {
+        if (unit.province == null) return;
         hqpanel.ClosePanel();
         unit.province.RefreshProvinceMap();
 
