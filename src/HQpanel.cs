@@ -13,6 +13,7 @@ public class HQpanel : MonoBehaviour
 	public static HQpanel hq;
 	public List<UniteCombattante> listeArmees;
 	public int IndexListeArmees;
+	private Province provinceAffichee;
 	[Space(20)]
 	public GameObject PanelInfo;
 	[Space(2)]
@@ -98,6 +99,7 @@ public class HQpanel : MonoBehaviour
 	/// </summary>
 	public void SetUp(Province province = null)
 	{
+		provinceAffichee = province;
 
 		// Buttons from the previous call are found by tag and destroyed, so the prefab must carry
 		// the "GiantArmyBtn" tag or they pile up.
@@ -175,7 +177,7 @@ public class HQpanel : MonoBehaviour
 		{
 			IndexListeArmees = 0;
 		}
-		SetUp();
+		SetUp(provinceAffichee);
 	}
 
 	/// <summary>
@@ -191,7 +193,7 @@ public class HQpanel : MonoBehaviour
 			IndexListeArmees = 0;
 
 		}
-		SetUp();
+		SetUp(provinceAffichee);
 	}
 
 
