@@ -18,8 +18,7 @@ public class Heavelnygate1925AI : MonoBehaviour
   public void Resolve(PnjManager pj)
   {
 
-    // This pick is reused by the every-third-turn block; when it returns null, the check at line
-    // 333 throws.
+    // This pick is reused by the every-third-turn block, which is skipped when it returns null.
     var spots = ai.PickSpotInList(this.ListeprovincesToDefend);
 
     // Every fourth turn, rebel peasant armies in the character's own province may be taken over,
@@ -39,7 +38,7 @@ public class Heavelnygate1925AI : MonoBehaviour
     }
 
 
-    if (GameSetUp.setup.Turn % 3 == 0)
+    if (GameSetUp.setup.Turn % 3 == 0 && spots != null)
     {
 
 
