@@ -34,14 +34,13 @@ public class HenanZhili1920Governor : MonoBehaviour {
         //Recrutement de membres personnages
         if (pj.faction.GetListSelectedFactionMembers().Count<7){
             int costNewGoverner = 0;
-            // When the roster is larger than CoutFaceRecrutementParAI has entries, the cost jumps
-            // to a flat 600. Otherwise the cost equals the member count, e.g. 3 members cost 3
-            // Influence.
-            if (pj.faction.GetListSelectedFactionMembers().Count >ai.CoutFaceRecrutementParAI.Count){
+            // When the roster is at least as large as CoutFaceRecrutementParAI has entries, the cost
+            // jumps to a flat 600. Otherwise the cost is the table entry at the member count.
+            if (pj.faction.GetListSelectedFactionMembers().Count >=ai.CoutFaceRecrutementParAI.Count){
                 costNewGoverner = 600;
             }
             else {
-                costNewGoverner = pj.faction.GetListSelectedFactionMembers().Count;
+                costNewGoverner = (int)ai.CoutFaceRecrutementParAI[pj.faction.GetListSelectedFactionMembers().Count];
             }
 
             // Xiao is only brought in when out of play, available and of the same faction.
@@ -257,7 +256,7 @@ public class HenanZhili1920Governor : MonoBehaviour {
 
             // Migration toward enemy-held areas is considered only when no enemy stands next to
             // the unit.
-            if (U.provinceSpots.TestIfEnemyUnitInAdjacentSpots(U.faction) == false){
+            if (U.provinceSpots != null && U.provinceSpots.TestIfEnemyUnitInAdjacentSpots(U.faction) == false){
                 int CounterN = 0;
                 int CounterS = 0;
                 int CounterE = 0;
