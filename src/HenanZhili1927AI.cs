@@ -96,8 +96,8 @@ public class HenanZhili1927AI : MonoBehaviour {
 
             ProvinceSpots Destination = ai.GetRailPatrolDestination(U1,Shijiazhuang,RailwaysPatrol);
 
-            if (Destination ==null){
-                // Throws if the unit has no provinceSpots, which the checks above allow.
+            if (Destination ==null && U1.provinceSpots!=null){
+                // Units without provinceSpots, which the checks above allow, get no migration destination.
                 if (U1.provinceSpots.province ==Suiyuan){
                     Destination = ai.GetDestinationMigration(U1,"SudEst");
                 }
