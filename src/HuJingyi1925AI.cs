@@ -90,6 +90,10 @@ public class HuJingyi1925AI : MonoBehaviour
             }
 
             //______MOVE THEM TOWARDS SOME TARGETS WHETHER OR NOT IN THEIR HOMETOWN_________--
+            if (unit.provinceSpots == null)
+            {
+                continue;
+            }
             ProvinceSpots spot = ai.GetDestinationOffensifSoldats(unit);
 
             // In Henan the south-west march is used only on even turns; on odd turns the offensive
