@@ -19,16 +19,15 @@ public class HubeiZhili1920Governor : MonoBehaviour
         if (pj.faction.GetListSelectedFactionMembers().Count < 7)
         { 
             int sunCost = 0;
-            // When the member count runs past the per-AI cost table, the price is fixed at 600;
-            // otherwise the price is just the member count, so with 3 members it costs 3
-            // influence.
-            if (pj.faction.GetListSelectedFactionMembers().Count > ai.CoutFaceRecrutementParAI.Count)
+            // When the member count reaches the end of the per-AI cost table, the price is fixed at 600;
+            // otherwise the price is the table entry at the member count.
+            if (pj.faction.GetListSelectedFactionMembers().Count >= ai.CoutFaceRecrutementParAI.Count)
             {
                 sunCost = 600;
             }
             else
             {
-                sunCost = pj.faction.GetListSelectedFactionMembers().Count;
+                sunCost = ai.CoutFaceRecrutementParAI[pj.faction.GetListSelectedFactionMembers().Count];
             }
 
             // Sun must be off the board, available and already in this faction; each of these
