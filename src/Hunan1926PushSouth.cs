@@ -188,7 +188,7 @@ public class Hunan1926PushSouth : MonoBehaviour
             }
             // This is not an else branch: after the supply move, it can raise troops and train in
             // the same call if energy lasts.
-            if (armytopick.Soldats && armytopick.provinceSpots.SpotCanSupplyCurrentTroops() && pj.Energie >= 2 && pj.Argent >= 100)
+            if (armytopick.Soldats && armytopick.provinceSpots != null && armytopick.provinceSpots.SpotCanSupplyCurrentTroops() && pj.Energie >= 2 && pj.Argent >= 100)
             {
             
                 ActionsManager.manager.LeverTroupes(pj, armytopick);
