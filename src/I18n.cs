@@ -47,6 +47,8 @@ internal class I18n
         {
 
             Debug.LogError("File not found for I18n: Assets/Resources/I18n/" + language + ".txt");
+            language = "en";
+            languageFile = (Object)Resources.Load("I18n/" + language);
         }
         string[] fields = ((TextAsset)languageFile).text.Split(new[] { "\r\n", "\n" }, System.StringSplitOptions.None);
 
@@ -169,12 +171,12 @@ internal class I18n
 
         // load your datalobbyfile here
         Object languageFile = (Object)Resources.Load("I18n/" +lang + fileToAdd);
-        // A missing category file is replaced by the whole main "I18n/en" file, not by the English
-        // version of that category.
-        if (languageFile == null) { languageFile = Resources.Load("I18n/en") as TextAsset; }
+        // A missing category file is replaced by the English version of that category.
+        if (languageFile == null) { languageFile = Resources.Load("I18n/en" + fileToAdd) as TextAsset; }
         if (languageFile == null)
         {
             Debug.LogError("File not found for I18n: Assets/Resources/I18n/" + lang + fileToAdd + ".txt");
+            return;
         }
         string[] fields = ((TextAsset)languageFile).text.Split(new[] { "\r\n", "\n" }, System.StringSplitOptions.None);
 
@@ -208,10 +210,11 @@ internal class I18n
 
         // load your datalobbyfile here
         Object languageFile = (Object)Resources.Load("I18n/" + lang + fileToAdd);
-        if (languageFile == null) { languageFile = Resources.Load("I18n/en") as TextAsset; }
+        if (languageFile == null) { languageFile = Resources.Load("I18n/en" + fileToAdd) as TextAsset; }
         if (languageFile == null)
         {
             Debug.LogError("File not found for I18n: Assets/Resources/I18n/" + lang + fileToAdd + ".txt");
+            return;
         }
         string[] fields = ((TextAsset)languageFile).text.Split(new[] { "\r\n", "\n" }, System.StringSplitOptions.None);
 
