@@ -31,9 +31,9 @@ public class ImprovedWarlord : MonoBehaviour
         }
         else
         {          
-            // Reached when the faction or its home province is null. Reading
-            // pj.faction.HomeProvince here throws when pj.faction itself is null.
-            Debug.Log(pj + " est à " + pj.faction + " home province being "+ pj.faction.HomeProvince);
+            // Reached when the faction or its home province is null. The home province is
+            // only read here when pj.faction is not null.
+            Debug.Log(pj + " est à " + pj.faction + " home province being "+ (pj.faction != null ? pj.faction.HomeProvince : null));
         }
 
         ProvinceSpots SecondHome = null;
@@ -44,9 +44,8 @@ public class ImprovedWarlord : MonoBehaviour
 
         // Armies below this manpower still try to recruit even inside the home province.
         int targetManpower = 50;
-        // Unlike the checks above, this one reads pj.faction without a null check, so it throws
-        // when the faction is null.
-        if (pj.faction.HomeProvince != null)
+        // As in the checks above, a null faction skips this.
+        if (pj.faction != null && pj.faction.HomeProvince != null)
         {
             pj.faction.HomeProvince.GetMediumSupply();
         }
