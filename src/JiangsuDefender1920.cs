@@ -83,7 +83,7 @@ public class JiangsuDefender1920 : MonoBehaviour
 
             // Province-specific and direction-based orders apply only when no enemy is adjacent;
             // otherwise the offensive target stands.
-            if(!army.provinceSpots.TestIfEnemyUnitInAdjacentSpots(army.faction))
+            if(army.provinceSpots != null && !army.provinceSpots.TestIfEnemyUnitInAdjacentSpots(army.faction))
             {
                 int countNord=0;
                 int countSud=0;
@@ -218,7 +218,7 @@ public class JiangsuDefender1920 : MonoBehaviour
                 }
             }
 
-            if(spotDestination != null && army!=null)
+            if(spotDestination != null && army!=null && army.provinceSpots != null)
             {
                 
                 // Pinned armies spend their turn on supply: up to two coolie levies, each
