@@ -52,7 +52,7 @@ public class LiuZhenhua1925AI : MonoBehaviour
                     }
                 }
 
-                else if (Unite.Cavalry && Unite.provinceSpots.Steppe && pj.Energie > 0 && pj.Argent >= 5)
+                else if (Unite.Cavalry && Unite.provinceSpots != null && Unite.provinceSpots.Steppe && pj.Energie > 0 && pj.Argent >= 5)
                 {
                     ActionsManager.manager.RecruitMoreHorsemen(pj, Unite, false);
                 }
