@@ -152,7 +152,7 @@ public class LocalBanditWarlord : MonoBehaviour
                     ActionsManager.manager.PayTroops(pj, Armee, false);
                 }
 
-                else if (Armee.moral <= 2 && pj.Energie >= 1 && Armee.provinceSpots.province != pj.faction.HomeProvince &&
+                else if (Armee.moral <= 2 && pj.Energie >= 1 && Armee.provinceSpots != null && Armee.provinceSpots.province != pj.faction.HomeProvince &&
                   Armee.provinceSpots.vitalite > 30)
                 {
                     ActionsManager.manager.Plunder(pj, Armee, false);
