@@ -319,11 +319,11 @@ public class MaQiQinghai1920 : MonoBehaviour
                 {
                     PosAction = ai.GetDestinationMigration(SoldateAction, "NordEst");
                 }
-                else if (SoldateAction.provinceSpots.Desert)
+                else if (SoldateAction.provinceSpots != null && SoldateAction.provinceSpots.Desert)
                 {
                     PosAction = ai.GetDestinationMigration(SoldateAction, "SudOuest");
                 }
-                else if (SoldateAction.provinceSpots.TibetanHighlands)
+                else if (SoldateAction.provinceSpots != null && SoldateAction.provinceSpots.TibetanHighlands)
                 {
                     PosAction = ai.GetDestinationMigration(SoldateAction, "Nord");
                 }
@@ -332,7 +332,7 @@ public class MaQiQinghai1920 : MonoBehaviour
             {
                 // Inside Qinghai and with no enemy adjacent, the army heads toward the side with
                 // the most non-allied districts; ties go to Nord, then Sud, Est, Ouest.
-                if (SoldateAction.provinceSpots.TestIfEnemyUnitInAdjacentSpots(SoldateAction.faction) == false)
+                if (SoldateAction.provinceSpots != null && SoldateAction.provinceSpots.TestIfEnemyUnitInAdjacentSpots(SoldateAction.faction) == false)
                 {
                     int EnemyNord = 0;
                     int EnemySud = 0;
