@@ -94,7 +94,7 @@ public class MaShaowu1920 : MonoBehaviour
                         ActionsManager.manager.RecruitCoolies(pj, armee, false);
                         }
                     }
-                      else if (armee.Cavalry && armee.provinceSpots.Steppe && pj.Energie > 0 && pj.Argent >= 5)
+                      else if (armee.Cavalry && armee.provinceSpots != null && armee.provinceSpots.Steppe && pj.Energie > 0 && pj.Argent >= 5)
                     {
                         ActionsManager.manager.RecruitMoreHorsemen(pj, armee, false);
                     }
