@@ -126,7 +126,7 @@ public class MaWarlord : MonoBehaviour
                         ActionsManager.manager.RecruitCoolies(pj, unite);
                     }
                 }
-                else if (unite.Cavalry && unite.provinceSpots.Steppe && pj.Energie > 0 && pj.Argent >=5)
+                else if (unite.Cavalry && unite.provinceSpots != null && unite.provinceSpots.Steppe && pj.Energie > 0 && pj.Argent >=5)
                 {
                     ActionsManager.manager.RecruitMoreHorsemen(pj, unite);
                 }
