@@ -160,9 +160,9 @@ public class ManchurianDefenseAI : MonoBehaviour
 			{
 				ActionsManager.manager.HandpickTrustedMen(pj, pjArmy);
 			}
-			// Desert is read before the null test on provinceSpots, so an army without a spot
-			// fails here before that test.
-			if (!pjArmy.provinceSpots.Desert && (bool)pjArmy.provinceSpots && !pjArmy.provinceSpots.owner.CheckAlliance(pjArmy.faction) && !pjArmy.provinceSpots.TestIfEnemyUnit(pjArmy) && pj.Energie >= 3 && pjArmy.manpower > 0)
+			// The null test on provinceSpots comes before Desert is read, so an army without a spot
+			// skips this branch.
+			if ((bool)pjArmy.provinceSpots && !pjArmy.provinceSpots.Desert && !pjArmy.provinceSpots.owner.CheckAlliance(pjArmy.faction) && !pjArmy.provinceSpots.TestIfEnemyUnit(pjArmy) && pj.Energie >= 3 && pjArmy.manpower > 0)
 			{
 				ActionsManager.manager.ReclaimDistrict(pj, pjArmy);
 			}
@@ -173,7 +173,7 @@ public class ManchurianDefenseAI : MonoBehaviour
 					ActionsManager.manager.CarveOwnDomain(pj, pjArmy);
 				}
 			}
-			if (pjArmy.Cavalry && pjArmy.manpower < 2000 && pj.Energie >= 2 && (pj.Argent >= 100 || (pj.Argent >= 5 && pjArmy.provinceSpots.Steppe)) && pjArmy.moral > 3 && pjArmy.loyaute > 50)
+			if (pjArmy.Cavalry && pjArmy.manpower < 2000 && pj.Energie >= 2 && (pj.Argent >= 100 || (pj.Argent >= 5 && (bool)pjArmy.provinceSpots && pjArmy.provinceSpots.Steppe)) && pjArmy.moral > 3 && pjArmy.loyaute > 50)
 			{
 				ActionsManager.manager.RecruitMoreHorsemen(pj, pjArmy);
 			}
@@ -181,7 +181,7 @@ public class ManchurianDefenseAI : MonoBehaviour
 			{
 				ActionsManager.manager.LeverTroupes(pj, pjArmy);
 			}
-			if (pjArmy.cattle < pjArmy.manpower && pj.Energie > 0 && pjArmy.provinceSpots.Steppe)
+			if (pjArmy.cattle < pjArmy.manpower && pj.Energie > 0 && (bool)pjArmy.provinceSpots && pjArmy.provinceSpots.Steppe)
 			{
 				ActionsManager.manager.SeizeLivestock(pj, pjArmy);
 			}
