@@ -102,7 +102,7 @@ public class MaoZedong1927AI : MonoBehaviour
 		}
 		foreach (UniteCombattante item in listArmies)
 		{
-			if (!item.provinceSpots.Desert && (bool)item.provinceSpots && !item.provinceSpots.owner.CheckAlliance(item.faction) && !item.provinceSpots.TestIfEnemyUnit(item) && pj.Energie >= 3 && item.manpower > 0)
+			if ((bool)item.provinceSpots && !item.provinceSpots.Desert && !item.provinceSpots.owner.CheckAlliance(item.faction) && !item.provinceSpots.TestIfEnemyUnit(item) && pj.Energie >= 3 && item.manpower > 0)
 			{
 				ActionsManager.manager.ReclaimDistrict(pj, item);
 			}
@@ -129,7 +129,7 @@ public class MaoZedong1927AI : MonoBehaviour
 			}
 			// Destinations outside Hunan and Jiangxi are replaced by a step toward the capital, so
 			// armies stay in those two provinces.
-			if (provinceSpots2.province != Hunan && provinceSpots2.province != Jiangxi)
+			if (provinceSpots2 != null && provinceSpots2.province != Hunan && provinceSpots2.province != Jiangxi)
 			{
 				provinceSpots2 = ai.GetSpotTowardCapital(item.provinceSpots, item);
 			}
