@@ -62,9 +62,14 @@ public class MarchOnBeijingAI : MonoBehaviour
             }
         }
 
-        // provinceSpots is dereferenced with no null check here, unlike the loops above.
+        // Armies without a district are skipped here, as in the loops above.
         foreach (UniteCombattante army in ListOfArmyPjManager)
         {
+            if (army.provinceSpots == null)
+            {
+                continue;
+            }
+
             ProvinceSpots PosAction = ai.GetDestinationOffensifSoldats(army);
 
             if (army.provinceSpots == Beijing)
