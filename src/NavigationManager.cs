@@ -158,11 +158,11 @@ public class NavigationManager : MonoBehaviour
 
 	/// <summary>
 	/// OnGUI can run several times in one frame, so everything below may run more than once per
-	/// frame. The scroll delta is read fresh on each call.
+	/// frame. The scroll delta is read only on the repaint event, once per frame.
 	/// </summary>
 	void OnGUI()
 	{
-		var scrollDelta = Input.mouseScrollDelta.y;
+		var scrollDelta = Event.current.type == EventType.Repaint ? Input.mouseScrollDelta.y : 0f;
 		bool HongKongZoomedOut = false;
 		// Wheel zoom is ignored while any panel in ListePanels is open.
 		if (scrollDelta != 0 && !CheckIfPanelOpen())
@@ -283,6 +283,7 @@ public class NavigationManager : MonoBehaviour
 	IEnumerator mCheckMouseClick() // Mouvement clickthroug pour recentrer la carte au même niveau de zoom sur le prochain click
     {
     	// This only runs after exactly one click and while the game map is in view.
+    	if (!CheckforMapview()) { intClickCount = 0; }
     	if (intClickCount == 1 && CheckforMapview())
 		{
 			yield return new WaitForSeconds(0.4f);
@@ -798,8 +799,8 @@ public class NavigationManager : MonoBehaviour
         }
 
 		// Because && binds tighter than ||, the conditions on the pointer and the China map apply
-		// only to the right mouse button. Backspace and Escape always pass.
-		if (Input.GetKeyDown("backspace") || Input.GetKeyDown(KeyCode.Escape) || Input.GetMouseButtonDown(1) && !mouseOnPj && CarteChine.transform.localScale.x <= 0) // retour
+		// only to the right mouse button. Backspace passes while chat is closed; Escape always passes.
+		if ((Input.GetKeyDown("backspace") && ChatPanel.activeInHierarchy == false) || Input.GetKeyDown(KeyCode.Escape) || Input.GetMouseButtonDown(1) && !mouseOnPj && CarteChine.transform.localScale.x <= 0) // retour
         {
         	// ReturnPressed lets one press act only once. It is cleared on any frame without back
         	// input.

@@ -299,6 +299,14 @@ namespace UnityEngine
         internal static void Reset() { pending.Clear(); down.Clear(); up.Clear(); lastDown.Clear(); mousePosition = Middle; mouseScrollDelta = Vector2.zero; }
     }
 
+    /// <summary>The GUI event being handled; this loop sends no OnGUI, so it stands at Repaint.</summary>
+    public class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type => EventType.Repaint;
+    }
+    public enum EventType { Repaint }
+
     /// <summary>Object.Instantiate: copies the object, its children and its components' serialized fields
     /// (public or [SerializeField], as Unity's serializer does), references into the original pointing into the copy.</summary>
     static class Cloner
