@@ -19,6 +19,8 @@ public class NewGuizhouComeBack : MonoBehaviour
 
     public Province Guizhou;
 
+    private readonly HashSet<UniteCombattante> movedUnits = new HashSet<UniteCombattante>();
+
     // Start is called before the first frame update
     void Start()
     {
@@ -28,6 +30,7 @@ public class NewGuizhouComeBack : MonoBehaviour
     public void Resolve(PnjManager pj)
     {
         List<UniteCombattante> listeUnites = pj.GetListArmies();
+        movedUnits.Clear();
 
         Province localization = pj.Localisation;
 
@@ -176,7 +179,7 @@ public class NewGuizhouComeBack : MonoBehaviour
                 }
                     Debug.Log("DESTINATION: "+destination);
 
-                if (destination != null && army != null)
+                if (destination != null && army != null && !army.Pinned && !movedUnits.Contains(army))
                 {
                     // A move-refusal roll higher than loyalty pins the army and costs one energy
                     // from its controller, who may differ from pj. Up to two coolie recruitments
@@ -268,6 +271,7 @@ public class NewGuizhouComeBack : MonoBehaviour
                                             if (spot.testIfUnitCanGoToSpot(unit))
                                             {
                                                 SpawnUnitsManager.manager.SpawnMovingToken(unit.provinceSpots, spot, unit);
+                                                movedUnits.Add(unit);
                                             }
                                         }
 
