@@ -44,6 +44,8 @@ public class OperationPanelManager : MonoBehaviour
     public List<UniteCombattante> ListeAttaquants;
     public List<UniteCombattante> ListeDefenseurs;
 
+    private List<GameObject> armyButtons = new List<GameObject>();
+
     private void Start()
     {
         
@@ -109,6 +111,12 @@ public class OperationPanelManager : MonoBehaviour
     /// </summary>
     private void InstantiateArmies()
     {
+        foreach (GameObject btn in armyButtons)
+        {
+            if (btn != null) { Destroy(btn); }
+        }
+        armyButtons.Clear();
+
         // Initialisation
         posX = -95f;
         posY = -78f;
@@ -131,6 +139,7 @@ public class OperationPanelManager : MonoBehaviour
             {
                 
                     go = Instantiate(ArmyPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity);
+                    armyButtons.Add(go);
                     nbArmAtt++;
 
 
@@ -166,6 +175,7 @@ public class OperationPanelManager : MonoBehaviour
 
         {
             go = Instantiate(ArmyPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity);
+            armyButtons.Add(go);
             nbArmDef++;
 
             //On ajuste Pos à Défenseurs Forces
