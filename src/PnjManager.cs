@@ -1084,7 +1084,12 @@ public class PnjManager : MonoBehaviourPunCallbacks
         }
         if (PhotonNetwork.IsConnected)
         {
-            photonView.RPC("SwitchSide", RpcTarget.Others, nom);
+            PnjManager leaderCorrupter = corrupter.GetFactionLeader();
+            if (leaderCorrupter != null && leaderCorrupter != this)
+            {
+                photonView.RPC("SwitchSide", RpcTarget.Others, leaderCorrupter.nom);
+            }
+            UpdateAvailability();
             corrupter.photonView.RPC("SetinGame", RpcTarget.Others, corrupter.inGame);
         }
     }
@@ -2013,6 +2018,12 @@ public class PnjManager : MonoBehaviourPunCallbacks
         {
             armee.Controller = armee.faction.GetFactionLeader();
             armee.loyaute = armee.loyaute - 25;
+            if (armee.Controller == null || armee.Controller == this)
+            {
+                armee.Controller = SetUpAssociations.setup.RebelLeader;
+                armee.Tresorier = null;
+                armee.faction = SetUpAssociations.setup.Rebels;
+            }
             if (PhotonNetwork.IsConnected)
             {
                 armee.photonView.RPC("SetController", RpcTarget.Others, armee.Controller.nom);
