@@ -903,6 +903,7 @@ public class PolicyWiki : MonoBehaviour {
          //-- abolish beg //
          if(district.Khanate) {
                SocietyPolicyHolder.SetActive(false);
+               SocietyAbolishBegsBtn.gameObject.SetActive(true);
                 if(district.progression_AbolishBeg >= 100) {
                 SocietyAbolishBegsCheck.SetActive(true);
                 }
