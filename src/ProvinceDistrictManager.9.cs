@@ -290,14 +290,15 @@ public partial class ProvinceDistrictManager : MonoBehaviour
             logoProvinceOwner.sprite = activeDistrict.province.owner.logo;
             //le gouverneur de la province
             PnjManager governor = activeDistrict.province.GetGovernor();
-            // The governor block is only hidden, never shown again here. The else branch fills it
-            // but does not reactivate it after an earlier province without a governor.
+            // The governor block is hidden without a governor. The else branch fills it and
+            // reactivates it after an earlier province without a governor.
             if(governor == null)
             {
                 gouverneurObj.SetActive(false);
             }
             else
             {
+                gouverneurObj.SetActive(true);
                 ImageGouverneur.sprite = governor.portraitdialogue;
                 txtnomGouverneur.text = I18n.DisplayText("Actualgovernor") + " " + I18n.DisplayText(governor.nom);
             }
