@@ -116,6 +116,7 @@ public class ProvincePanelManager : MonoBehaviour {
         // Unlike SetUp, a town view always shows the action panel, even if it ends up empty
         // because the player is already there.
         PanelAction.SetActive(true);
+        ToggleOffAllBtns();
         
         if (GameSetUp.setup.PJ.Localisation != activeProvince) {
             PanelAction.SetActive(true);
