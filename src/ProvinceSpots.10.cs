@@ -205,7 +205,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
                 // 4 trucks, 300 cattle and 500 coolies leave 1,000, then 700, then 200 unfed, and
                 // manpower drops by half of that, 100.
                 int coolieHunger = Armee1Token.unit.manpower;
-                int coolieFamine = Armee1Token.unit.manpower;
+                int coolieFamine = 0;
                 coolieHunger -= (Armee1Token.unit.trucks * 500);
                 // This check runs after the trucks were counted, so any truck losses it causes
                 // only matter next turn.
@@ -217,6 +217,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 
                 if (coolieHunger > 0)
                 {
+                    coolieFamine = coolieHunger;
                     coolieHunger -= Armee1Token.unit.cattle;
                 }
 
@@ -446,7 +447,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
                 (PortMajeur && owner.CheckAlliance(Armee2Token.unit.faction) == false))
             {
                 int coolieHunger = Armee2Token.unit.manpower;
-                int coolieFamine = Armee2Token.unit.manpower;
+                int coolieFamine = 0;
                 coolieHunger -= (Armee2Token.unit.trucks * 500);
                 Armee2Token.unit.MechanicalReliabilityCheck();
                 if (coolieHunger < 0)
@@ -456,6 +457,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 
                 if (coolieHunger > 0)
                 {
+                    coolieFamine = coolieHunger;
                     coolieHunger -= Armee2Token.unit.cattle;
                 }
 
