@@ -754,6 +754,10 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 				Base_revenusOpium+=5;
 				AddRapport(I18n.DisplayText("OpiumSuppressionOfficeRapport", true));
 			}
+			if (PhotonNetwork.IsConnected)
+			{
+				photonView.RPC("SetBase_revenusOpium", RpcTarget.Others, Base_revenusOpium);
+			}
 		}
 	}
 }
