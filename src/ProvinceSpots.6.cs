@@ -406,6 +406,8 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 			
 			// Relations between the promoter's faction and Japan drop by 5 in both directions, and
 			// each side is held at zero or above.
+			if(promoteur_SettlingManchuria != null)
+			{
 			promoteur_SettlingManchuria.faction.relationsFaction[SetUpAssociations.setup.Japan] -= 5;
 			SetUpAssociations.setup.Japan.relationsFaction[promoteur_SettlingManchuria.faction] -= 5;
 			
@@ -414,6 +416,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 			
 			if(SetUpAssociations.setup.Japan.relationsFaction[promoteur_SettlingManchuria.faction] < 0)
 				SetUpAssociations.setup.Japan.relationsFaction[promoteur_SettlingManchuria.faction] = 0;
+			}
 			
             Base_revenusAgriculture += 5;
             Base_revenusTaxesCommerce ++;
