@@ -512,11 +512,11 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks {
         int chances = 3;
         rapport_IncreasePoliceForces = "<color=yellow>"+I18n.DisplayText("IncreasePoliceForces",true)+"</color>\n";
         
-        // The bonus reads promoteur_reformePolice, the promoter of the police reform project, and
+        // The bonus reads promoteur_IncreasePoliceForces, the promoter of this project, and
         // reports under that person's name.
-        if (promoteur_reformePolice != null && promoteur_reformePolice.police) {
+        if (promoteur_IncreasePoliceForces != null && promoteur_IncreasePoliceForces.police) {
             chances += 5;
-            rapport_IncreasePoliceForces = rapport_IncreasePoliceForces + I18n.DisplayText(promoteur_reformePolice.nom,true)+" "+ I18n.DisplayText("rapportassembleesvillageoisesstatesman",true);
+            rapport_IncreasePoliceForces = rapport_IncreasePoliceForces + I18n.DisplayText(promoteur_IncreasePoliceForces.nom,true)+" "+ I18n.DisplayText("rapportassembleesvillageoisesstatesman",true);
         }             
         
         rapport_IncreasePoliceForces = rapport_IncreasePoliceForces + "\n<color=yellow>"+I18n.DisplayText("rapportprogress",true)+chances+"%</color>";
