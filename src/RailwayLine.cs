@@ -36,8 +36,7 @@ public class RailwayLine : MonoBehaviour
         while (node != terminus)
         {
             cnt++;
-            // index is always computed from d, so every pass looks only at the station next to the
-            // start.
+            // index is computed from d, which moves one station along each pass.
             int index = d;
 
                     if (d > e)
@@ -74,7 +73,8 @@ public class RailwayLine : MonoBehaviour
                         break;
                     }
 
-                    if (node == Stations[index])
+                    d = index;
+                    if (node == terminus)
                     {
                         break;
                     }
