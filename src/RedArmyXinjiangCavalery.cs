@@ -91,7 +91,7 @@ public class RedArmyXinjiangCavalery : MonoBehaviour
                     { 
                         dest = ai.GetSpotTowardSecondaryCity(arme.provinceSpots, arme);
                     }
-                    else if (!Urga.owner.CheckAlliance(pj.faction))
+                    else if (Urga.owner!=null && !Urga.owner.CheckAlliance(pj.faction))
                     {
                         dest = ai.GetSpotTowardCapital(arme.provinceSpots, arme);
                     }
