@@ -52,20 +52,20 @@ public class RedSpears1925AI : MonoBehaviour
             }
 
             // si on a pas assez de soutientien les villages, on le fait
-            if (pj.Energie >= 2 && pj.Partisans >= 5 && pj.Influence >= 5 && cibledefense.PeasantsRelationsFactions[pj.faction] < 80)
+            if (cibledefense != null && pj.Energie >= 2 && pj.Partisans >= 5 && pj.Influence >= 5 && cibledefense.PeasantsRelationsFactions[pj.faction] < 80)
             {
                 // Support below 80 wins over recruiting, so a chapter or coalition is only tried
                 // once the district is at 80 or more.
                 ActionsManager.manager.SpiritSoldiersLeafletsAndSlogans(pj, cibledefense);
             }
             // on essaye de s'assurer d'avoir des milices dans nos villages fortement supporteurs en enrolling
-            else if (GameSetUp.setup.Turn % 6 == 0 && cibledefense.PeasantsRelationsFactions[pj.faction] >= 75 && cibledefense.Armee2Token.unit == null && pj.Energie >= 4 && pj.Influence >= 25)
+            else if (cibledefense != null && GameSetUp.setup.Turn % 6 == 0 && cibledefense.PeasantsRelationsFactions[pj.faction] >= 75 && cibledefense.Armee2Token.unit == null && pj.Energie >= 4 && pj.Influence >= 25)
             {
                 // Founding a chapter is only tried every sixth turn; on other even turns the
                 // cheaper coalition branch is the fallback for the same district.
                 ActionsManager.manager.FoundingNewChapter(pj, cibledefense);
             }
-            else if (cibledefense.PeasantsRelationsFactions[pj.faction] >= 75 && cibledefense.Armee2Token.unit == null && pj.Energie >= 1 && pj.Partisans >= 25 && pj.Influence >= 15)
+            else if (cibledefense != null && cibledefense.PeasantsRelationsFactions[pj.faction] >= 75 && cibledefense.Armee2Token.unit == null && pj.Energie >= 1 && pj.Partisans >= 25 && pj.Influence >= 15)
             {
                 ActionsManager.manager.GatheringLocalCoalition(pj, cibledefense);
             }
