@@ -340,154 +340,191 @@ public partial class SaveManager : MonoBehaviour
 
 
 
-                    // Unlike TaxeCollector and owner, a promoter that was saved as "null" is not
-                    // assigned at all. The field keeps whatever reference it held before the load,
-                    // so it is only cleared if it was already empty. Any other text must be a
+                    // Like TaxeCollector and owner, a promoter that was saved as "null" ends up
+                    // empty: each field is cleared first and only then set from the save. The
+                    // previous reference is not kept. Any other text must be a
                     // DicoPJs key, or the load stops.
+                    ps.promoteur_Routes = null;
                     if (data.ProvinceSpots_promoteur_Routes[index] != "null")
                     {
                         ps.promoteur_Routes = DicoPJs[data.ProvinceSpots_promoteur_Routes[index]];
                     }
+                    ps.promoteur_Mines = null;
                     if (data.ProvinceSpots_promoteur_Mines[index] != "null")
                     {
                         ps.promoteur_Mines = DicoPJs[data.ProvinceSpots_promoteur_Mines[index]];
                     }
+                    ps.promoteur_NouvellesTerres = null;
                     if (data.ProvinceSpots_promoteur_NouvellesTerres[index] != "null")
                     {
                         ps.promoteur_NouvellesTerres = DicoPJs[data.ProvinceSpots_promoteur_NouvellesTerres[index]];
                     }
+                    ps.promoteur_CultureOpium = null;
                     if (data.ProvinceSpots_promoteur_CultureOpium[index] != "null")
                     {
                         ps.promoteur_CultureOpium = DicoPJs[data.ProvinceSpots_promoteur_CultureOpium[index]];
                     }
+                    ps.promoteur_FormationPaysans = null;
                     if (data.ProvinceSpots_promoteur_FormationPaysans[index] != "null")
                     {
                         ps.promoteur_FormationPaysans = DicoPJs[data.ProvinceSpots_promoteur_FormationPaysans[index]];
                     }
+                    ps.promoteur_EtudesHivers = null;
                     if (data.ProvinceSpots_promoteur_EtudesHivers[index] != "null")
                     {
                         ps.promoteur_EtudesHivers = DicoPJs[data.ProvinceSpots_promoteur_EtudesHivers[index]];
                     }
+                    ps.promoteur_LutteConsommationOpium = null;
                     if (data.ProvinceSpots_promoteur_LutteConsommationOpium[index] != "null")
                     {
                         ps.promoteur_LutteConsommationOpium = DicoPJs[data.ProvinceSpots_promoteur_LutteConsommationOpium[index]];
                     }
+                    ps.promoteur_CampagneVertu = null;
                     if (data.ProvinceSpots_promoteur_CampagneVertu[index] != "null")
                     {
                         ps.promoteur_CampagneVertu = DicoPJs[data.ProvinceSpots_promoteur_CampagneVertu[index]];
                     }
+                    ps.promoteur_CampagneAncienneCoutumes = null;
                     if (data.ProvinceSpots_promoteur_CampagneAncienneCoutumes[index] != "null")
                     {
                         ps.promoteur_CampagneAncienneCoutumes = DicoPJs[data.ProvinceSpots_promoteur_CampagneAncienneCoutumes[index]];
                     }
+                    ps.promoteur_ScolariserFemmes1 = null;
                     if (data.ProvinceSpots_promoteur_ScolariserFemmes1[index] != "null")
                     {
                         ps.promoteur_ScolariserFemmes1 = DicoPJs[data.ProvinceSpots_promoteur_ScolariserFemmes1[index]];
                     }
+                    ps.promoteur_ScolariserFemmes2 = null;
                     if (data.ProvinceSpots_promoteur_ScolariserFemmes2[index] != "null")
                     {
                         ps.promoteur_ScolariserFemmes2 = DicoPJs[data.ProvinceSpots_promoteur_ScolariserFemmes2[index]];
                     }
+                    ps.promoteur_SoinsModernes = null;
                     if (data.ProvinceSpots_promoteur_SoinsModernes[index] != "null")
                     {
                         ps.promoteur_SoinsModernes = DicoPJs[data.ProvinceSpots_promoteur_SoinsModernes[index]];
                     }
+                    ps.promoteur_AssembleesVillageoises = null;
                     if (data.ProvinceSpots_promoteur_AssembleesVillageoises[index] != "null")
                     {
                         ps.promoteur_AssembleesVillageoises = DicoPJs[data.ProvinceSpots_promoteur_AssembleesVillageoises[index]];
                     }
+                    ps.promoteur_MilicesProvinciales = null;
                     if (data.ProvinceSpots_promoteur_MilicesProvinciales[index] != "null")
                     {
                         ps.promoteur_MilicesProvinciales = DicoPJs[data.ProvinceSpots_promoteur_MilicesProvinciales[index]];
                     }
+                    ps.promoteur_ReformeJustice = null;
                     if (data.ProvinceSpots_promoteur_ReformeJustice[index] != "null")
                     {
                         ps.promoteur_ReformeJustice = DicoPJs[data.ProvinceSpots_promoteur_ReformeJustice[index]];
                     }
+                    ps.promoteur_ProhibitionSectes = null;
                     if (data.ProvinceSpots_promoteur_ProhibitionSectes[index] != "null")
                     {
                         ps.promoteur_ProhibitionSectes = DicoPJs[data.ProvinceSpots_promoteur_ProhibitionSectes[index]];
                     }
+                    ps.promoteur_FormationMagistrats = null;
                     if (data.ProvinceSpots_promoteur_FormationMagistrats[index] != "null")
                     {
                         ps.promoteur_FormationMagistrats = DicoPJs[data.ProvinceSpots_promoteur_FormationMagistrats[index]];
                     }
+                    ps.promoteur_CampagnesContreGentry = null;
                     if (data.ProvinceSpots_promoteur_CampagnesContreGentry[index] != "null")
                     {
                         ps.promoteur_CampagnesContreGentry = DicoPJs[data.ProvinceSpots_promoteur_CampagnesContreGentry[index]];
                     }
+                    ps.promoteur_RedistributionTerres = null;
                     if (data.ProvinceSpots_promoteur_RedistributionTerres[index] != "null")
                     {
                         ps.promoteur_RedistributionTerres = DicoPJs[data.ProvinceSpots_promoteur_RedistributionTerres[index]];
                     }
+                    ps.promoteur_ChambresCommercesDistrict = null;
                     if (data.ProvinceSpots_promoteur_ChambresCommercesDistrict[index] != "null")
                     {
                         ps.promoteur_ChambresCommercesDistrict = DicoPJs[data.ProvinceSpots_promoteur_ChambresCommercesDistrict[index]];
                     }
+                    ps.promoteur_PoidsEtMesures = null;
                     if (data.ProvinceSpots_promoteur_PoidsEtMesures[index] != "null")
                     {
                         ps.promoteur_PoidsEtMesures = DicoPJs[data.ProvinceSpots_promoteur_PoidsEtMesures[index]];
                     }
+                    ps.promoteur_SystemBancaireProvincial = null;
                     if (data.ProvinceSpots_promoteur_SystemBancaireProvincial[index] != "null")
                     {
                         ps.promoteur_SystemBancaireProvincial = DicoPJs[data.ProvinceSpots_promoteur_SystemBancaireProvincial[index]];
                     }
+                    ps.promoteur_ReviveConfuceanLegacy = null;
                     if (data.ProvinceSpots_promoteur_ReviveConfuceanLegacy[index] != "null")
                     {
                         ps.promoteur_ReviveConfuceanLegacy = DicoPJs[data.ProvinceSpots_promoteur_ReviveConfuceanLegacy[index]];
                     }
+                    ps.promoteur_PrimarySchooling = null;
                     if (data.ProvinceSpots_promoteur_PrimarySchooling[index] != "null")
                     {
                         ps.promoteur_PrimarySchooling = DicoPJs[data.ProvinceSpots_promoteur_PrimarySchooling[index]];
                     }
+                    ps.promoteur_SecondarySchooling = null;
                     if (data.ProvinceSpots_promoteur_SecondarySchooling[index] != "null")
                     {
                         ps.promoteur_SecondarySchooling = DicoPJs[data.ProvinceSpots_promoteur_SecondarySchooling[index]];
                     }
+                    ps.promoteur_AgriculturalExperimentations = null;
                     if (data.ProvinceSpots_promoteur_AgriculturalExperimentations[index] != "null")
                     {
                         ps.promoteur_AgriculturalExperimentations = DicoPJs[data.ProvinceSpots_promoteur_AgriculturalExperimentations[index]];
                     }
+                    ps.promoteur_WaterBureau = null;
                     if (data.ProvinceSpots_promoteur_WaterBureau[index] != "null")
                     {
                         ps.promoteur_WaterBureau = DicoPJs[data.ProvinceSpots_promoteur_WaterBureau[index]];
                     }
+                    ps.promoteur_PlanterArbres = null;
                     if (data.ProvinceSpots_promoteur_PlanterArbres[index] != "null")
                     {
                         ps.promoteur_PlanterArbres = DicoPJs[data.ProvinceSpots_promoteur_PlanterArbres[index]];
                     }
+                    ps.promoteur_reformePolice = null;
                     if (data.ProvinceSpots_promoteur_reformePolice[index] != "null")
                     {
                         ps.promoteur_reformePolice = DicoPJs[data.ProvinceSpots_promoteur_reformePolice[index]];
                     }
+                    ps.promoteur_IncreasePoliceForces = null;
                     if (data.ProvinceSpots_promoteur_IncreasePoliceForces[index] != "null")
                     {
                         ps.promoteur_IncreasePoliceForces = DicoPJs[data.ProvinceSpots_promoteur_IncreasePoliceForces[index]];
                     }
+                    ps.promoteur_WeaponRepareShop = null;
                     if (data.ProvinceSpots_promoteur_WeaponRepareShop[index] != "null")
                     {
                         ps.promoteur_WeaponRepareShop = DicoPJs[data.ProvinceSpots_promoteur_WeaponRepareShop[index]];
                     }
+                    ps.promoteur_DevelopperArsenal = null;
                     if (data.ProvinceSpots_promoteur_DevelopperArsenal[index] != "null")
                     {
                         ps.promoteur_DevelopperArsenal = DicoPJs[data.ProvinceSpots_promoteur_DevelopperArsenal[index]];
                     }
+                    ps.promoteur_Arsenal2 = null;
                     if (data.ProvinceSpots_promoteur_Arsenal2[index] != "null")
                     {
                         ps.promoteur_Arsenal2 = DicoPJs[data.ProvinceSpots_promoteur_Arsenal2[index]];
                     }
+                    ps.promoteur_Arsenal3 = null;
                     if (data.ProvinceSpots_promoteur_Arsenal3[index] != "null")
                     {
                         ps.promoteur_Arsenal3 = DicoPJs[data.ProvinceSpots_promoteur_Arsenal3[index]];
                     }
+                    ps.promoteur_Telegraph = null;
                     if (data.ProvinceSpots_promoteur_Telegraph[index] != "null")
                     {
                         ps.promoteur_Telegraph = DicoPJs[data.ProvinceSpots_promoteur_Telegraph[index]];
                     }
+                    ps.promoteur_AntiSmugglingBrigade = null;
                     if (data.ProvinceSpots_promoteur_AntiSmugglingBrigade[index] != "null")
                     {
                         ps.promoteur_AntiSmugglingBrigade = DicoPJs[data.ProvinceSpots_promoteur_AntiSmugglingBrigade[index]];
                     }
+                    ps.promoteur_ArmoredTrain = null;
                     if (data.ProvinceSpots_promoteur_ArmoredTrain[index] != "null")
                     {
                         ps.promoteur_ArmoredTrain = DicoPJs[data.ProvinceSpots_promoteur_ArmoredTrain[index]];
@@ -495,26 +532,32 @@ public partial class SaveManager : MonoBehaviour
                     // For the optional reforms, the array null test comes first. Because &&
                     // short-circuits, a missing array is never indexed. Only then is the "null"
                     // sentinel checked.
+                    if (data.ProvinceSpots_promoteur_MerchantMilitia != null) ps.promoteur_MerchantMilitia = null;
                     if (data.ProvinceSpots_promoteur_MerchantMilitia != null && data.ProvinceSpots_promoteur_MerchantMilitia[index] != "null")
                     {
                         ps.promoteur_MerchantMilitia = DicoPJs[data.ProvinceSpots_promoteur_MerchantMilitia[index]];
                     }
+                    if (data.ProvinceSpots_promoteur_HanColonists != null) ps.promoteur_HanColonists = null;
                     if (data.ProvinceSpots_promoteur_HanColonists != null && data.ProvinceSpots_promoteur_HanColonists[index] != "null")
                     {
                         ps.promoteur_HanColonists = DicoPJs[data.ProvinceSpots_promoteur_HanColonists[index]];
                     }
+                    if (data.ProvinceSpots_promoteur_SettlingManchuria != null) ps.promoteur_SettlingManchuria = null;
                     if (data.ProvinceSpots_promoteur_SettlingManchuria != null && data.ProvinceSpots_promoteur_SettlingManchuria[index] != "null")
                     {
                         ps.promoteur_SettlingManchuria = DicoPJs[data.ProvinceSpots_promoteur_SettlingManchuria[index]];
                     }
+                    if (data.ProvinceSpots_promoteur_OpiumSuppressionOffice != null) ps.promoteur_OpiumSuppressionOffice = null;
                     if (data.ProvinceSpots_promoteur_OpiumSuppressionOffice != null && data.ProvinceSpots_promoteur_OpiumSuppressionOffice[index] != "null")
                     {
                         ps.promoteur_OpiumSuppressionOffice = DicoPJs[data.ProvinceSpots_promoteur_OpiumSuppressionOffice[index]];
                     }
+                    if (data.ProvinceSpots_promoteur_AbolishBeg != null) ps.promoteur_AbolishBeg = null;
                     if (data.ProvinceSpots_promoteur_AbolishBeg != null && data.ProvinceSpots_promoteur_AbolishBeg[index] != "null")
                     {
                         ps.promoteur_AbolishBeg = DicoPJs[data.ProvinceSpots_promoteur_AbolishBeg[index]];
                     }
+                    if (data.ProvinceSpots_promoteur_RevenueInvestigationOffice != null) ps.promoteur_RevenueInvestigationOffice = null;
                     if (data.ProvinceSpots_promoteur_RevenueInvestigationOffice != null && data.ProvinceSpots_promoteur_RevenueInvestigationOffice[index] != "null")
                     {
                         ps.promoteur_RevenueInvestigationOffice = DicoPJs[data.ProvinceSpots_promoteur_RevenueInvestigationOffice[index]];
