@@ -62,9 +62,6 @@ public partial class SaveManager : MonoBehaviour
     public void SaveData(string filename = "/Data.dat")
     {
         BinaryFormatter formatter = new BinaryFormatter();
-        // The file is created before any data is gathered. An exception thrown outside the Save
-        // steps' own catch blocks leaves the stream open.
-        FileStream stream = File.Create(Application.persistentDataPath + filename);
 
         // PlayerData is a new instance on each save, so fields that a failed step never set keep
         // their default values.
@@ -84,8 +81,13 @@ public partial class SaveManager : MonoBehaviour
         // Serialization runs only after every Save step has returned. Each step catches its own
         // exceptions, so a step that fails leaves its fields unset or partly filled, and the file
         // is still written.
-        formatter.Serialize(stream, data);
-        stream.Close();
+        // The file is created only after the data has been gathered, and the stream is closed
+        // even when serialization throws.
+        using (FileStream stream = File.Create(Application.persistentDataPath + filename))
+        {
+            formatter.Serialize(stream, data);
+            stream.Close();
+        }
 
         // The error log is written on every save, so errors reported by the steps above end up on
         // disk even when the save itself succeeds.
