@@ -125,13 +125,13 @@ public class SelectCharacter : MonoBehaviourPunCallbacks, IPointerExitHandler, I
     }
 
     /// <summary>
-    /// Asks every client to rebroadcast its portraits' current owners, which realigns late or
+    /// Asks the master client to rebroadcast its portraits' current owners, which realigns late or
     /// desynced views.
     /// </summary>
     [PunRPC]
     private void TocToc()
     {
-        this.photonView.RPC("AligneView", RpcTarget.All);
+        this.photonView.RPC("AligneView", RpcTarget.MasterClient);
     }
 
     [PunRPC]
