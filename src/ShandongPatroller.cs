@@ -198,6 +198,7 @@ public class ShandongPatroller : MonoBehaviour
         //Supporting forces, largest first
             foreach(var troops in pj.GetListArmies().OrderByDescending(item => item.manpower).ToList())
             {
+                if(troops==ArmoredTrainPatrol) continue;
                 if(troops !=ArmoredTrainPatrol && troops.Soldats && troops.provinceSpots!=null && troops.provinceSpots.owner.CheckAlliance (troops.faction) == false && troops.provinceSpots.TestIfEnemyUnit(troops)==false && pj.Energie>=3 && troops.manpower>0)
                 {
                     ActionsManager.manager.ReclaimDistrict(pj,troops, false);
