@@ -63,6 +63,7 @@ public class ShowInfluenceShanghai : MonoBehaviour
             if (b != this.gameObject)
             {
                 b.GetComponent<ShowInfluenceShanghai>().isSelected = false;
+                b.GetComponent<ShowInfluenceShanghai>().selectedAura.SetActive(false);
             }
         }
 
@@ -71,6 +72,7 @@ public class ShowInfluenceShanghai : MonoBehaviour
         if (isSelected)
         {
             isSelected = false;
+            selectedAura.SetActive(false);
             foreach (GenerateActionsAssociations item in ListeAssociations)
             {
                 item.InfluenceZone.SetActive(false);
@@ -174,10 +176,13 @@ public class ShowInfluenceShanghai : MonoBehaviour
                 }
                 else
                 {
-                    // Requires GameSetUp.setup.PJ to be set whenever faction is null and vitality
-                    // is off.
-                    item.InfluenceZone.GetComponent<SpriteRenderer>().color = GameSetUp.setup.PJ.faction.factionColor;
-                    TheColor = GameSetUp.setup.PJ.faction.factionColor;
+                    // Uses the player's faction colour when a player character is set; otherwise
+                    // Value is 0 and the zone is shrunk to nothing.
+                    if (GameSetUp.setup.PJ != null)
+                    {
+                        item.InfluenceZone.GetComponent<SpriteRenderer>().color = GameSetUp.setup.PJ.faction.factionColor;
+                        TheColor = GameSetUp.setup.PJ.faction.factionColor;
+                    }
                 }
 
             }
