@@ -176,8 +176,8 @@ public class SichuanLocalWarlord : MonoBehaviour
                     }
                 }
 
-                // Requires every unit reaching this line to have a district set.
-                if (item.moral <= 3 && pj.Energie >= 1 && item.provinceSpots.province != pj.faction.HomeProvince && item.provinceSpots.vitalite > 30)
+                // Plunder needs the unit to have a district set.
+                if (item.moral <= 3 && pj.Energie >= 1 && item.provinceSpots != null && item.provinceSpots.province != pj.faction.HomeProvince && item.provinceSpots.vitalite > 30)
                 {
                     ActionsManager.manager.Plunder(pj, item, false);
                 }
@@ -187,6 +187,12 @@ public class SichuanLocalWarlord : MonoBehaviour
                     {
                         ActionsManager.manager.TaketheSalute(pj, item, false);
                     }
+                }
+
+                // Coolies and levies are raised in the unit's district.
+                if (item.provinceSpots == null)
+                {
+                    continue;
                 }
 
                 // A soldier unit short of coolies can recruit them twice. Otherwise soldier units
