@@ -309,7 +309,7 @@ public class SoundManager : MonoBehaviour
 
         if (source != null)
         {
-            if (SoundsOn == true && source.isPlaying == false)
+            if (SoundsOn == true && source.isPlaying == false && ListeBo.Count > 0)
             {
                 // Whenever the source is idle the index moves on and wraps to 0 past the last
                 // entry; e.g. with 4 tracks, index 3 goes to 0.
@@ -319,8 +319,8 @@ public class SoundManager : MonoBehaviour
                     indexListeBo = 0;
                 }
 
-                // If ListeBo is still empty here, indexing it throws; nothing in this method
-                // guards against that.
+                // ListeBo is never empty here; the check above skips playback until a track is
+                // available.
                 source.clip = ListeBo[indexListeBo];
                 source.Play();
             }
