@@ -24,8 +24,7 @@ public class SpiritSoldierAI : MonoBehaviour
         var provinceslist = new List<ProvinceSpots>();
         var myarmies = new List<UniteCombattante>();
 
-        // With no Localisation the list stays empty, and indexing provinceslist[0] below would
-        // throw.
+        // With no Localisation the list stays empty, and the district steps below are skipped.
         if(pj.Localisation != null)
         {
             if (pj.Localisation == SetUpAssociations.setup.Hubei)
@@ -65,7 +64,7 @@ public class SpiritSoldierAI : MonoBehaviour
                 }
             }
         }
-        if (GameSetUp.setup.Turn % 3 == 0)
+        if (GameSetUp.setup.Turn % 3 == 0 && provinceslist.Count > 0)
         {
             // Sorting by a fresh random key per element shuffles the list, so the district picked
             // is random.
@@ -148,7 +147,7 @@ public class SpiritSoldierAI : MonoBehaviour
 
         // Unlike the random pick above, this targets the district with the highest peasant
         // relation to the faction.
-        if(pj.Energie >= 2)
+        if(pj.Energie >= 2 && provinceslist.Count > 0)
         {
             provinceslist = provinceslist.OrderByDescending(item => item.PeasantsRelationsFactions[pj.faction]).ToList();
             var choice = provinceslist[0];
