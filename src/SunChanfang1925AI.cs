@@ -196,7 +196,11 @@ public class SunChanfang1925AI : MonoBehaviour
             {
                 destination = ai.GetDestinationInfiltration(item);
             }
-            // provinceSpots is read without a null check here, unlike the reclaim test above.
+            // Armies without a provinceSpots (e.g. in transit) are not moved this turn.
+            if (item.provinceSpots == null)
+            {
+                continue;
+            }
             if(item.provinceSpots.province == Jiangsu && !item.provinceSpots.province.capitale.owner.CheckAlliance(pj.faction))
             {
                 destination = ai.GetSpotTowardSecondaryCity(item.provinceSpots, item);
