@@ -85,6 +85,8 @@ public class SwitchPJ_Hub : MonoBehaviour
     void Start()
     {
         CharacterPoolBtn.onClick.AddListener(OpenCharacterPool);
+        ArrowLeft.onClick.AddListener(DefileLeft);
+        ArrowRight.onClick.AddListener(DefileRight);
         ExchangeResourcesBtn.onClick.AddListener(OpenExchangePanel);
     }
     /// <summary>
@@ -175,8 +177,11 @@ public class SwitchPJ_Hub : MonoBehaviour
         // look.
         InstantiateCharacterIcons();
 
-        // Assumes some character is controlled; with an empty roster and no previous PJ this
-        // throws.
+        // With an empty roster and no previous PJ there is no character to show.
+        if (GameSetUp.setup.PJ == null)
+        {
+            return;
+        }
         dialoguetooltip.SetInterlocuteurTooltip(GameSetUp.setup.PJ.nom, GameSetUp.setup.PJ.biographie);
 
         if (GameSetUp.setup.PJ.faction != null && GameSetUp.setup.PJ.faction.Drapeau == null)
