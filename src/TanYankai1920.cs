@@ -300,7 +300,7 @@ public class TanYankai1920 : MonoBehaviour
                 dest = null;
             }
             //Détermine s'il y a plus de défenses sur le passage de notre unité
-            if (!unit.provinceSpots.TestIfEnemyUnitInAdjacentSpots(unit.faction) && unit.provinceSpots != capital)
+            if (unit.provinceSpots != null && !unit.provinceSpots.TestIfEnemyUnitInAdjacentSpots(unit.faction) && unit.provinceSpots != capital)
             {
                 int nord = 0;
                 int sud = 0;
