@@ -374,7 +374,7 @@ public class TangShengzhi1926_AI : MonoBehaviour
                     // Levying needs a spot that can supply the current troops, at least 2 energy
                     // and at least 100 money. Training is checked on its own below and is not tied
                     // to supply.
-                    if (item.provinceSpots.SpotCanSupplyCurrentTroops())
+                    if (item.provinceSpots != null && item.provinceSpots.SpotCanSupplyCurrentTroops())
                     {
                         if (pj.Energie >= 2)
                         {
@@ -465,7 +465,7 @@ public class TangShengzhi1926_AI : MonoBehaviour
 
 
 
-                    if (item.provinceSpots.SpotCanSupplyCurrentTroops())
+                    if (item.provinceSpots != null && item.provinceSpots.SpotCanSupplyCurrentTroops())
                     {
                         if (pj.Energie >= 2)
                         {
