@@ -52,6 +52,7 @@ public class TypingMachine : MonoBehaviour
         int longeurActuelle = 1;
 
         source.Play();
+        TexteZone.text = "";
         // The loop compares the length of what is shown, not the counter, so pressing Return,
         // which fills the whole text, ends it early on the next check.
         while(TexteZone.text.Length < longueurtexte)
