@@ -269,7 +269,7 @@ public class UniteCombattante : MonoBehaviourPunCallbacks
             photonView.RPC("SetController", RpcTarget.Others, Controller.nom);
             photonView.RPC("SetProvince", RpcTarget.Others, province.nom);
             photonView.RPC("SetUprisingSpot", RpcTarget.Others, this.uprisingSpot.gameObject.name);
-            photonView.RPC("SetUprisingSpotDestination", RpcTarget.Others, this.destinationspot.gameObject.name);
+            if (this.destinationspot != null) photonView.RPC("SetUprisingSpotDestination", RpcTarget.Others, this.destinationspot.gameObject.name);
 
             photonView.RPC("SetSpawnCoords", RpcTarget.Others, this.spawnCoords.x, this.spawnCoords.y);
             photonView.RPC("SetCoordDestination", RpcTarget.Others, this.coordDestination.x, this.coordDestination.y);
@@ -1237,7 +1237,7 @@ public class UniteCombattante : MonoBehaviourPunCallbacks
             else if (AttackerHasFailedMoralcheck == true && DefenserHasFailedMoralcheck == false)
             {
                 opponent.withdrawFromFight(this);
-                opponent.moral += 2;
+                this.moral += 2;
             }
             else if (AttackerHasFailedMoralcheck == true && DefenserHasFailedMoralcheck == true)
             {
@@ -1815,7 +1815,7 @@ public class UniteCombattante : MonoBehaviourPunCallbacks
         }
 
 
-        int nbhundredmen = (int)Mathf.Ceil(this.manpower * 0.001f);
+        int nbhundredmen = (this.manpower + 999) / 1000;
         pay += nbhundredmen * 50;
 
         return pay;
@@ -2049,7 +2049,7 @@ public class UniteCombattante : MonoBehaviourPunCallbacks
             this.provinceSpots = null;
             this.province = null;
         }
-        else if(this.faction != GameSetUp.setup.PJ.faction && this.manpower <= 10)
+        else if(this.provinceSpots != null && this.faction != GameSetUp.setup.PJ.faction && this.manpower <= 10)
         {
             this.provinceSpots.AddRapport(I18n.DisplayText("DissolvedIntoBanditry"));
             this.provinceSpots.Bandits += this.manpower;
