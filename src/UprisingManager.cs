@@ -1137,9 +1137,8 @@ public class UprisingManager : MonoBehaviourPunCallbacks
                 }
                 else
                 {
-                    // A character whose faction is null would throw on this line, because of the
-                    // faction access.
-                    if (Personnage.faction.CheckAlliance(ShanghaiUprisingFaction))
+                    // A character whose faction is null is skipped here.
+                    if (Personnage.faction != null && Personnage.faction.CheckAlliance(ShanghaiUprisingFaction))
                     {
                         if (Shanghai.InvasionConessionsEnCours)
                         {
@@ -1509,8 +1508,8 @@ public class UprisingManager : MonoBehaviourPunCallbacks
     [PunRPC]
     public void EndCantonUprising(bool victorious = false)
     {
-        // This tests Jiangsu's playability for Canton, while the handover below tests Guangdong.
-        if (SetUpAssociations.setup.Jiangsu.playable)
+        // This tests Guangdong's playability, as the handover below does.
+        if (SetUpAssociations.setup.Guangdong.playable)
         {
             SetUpAssociations.setup.Canton.UnsetGarrisons();
             SetUpAssociations.setup.Guangzhou.RefreshMapDisplay();
@@ -1694,7 +1693,7 @@ public class UprisingManager : MonoBehaviourPunCallbacks
                 }
                 else
                 {
-                    if (Personnage.faction.CheckAlliance(CantonUprisingFaction))
+                    if (Personnage.faction != null && Personnage.faction.CheckAlliance(CantonUprisingFaction))
                     {
                         Personnage.Influence += 50;
                     }
