@@ -119,7 +119,7 @@ public class UprisingMapSpot : MonoBehaviour {
                         if (Vector3.Distance(u.uprisingSpot.gameObject.transform.localPosition, u.pionInsurrection.transform.parent.gameObject.transform.localPosition) < .25f) { unithere = true; };
                     }
                     
-                    if (u.faction != unit.faction) { enemyUnit = true; 
+                    if (u.faction != unit.faction && !u.faction.CheckAlliance(unit.faction)) { enemyUnit = true; 
                     // An allied unit of another faction does not count as an enemy.
                     if (u.faction.CheckAlliance(unit.faction)) { enemyUnit = false; }
                     }
