@@ -81,9 +81,7 @@ public partial class VictoryManager : MonoBehaviour
         int totalBonusTraditionNumber = Mathf.FloorToInt(districtsSousTraditioning50 / 20);
         
         texte = texte + VCMet + "\n" + "<u>" + I18n.DisplayText("VCNbreLowTraddistricts", true) + "</u>" + "\n";
-        // This goal and the two after it are all gated on the average tradition, not on their own
-        // counters.
-        if (TraditionMoyenne < 50)
+        if (totalBonusTraditionNumber > 0)
         {
             texte = texte + VCMet + I18n.DisplayText("VCNbreLowTraddistrictsDone", true) + " " + districtsSousTraditioning50.ToString() + "\n";
             totalPointsVictoire += totalBonusTraditionNumber;
@@ -100,7 +98,7 @@ public partial class VictoryManager : MonoBehaviour
             vitaliteMoyenne = Mathf.FloorToInt(totalVitalite / TotalProvincesContrôlées);
         }
         texte = texte + VCMet + "\n" + "<u>" + I18n.DisplayText("VCVitalityHigh", true) + "</u>" + "\n";
-        if (TraditionMoyenne < 50)
+        if (vitaliteMoyenne > 90)
         {
             texte = texte + VCMet + I18n.DisplayText("VCVitalityHighDOne", true) + " " + vitaliteMoyenne.ToString() + "\n";
             totalPointsVictoire += 3;
@@ -112,7 +110,7 @@ public partial class VictoryManager : MonoBehaviour
         //Condition N°4 Nombre de districts avec une vitalité supérieure à 90
         int totalBonusVitaliteDistricts = Mathf.FloorToInt(districtsSousVitalite90 / 20);
         texte = texte + VCMet + "\n" + "<u>" + I18n.DisplayText("VCNbreHighVitalitydistricts", true) + "</u>" + "\n";
-        if (TraditionMoyenne < 50)
+        if (totalBonusVitaliteDistricts > 0)
         {
             texte = texte + VCMet + I18n.DisplayText("VCNbreHighVitalitydistrictsDone", true) + " " + districtsSousVitalite90.ToString() + "\n";
             totalPointsVictoire += totalBonusVitaliteDistricts;
