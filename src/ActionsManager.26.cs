@@ -16,7 +16,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         // Losses are 0.1% of manpower rounded up, so any unit above zero manpower costs at least
         // 1: 1 man gives 1, 1500 men give 2. The province vitality takes the loss, not the unit's
         // manpower.
-        int minpertes = (int)Mathf.Ceil(unit.manpower * 0.001f);
+        int minpertes = (unit.manpower + 999) / 1000;
 
         unit.provinceSpots.ChangeVitalite(-minpertes);
 

@@ -60,7 +60,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
                             }
                             else
                             {
-                                backPay = (int)Mathf.Ceil(Armee1Token.unit.manpower * 0.001f);
+                                backPay = (Armee1Token.unit.manpower + 999) / 1000;
                             }
                             // An unpaid army that the province also cannot supply angers every
                             // class. Peasants take double the penalty.
@@ -323,7 +323,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
             }
             else
             {
-                backPay = (int) Mathf.Ceil(Armee2Token.unit.manpower * 0.001f);
+                backPay = (Armee2Token.unit.manpower + 999) / 1000;
             }
 
             if (SpotCanSupplyCurrentTroops() == false)

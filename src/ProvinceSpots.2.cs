@@ -355,16 +355,16 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 
         //Perte à cause des bandits
 
-        int bandidage = (int)Mathf.Ceil((float)Bandits * 0.001f);
+        int bandidage = (Bandits + 999) / 1000;
 
         if ((Armee1Token.unit != null) && (Armee1Token.unit.Bandits))
         {
-            bandidage += (int)Mathf.Ceil((float)Armee1Token.unit.manpower * 0.001f);
+            bandidage += (Armee1Token.unit.manpower + 999) / 1000;
         }
 
         if ((Armee2Token.unit != null) && (Armee2Token.unit.Bandits))
         {
-            bandidage += (int)Mathf.Ceil((float)Armee2Token.unit.manpower * 0.001f);
+            bandidage += (Armee2Token.unit.manpower + 999) / 1000;
         }
 
 

@@ -343,7 +343,7 @@ public class SpawnUnitsManager : MonoBehaviour
             // is kept.
             if (nova.GetComponent<UniteCombattante>().manpower >= 500)
             {
-                int target = (int) Mathf.Ceil(nova.GetComponent<UniteCombattante>().manpower * 0.001f);
+                int target = (nova.GetComponent<UniteCombattante>().manpower + 999) / 1000;
                 nova.GetComponent<UniteCombattante>().mitrailleuses = target + 1;
             }
 

@@ -584,7 +584,7 @@ public partial class VictoryManager : MonoBehaviour
 				countGMDForces += faction.CountFactionManpower();
 			}
 		}
-		countGMDVP = (int)Mathf.Ceil(countGMDForces * 0.001f);
+		countGMDVP = (countGMDForces + 999) / 1000;
 		if (countGMDVP > 0)
 		{
 			returnText = returnText + VCMet + "\n\n<u>" + I18n.DisplayText("VCGuangdongRevolutionaryBaseStillGMDunits") + "</u>\n";

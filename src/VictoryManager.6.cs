@@ -611,7 +611,7 @@ public partial class VictoryManager : MonoBehaviour
 		}
 
 		// chaque tranche entamée de 1000 manpower = -1p
-		DragonsManpower = (int)Mathf.Ceil(DragonsFaction * 0.001f);
+		DragonsManpower = (DragonsFaction + 999) / 1000;
 
 		// With no GMD-allied manpower the condition is shown as not met; the penalty is shown as
 		// met when it applies.
