@@ -166,7 +166,7 @@ public class Warlord_Shanghai_Garrison : MonoBehaviour
                     ActionsManager.manager.InspectGarrison(perso, Arsenal, false);
                 }
                 //Sanction Garrison
-                if (AIManager.manager.GetMaxInfluenceCoco(ZoneQuartier) >= 25 && perso.Energie > 0)
+                if (AIManager.manager.GetMaxInfluenceCoco(Arsenal) >= 25 && perso.Energie > 0)
                 {
                     ActionsManager.manager.SanctionsGarrison(perso, Arsenal, false);
                 }

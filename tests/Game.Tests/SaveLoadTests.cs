@@ -74,14 +74,14 @@ public class SaveLoadTests
         Assert.Equal("creerdissensions", SetUpAssociations.setup.SGTshanghai.Action3.GetComponent<ActionBtn>().nomaction);
     }
 
-    // as Zhou Enlai (Face from yollo), eight turns of the computer's sides fill the associations' slots with their action prefabs (the
+    // as Zhou Enlai (Face from yollo), nine turns of the computer's sides fill the associations' slots with their action prefabs (the
     // students' union's StudentJournal, the assembly's PickGovMember ...);
     // the associations' list opens (each slot's ActionBtn), and a save and its load keep every association's actions and influence
     [Fact]
     public void ShanghaiSaveKeepsTheActionsTheComputerPlaced()
     {
         string before = null;
-        PlayerTests.Play(out string errors, ShanghaiTests.AsZhouEnlai + "key C\ntype codeInputField yollo\nclick GoCheat\n" + string.Concat(Enumerable.Repeat("click btnNextTurn\n", 8)) + "key F11\nkey Escape\n",
+        PlayerTests.Play(out string errors, ShanghaiTests.AsZhouEnlai + "key C\ntype codeInputField yollo\nclick GoCheat\n" + string.Concat(Enumerable.Repeat("click btnNextTurn\n", 9)) + "key F11\nkey Escape\n",
             (Action)(() => before = Slots()), "key M\nclick SaveBtn\nclick btnMainMenu\nclick btnToggleSave\nclick btnLoadSave\nkey F11\n");
 
         Assert.Contains("StudentJournal", before);
