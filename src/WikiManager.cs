@@ -231,8 +231,7 @@ public class WikiManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This topic writes its text directly and skips the paging. A text over 800 characters is
-    /// shown whole, and the page buttons keep whatever visibility the previous topic left.
+    /// This topic pages its text like the others, so the page buttons match its own length.
     /// </summary>
     private void MapNavigationWiki()
     {
@@ -240,7 +239,7 @@ public class WikiManager : MonoBehaviour
         WikiDataTitle.text = I18n.DisplayText("wikiMapNavigation_title", true);
         WikiIllustration.sprite = wikiMapNavigationSprite;
 
-        WikiDataTexte.text = I18n.DisplayText("wikiMapNavigation_content", true);
+        RapportADefiler(I18n.DisplayText("wikiMapNavigation_content", true));
     }
 
     private void ProvinceVitalityWiki()
