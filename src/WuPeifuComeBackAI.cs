@@ -170,7 +170,7 @@ public class WuPeifuComeBackAI : MonoBehaviour
                         ActionsManager.manager.RecruitCoolies(pj, Armee);
                     }
                 }
-                else if (Armee.Cavalry == true && Armee.provinceSpots.Steppe == true && pj.Energie > 0 && pj.Argent >= 5)
+                else if (Armee.Cavalry == true && Armee.provinceSpots != null && Armee.provinceSpots.Steppe == true && pj.Energie > 0 && pj.Argent >= 5)
                 {
                     ActionsManager.manager.RecruitMoreHorsemen(pj, Armee);
                 }
