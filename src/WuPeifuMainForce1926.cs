@@ -92,7 +92,7 @@ public class WuPeifuMainForce1926 : MonoBehaviour
                 ProvinceSpots DestinationEncerclement = ai.GetDestinationBestSupplied(Armee);
 
                 // The terminus flips at each end of the line, so an army on the railway runs back
-                // and forth; anywhere else it heads for Xian.
+                // and forth; anywhere else it keeps its current terminus, starting with Xian.
                 if (Armee.provinceSpots == Baoding)
                 {
                     ActualTerminus = Xian;
@@ -101,7 +101,7 @@ public class WuPeifuMainForce1926 : MonoBehaviour
                 {
                     ActualTerminus = Baoding;
                 }
-                else
+                else if (ActualTerminus == null)
                 {
                     ActualTerminus = Xian;
                 }
