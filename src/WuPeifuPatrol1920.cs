@@ -37,15 +37,15 @@ public class WuPeifuPatrol1920 : MonoBehaviour
     {
         int PriceRecrutementPnj = 0;
 
-        // Beyond the cost table the price is a flat 600; otherwise it equals the member count, not
-        // a table entry.
-        if (pj.faction.GetListSelectedFactionMembers().Count > ai.CoutFaceRecrutementParAI.Count)
+        // Beyond the cost table the price is a flat 600; otherwise it is the table entry for the
+        // member count.
+        if (pj.faction.GetListSelectedFactionMembers().Count >= ai.CoutFaceRecrutementParAI.Count)
         {
             PriceRecrutementPnj = 600;
         }
         else
         {
-            PriceRecrutementPnj = pj.faction.GetListSelectedFactionMembers().Count;
+            PriceRecrutementPnj = ai.CoutFaceRecrutementParAI[pj.faction.GetListSelectedFactionMembers().Count];
         }
 
         // Recruiting stops at seven selected members. Some officers are gated by how few districts
