@@ -149,7 +149,7 @@ public class XiaoYaonan1925AI : MonoBehaviour
 				// most unallied districts. Ties favour north, then south, east and west. If the
 				// army's own position matches none of the tested sides, the offensive target is
 				// kept.
-				if (!unit.provinceSpots.TestIfEnemyUnitInAdjacentSpots (unit.faction)) {
+				if (unit.provinceSpots != null && !unit.provinceSpots.TestIfEnemyUnitInAdjacentSpots (unit.faction)) {
 					int NorthPriority = 0;
 					int SouthPriority = 0;
 					int WestPriority = 0;
