@@ -263,7 +263,7 @@ public class XinjiangGovernorAI : MonoBehaviour
 
             // Direction override only applies when no enemy stands next to the army; otherwise the
             // offensive destination is kept.
-            if (!ArmeeOne.provinceSpots.TestIfEnemyUnitInAdjacentSpots(ArmeeOne.faction))
+            if (ArmeeOne.provinceSpots != null && !ArmeeOne.provinceSpots.TestIfEnemyUnitInAdjacentSpots(ArmeeOne.faction))
             {
                 // Count districts of this province not allied to the army, per compass flag. A
                 // district can count toward several directions.
@@ -345,7 +345,7 @@ public class XinjiangGovernorAI : MonoBehaviour
                 }
             }
 
-            if (DestinationOne != null && ArmeeOne != null)
+            if (DestinationOne != null && ArmeeOne != null && ArmeeOne.provinceSpots != null)
             {
                 // Failed move roll: the army is pinned and its controller loses 1 Energie whether
                 // or not it moves.
