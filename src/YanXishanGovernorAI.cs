@@ -129,12 +129,12 @@ public class YanXishanGovernorAI : MonoBehaviour
 					}
 				}
 				// On turns that are multiples of both 2 and 3, such as 6 or 12, livestock is
-				// seized as well. This step does not check provinceSpots for null.
+				// seized as well. Armies without a district are skipped in this step.
 				if(GameSetUp.setup.Turn%2 == 0)
 				{
 					if(uc1.cattle < uc1.manpower && pj.Energie > 0)
 					{
-						if (uc1.provinceSpots.Steppe || uc1.provinceSpots.OasisTown) 
+						if (uc1.provinceSpots != null && (uc1.provinceSpots.Steppe || uc1.provinceSpots.OasisTown)) 
 						{
 							ActionsManager.manager.SeizeLivestock(pj, uc1, false, false);					
 						}
@@ -300,8 +300,8 @@ public class YanXishanGovernorAI : MonoBehaviour
 
 				ProvinceSpots destin = ai.GetDestinationOffensifSoldats(armee);
 
-				// Uses provinceSpots without a null check, so armies[0] must stand on a district.
-				if(!armee.provinceSpots.TestIfEnemyUnitInAdjacentSpots(armee.faction)) 
+				// If armies[0] stands on no district, it gets no steering and does not move.
+				if(armee.provinceSpots != null && !armee.provinceSpots.TestIfEnemyUnitInAdjacentSpots(armee.faction)) 
 				{
 					int nordCount_ = 0;
 					int sudCount_ = 0;
@@ -415,12 +415,12 @@ public class YanXishanGovernorAI : MonoBehaviour
 
 				// Any destination outside Shanxi is replaced by a step toward the capital, so this
 				// army never leaves Shanxi by choice.
-				if(destin == null || destin.province != Shanxi)
+				if(armee.provinceSpots != null && (destin == null || destin.province != Shanxi))
 				{
 					destin = ai.GetSpotTowardCapital(armee.provinceSpots, armee);
 				}
 
-				if(destin != null && armee != null)
+				if(destin != null && armee != null && armee.provinceSpots != null)
 				{
 					int calculateMove_ = armee.CalculateNoMoveChances();
 
