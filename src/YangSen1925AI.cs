@@ -66,7 +66,7 @@ public class YangSen1925AI : MonoBehaviour
         #region Movement        
 
         //ArmyOne Stays in Dhazhou to hold the access as must-hold.
-        if (Dhazou.Armee1Token.unit != null && (WuGorges.Armee2Token.unit == null || (WuGorges.Armee1Token.unit != null && WuGorges.Armee1Token.unit.faction != pj.faction)))
+        if (Dhazou.Armee1Token.unit != null && (WuGorges.Armee1Token.unit == null || (WuGorges.Armee1Token.unit != null && WuGorges.Armee1Token.unit.faction != pj.faction)))
         {
             SpawnUnitsManager.manager.SpawnMovingTokenFromJumpboard(DhazouJump, WuGorges, Dhazou.Armee1Token.unit);
         }
