@@ -92,7 +92,7 @@ public class YunnanOnslaughtAI : MonoBehaviour
                 Destination = ai.GetDestinationMigration(Unit, "SudEst");
             }
         }
-        if (Unit != null)
+        else if (Unit != null)
         {
             // Targets holding more than twice the unit's manpower in enemy men are swapped for
             // infiltration or a random spot before moving.
