@@ -404,7 +404,7 @@ item.Tresorier = pj;
 
 }
 
-else if(!item.Paid && item.provinceSpots != null)
+else if(!item.Paid && item.provinceSpots != null && !item.provinceSpots.tornedDownBuddistTemples && pj.Energie >= 2 && pj.Influence >= 20 && pj.Argent < 500)
 
 {
 
