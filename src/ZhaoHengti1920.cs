@@ -166,14 +166,20 @@ public class ZhaoHengti1920 : MonoBehaviour
                         }
                     }
                 }
-                // provinceSpots is read here even when null, which the pay check above allowed.
-                if (item.moral <= 3 && pj.Energie >= 1 && item.provinceSpots.province != pj.faction.HomeProvince && item.provinceSpots.vitalite > 30)
+                // Plunder needs a province spot; armies without one skip it.
+                if (item.provinceSpots != null && item.moral <= 3 && pj.Energie >= 1 && item.provinceSpots.province != pj.faction.HomeProvince && item.provinceSpots.vitalite > 30)
                 {
                     ActionsManager.manager.Plunder(pj, item, false);
                 }
                 else if (item.loyaute <= 20 && pj.Energie >= 2)
                 {
                     ActionsManager.manager.TaketheSalute(pj, item, false);
+                }
+
+                // Coolies and levies are raised in the unit's district.
+                if (item.provinceSpots == null)
+                {
+                    continue;
                 }
 
                 //RECRUTER COOLIES
@@ -196,7 +202,7 @@ public class ZhaoHengti1920 : MonoBehaviour
             }
 
             //FAIM COLERE 
-            MoveStarvingArmies(listeUnites);
+            MoveStarvingArmies(listeUnites.Where(u => u != main).ToList());
 
         }
 
