@@ -504,7 +504,7 @@ public class characterPanel : MonoBehaviour
             {
                 InstantiatedTrait = Instantiate(trait, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                 //Labélisation Anglais
-                InstantiatedTrait.GetComponent<TextMeshProUGUI>().text = I18n.DisplayText("southerner", true);
+                InstantiatedTrait.GetComponent<TextMeshProUGUI>().text = I18n.DisplayText("sovietniki", true);
                 AjustActionBtnsPos(InstantiatedTrait);
                 InstantiatedTrait.GetComponent<TitleManager>().nom = "sovietniki";
                 InstantiatedTrait.GetComponent<TitleManager>().tooltip = "sovietnikibonus";
