@@ -83,4 +83,31 @@ public class AssociationsTests
         Assert.False(cantonFactory.enGreve);
         Assert.Same(setup.OrganizeStrikersAccomodation, cantonFactory.ActionBonus7);
     }
+
+    // A weak association whose picket has no controller: the strike meeting takes the plain weak branch
+    [Fact]
+    public void StrikeMeetingAtAWeakAssociationWithAnUncontrolledPicketCostsVitalite()
+    {
+        var setup = Scene(out _);
+        setup.listmanager = Add<ListManager>("ListManager");
+        setup.listmanager.listeAssociationstranform = new GameObject("Associations").transform;
+        NextTurnResolve.nextTurn = Add<NextTurnResolve>("NextTurn");
+        NextTurnResolve.nextTurn.PJList = new GameObject("Persos").transform;
+        var pj = GameSetUp.setup.PJ;
+        pj.nom = "PJ";
+        pj.Influence = 20;
+        var factory = Add<AssociationManager>("Factory");
+        factory.transform.SetParent(setup.listmanager.listeAssociationstranform);
+        factory.RelationsInfluenceurs[pj] = 0;
+        factory.rapports = new GameObject("Rapports");
+        factory.rapports.AddComponent<Blink>();
+        factory.vitalite = 20;
+        factory.unitRecrut1 = Add<UniteCombattante>("Picket");
+
+        Add<ActionsManager>("ActionsManager").GiantStrikeMeeting(pj, factory, false);
+
+        Assert.Equal(15, factory.vitalite);
+        Assert.Equal(15, pj.Influence);
+        Assert.Single(factory.ListeRapports);
+    }
 }
