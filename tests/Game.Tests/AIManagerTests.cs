@@ -130,4 +130,27 @@ public class AIManagerTests
         Assert.Equal("DelegatedAI", officer.IA);
         Assert.Equal(49, officer.Loyaute); // 50 when created
     }
+
+    // The spirit-soldier scripts take over peasant rebels in the leader's province (dialogue off); an army not on a district
+    // of the map fails the roll and the action ends with its costs paid
+    [Fact]
+    public void SpiritRebelsTakeOverOfAnArmyOffTheMapEndsWithItsCostsPaid()
+    {
+        EngineLoop.Reset();
+        var province = Add<Province>("Henan");
+        var chef = Add<PnjManager>("Chef");
+        chef.faction = Add<FactionManager>("factionSpirits");
+        chef.province = province;
+        chef.Energie = 4; chef.Partisans = 20; chef.Influence = 20;
+        var rebels = Add<UniteCombattante>("Rebels");
+        rebels.province = province;
+        rebels.Peasants = true;
+
+        Add<ActionsManager>("ActionsManager").SpiritRebelsTakeOverRevolt(chef, rebels, false);
+
+        Assert.Null(rebels.Controller);
+        Assert.Equal(2, chef.Energie);
+        Assert.Equal(10, chef.Partisans);
+        Assert.Equal(10, chef.Influence);
+    }
 }
