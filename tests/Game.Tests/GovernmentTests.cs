@@ -45,4 +45,17 @@ public class GovernmentTests
         Assert.Contains("clickable: +ChoixB", screen);
         Assert.Same(SetUpAssociations.setup.Zhili, SetUpAssociations.setup.FactionCliqueZhili.HomeProvince);
     }
+
+    // a faction with no home province, asked to end the quarrels: the dialogue still opens, its choice to close it shown
+    [Fact]
+    public void EndQuarrelsWithAFactionWithoutHomeProvince()
+    {
+        string screen = PlayerTests.Play(out string errors, "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\n"
+            + "key C\ntype codeInputField yollo\nclick GoCheat\n", (System.Action)(() => SetUpAssociations.setup.FactionCliqueZhili.HomeProvince = null),
+            "click BtnDiplomacy\nclick FactionListBtn\nclick prefabFaction\nclick EndQuarrels\n");
+
+        Assert.DoesNotContain("Exception", errors);
+        Assert.Contains("[TextePrincipal] ~EndQuarrelsDone", screen);
+        Assert.Contains("clickable: +ChoixB", screen);
+    }
 }
