@@ -20,6 +20,18 @@ public class GovernmentTests
         Assert.Equal("HHKung", beijing.GetPjForRole("BeijingPresidentOfChina").nom);
     }
 
+    // recognising the Beijing government raises the Shanxi clique's relation with its controller, the Zhili clique, by 25
+    [Fact]
+    public void RecognisingBeijingPleasesItsController()
+    {
+        int before = 0;
+        PlayerTests.Play(out _, "click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\n",
+            (System.Action)(() => before = GameSetUp.setup.PJ.faction.relationsFaction[SetUpAssociations.setup.PekinGovernment.Controller]),
+            "click BtnDiplomacy\nclick btnRconnaitre\nclick ChoixB\n");
+
+        Assert.Equal(System.Math.Min(before + 25, 100), GameSetUp.setup.PJ.faction.relationsFaction[SetUpAssociations.setup.PekinGovernment.Controller]);
+    }
+
     // the diplomacy panel's default page, opened three times, shows its governments' flags once: the old copies go by their tag
     [Fact]
     public void GovernmentFlagsDoNotPileUp()
