@@ -110,4 +110,23 @@ public class AssociationsTests
         Assert.Equal(15, pj.Influence);
         Assert.Single(factory.ListeRapports);
     }
+
+
+    // the triad bonus is for a triad at a gang only: a plain character at a plain association scores 0, a triad at a gang 1
+    [Fact]
+    public void TriadAffinityOnlyForATriadAtAGang()
+    {
+        Scene(out _);
+        var pj = GameSetUp.setup.PJ;
+        var plain = Add<AssociationManager>("Plain");
+        var gang = Add<AssociationManager>("Gang");
+        gang.AffiniteTriades = true;
+
+        Assert.Equal(0, plain.ScoreAffinite(pj));
+        pj.triade = true;
+        Assert.Equal(1, gang.ScoreAffinite(pj));
+    }
+
+
+
 }
