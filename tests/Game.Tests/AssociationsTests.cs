@@ -111,7 +111,6 @@ public class AssociationsTests
         Assert.Single(factory.ListeRapports);
     }
 
-
     // the triad bonus is for a triad at a gang only: a plain character at a plain association scores 0, a triad at a gang 1
     [Fact]
     public void TriadAffinityOnlyForATriadAtAGang()
@@ -127,6 +126,20 @@ public class AssociationsTests
         Assert.Equal(1, gang.ScoreAffinite(pj));
     }
 
+    // approaching the Huangpu gunboats raises the relation like the other actions, at most to 100
+    [Fact]
+    public void ApproachHuangpuGunboatsCapsTheRelationAt100()
+    {
+        Scene(out _);
+        var pj = GameSetUp.setup.PJ;
+        pj.nom = "PJ";
+        var gunboats = Add<AssociationManager>("Gunboats");
+        gunboats.RelationsInfluenceurs[pj] = 100;
+        gunboats.rapports = new GameObject("Rapports");
+        gunboats.rapports.AddComponent<Blink>();
 
+        Add<ActionsManager>("ActionsManager").ApproachHuangpuGunboats(pj, gunboats, false);
 
+        Assert.Equal(100, gunboats.RelationsInfluenceurs[pj]);
+    }
 }
