@@ -22,6 +22,21 @@ public class ShanghaiTests
         Assert.Equal(817, GameSetUp.setup.Turn);
     }
 
+    // two turns on, the characters' influence differs: each side is led by its most influential character (the leader the play
+    // passes to when the played character falls)
+    [Fact]
+    public void SidesAreLedByTheirMostInfluentialCharacter()
+    {
+        PlayerTests.Play(AsZhouEnlai + "click btnNextTurn\nclick btnNextTurn\n");
+
+        foreach (var nom in new[] { "ZhouEnlai", "NiuYongjian", "DuYuesheng" })
+        {
+            var pj = Find<PnjManager>(nom);
+            var side = pj.faction.GetListFactionMembers().Where(p => p.subfaction == pj.subfaction);
+            Assert.Equal(side.Max(p => p.Influence), pj.faction.GetSubFactionLeader(pj.subfaction).Influence);
+        }
+    }
+
     // the cheat redsu raises the Communists in Shanghai: the counters go on the city map, the garrison's move, and the outcome check
     // offers to conclude, which puts the uprising down
     [Fact]
