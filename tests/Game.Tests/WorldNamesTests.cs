@@ -9,12 +9,18 @@ using Xunit;
 public class WorldNamesTests
 {
     // as Zhou Enlai, the Komintern's political workers (the computer's) work the precincts: in two turns they hold 20 or more in
-    // Pudong's (from 5), where Fiori's police script reads the communists' influence (GetMaxInfluenceCoco) and, given the 15 it costs,
-    // primes the Mauser holders
+    // Pudong's (from 5), where Fiori's police script reads the communists' influence (GetMaxInfluenceCoco) and, given the 15 it costs
+    // and the 25 relation it needs (his script's precinct pinned to Pudong, as its pick is random), primes the Mauser holders
     [Fact]
     public void PoliceScriptSeesCommunistInfluence()
     {
-        PlayerTests.Play(out _, ShanghaiTests.AsZhouEnlai + "click btnNextTurn\nclick btnNextTurn\n", (Action)(() => ShanghaiTests.Find<PnjManager>("EtienneFiori").Argent = 15), "click btnNextTurn");
+        PlayerTests.Play(out _, ShanghaiTests.AsZhouEnlai + "click btnNextTurn\nclick btnNextTurn\n", (Action)(() =>
+        {
+            var fiori = ShanghaiTests.Find<PnjManager>("EtienneFiori");
+            var precinct = ShanghaiTests.Find<AssociationManager>("PudongPoliceHQ");
+            (fiori.Argent, precinct.RelationsInfluenceurs[fiori]) = (15, 25);
+            ShanghaiTests.Find<GMDShanghaiPolicingAI>("AIScripts").ListeCommissariats = new() { precinct };
+        }), "click btnNextTurn");
         var pudong = ShanghaiTests.Find<AssociationManager>("PudongPoliceHQ");
 
         Assert.Contains(pudong.ListeRapportsMineurs, r => r.Contains("PrimeMauserHoldersIA"));
