@@ -127,6 +127,27 @@ public class NextTurnTests
         Assert.Equal(argent, pj.Argent);
     }
 
+    // an army the district cannot feed: its truck feeds 500 of 1500 men, cattle feed the other 1000
+    [Fact]
+    public void AStarvingArmyEatsCattleOnlyForTheMenItsTrucksLeaveUnfed()
+    {
+        UniteCombattante army = Off().AddComponent<UniteCombattante>();
+        army.transform.SetParent(ListManager.manager.listeArmeestranform);
+        army.provinceSpots = district;
+        district.Armee1Token.unit = army;
+        district.revenusAgriculture = 0;
+        district.rapport = Off(); // the land suffers and says so
+        district.rapport.AddComponent<Blink>();
+        army.Paid = true;
+        army.manpower = 1500;
+        army.trucks = 1;
+        army.cattle = 2000;
+        PressNextTurn();
+
+        Assert.Equal(1000, army.cattle);
+        Assert.Equal(1500, army.manpower);
+    }
+
     [Fact]
     public void OnlineTheMasterResolvesOnlyWhenAllPlayersHaveFinished()
     {
