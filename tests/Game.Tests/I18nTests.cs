@@ -17,6 +17,20 @@ public class I18nTests
         Assert.Equal("", I18n.DisplayText("noSuchKey", false));
     }
 
+    // a stored language with no file of its own reads English
+    [Fact]
+    public void LanguageWithoutItsFileFallsBackToEnglish()
+    {
+        EngineLoop.Reset();
+        PlayerPrefs.SetString("langue", "FR");
+        I18n.LoadLanguage();
+        string turn = I18n.DisplayText("turn341");
+        PlayerPrefs.SetString("langue", "EN"); // English back: I18n's texts outlive a test
+        I18n.LoadLanguage();
+
+        Assert.Equal("Turn 341", turn);
+    }
+
     // German and Chinese hold every English key, so every label follows the language
     [Theory]
     [InlineData("DE", "Runde 341")]
