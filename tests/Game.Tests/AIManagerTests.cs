@@ -114,6 +114,26 @@ public class AIManagerTests
         Assert.Null(ai.GetRailPatrolDestination(train, beijing, ligne));
     }
 
+    // a spot's railway to Mukden (RailwayLine.testIfConnectedToTerminus, its supply from the food factory) holds only while every
+    // station on the way is allied: one held by another faction two stations along cuts it
+    [Fact]
+    public void RailLineToMukdenIsCutByAnyUnalliedStationOnTheWay()
+    {
+        EngineLoop.Reset();
+        var province = Add<Province>("Fengtian");
+        var fengtien = Add<FactionManager>("FactionFengtien");
+        fengtien.MukdenFoodFactory = true;
+        var mukden = Spot("Mukden", province, fengtien);
+        var jinzhou = Spot("Jinzhou", province, fengtien);
+        var gare = Spot("Gare", province, fengtien);
+        var line = Add<RailwayLine>("Line");
+        line.Stations = new List<ProvinceSpots> { jinzhou, gare, Spot("Xinmin", province, Add<FactionManager>("FactionZhili")), mukden };
+
+        Assert.False(line.testIfConnectedToTerminus(jinzhou, mukden));
+        line.Stations[2].owner = fengtien;
+        Assert.True(line.testIfConnectedToTerminus(jinzhou, mukden));
+    }
+
     // ShanxiTraining, Face from the cheat yollo: with the clique's four brought in from the pool, an officer created with the pool's
     // create button joins the world's characters, the delegation button hands him to the computer, and he plays through DelegatedAI
     // at the next turn (serving another faction than his loyalty's costs him a point of loyalty)
