@@ -114,6 +114,34 @@ public class AIManagerTests
         Assert.Null(ai.GetRailPatrolDestination(train, beijing, ligne));
     }
 
+    // a Sichuan warlord's demoralised army off the map (no district) on a third turn: his script spends nothing on it (no plunder,
+    // coolies or levy where it has no district) and plays his turn to the end
+    [Fact]
+    public void SichuanWarlordsTurnGoesOnPastAnArmyWithoutDistrict()
+    {
+        EngineLoop.Reset();
+        var lists = ListManager.manager = Add<ListManager>("ListManager");
+        lists.listeArmeestranform = new GameObject("Armees").transform;
+        GameSetUp.setup = Add<GameSetUp>("GameSetUp");
+        GameSetUp.setup.Turn = 3;
+        ActionsManager.manager = Add<ActionsManager>("ActionsManager");
+        var script = Add<SichuanLocalWarlord>("SichuanLocalWarlord");
+        script.ai = Add<AIManager>("AIManager");
+        script.Sichuan = Add<Province>("Sichuan");
+        script.Sichuan.ListeDistricts = new List<ProvinceSpots>();
+        var warlord = Add<PnjManager>("LiuXiang");
+        warlord.faction = Add<FactionManager>("factionSichuan");
+        warlord.Energie = 10;
+        var armee = Add<UniteCombattante>("Armee");
+        armee.transform.SetParent(lists.listeArmeestranform);
+        (armee.Controller, armee.faction, armee.province, armee.manpower, armee.Soldats, armee.Paid, armee.moral, armee.loyaute)
+            = (warlord, warlord.faction, script.Sichuan, 2000, true, true, 3, 50);
+
+        script.Resolve(warlord);
+
+        Assert.Equal(10, warlord.Energie);
+    }
+
     // a spot's railway to Mukden (RailwayLine.testIfConnectedToTerminus, its supply from the food factory) holds only while every
     // station on the way is allied: one held by another faction two stations along cuts it
     [Fact]
