@@ -119,4 +119,17 @@ public class ShanghaiTests
         Assert.Contains(gmd, x => x > 0);
         Assert.All(zones, z => Assert.Equal(Band(z.association.vitalite), z.InfluenceZone.transform.localScale.x));
     }
+
+    // on the city map only the selected influence toggle wears its aura: another toggle clicked takes it from the first, and the
+    // selected one clicked again (its zones hidden) drops it
+    [Fact]
+    public void OnlyTheSelectedInfluenceToggleWearsItsAura()
+    {
+        bool first = true;
+        PlayerTests.Play(out _, AsZhouEnlai + "click ShowInfluence_factionRevolutionnaires\nclick ShowInfluence_Vitality\n",
+            (Action)(() => first = Find<ShowInfluenceShanghai>("ShowInfluence_factionRevolutionnaires").selectedAura.activeSelf), "click ShowInfluence_Vitality\n");
+
+        Assert.False(first);
+        Assert.False(Find<ShowInfluenceShanghai>("ShowInfluence_Vitality").selectedAura.activeSelf);
+    }
 }
