@@ -132,4 +132,20 @@ public class ShanghaiTests
         Assert.False(first);
         Assert.False(Find<ShowInfluenceShanghai>("ShowInfluence_Vitality").selectedAura.activeSelf);
     }
+
+    // the communists hold 30 in the Jiangnan arsenal and nothing in the districts: Li Baozhang's garrison script reads the
+    // arsenal's communist influence (GetMaxInfluenceCoco), not a district's, and sanctions the garrison in his turn
+    [Fact]
+    public void WarlordSanctionsTheGarrisonTheCommunistsWork()
+    {
+        PlayerTests.Play(out _, AsZhouEnlai, (Action)(() =>
+        {
+            var garrison = UnityEngine.Object.FindObjectOfType<Warlord_Shanghai_Garrison>();
+            foreach (var a in garrison.ListeQuartiers.Append(garrison.Arsenal))
+                foreach (var p in a.RelationsInfluenceurs.Keys.Where(p => p.faction != null && p.faction.nom == "factionCommuniste").ToList())
+                    a.RelationsInfluenceurs[p] = a == garrison.Arsenal ? 30 : 0;
+        }), "click btnNextTurn");
+
+        Assert.Contains(Find<AssociationManager>("ArsenalJiangnan").ListeRapportsMineurs, r => r.Contains("SanctionsGarrisonIA"));
+    }
 }
