@@ -195,4 +195,20 @@ public class CharacterPanelsTests
         Assert.Contains("[ConversationText] [General] ", screen);
         Assert.Contains("nothing to click named ChatGeneral", screen.Substring(screen.IndexOf("> click CloseBtn")));
     }
+
+    // with nine characters in the roster the bar's arrows show and page it: ArrowRight moves it on by one
+    [Fact]
+    public void RosterArrowsPageTheBar()
+    {
+        var hub = (SwitchPJ_Hub)null;
+        string screen = PlayerTests.Play(out _, Start, (System.Action)(() =>
+        {
+            hub = Object.FindObjectOfType<SwitchPJ_Hub>();
+            foreach (var p in ListManager.manager.GetListPersos().Where(p => !p.isDead).Take(9)) (p.subfaction, p.HorsJeu) = (GameSetUp.setup.subFaction, false);
+            hub.RefreshList();
+        }), "click ArrowRight\n");
+
+        Assert.DoesNotContain("nothing to click", screen);
+        Assert.Equal(1, hub.ShowIndex);
+    }
 }
