@@ -11,19 +11,19 @@ public static partial class Scenes
     // SetUpAssociations slot prefabs are named after theirs, case aside: ScoutPlace is scoutPlace, Dazibao dazibao ...)
     static readonly Dictionary<string, string> slotActions = new Dictionary<string, string>
     {
-        ["ActionsManager.BoostShanghaiPropagandaPrefab"] = "BoostShanghaiPropaganda", // what the propaganda office offers (ActionsManager.3.cs:638)
-        ["ActionsManager.CreateStudentjournalPrefab"] = "StudentJournal", // the students' union's journal (ActionsManager.5.cs:26)
-        ["ActionsManager.CreatePopularSchoolprefab"] = "PopularSchool", // the districts' schools (ActionsManager.4.cs:550-553)
-        ["ActionsManager.CreatePartyCellPrefab"] = "PartyCell", // the cell after the workers' club (ActionsManager.5.cs:473)
-        ["ActionsManager.PorterRevendicationsPrefab"] = "PorterRevendications", // looked up by that name (ActionsManager.5.cs:643-645)
-        ["ActionsManager.CreatePicketPrefab"] = "OrganizePickets", // the union's recruitment slot (ActionsManager.5.cs:647)
-        ["ActionsManager.RedTerrorPrefab"] = "RedTerror", // the red terror squads' (ActionsManager.23.cs:159)
-        ["ActionsManager.StrikePrefab"] = "organiserGreve", // the strike a general strike looks for (ActionsManager.10.cs:324)
-        ["ActionsManager.BoycottJapanPrefab"] = "BoycottJapanGoods", // the anti-imperialists' boycott (ActionsManager.5.cs:253)
-        ["SetUpAssociations.CorrompreArme"] = "acheterFlinguePolice", // the police's and arsenals' guns bought (SetUpAssociations.2.cs:32, UprisingManager.cs:1414)
-        ["SetUpAssociations.FormerMilice"] = "formermiliceouvriere", // the district's militia (ActionsManager.22.cs:503)
-        ["GameSetUp.RecruterPartisansMoyen"] = "EmbaucherPartisansMoyen", // NagaiWata's third bonus (GameSetUp.10.cs:414), as SetUpAssociations.2.cs:77
-        ["GameSetUp.Dazibao"] = "dazibao", // NagaiWata's and the university's (GameSetUp.10.cs:422-423)
+        ["ActionsManager.BoostShanghaiPropagandaPrefab"] = "BoostShanghaiPropaganda", // what the propaganda office offers (ActionsManager.StrikesAndUprisingPlans.cs:638)
+        ["ActionsManager.CreateStudentjournalPrefab"] = "StudentJournal", // the students' union's journal (ActionsManager.StudentAndWorkerGroups.cs:26)
+        ["ActionsManager.CreatePopularSchoolprefab"] = "PopularSchool", // the districts' schools (ActionsManager.ShanghaiWorkshopsAndTchonCells.cs:550-553)
+        ["ActionsManager.CreatePartyCellPrefab"] = "PartyCell", // the cell after the workers' club (ActionsManager.StudentAndWorkerGroups.cs:473)
+        ["ActionsManager.PorterRevendicationsPrefab"] = "PorterRevendications", // looked up by that name (ActionsManager.StudentAndWorkerGroups.cs:643-645)
+        ["ActionsManager.CreatePicketPrefab"] = "OrganizePickets", // the union's recruitment slot (ActionsManager.StudentAndWorkerGroups.cs:647)
+        ["ActionsManager.RedTerrorPrefab"] = "RedTerror", // the red terror squads' (ActionsManager.TroopTrainingAndPoliticalSections.cs:159)
+        ["ActionsManager.StrikePrefab"] = "organiserGreve", // the strike a general strike looks for (ActionsManager.BoycottsAndGeneralStrike.cs:324)
+        ["ActionsManager.BoycottJapanPrefab"] = "BoycottJapanGoods", // the anti-imperialists' boycott (ActionsManager.StudentAndWorkerGroups.cs:253)
+        ["SetUpAssociations.CorrompreArme"] = "acheterFlinguePolice", // the police's and arsenals' guns bought (SetUpAssociations.ScenarioSetters.cs:32, UprisingManager.cs:1414)
+        ["SetUpAssociations.FormerMilice"] = "formermiliceouvriere", // the district's militia (ActionsManager.NorthernExpeditionAndCantonUprising.cs:503)
+        ["GameSetUp.RecruterPartisansMoyen"] = "EmbaucherPartisansMoyen", // NagaiWata's third bonus (GameSetUp.PlayerCharacters.cs:414), as SetUpAssociations.ScenarioSetters.cs:77
+        ["GameSetUp.Dazibao"] = "dazibao", // NagaiWata's and the university's (GameSetUp.PlayerCharacters.cs:422-423)
     };
 
     static partial void Associations(GameObject managersRoot, GameObject world)
@@ -40,7 +40,7 @@ public static partial class Scenes
                     ?? (owner is SetUpAssociations ? methods.FirstOrDefault(m => m == f.Name) ?? methods.FirstOrDefault(m => string.Equals(m, f.Name, StringComparison.OrdinalIgnoreCase)) : null);
                 if (action != null) f.SetValue(owner, SharedAction(held, action));
             }
-        // the saves name an association's actions: a load finds each among these (SaveManager.5.cs:320)
+        // the saves name an association's actions: a load finds each among these (SaveManager.LoadWorldAssociationsProvincesAndUnits.cs:320)
         var save = Get<SaveManager>(managersRoot, "SaveManager");
         save.ListActions.AddRange(held.transform.Cast<Transform>().Select(t => t.gameObject).Except(save.ListActions).ToList());
 

@@ -11,7 +11,7 @@ public static partial class Scenes
     {
         // entrisme, which a fourbe character opens in an association's first slot (ActionsManager.cs:188), and the dissent it
         // opens in the third (ActionsManager.cs:708-709), named as DialoguesManager.cs:1993/1997 routes them; the saves find an
-        // association's actions by name among SaveManager's prefabs (SaveManager.5.cs:320), which hold the world's (Scenes.Associations.cs)
+        // association's actions by name among SaveManager's prefabs (SaveManager.LoadWorldAssociationsProvincesAndUnits.cs:320), which hold the world's (Scenes.Associations.cs)
         var dialogues = Get<DialoguesActions>(managersRoot, "DialoguesActions");
         var held = world.transform.Find("AssociationActions").gameObject;
         dialogues.PrefabEntrisme = SharedAction(held, "entrisme");
@@ -36,7 +36,7 @@ public static partial class Scenes
         var setup = roots.First(r => r.name == "GameSetUp").GetComponent<GameSetUp>();
         setup.BtnChine = Get<UprisingManager>(managersRoot, "UprisingManager").BtnChina = china.gameObject;
 
-        // the player's portrait (GameSetUp.BtnPersonnage, whose picture the setups set, GameSetUp.9.cs:167): it opens his own sheet
+        // the player's portrait (GameSetUp.BtnPersonnage, whose picture the setups set, GameSetUp.TrainingTutorialAndPlayerChoice.cs:167): it opens his own sheet
         var portrait = (BtnPersonnage)Add(Child(managersRoot, "BtnPersonnage", typeof(Image), typeof(Button)), typeof(BtnPersonnage));
         portrait.Persopanel = Get<characterPanel>(managersRoot, "characterPanel");
         portrait.Panel = portrait.Persopanel.gameObject;

@@ -47,7 +47,7 @@ public static partial class Scenes
         }).ToList();
 
         // the district's action list (its buttons in BordureAction, its arrows in the holder DisplayButtons shows for more than six) in
-        // PanelAction, which SetUp hides (ProvinceDistrictManager.3.cs:11): names of their own, as the other panels' PanelAction and
+        // PanelAction, which SetUp hides (ProvinceDistrictManager.SetUpAndScores.cs:11): names of their own, as the other panels' PanelAction and
         // DiplomacyManager's BordureAction are others; the report's text arrows in DefileTextArrows, shown for a long report (.4.cs:564)
         var district = Get<ProvinceDistrictManager>(managersRoot, "PanelDistrict");
         var actions = Own(district, district.gameObject, "District", "PanelAction")[0].gameObject;

@@ -113,7 +113,7 @@ public static partial class Scenes
         var communists = Existing("factionCommuniste");
         var greenGang = Faction(factionList, "factionBandeVerte");
         var warlord = Faction(factionList, "FactionSunChuanfang");
-        var shandong = Faction(factionList, "FactionZhangZongchang"); // Bi Shusheng's (GameSetUp.8.cs:492)
+        var shandong = Faction(factionList, "FactionZhangZongchang"); // Bi Shusheng's (GameSetUp.NorthernExpedition.cs:492)
         greenGang.inGame = warlord.inGame = shandong.inGame = false;
 
         var jiangsu = Province(provinces, "Jiangsu", warlord);
@@ -237,8 +237,8 @@ public static partial class Scenes
         li.officer = true;
         P("FuXiaoan", warlord, "SunChuenfengShanghai", "Shanghai1920GMDmerchant", "gentry").riche = true;
         ville.TaxeCollector = li;
-        // Bi Shusheng, whom the warlords' victory conditions weigh beside Li (VictoryManager.3.cs:295-320) and SetUpPJ can pick
-        // (GameSetUp.9.cs:248): out of play, as the setup leaves him, under Zhang Zongchang's Shandong clique (GameSetUp.8.cs:491-492)
+        // Bi Shusheng, whom the warlords' victory conditions weigh beside Li (VictoryManager.ShanghaiUprisingAndGuangxi.cs:295-320) and SetUpPJ can pick
+        // (GameSetUp.TrainingTutorialAndPlayerChoice.cs:248): out of play, as the setup leaves him, under Zhang Zongchang's Shandong clique (GameSetUp.NorthernExpedition.cs:491-492)
         P("BiShusheng", shandong, "CliqueShandong", "", "warlord");
 
         // the units on the city map: Sun Chuanfang's garrison in Shanghai, the General Trade Union's pickets in Zhabei,

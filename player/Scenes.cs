@@ -328,7 +328,7 @@ public static partial class Scenes
         Perso(persos, "HHKung", shanxiClique, "CliqueShanxi", shanxi).statesman = true;
         Perso(persos, "ZhaoDaiwen", shanxiClique, "CliqueShanxi", shanxi).officer = true;
         Perso(persos, "NanGuixin", shanxiClique, "CliqueShanxi", shanxi).officer = true;
-        var shang = Perso(persos, "ShangZhen", shanxiClique, "CliqueShanxi", shanxi); // the clique's fifth (GameSetUp.6.cs:775): in the pool, as ShanxiTraining leaves him
+        var shang = Perso(persos, "ShangZhen", shanxiClique, "CliqueShanxi", shanxi); // the clique's fifth (GameSetUp.RedBases1927.cs:775): in the pool, as ShanxiTraining leaves him
         shang.officer = true;
         shang.IA = "GeneralistOfficerAI";
         var cao = Perso(persos, "CaoKun", zhiliClique, "FactionCliqueZhili", zhili);

@@ -35,7 +35,7 @@ public class NextTurnResolve : MonoBehaviourPunCallbacks
 
     public void NextTurn()
     {
-        // le bouton est verrouillé pendant les insurrections (ActionsManager.50-52, UprisingManager)
+        // le bouton est verrouillé pendant les insurrections (ActionsManager.ShanghaiUprisingLaunch, .ShanghaiConcessionsReclaim, .CantonUprisingLaunch, UprisingManager)
         if (btnNextTurn.interactable == false)
         {
             return;

@@ -11,10 +11,10 @@ public class MergeTests
         ProvinceDistrictManager panel = new GameObject().AddComponent<ProvinceDistrictManager>();
         panel.ArrowHolder = new GameObject();
         panel.BordureAction = new GameObject();
-        // listeactions comes from ProvinceDistrictManager.10.cs with its initialiser: no inspector needed
+        // listeactions comes from ProvinceDistrictManager.QuickActions.cs with its initialiser: no inspector needed
         for (int i = 0; i < 8; i++) panel.listeactions.Add(new GameObject("action" + i, typeof(RectTransform)));
 
-        panel.DefileActionsDown(); // ProvinceDistrictManager.9.cs
+        panel.DefileActionsDown(); // ProvinceDistrictManager.ButtonsAndNavigation.cs
 
         Assert.Equal(5, panel.ShowIndex);
         Assert.Equal(3, panel.BordureAction.transform.childCount);
@@ -22,7 +22,7 @@ public class MergeTests
 
         panel.activeDistrict = new GameObject().AddComponent<ProvinceSpots>();
         panel.activeDistrict.Desert = true;
-        Assert.Equal(0, panel.instantiateActionsSociety(justcompte: true)); // ProvinceDistrictManager.6.cs
+        Assert.Equal(0, panel.instantiateActionsSociety(justcompte: true)); // ProvinceDistrictManager.SocietyActions.cs
         Assert.Equal(0, panel.ShowIndex);
         Assert.Empty(panel.listeactions);
     }
