@@ -1,5 +1,5 @@
 // Fills the serialized fields of a scene's components as Unity's loader does with what the inspector held
-// (shared/DESIGN.md, "The start", steps 3 and 4): "" for strings, empty lists and arrays, new [Serializable]
+// (shared/DESIGN.md, "The start"): "" for strings, empty lists and arrays, new [Serializable]
 // objects; a reference to a game class resolves to the scene's only instance of that class, else to the
 // object named like the field; anything else gets a blank placeholder named after the field, filled the
 // same way one level deep. Prefab fields (those the code copies with Instantiate) get a placeholder carrying the components

@@ -1,4 +1,4 @@
-// Tests of the closed panels holding their parts (issues 32, 36): diplomacy's and its pages, the pool's, the dialogue's, Canton's
+// Tests of the closed panels holding their parts: diplomacy's and its pages, the pool's, the dialogue's, Canton's
 // uprising ends, character creation's, the province HQ's, the game menu on the object that opens, the Tutorial's map.
 using System.IO;
 using UnityEngine;
