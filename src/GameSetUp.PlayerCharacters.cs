@@ -514,8 +514,8 @@ public partial class GameSetUp : MonoBehaviourPunCallbacks
 			// "Intro text ==> more" gives start = 11 and leaves "Intro text ". If the marker opens
 			// the text (start = 0), the result is an empty string. A later "==>" never matters,
 			// because the cut is made at the first one.
-			int start = ContextMachine.textToType.IndexOf(find, (int)0, (int)ContextMachine.textToType.Length);
-			Debug.Log("index text: " + ContextMachine.textToType.IndexOf(find, (int)0, (int)ContextMachine.textToType.Length).ToString());
+			int start = ContextMachine.textToType.IndexOf(find, 0, ContextMachine.textToType.Length);
+			Debug.Log("index text: " + ContextMachine.textToType.IndexOf(find, 0, ContextMachine.textToType.Length).ToString());
 				// IndexOf returns -1 when there is no marker; in that case the text is left as it
 				// is and only logged.
 				if (start != -1){
