@@ -142,12 +142,12 @@ public partial class SaveManager : MonoBehaviour
 
                if(data.BribeCharactersEnabled != null ) 
                { 
-                    GameSetUp.setup.BribeCharactersEnabled = (bool) data.BribeCharactersEnabled; 
+                    GameSetUp.setup.BribeCharactersEnabled = data.BribeCharactersEnabled; 
                }
 
                if(data.AssassinateCharactersEnabled != null ) 
                { 
-                    GameSetUp.setup.AssassinateCharactersEnabled = (bool) data.AssassinateCharactersEnabled; 
+                    GameSetUp.setup.AssassinateCharactersEnabled = data.AssassinateCharactersEnabled; 
                }
    
                GameSetUp.setup.DateUI.text = I18n.DisplayText("turn" + GameSetUp.setup.Turn.ToString(), true);
@@ -206,37 +206,37 @@ public partial class SaveManager : MonoBehaviour
                          }                        
                          
                          association.vitalite = data.AssociationManager_vitalite[i];
-                         association.enGreve = (bool) data.AssociationManager_enGreve[i];
-                         association.scouted = (bool) data.AssociationManager_scouted[i];                         
-                         association.CPPcell = (bool) data.AssociationManager_CPPcell[i];
-                         association.CPPunion = (bool) data.AssociationManager_CPPunion[i];
-                         association.GLU = (bool) data.AssociationManager_GLU[i];
-                         association.GMDunion = (bool) data.AssociationManager_GMDunion[i];
-                         association.CPPindic = (bool) data.AssociationManager_CPPindic[i];
-                         association.GMDindic = (bool) data.AssociationManager_GMDindic[i];
-                         association.CCPswornBrothers = (bool) data.AssociationManager_CCPswornBrothers[i];
-                         association.DagouduiSquads = (bool) data.AssociationManager_DagouduiSquads[i];
-                         association.PopularSchool = (bool) data.AssociationManager_PopularSchool[i];
-                         association.Wealthy = (bool) data.AssociationManager_Wealthy[i];                         
-                         association.notCreated = (bool) data.AssociationManager_notCreated[i];
-                         association.DelegateSent = (bool) data.AssociationManager_DelegateSent[i];
+                         association.enGreve = data.AssociationManager_enGreve[i];
+                         association.scouted = data.AssociationManager_scouted[i];                         
+                         association.CPPcell = data.AssociationManager_CPPcell[i];
+                         association.CPPunion = data.AssociationManager_CPPunion[i];
+                         association.GLU = data.AssociationManager_GLU[i];
+                         association.GMDunion = data.AssociationManager_GMDunion[i];
+                         association.CPPindic = data.AssociationManager_CPPindic[i];
+                         association.GMDindic = data.AssociationManager_GMDindic[i];
+                         association.CCPswornBrothers = data.AssociationManager_CCPswornBrothers[i];
+                         association.DagouduiSquads = data.AssociationManager_DagouduiSquads[i];
+                         association.PopularSchool = data.AssociationManager_PopularSchool[i];
+                         association.Wealthy = data.AssociationManager_Wealthy[i];                         
+                         association.notCreated = data.AssociationManager_notCreated[i];
+                         association.DelegateSent = data.AssociationManager_DelegateSent[i];
                          
-                         association.SovietCreated = (bool) data.AssociationManager_SovietCreated[i];
-                         association.SovietInterests = (bool) data.AssociationManager_SovietInterests[i];
-                         association.JapaneseInterests = (bool) data.AssociationManager_JapaneseInterests[i];
-                         association.UkInterests = (bool) data.AssociationManager_UkInterests[i];
-                         association.FranceInterests = (bool) data.AssociationManager_FranceInterests[i];                         
-                         association.InternationalSettlement = (bool) data.AssociationManager_InternationalSettlement[i];
-                         association.InShamble = (bool) data.AssociationManager_InShamble[i];
+                         association.SovietCreated = data.AssociationManager_SovietCreated[i];
+                         association.SovietInterests = data.AssociationManager_SovietInterests[i];
+                         association.JapaneseInterests = data.AssociationManager_JapaneseInterests[i];
+                         association.UkInterests = data.AssociationManager_UkInterests[i];
+                         association.FranceInterests = data.AssociationManager_FranceInterests[i];                         
+                         association.InternationalSettlement = data.AssociationManager_InternationalSettlement[i];
+                         association.InShamble = data.AssociationManager_InShamble[i];
                          
-                         association.UprisingPlanner = (bool) data.AssociationManager_UprisingPlanner[i];
-                         association.provisionalMunicipality = (bool) data.AssociationManager_provisionalMunicipality[i];
-                         association.PropagandaBureau = (bool) data.AssociationManager_PropagandaBureau[i];
-                         association.PaperForgery = (bool) data.AssociationManager_PaperForgery[i];
-                         association.ExplosiveWorkshop = (bool) data.AssociationManager_ExplosiveWorkshop[i];
-                         association.BicycleEstafettes = (bool) data.AssociationManager_BicycleEstafettes[i];
-                         association.ClandestineHospital = (bool) data.AssociationManager_ClandestineHospital[i];
-                         association.ArmoredTruckWorkshop = (bool) data.AssociationManager_ArmoredTruckWorkshop[i];
+                         association.UprisingPlanner = data.AssociationManager_UprisingPlanner[i];
+                         association.provisionalMunicipality = data.AssociationManager_provisionalMunicipality[i];
+                         association.PropagandaBureau = data.AssociationManager_PropagandaBureau[i];
+                         association.PaperForgery = data.AssociationManager_PaperForgery[i];
+                         association.ExplosiveWorkshop = data.AssociationManager_ExplosiveWorkshop[i];
+                         association.BicycleEstafettes = data.AssociationManager_BicycleEstafettes[i];
+                         association.ClandestineHospital = data.AssociationManager_ClandestineHospital[i];
+                         association.ArmoredTruckWorkshop = data.AssociationManager_ArmoredTruckWorkshop[i];
 
                          association.Action0 = GetActionFromName(data.AssociationManager_Action0[i]);
                          association.Action0bis = GetActionFromName(data.AssociationManager_Action0bis[i]);
@@ -343,17 +343,17 @@ public partial class SaveManager : MonoBehaviour
                int i = 0;
                foreach (var name in data.Province_nom)
                {                    
-                    if(DicoProvinces.ContainsKey(name) && (bool)data.Province_playable[i])
+                    if(DicoProvinces.ContainsKey(name) && data.Province_playable[i])
                     {
                          Province province = DicoProvinces[name];
 
 
                          province.nom = data.Province_nom[i];
-                         province.playable = (bool) data.Province_playable[i];
+                         province.playable = data.Province_playable[i];
                          province.provinceDescription = data.Province_provinceDescription[i];
                          province.owner = DicoFactions[data.Province_owner[i]];
-                         province.InvasionConessionsEnCours = (bool) data.Province_InvasionConessionsEnCours[i];
-                         province.ConcessionsReturned = (bool) data.Province_ConcessionsReturned[i];
+                         province.InvasionConessionsEnCours = data.Province_InvasionConessionsEnCours[i];
+                         province.ConcessionsReturned = data.Province_ConcessionsReturned[i];
                          
                          province.listForeignUnits = new List<UniteCombattante>();
                          foreach (var unite in data.Province_listForeignUnits[i])
@@ -533,29 +533,29 @@ public partial class SaveManager : MonoBehaviour
                          unite.loyaute = data.UniteCombattante_loyaute[i];
                          unite.officerRank = data.UniteCombattante_officerRank[i];
 
-                         unite.Peasants = (bool) data.UniteCombattante_Peasants[i];
-                         unite.Mob = (bool) data.UniteCombattante_Mob[i];
-                         unite.Picket = (bool) data.UniteCombattante_Picket[i];
-                         unite.Soldats = (bool) data.UniteCombattante_Soldats[i];                         
-                         unite.Police = (bool) data.UniteCombattante_Police[i];
-                         unite.Milice = (bool) data.UniteCombattante_Milice[i];
-                         unite.Bandits = (bool) data.UniteCombattante_Bandits[i];
-                         unite.Guerilla = (bool) data.UniteCombattante_Guerilla[i];
-                         unite.TrainBlinde = (bool) data.UniteCombattante_TrainBlinde[i];
-                         unite.RussesBlancs = (bool) data.UniteCombattante_RussesBlancs[i];
-                         unite.Rebels = (bool) data.UniteCombattante_Rebels[i];
+                         unite.Peasants = data.UniteCombattante_Peasants[i];
+                         unite.Mob = data.UniteCombattante_Mob[i];
+                         unite.Picket = data.UniteCombattante_Picket[i];
+                         unite.Soldats = data.UniteCombattante_Soldats[i];                         
+                         unite.Police = data.UniteCombattante_Police[i];
+                         unite.Milice = data.UniteCombattante_Milice[i];
+                         unite.Bandits = data.UniteCombattante_Bandits[i];
+                         unite.Guerilla = data.UniteCombattante_Guerilla[i];
+                         unite.TrainBlinde = data.UniteCombattante_TrainBlinde[i];
+                         unite.RussesBlancs = data.UniteCombattante_RussesBlancs[i];
+                         unite.Rebels = data.UniteCombattante_Rebels[i];
                          
-                         unite.TemporaryUnit = (bool) data.UniteCombattante_TemporaryUnit[i];
+                         unite.TemporaryUnit = data.UniteCombattante_TemporaryUnit[i];
 
                          if(data.UniteCombattante_Cavalry != null)
                          {
-                              unite.Cavalry = (bool) data.UniteCombattante_Cavalry[i];
-                              unite.MongolRiders = (bool) data.UniteCombattante_MongolRiders[i];
-                              unite.ExpeditionaryCorps = (bool) data.UniteCombattante_ExpeditionaryCorps[i];
+                              unite.Cavalry = data.UniteCombattante_Cavalry[i];
+                              unite.MongolRiders = data.UniteCombattante_MongolRiders[i];
+                              unite.ExpeditionaryCorps = data.UniteCombattante_ExpeditionaryCorps[i];
                          }
 
-                         if(data.UniteCombattante_Monks != null) { unite.Monks = (bool) data.UniteCombattante_Monks[i]; }
-                         if(data.UniteCombattante_RedGuards != null) { unite.RedGuards = (bool) data.UniteCombattante_RedGuards[i]; }
+                         if(data.UniteCombattante_Monks != null) { unite.Monks = data.UniteCombattante_Monks[i]; }
+                         if(data.UniteCombattante_RedGuards != null) { unite.RedGuards = data.UniteCombattante_RedGuards[i]; }
                                                                
                          unite.nonBelligerant = data.UniteCombattante_nonBelligerant[i];
 
@@ -583,51 +583,51 @@ public partial class SaveManager : MonoBehaviour
                          unite.bycicleEstafettes =  data.UniteCombattante_bycicleEstafettes[i];
                          unite.uprisingAmmos = data.UniteCombattante_uprisingAmmos[i];
                          
-                         unite.Masse = (bool) data.UniteCombattante_Masse[i];
-                         unite.Instructeur = (bool) data.UniteCombattante_Instructeur[i];
-                         unite.InstructeurEtranger =  (bool) data.UniteCombattante_InstructeurEtranger[i];
-                         unite.DareToDie = (bool) data.UniteCombattante_DareToDie[i];
-                         unite.RedTerrorSquads = (bool) data.UniteCombattante_RedTerrorSquads[i];
-                         unite.Fanatics = (bool) data.UniteCombattante_Fanatics[i];
-                         unite.BoxingMaster = (bool) data.UniteCombattante_BoxingMaster[i];
-                         unite.InvicibilityCharms =  (bool) data.UniteCombattante_InvicibilityCharms[i];
+                         unite.Masse = data.UniteCombattante_Masse[i];
+                         unite.Instructeur = data.UniteCombattante_Instructeur[i];
+                         unite.InstructeurEtranger =  data.UniteCombattante_InstructeurEtranger[i];
+                         unite.DareToDie = data.UniteCombattante_DareToDie[i];
+                         unite.RedTerrorSquads = data.UniteCombattante_RedTerrorSquads[i];
+                         unite.Fanatics = data.UniteCombattante_Fanatics[i];
+                         unite.BoxingMaster = data.UniteCombattante_BoxingMaster[i];
+                         unite.InvicibilityCharms =  data.UniteCombattante_InvicibilityCharms[i];
 
-                         if(data.UniteCombattante_HeavenlyKingdom != null) { unite.HeavenlyKingdom = (bool) data.UniteCombattante_HeavenlyKingdom[i]; }
-                         if(data.UniteCombattante_ChristianSoldiers != null) { unite.ChristianSoldiers = (bool) data.UniteCombattante_ChristianSoldiers[i]; }
-                         if(data.UniteCombattante_MuslimSoldiers != null) { unite.MuslimSoldiers = (bool) data.UniteCombattante_MuslimSoldiers[i]; }
+                         if(data.UniteCombattante_HeavenlyKingdom != null) { unite.HeavenlyKingdom = data.UniteCombattante_HeavenlyKingdom[i]; }
+                         if(data.UniteCombattante_ChristianSoldiers != null) { unite.ChristianSoldiers = data.UniteCombattante_ChristianSoldiers[i]; }
+                         if(data.UniteCombattante_MuslimSoldiers != null) { unite.MuslimSoldiers = data.UniteCombattante_MuslimSoldiers[i]; }
 
-                         unite.JadeEmperor = (bool) data.UniteCombattante_JadeEmperor[i];
-                         unite.DepartementPolitique = (bool) data.UniteCombattante_DepartementPolitique[i];
-                         unite.PropagandaSection = (bool) data.UniteCombattante_PropagandaSection[i];
-                         unite.AdministrativeSection = (bool) data.UniteCombattante_AdministrativeSection[i];
-                         unite.PartyAffairsSection = (bool) data.UniteCombattante_PartyAffairsSection[i];
-                         unite.Hopital = (bool) data.UniteCombattante_Hopital[i];
+                         unite.JadeEmperor = data.UniteCombattante_JadeEmperor[i];
+                         unite.DepartementPolitique = data.UniteCombattante_DepartementPolitique[i];
+                         unite.PropagandaSection = data.UniteCombattante_PropagandaSection[i];
+                         unite.AdministrativeSection = data.UniteCombattante_AdministrativeSection[i];
+                         unite.PartyAffairsSection = data.UniteCombattante_PartyAffairsSection[i];
+                         unite.Hopital = data.UniteCombattante_Hopital[i];
 
-                         if(data.UniteCombattante_SkilledWorkers != null) { unite.SkilledWorkers = (bool) data.UniteCombattante_SkilledWorkers[i]; }                         
-                         if(data.UniteCombattante_AttachedCavalry != null) { unite.AttachedCavalry = (bool) data.UniteCombattante_AttachedCavalry[i]; }                         
-                         if(data.UniteCombattante_Imams != null) { unite.Imams = (bool) data.UniteCombattante_Imams[i]; }                         
-                         if(data.UniteCombattante_BigSwordsCorps != null) { unite.BigSwordsCorps = (bool) data.UniteCombattante_BigSwordsCorps[i]; }                        
-                         if(data.UniteCombattante_Commissars != null) { unite.Commissars = (bool) data.UniteCombattante_Commissars[i]; }                        
+                         if(data.UniteCombattante_SkilledWorkers != null) { unite.SkilledWorkers = data.UniteCombattante_SkilledWorkers[i]; }                         
+                         if(data.UniteCombattante_AttachedCavalry != null) { unite.AttachedCavalry = data.UniteCombattante_AttachedCavalry[i]; }                         
+                         if(data.UniteCombattante_Imams != null) { unite.Imams = data.UniteCombattante_Imams[i]; }                         
+                         if(data.UniteCombattante_BigSwordsCorps != null) { unite.BigSwordsCorps = data.UniteCombattante_BigSwordsCorps[i]; }                        
+                         if(data.UniteCombattante_Commissars != null) { unite.Commissars = data.UniteCombattante_Commissars[i]; }                        
 
-                         unite.conseillerSovietique = (bool) data.UniteCombattante_conseillerSovietique[i];
-                         unite.conseillerJaponais = (bool) data.UniteCombattante_conseillerJaponais[i];
-                         unite.conseillerAnglais =(bool) data.UniteCombattante_conseillerAnglais[i];
-                         unite.conseillerAllemand = (bool) data.UniteCombattante_conseillerAllemand[i];
-                         unite.conseillerFrancais = (bool) data.UniteCombattante_conseillerFrancais[i];
+                         unite.conseillerSovietique = data.UniteCombattante_conseillerSovietique[i];
+                         unite.conseillerJaponais = data.UniteCombattante_conseillerJaponais[i];
+                         unite.conseillerAnglais =data.UniteCombattante_conseillerAnglais[i];
+                         unite.conseillerAllemand = data.UniteCombattante_conseillerAllemand[i];
+                         unite.conseillerFrancais = data.UniteCombattante_conseillerFrancais[i];
 
                          unite.Supply = data.UniteCombattante_Supply[i];
-                         unite.Reserve = (bool) data.UniteCombattante_Reserve[i];
-                         unite.RailDependant = (bool) data.UniteCombattante_RailDependant[i];
-                         unite.Flanking = (bool) data.UniteCombattante_Flanking[i];
-                         unite.Outflanked = (bool) data.UniteCombattante_Outflanked[i];
-                         unite.Isolee = (bool) data.UniteCombattante_Isolee[i];
-                         unite.Stragglers = (bool) data.UniteCombattante_Stragglers[i];
-                         unite.Entrenched = (bool) data.UniteCombattante_Entrenched[i];
-                         unite.WeaponsHidden = (bool) data.UniteCombattante_WeaponsHidden[i];
-                         unite.OpiumAddict = (bool) data.UniteCombattante_OpiumAddict[i];
-                         unite.Paid = (bool) data.UniteCombattante_Paid[i];
-                         unite.Pinned = (bool) data.UniteCombattante_Pinned[i];
-                         unite.LongueMarche = (bool) data.UniteCombattante_LongueMarche[i];
+                         unite.Reserve = data.UniteCombattante_Reserve[i];
+                         unite.RailDependant = data.UniteCombattante_RailDependant[i];
+                         unite.Flanking = data.UniteCombattante_Flanking[i];
+                         unite.Outflanked = data.UniteCombattante_Outflanked[i];
+                         unite.Isolee = data.UniteCombattante_Isolee[i];
+                         unite.Stragglers = data.UniteCombattante_Stragglers[i];
+                         unite.Entrenched = data.UniteCombattante_Entrenched[i];
+                         unite.WeaponsHidden = data.UniteCombattante_WeaponsHidden[i];
+                         unite.OpiumAddict = data.UniteCombattante_OpiumAddict[i];
+                         unite.Paid = data.UniteCombattante_Paid[i];
+                         unite.Pinned = data.UniteCombattante_Pinned[i];
+                         unite.LongueMarche = data.UniteCombattante_LongueMarche[i];
 
                          unite.SpiedBy = new List<FactionManager>();
                          foreach (var sname in data.UniteCombattante_SpiedBy[i])
