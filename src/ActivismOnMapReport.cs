@@ -20,8 +20,8 @@ public class ActivismOnMapReport : MonoBehaviour
     public MapElementsUi infobullemanager;
     void Start()
     {
-        // This overrides any inspector value; the Xs and Ys constants are not used.
-        DefaultSize = new Vector3(0.25f, 0.25f, 1f);
+        // This overrides any inspector value.
+        DefaultSize = new Vector3(Xs, Ys, 1f);
     }
     /// <summary>
     /// Opens the district panel on its activity view unless another panel is open or the pointer is
