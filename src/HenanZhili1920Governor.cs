@@ -40,7 +40,7 @@ public class HenanZhili1920Governor : MonoBehaviour {
                 costNewGoverner = 600;
             }
             else {
-                costNewGoverner = (int)ai.CoutFaceRecrutementParAI[pj.faction.GetListSelectedFactionMembers().Count];
+                costNewGoverner = ai.CoutFaceRecrutementParAI[pj.faction.GetListSelectedFactionMembers().Count];
             }
 
             // Xiao is only brought in when out of play, available and of the same faction.

@@ -86,7 +86,6 @@ public partial class SaveManager : MonoBehaviour
         using (FileStream stream = File.Create(Application.persistentDataPath + filename))
         {
             formatter.Serialize(stream, data);
-            stream.Close();
         }
 
         // The error log is written on every save, so errors reported by the steps above end up on
