@@ -4,6 +4,7 @@ using UnityEngine.AddressableAssets;
 using UnityEngine.SceneManagement;
 using System.Linq;
 using System;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using TMPro;
@@ -12,11 +13,29 @@ using Photon.Pun;
 
 public partial class SaveManager : MonoBehaviour
 {     
+     /// <summary>
+     /// Admits only the types a save holds (PlayerData and the lists among its fields), so a save file
+     /// from elsewhere cannot make the formatter build any other type.
+     /// </summary>
+     class SaveBinder : SerializationBinder
+     {
+          public override Type BindToType(string assemblyName, string typeName)
+          {
+               Type type = Type.GetType(typeName + ", " + assemblyName);
+               if (type == typeof(PlayerData) || type == typeof(List<int>) || type == typeof(List<string>))
+               {
+                    return type;
+               }
+               throw new SerializationException("Type refusé: " + typeName);
+          }
+     }
+
      public void LoadData(string filename = "/Data.dat")
      {                    
           if(File.Exists(Application.persistentDataPath + filename))
           {
                BinaryFormatter bf = new BinaryFormatter();                   
+               bf.Binder = new SaveBinder();
                FileStream file = File.Open(Application.persistentDataPath + filename, FileMode.Open);
                PlayerData data = (PlayerData)bf.Deserialize(file);
                

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -53,6 +56,15 @@ public class SaveLoadTests
         Assert.True(army.conseillerSovietique);
         Assert.Equal(3, army.Supply);
         Assert.True(army.OpiumAddict);
+    }
+
+    // a save file that holds another type (here a Version) is refused, and that type is not built
+    [Fact]
+    public void LoadingRefusesAFileOfAnotherType()
+    {
+        using (FileStream file = File.Create(Application.persistentDataPath + "/SaveLoadTestsOther.dat"))
+            new BinaryFormatter().Serialize(file, new Version(1, 0));
+        Assert.Throws<SerializationException>(() => new GameObject().AddComponent<SaveManager>().LoadData("/SaveLoadTestsOther.dat"));
     }
 
     // ShanghaiUprising as Zhou Enlai (Face from the cheat yollo): entrisme, named on the union's panel, opens its dissent action; saved from the game
