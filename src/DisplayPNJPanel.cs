@@ -66,9 +66,7 @@ public class DisplayPNJPanel : MonoBehaviour
         //textes
         zoneTexteNomPNJ.text = I18n.DisplayText(pnj.nom);
         zoneTexteProvincePNJ.text = I18n.DisplayText("province") + ": " + I18n.DisplayText(pnj.province.nom);
-        // The social class line reuses the "education" label key, so it reads the same label as
-        // the education line below.
-        zoneTexteClasseSocialePNJ.text = I18n.DisplayText("education") + ": " + I18n.DisplayText(pnj.MilieuSocial);
+        zoneTexteClasseSocialePNJ.text = I18n.DisplayText("milieu") + ": " + I18n.DisplayText(pnj.MilieuSocial);
         zoneTexteEducationPNJ.text = I18n.DisplayText("education") + ": " + I18n.DisplayText(pnj.Education);
         zoneTexteReligionPNJ.text = I18n.DisplayText("spiritualite") + ": " + I18n.DisplayText(pnj.Spiritualite);
         zoneTexteTraitsPNJ.text = I18n.DisplayText("personnalite") + ": " + pnj.GetListTraits();

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class GovernmentTests
@@ -69,5 +70,20 @@ public class GovernmentTests
         Assert.DoesNotContain("Exception", errors);
         Assert.Contains("[TextePrincipal] ~EndQuarrelsDone", screen);
         Assert.Contains("clickable: +ChoixB", screen);
+    }
+
+    // the left panel of a post holder, H. H. Kung (its parts made here: the scene wires none): the social class line has its own
+    // label, not the education line's
+    [Fact]
+    public void PostHolderPanelLabelsItsSocialClass()
+    {
+        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\nkey Escape\n");
+        var panel = DisplayPNJPanel.manager;
+        foreach (var f in typeof(DisplayPNJPanel).GetFields())
+            if (f.FieldType == typeof(GameObject)) f.SetValue(panel, new GameObject(f.Name, typeof(RectTransform)));
+            else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.IsStatic) f.SetValue(panel, new GameObject(f.Name).AddComponent(f.FieldType));
+        panel.DisplayInfosLeftPanel(ListManager.manager.GetListPersos().Find(p => p.nom == "HHKung"));
+
+        Assert.False(panel.zoneTexteClasseSocialePNJ.text.StartsWith(I18n.DisplayText("education") + ":"), panel.zoneTexteClasseSocialePNJ.text);
     }
 }
