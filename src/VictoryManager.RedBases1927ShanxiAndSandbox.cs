@@ -456,7 +456,7 @@ public partial class VictoryManager : MonoBehaviour
             VictoryConditions = VictoryConditions + VCnotMet + "\n\n" + I18n.DisplayText("VCKalgan3") + "\n";
         }
 
-        if (SetUpAssociations.setup.Kalgan.owner == Guominjun)
+        if (SetUpAssociations.setup.Taishan.owner == Guominjun)
         {
             VictoryConditions = VictoryConditions + VCMet + "\n\n" + I18n.DisplayText("VCTaishan3") + "\n";
             Vscore = Vscore + 3;

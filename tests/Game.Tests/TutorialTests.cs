@@ -81,4 +81,20 @@ public class TutorialTests
         Assert.True(SetUpAssociations.setup.TangShengzhi.HorsJeu);
         Assert.DoesNotContain("Changsha", screen);
     }
+
+    // Guominjun's Taishan goal is scored from Taishan: held (Hengyang) with Kalgan lost (Changsha), it gives its 3 points
+    [Fact]
+    public void GuominjunTaishanGoalReadsTaishan()
+    {
+        int vp = 0;
+        PlayerTests.Play(out _, Launch, (System.Action)(() =>
+        {
+            var s = SetUpAssociations.setup;
+            (s.Beijing, s.Tianjin, s.Kalgan, s.Qingdao, s.Taishan, s.Gansu) = (s.Changsha, s.Changsha, s.Changsha, s.Changsha, s.Hengyang, s.Hunan);
+            VictoryManager.manager.Guominjun = s.GMD;
+            VictoryManager.manager.GuominjunRedBases();
+            vp = VictoryManager.manager.VP;
+        }));
+        Assert.Equal(3, vp);
+    }
 }
