@@ -468,7 +468,7 @@ public partial class VictoryManager : MonoBehaviour
 
         if (SetUpAssociations.setup.Qingdao.owner == Guominjun)
         {
-            VictoryConditions = VictoryConditions + VCMet + "\n\n" + I18n.DisplayText("VCTQingdao3") + "\n";
+            VictoryConditions = VictoryConditions + VCMet + "\n\n" + I18n.DisplayText("VCQingdao3") + "\n";
             Vscore = Vscore + 3;
         }
         else
