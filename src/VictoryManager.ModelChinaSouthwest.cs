@@ -722,13 +722,13 @@ public partial class VictoryManager : MonoBehaviour
 
         if(SetUpAssociations.setup.Hankow.owner != GameSetUp.setup.PJ.faction)
         {
-            ogText = ogText + VCMet + "\n\n<u>" + I18n.DisplayText("HankownotLost", true) + "</u>" + "\n";
+            ogText = ogText + VCnotMet + "\n\n<u>" + I18n.DisplayText("HankownotLost", true) + "</u>" + "\n";
             // This branch subtracts 8 VP when the player does not own Hankow.
             VP = VP - 8;
         }
         else
         {
-            ogText = ogText + VCnotMet + "\n\n<u>" + I18n.DisplayText("HankownotLost", true) + "</u>" + "\n";
+            ogText = ogText + VCMet + "\n\n<u>" + I18n.DisplayText("HankownotLost", true) + "</u>" + "\n";
         }
 
         //2.+ ; have all province capitals

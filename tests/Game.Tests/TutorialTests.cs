@@ -97,4 +97,23 @@ public class TutorialTests
         }));
         Assert.Equal(3, vp);
     }
+
+    // the Zhili clique's "Hankow not lost" is met while Hankow (Hengyang) is held, and not met, with its penalty, once lost (Changsha)
+    [Fact]
+    public void ZhiliHankowNotLostIsMetWhileHeld()
+    {
+        string held = null, lost = null;
+        PlayerTests.Play(out _, Launch, (System.Action)(() =>
+        {
+            var (s, v) = (SetUpAssociations.setup, VictoryManager.manager);
+            v.ligneHankowAnyang = new System.Collections.Generic.List<ProvinceSpots>();
+            s.Hankow = s.Hengyang;
+            held = v.littlemodelChinaZhiliclique();
+            s.Hankow = s.Changsha;
+            lost = v.littlemodelChinaZhiliclique();
+        }));
+        string line = "\n\n<u>" + I18n.DisplayText("HankownotLost");
+        Assert.Contains(VictoryManager.manager.VCMet + line, held);
+        Assert.Contains(VictoryManager.manager.VCnotMet + line, lost);
+    }
 }
