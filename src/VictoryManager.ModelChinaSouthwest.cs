@@ -413,7 +413,7 @@ public partial class VictoryManager : MonoBehaviour
         VP = VP + opiumhubCount * 2;
 
         //Fortune
-        if (SetUpAssociations.setup.TangJiyao.Argent >= 10000)
+        if (SetUpAssociations.setup.HuangShaohong.Argent >= 10000)
         {
             ogText = ogText + "\n\n" + VCMet + I18n.DisplayText("VCYunnan1920personalFortune", true) + "\n";
             VP = VP + 5;
@@ -421,7 +421,7 @@ public partial class VictoryManager : MonoBehaviour
         else
         {
             ogText = ogText + "\n\n" + VCnotMet + I18n.DisplayText("VCYunnan1920personalFortune", true) + "\n";
-            ogText = ogText + VCnotMet + I18n.DisplayText("Jiangxi1920personalFortunedone", true) + SetUpAssociations.setup.TangJiyao.Argent.ToString() + "\n";
+            ogText = ogText + VCnotMet + I18n.DisplayText("Jiangxi1920personalFortunedone", true) + SetUpAssociations.setup.HuangShaohong.Argent.ToString() + "\n";
         }
 
         //Apply VictoryProgression

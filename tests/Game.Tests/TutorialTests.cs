@@ -116,4 +116,20 @@ public class TutorialTests
         Assert.Contains(VictoryManager.manager.VCMet + line, held);
         Assert.Contains(VictoryManager.manager.VCnotMet + line, lost);
     }
+
+    // Huang Shaohong's personal fortune goal reads his own money: 10000 give its 5 points
+    [Fact]
+    public void HuangShaohongFortuneIsHis()
+    {
+        int vp = 0;
+        PlayerTests.Play(out _, Launch, (System.Action)(() =>
+        {
+            var (s, v) = (SetUpAssociations.setup, VictoryManager.manager);
+            (s.HuangShaohong = GameSetUp.setup.PJ).Argent = 10000;
+            (v.Guangxi, s.Baise, s.FactionHuangShaohong) = (s.Shanxi, s.Changsha, s.GMD);
+            v.littlemodelChinaFactionHuangShaohong();
+            vp = v.VP;
+        }));
+        Assert.Equal(5, vp);
+    }
 }
