@@ -413,7 +413,7 @@ public partial class VictoryManager : MonoBehaviour
         VP = VP + opiumhubCount * 2;
 
         //Fortune
-        if (SetUpAssociations.setup.TangJiyao.Argent >= 10000)
+        if (SetUpAssociations.setup.HuangShaohong.Argent >= 10000)
         {
             ogText = ogText + "\n\n" + VCMet + I18n.DisplayText("VCYunnan1920personalFortune", true) + "\n";
             VP = VP + 5;
@@ -421,7 +421,7 @@ public partial class VictoryManager : MonoBehaviour
         else
         {
             ogText = ogText + "\n\n" + VCnotMet + I18n.DisplayText("VCYunnan1920personalFortune", true) + "\n";
-            ogText = ogText + VCnotMet + I18n.DisplayText("Jiangxi1920personalFortunedone", true) + SetUpAssociations.setup.TangJiyao.Argent.ToString() + "\n";
+            ogText = ogText + VCnotMet + I18n.DisplayText("Jiangxi1920personalFortunedone", true) + SetUpAssociations.setup.HuangShaohong.Argent.ToString() + "\n";
         }
 
         //Apply VictoryProgression
@@ -722,13 +722,13 @@ public partial class VictoryManager : MonoBehaviour
 
         if(SetUpAssociations.setup.Hankow.owner != GameSetUp.setup.PJ.faction)
         {
-            ogText = ogText + VCMet + "\n\n<u>" + I18n.DisplayText("HankownotLost", true) + "</u>" + "\n";
+            ogText = ogText + VCnotMet + "\n\n<u>" + I18n.DisplayText("HankownotLost", true) + "</u>" + "\n";
             // This branch subtracts 8 VP when the player does not own Hankow.
             VP = VP - 8;
         }
         else
         {
-            ogText = ogText + VCnotMet + "\n\n<u>" + I18n.DisplayText("HankownotLost", true) + "</u>" + "\n";
+            ogText = ogText + VCMet + "\n\n<u>" + I18n.DisplayText("HankownotLost", true) + "</u>" + "\n";
         }
 
         //2.+ ; have all province capitals

@@ -81,4 +81,55 @@ public class TutorialTests
         Assert.True(SetUpAssociations.setup.TangShengzhi.HorsJeu);
         Assert.DoesNotContain("Changsha", screen);
     }
+
+    // Guominjun's Taishan goal is scored from Taishan: held (Hengyang) with Kalgan lost (Changsha), it gives its 3 points
+    [Fact]
+    public void GuominjunTaishanGoalReadsTaishan()
+    {
+        int vp = 0;
+        PlayerTests.Play(out _, Launch, (System.Action)(() =>
+        {
+            var s = SetUpAssociations.setup;
+            (s.Beijing, s.Tianjin, s.Kalgan, s.Qingdao, s.Taishan, s.Gansu) = (s.Changsha, s.Changsha, s.Changsha, s.Changsha, s.Hengyang, s.Hunan);
+            VictoryManager.manager.Guominjun = s.GMD;
+            VictoryManager.manager.GuominjunRedBases();
+            vp = VictoryManager.manager.VP;
+        }));
+        Assert.Equal(3, vp);
+    }
+
+    // the Zhili clique's "Hankow not lost" is met while Hankow (Hengyang) is held, and not met, with its penalty, once lost (Changsha)
+    [Fact]
+    public void ZhiliHankowNotLostIsMetWhileHeld()
+    {
+        string held = null, lost = null;
+        PlayerTests.Play(out _, Launch, (System.Action)(() =>
+        {
+            var (s, v) = (SetUpAssociations.setup, VictoryManager.manager);
+            v.ligneHankowAnyang = new System.Collections.Generic.List<ProvinceSpots>();
+            s.Hankow = s.Hengyang;
+            held = v.littlemodelChinaZhiliclique();
+            s.Hankow = s.Changsha;
+            lost = v.littlemodelChinaZhiliclique();
+        }));
+        string line = "\n\n<u>" + I18n.DisplayText("HankownotLost");
+        Assert.Contains(VictoryManager.manager.VCMet + line, held);
+        Assert.Contains(VictoryManager.manager.VCnotMet + line, lost);
+    }
+
+    // Huang Shaohong's personal fortune goal reads his own money: 10000 give its 5 points
+    [Fact]
+    public void HuangShaohongFortuneIsHis()
+    {
+        int vp = 0;
+        PlayerTests.Play(out _, Launch, (System.Action)(() =>
+        {
+            var (s, v) = (SetUpAssociations.setup, VictoryManager.manager);
+            (s.HuangShaohong = GameSetUp.setup.PJ).Argent = 10000;
+            (v.Guangxi, s.Baise, s.FactionHuangShaohong) = (s.Shanxi, s.Changsha, s.GMD);
+            v.littlemodelChinaFactionHuangShaohong();
+            vp = v.VP;
+        }));
+        Assert.Equal(5, vp);
+    }
 }
