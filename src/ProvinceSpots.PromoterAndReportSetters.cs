@@ -287,8 +287,6 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
             photonView.RPC("Setprogression_reformePolice", RpcTarget.Others, progression_reformePolice);
             photonView.RPC("Setprogression_IncreasePoliceForces", RpcTarget.Others, progression_IncreasePoliceForces);
             photonView.RPC("Setprogression_WeaponRepareShop", RpcTarget.Others, progression_WeaponRepareShop);
-            // This policy is sent here but is not zeroed by either reset method, so repeated
-            // resets broadcast the same value for it each time.
             photonView.RPC("Setprogression_DevelopperArsenal", RpcTarget.Others, progression_DevelopperArsenal);
             photonView.RPC("Setprogression_Arsenal2", RpcTarget.Others, progression_Arsenal2);
             photonView.RPC("Setprogression_Arsenal3", RpcTarget.Others, progression_Arsenal3);
@@ -326,6 +324,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
         progression_reformePolice = 0;
         progression_IncreasePoliceForces = 0;
         progression_WeaponRepareShop = 0;
+        progression_DevelopperArsenal = 0;
         progression_Arsenal2 = 0;
         progression_Arsenal3 = 0;
         progression_ReformeJustice = 0;
@@ -333,6 +332,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
         progression_AntiSmugglingBrigade = 0;
         progression_ArmoredTrain = 0;
         progression_MerchantMilitia = 0;
+        progression_FormationMagistrats = 0;
         // The five lines from here down are reset locally, but UpdateAllPolicies never sends them.
         progression_HanColonists = 0;
         progression_SettlingManchuria = 0;
@@ -392,6 +392,8 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
             progression_IncreasePoliceForces = 0;
         if(progression_WeaponRepareShop<100)
             progression_WeaponRepareShop = 0;
+        if(progression_DevelopperArsenal<100)
+            progression_DevelopperArsenal = 0;
         if(progression_Arsenal2<100)
             progression_Arsenal2 = 0;
         if(progression_Arsenal3<100)
@@ -406,6 +408,8 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
             progression_ArmoredTrain = 0;
         if(progression_MerchantMilitia<100)
             progression_MerchantMilitia = 0;
+        if(progression_FormationMagistrats<100)
+            progression_FormationMagistrats = 0;
         // These policies are reset with the same rule, but their values are not included in the
         // broadcast that follows.
         if(progression_HanColonists<100)

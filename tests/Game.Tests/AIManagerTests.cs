@@ -179,6 +179,21 @@ public class AIManagerTests
         Assert.Equal(49, officer.Loyaute); // 50 when created
     }
 
+    // a district taken (the conquests call UnsetAllNonCompletedPolicies) drops its reforms under way, the arsenal's among them,
+    // and keeps those completed
+    [Fact]
+    public void TakenDistrictDropsItsArsenalUnderWay()
+    {
+        EngineLoop.Reset();
+        var spot = Add<ProvinceSpots>("Hanyang");
+        (spot.progression_DevelopperArsenal, spot.progression_Arsenal2) = (40, 100);
+
+        spot.UnsetAllNonCompletedPolicies();
+
+        Assert.Equal(0, spot.progression_DevelopperArsenal);
+        Assert.Equal(100, spot.progression_Arsenal2);
+    }
+
     // The spirit-soldier scripts take over peasant rebels in the leader's province (dialogue off); an army not on a district
     // of the map fails the roll and the action ends with its costs paid
     [Fact]
