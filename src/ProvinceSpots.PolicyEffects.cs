@@ -549,6 +549,12 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
             photonView.RPC("Setprogression_AntiSmugglingBrigade", RpcTarget.Others, progression_AntiSmugglingBrigade);
 			photonView.RPC("Setprogression_ArmoredTrain",RpcTarget.Others, progression_ArmoredTrain);
 			photonView.RPC("Setprogression_MerchantMilitia",RpcTarget.Others, progression_MerchantMilitia);
+            photonView.RPC("Setprogression_FormationMagistrats", RpcTarget.Others, progression_FormationMagistrats);
+            photonView.RPC("Setprogression_HanColonists", RpcTarget.Others, progression_HanColonists);
+            photonView.RPC("Setprogression_SettlingManchuria", RpcTarget.Others, progression_SettlingManchuria);
+            photonView.RPC("Setprogression_AbolishBeg", RpcTarget.Others, progression_AbolishBeg);
+            photonView.RPC("Setprogression_RevenueInvestigationOffice", RpcTarget.Others, progression_RevenueInvestigationOffice);
+            photonView.RPC("Setprogression_OpiumSuppressionOffice", RpcTarget.Others, progression_OpiumSuppressionOffice);
         }
     }
 	

@@ -652,6 +652,10 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 					vitalite=100;
 				}
 			}
+			if (PhotonNetwork.IsConnected)
+			{
+				photonView.RPC("Setprogression_HanColonists", RpcTarget.Others, progression_HanColonists);
+			}
 		}
 		if (progression_SettlingManchuria > 0 && progression_SettlingManchuria < 100)
 		{
@@ -691,6 +695,10 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 					vitalite=100;
 				}
 			}
+			if (PhotonNetwork.IsConnected)
+			{
+				photonView.RPC("Setprogression_SettlingManchuria", RpcTarget.Others, progression_SettlingManchuria);
+			}
 		}
 		if (progression_AbolishBeg > 0 && progression_AbolishBeg < 100)
 		{
@@ -718,6 +726,10 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 				checkRevolte = true;
 				
 			}
+			if (PhotonNetwork.IsConnected)
+			{
+				photonView.RPC("Setprogression_AbolishBeg", RpcTarget.Others, progression_AbolishBeg);
+			}
 		}
 		if (progression_RevenueInvestigationOffice > 0 && progression_RevenueInvestigationOffice < 100)
 		{
@@ -743,6 +755,10 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 				Base_revenusTaxesCommerce = (int)Mathf.Ceil(Base_revenusTaxesCommerce*1.1f);
 				AddRapport(I18n.DisplayText("RevenueInvestigationOfficeRapport", true));
 			}
+			if (PhotonNetwork.IsConnected)
+			{
+				photonView.RPC("Setprogression_RevenueInvestigationOffice", RpcTarget.Others, progression_RevenueInvestigationOffice);
+			}
 		}
 		if (progression_OpiumSuppressionOffice > 0 && progression_OpiumSuppressionOffice < 100)
 		{
@@ -756,6 +772,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
 			}
 			if (PhotonNetwork.IsConnected)
 			{
+				photonView.RPC("Setprogression_OpiumSuppressionOffice", RpcTarget.Others, progression_OpiumSuppressionOffice);
 				photonView.RPC("SetBase_revenusOpium", RpcTarget.Others, Base_revenusOpium);
 			}
 		}

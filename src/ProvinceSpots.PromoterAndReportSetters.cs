@@ -257,8 +257,7 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
     /// Sends every policy's local progression value to every other client, one RPC per policy, and
     /// does nothing when not connected. Both reset methods call it after zeroing, so a reset made
     /// offline changes only the local copy and the other players keep their old values. The sync
-    /// covers only the policies listed here. Policies zeroed by the reset methods but missing from
-    /// this list keep their old progression on other clients until another sync sends them.
+    /// covers only the policies listed here.
     /// </summary>
     [PunRPC]
     public void UpdateAllPolicies(){
@@ -295,6 +294,12 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
             photonView.RPC("Setprogression_AntiSmugglingBrigade", RpcTarget.Others, progression_AntiSmugglingBrigade);
             photonView.RPC("Setprogression_ArmoredTrain", RpcTarget.Others, progression_ArmoredTrain);
             photonView.RPC("Setprogression_MerchantMilitia", RpcTarget.Others, progression_MerchantMilitia);
+            photonView.RPC("Setprogression_FormationMagistrats", RpcTarget.Others, progression_FormationMagistrats);
+            photonView.RPC("Setprogression_HanColonists", RpcTarget.Others, progression_HanColonists);
+            photonView.RPC("Setprogression_SettlingManchuria", RpcTarget.Others, progression_SettlingManchuria);
+            photonView.RPC("Setprogression_AbolishBeg", RpcTarget.Others, progression_AbolishBeg);
+            photonView.RPC("Setprogression_RevenueInvestigationOffice", RpcTarget.Others, progression_RevenueInvestigationOffice);
+            photonView.RPC("Setprogression_OpiumSuppressionOffice", RpcTarget.Others, progression_OpiumSuppressionOffice);
         }
     }
 
@@ -333,7 +338,6 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
         progression_ArmoredTrain = 0;
         progression_MerchantMilitia = 0;
         progression_FormationMagistrats = 0;
-        // The five lines from here down are reset locally, but UpdateAllPolicies never sends them.
         progression_HanColonists = 0;
         progression_SettlingManchuria = 0;
         progression_AbolishBeg = 0;
@@ -410,8 +414,6 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
             progression_MerchantMilitia = 0;
         if(progression_FormationMagistrats<100)
             progression_FormationMagistrats = 0;
-        // These policies are reset with the same rule, but their values are not included in the
-        // broadcast that follows.
         if(progression_HanColonists<100)
             progression_HanColonists = 0;
         if(progression_SettlingManchuria<100)

@@ -1099,6 +1099,36 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
     {
         progression_FormationMagistrats = score;
     }
+    
+    [PunRPC]
+    public void Setprogression_HanColonists(int score)
+    {
+        progression_HanColonists = score;
+    }
+    
+    [PunRPC]
+    public void Setprogression_SettlingManchuria(int score)
+    {
+        progression_SettlingManchuria = score;
+    }
+    
+    [PunRPC]
+    public void Setprogression_AbolishBeg(int score)
+    {
+        progression_AbolishBeg = score;
+    }
+    
+    [PunRPC]
+    public void Setprogression_RevenueInvestigationOffice(int score)
+    {
+        progression_RevenueInvestigationOffice = score;
+    }
+    
+    [PunRPC]
+    public void Setprogression_OpiumSuppressionOffice(int score)
+    {
+        progression_OpiumSuppressionOffice = score;
+    }
 
     /// <summary>
     /// A promoter is replaced only when the name is non-empty and resolves to an object with a
