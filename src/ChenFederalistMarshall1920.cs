@@ -260,7 +260,7 @@ public class ChenFederalistMarshall1920 : MonoBehaviour
             if(CityMarshGuangzhou != null && CityMarshGuangzhou.Armee2Token.unit == null)
             {
                 if (CityMarshGuangzhou.progression_IncreasePoliceForces >= 100 && pj.Energie > 0 && pj.Influence >= 25) { ActionsManager.manager.MobilizeProvincialPolice(pj, CityMarshGuangzhou, false); }
-                else if(CityMarshGuangzhou.Minutan && pj.Energie > 0 && pj.Influence >= 10 && pj.Partisans >= 10) { ActionsManager.manager.Smugglingrifles(pj, CityMarshGuangzhou, false); }
+                else if(CityMarshGuangzhou.Minutan && pj.Energie > 0 && pj.Influence >= 10 && pj.Partisans >= 10) { ActionsManager.manager.MobilizeMinutan(pj, CityMarshGuangzhou, false); }
             }
 
             List<UniteCombattante> listebanditsGD = new List<UniteCombattante> { };

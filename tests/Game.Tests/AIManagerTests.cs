@@ -194,6 +194,37 @@ public class AIManagerTests
         Assert.Equal(100, spot.progression_Arsenal2);
     }
 
+    // Chen's marshal on his militia plan (roll 3 under seed 1) in a Guangzhou with a militia but no finished police increase and
+    // the second army slot free: he mobilizes the militia (10 Influence, 10 partisans), and smuggles no rifles
+    [Fact]
+    public void ChenMarshalRaisesTheMilitiaOfHisDistrict()
+    {
+        EngineLoop.Reset();
+        ListManager.manager = Add<ListManager>("ListManager");
+        ListManager.manager.listeArmeestranform = new GameObject("Armees").transform;
+        GameSetUp.setup = Add<GameSetUp>("GameSetUp");
+        ActionsManager.manager = Add<ActionsManager>("ActionsManager");
+        SpawnUnitsManager.manager = Add<SpawnUnitsManager>("Spawn");
+        SpawnUnitsManager.manager.PrefabMinutan = Add<UniteCombattante>("Minutan").gameObject;
+        var script = Add<ChenFederalistMarshall1920>("Chen");
+        script.ai = Add<AIManager>("AIManager");
+        script.ChenJiongming = Add<FactionManager>("factionChen");
+        script.Guangdong = Add<Province>("Guangdong");
+        script.MaYuhang = Add<PnjManager>("MaYuhang");
+        var city = script.ZhangZhou = Spot("Guangzhou", script.Guangdong, script.ChenJiongming);
+        (city.Armee1Token, city.Armee2Token, city.Minutan, city.JumpBoard) = (Add<ArmyToken>("Token1"), Add<ArmyToken>("Token2"), true, true);
+        city.GetMediumInfluence(script.ChenJiongming); // seeds its five class relations
+        script.Guangdong.ListeDistricts = new List<ProvinceSpots> { city };
+        var pj = Add<PnjManager>("Marshal");
+        (pj.faction, pj.Localisation, pj.Energie, pj.Influence, pj.Partisans, pj.Argent) = (script.ChenJiongming, script.Guangdong, 5, 10, 10, 1000);
+
+        Random.InitState(1);
+        script.Resolve(pj);
+
+        Assert.False(city.Minutan);
+        Assert.Equal((0, 1000), (pj.Partisans, pj.Argent));
+    }
+
     // The spirit-soldier scripts take over peasant rebels in the leader's province (dialogue off); an army not on a district
     // of the map fails the roll and the action ends with its costs paid
     [Fact]
