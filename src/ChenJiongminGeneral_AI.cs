@@ -89,7 +89,7 @@ public class ChenJiongminGeneral_AI : MonoBehaviour
             {
 
                  if(spots[0].progression_IncreasePoliceForces >= 100 && pj.Energie > 0 && pj.Influence >= 25) { ActionsManager.manager.MobilizeProvincialPolice(pj, spots[0], false); }
-                else if(spots[0].Minutan && pj.Energie > 0 && pj.Influence >= 10 && pj.Partisans >= 10) { ActionsManager.manager.Smugglingrifles(pj, spots[0], false); }
+                else if(spots[0].Minutan && pj.Energie > 0 && pj.Influence >= 10 && pj.Partisans >= 10) { ActionsManager.manager.MobilizeMinutan(pj, spots[0], false); }
                 
             }      
             
