@@ -1104,16 +1104,16 @@ public class CharacterPoolManager : MonoBehaviour
             break;
         }
 
-        // The pool is rebuilt before supporters are deducted. The create buttons' affordability
-        // shown afterwards is therefore computed from the balance before payment.
-        SetCharacterPool();
-        hub.RefreshList();
- 
+        // Supporters are deducted at the cached price the button showed, before the pool is
+        // rebuilt, so the create buttons' affordability is computed from the balance after payment.
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+ 
+        SetCharacterPool();
+        hub.RefreshList();
         // Runs last and reassigns subfaction again, copying the player's political stance onto the
         // new character.
         AlignPolitic(pj);
@@ -1188,14 +1188,14 @@ public class CharacterPoolManager : MonoBehaviour
             pj.peasantleader = true;
         }
 
-        SetCharacterPool();
-        hub.RefreshList();
-
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+
+        SetCharacterPool();
+        hub.RefreshList();
         AlignPolitic(pj);
     }
 
@@ -1301,14 +1301,14 @@ public class CharacterPoolManager : MonoBehaviour
             pj.Loyaute = 50;
         }
 
-        SetCharacterPool();
-        hub.RefreshList();
- 
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+ 
+        SetCharacterPool();
+        hub.RefreshList();
         AlignPolitic(pj);
     }
 
@@ -1410,14 +1410,14 @@ public class CharacterPoolManager : MonoBehaviour
             pj.Loyaute = 50;
         }
 
-        SetCharacterPool();
-        hub.RefreshList();
- 
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+ 
+        SetCharacterPool();
+        hub.RefreshList();
         AlignPolitic(pj);
         return pj;
     }
@@ -1481,14 +1481,14 @@ public class CharacterPoolManager : MonoBehaviour
             break;
         }
 
-        SetCharacterPool();
-        hub.RefreshList();
-    
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+    
+        SetCharacterPool();
+        hub.RefreshList();
         AlignPolitic(pj);
     }
 
@@ -1546,14 +1546,14 @@ public class CharacterPoolManager : MonoBehaviour
             break;
         }
 
-        SetCharacterPool();
-        hub.RefreshList();
- 
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+ 
+        SetCharacterPool();
+        hub.RefreshList();
         AlignPolitic(pj);
     }
 
@@ -1627,14 +1627,14 @@ public class CharacterPoolManager : MonoBehaviour
             pj.peasantleader = true;
         }
 
-        SetCharacterPool();
-        hub.RefreshList();
-
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+
+        SetCharacterPool();
+        hub.RefreshList();
         AlignPolitic(pj);
     }
 
@@ -1695,14 +1695,14 @@ public class CharacterPoolManager : MonoBehaviour
             break;
         }
 
-        SetCharacterPool();
-        hub.RefreshList();
- 
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+ 
+        SetCharacterPool();
+        hub.RefreshList();
         AlignPolitic(pj);
     }
 
@@ -1765,14 +1765,14 @@ public class CharacterPoolManager : MonoBehaviour
             break;
         }
 
-        SetCharacterPool();
-        hub.RefreshList();
- 
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+ 
+        SetCharacterPool();
+        hub.RefreshList();
         AlignPolitic(pj);
     }
 
@@ -1823,14 +1823,14 @@ public class CharacterPoolManager : MonoBehaviour
             break;
         }
 
-        SetCharacterPool();
-        hub.RefreshList();
- 
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+ 
+        SetCharacterPool();
+        hub.RefreshList();
         AlignPolitic(pj);
     }
 
@@ -1890,14 +1890,14 @@ public class CharacterPoolManager : MonoBehaviour
             pj.AddJob("SpiritSoldiersCampCommander");
         }
 
-        SetCharacterPool();
-        hub.RefreshList();
- 
         GameSetUp.setup.PJ.Partisans -= PartisansPrice;
         if(PhotonNetwork.IsConnected)
         {
             GameSetUp.setup.PJ.photonView.RPC("SetPartisansPJ",RpcTarget.Others,GameSetUp.setup.PJ.Partisans);
         }
+ 
+        SetCharacterPool();
+        hub.RefreshList();
         AlignPolitic(pj);
     }
 

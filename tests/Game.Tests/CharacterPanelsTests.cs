@@ -211,4 +211,17 @@ public class CharacterPanelsTests
         Assert.DoesNotContain("nothing to click", screen);
         Assert.Equal(1, hub.ShowIndex);
     }
+
+    // a faction with nobody left in play creates its first character free, as the create button shows
+    [Fact]
+    public void FirstCreatedCharacterCostsWhatTheButtonShows()
+    {
+        string screen = PlayerTests.Play(out _, Start, (System.Action)(() =>
+        {
+            foreach (var p in GameSetUp.setup.PJ.faction.GetListFactionMembers()) (p.HorsJeu, p.Available) = (true, false);
+        }), "click CharacterPoolBtn\nclick btnCreateOfficer\n");
+
+        Assert.Contains("[coutCreateOfficer] 0", screen);
+        Assert.Equal(5, GameSetUp.setup.PJ.Partisans);
+    }
 }
