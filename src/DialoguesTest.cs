@@ -158,7 +158,7 @@ public class DialoguesTest : MonoBehaviour
                 else if (DialoguesManager.manager.codeNoeudConversation.Substring(0, 6) == "testQ2")
                 {
 
-                    // Scoring for question 1's answer. Only A to D have a branch, so an E answer
+                    // Scoring for question 1's answer. C ('don't know') has no branch, so it
                     // leaves every score unchanged but still moves on to the next question.
                     if (DialoguesManager.manager.codeNoeudConversation == "testQ2A")
                     {
@@ -172,12 +172,12 @@ public class DialoguesTest : MonoBehaviour
                         Nationalisme = Nationalisme - 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ2C")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ2D")
                     {
                         Nationalisme = Nationalisme + 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ2D")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ2E")
                     {
                         Nationalisme = Nationalisme + 5;
                         Revolution = Revolution - 1;
@@ -208,12 +208,12 @@ public class DialoguesTest : MonoBehaviour
                         Militariste = Militariste - 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ3C")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ3D")
                     {
                         Militariste = Militariste + 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ3D")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ3E")
                     {
                         Militariste = Militariste + 5;
                         Centralisme = Centralisme - 2;
@@ -241,12 +241,12 @@ public class DialoguesTest : MonoBehaviour
                         Revolution = Revolution + 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ4C")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ4D")
                     {
                         Revolution = Revolution - 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ4D")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ4E")
                     {
                         Revolution = Revolution - 5;
                         Centralisme = Centralisme - 2;
@@ -274,12 +274,12 @@ public class DialoguesTest : MonoBehaviour
                         Centralisme = Centralisme - 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ5C")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ5D")
                     {
                         Centralisme = Centralisme + 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ5D")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ5E")
                     {
                         Centralisme = Centralisme + 5;
                         Nationalisme = Nationalisme + 2;
@@ -307,12 +307,12 @@ public class DialoguesTest : MonoBehaviour
                         Communiste = Communiste + 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ6C")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ6D")
                     {
                         Communiste = Communiste - 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ6D")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ6E")
                     {
                         Communiste = Communiste - 5;
                         Centralisme = Centralisme + 2;
@@ -340,12 +340,12 @@ public class DialoguesTest : MonoBehaviour
                         Revolution = Revolution - 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ7C")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ7D")
                     {
                         Revolution = Revolution + 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ7D")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ7E")
                     {
                         Revolution = Revolution + 5;
                         Communiste = Communiste + 2;
@@ -374,12 +374,12 @@ public class DialoguesTest : MonoBehaviour
                         Nationalisme = Nationalisme + 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ8C")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ8D")
                     {
                         Nationalisme = Nationalisme - 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ8D")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ8E")
                     {
                         Nationalisme = Nationalisme - 5;
                         Revolution = Revolution - 1;
@@ -409,12 +409,12 @@ public class DialoguesTest : MonoBehaviour
                         Communiste = Communiste - 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ9C")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ9D")
                     {
                         Revolution = Revolution - 1;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ9D")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ9E")
                     {
                         Revolution = Revolution - 3;
                         Communiste = Communiste + 1;
@@ -443,12 +443,12 @@ public class DialoguesTest : MonoBehaviour
                         Centralisme = Centralisme + 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ10C")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ10D")
                     {
                         Centralisme = Centralisme - 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ10D")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ10E")
                     {
                         Centralisme = Centralisme - 5;
                         Militariste = Militariste - 2;
@@ -483,12 +483,12 @@ public class DialoguesTest : MonoBehaviour
                         Militariste = Militariste + 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ11C")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ11D")
                     {
                         Militariste = Militariste - 3;
                     }
 
-                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ11D")
+                    else if (DialoguesManager.manager.codeNoeudConversation == "testQ11E")
                     {
                         Militariste = Militariste - 3;
                         Centralisme = Centralisme - 1;

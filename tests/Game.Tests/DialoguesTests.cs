@@ -129,4 +129,22 @@ public class DialoguesTests
         Assert.StartsWith("YanXishan died of Dysentery!", DialoguesManager.manager.TextePrincipal.text);
         Assert.Equal("Yan Xishan", DialoguesManager.manager.NomInterlocuteur.text);
     }
+
+    // the questionnaire scores its answers as labelled: C, 'don't know', changes nothing, E, 'strongly disagree', counts most
+    [Fact]
+    public void PoliticalTestScoresAnswersAsLabelled()
+    {
+        var dm = Scene(out _);
+        var test = new GameObject("Test").AddComponent<DialoguesTest>();
+        EngineLoop.Frame();
+        dm.OpenTest();
+        foreach (char c in "CCE") // start, then C to question 1, E to question 2, as the bis buttons' select does
+        {
+            dm.codeNoeudConversation = c == 'C' ? dm.codeNoeudConversationCbis : dm.codeNoeudConversationEbis;
+            dm.ChoixAiguillageTest("");
+        }
+
+        Assert.Equal(0, test.Nationalisme);
+        Assert.Equal(5, test.Militariste);
+    }
 }
