@@ -97,7 +97,7 @@ public class ArmyToken : MonoBehaviour
 					{
 					  	move.gameObject.SetActive(false);
 					}
-					else if (unit.provinceSpots.TestIfEnemyUnit(unit)==true && move.attackSameLocation==false && jumpBoardToken==null)
+					else if (unit.provinceSpots.TestIfEnemyUnit(unit)==true && move.attackSameLocation==false && unit.DestinationLongueMarch==null)
 					{
 					  	move.gameObject.SetActive(false);
 					}

@@ -196,4 +196,23 @@ public class GameSceneTests
         Assert.Equal(1, PlayerPrefs.GetInt("ChineseStreamer", 0));
         Assert.DoesNotContain("Exception", errors);
     }
+
+    // a jump board's token of an army whose district holds an enemy hides the board's move, as the district's token does
+    [Fact]
+    public void JumpBoardTokenHidesTheMoveBesideAnEnemy()
+    {
+        ArmyProvincialMove move = null;
+        PlayerTests.Play(out _, Start, (System.Action)(() =>
+        {
+            var taiyuan = GameObject.Find("Taiyuan").GetComponent<ProvinceSpots>();
+            taiyuan.Armee2Token.unit = Unit("ZhiliArmyA");
+            var board = new GameObject("Board");
+            board.SetActive(false);
+            var jb = board.AddComponent<JumpBoard>();
+            (jb.move, jb.province) = (move = taiyuan.movesList.First(m => m.name == "MoveToBaoding").GetComponent<ArmyProvincialMove>(), taiyuan.province);
+            taiyuan.Armee1Token.jumpBoardToken = jb;
+        }), "click Taiyuan/Armee1Token\n");
+
+        Assert.False(move.gameObject.activeSelf);
+    }
 }
