@@ -696,6 +696,16 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         pj.Influence -= ((army * 100) + 100);
         pj.Argent -= 100;
         UniteCombattante NewArmy = SpawnUnitsManager.manager.SpawnArmy(district, pj);
+        // With no army spawned (SpawnArmy spawns only offline) the costs go back and the empty
+        // report is dropped.
+        if (NewArmy == null)
+        {
+            pj.Energie += 4;
+            pj.Influence += ((army * 100) + 100);
+            pj.Argent += 100;
+            Destroy(NewObj);
+            return Message;
+        }
 
         if (NewArmy != null)
         {

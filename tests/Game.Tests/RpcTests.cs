@@ -44,4 +44,18 @@ public class RpcTests
         Assert.True(li.AntiCommuniste);
         Assert.Equal(100, guild.RelationsInfluenceurs[li]);
     }
+
+    // online SpawnArmy raises no army (it spawns only offline): CreateArmy then costs nothing
+    [Fact]
+    public void CreateArmyWithNoArmySpawnedCostsNothing()
+    {
+        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n");
+        PhotonNetwork.OfflineMode = true;
+        PnjManager yan = GameSetUp.setup.PJ;
+        int argent = yan.Argent;
+
+        ActionsManager.manager.CreateArmy(yan, GameObject.Find("Taiyuan").GetComponent<ProvinceSpots>(), false);
+
+        Assert.Equal(argent, yan.Argent);
+    }
 }
