@@ -802,9 +802,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             // The controller is sent by name because an RPC carries plain values, not scene object
             // references.
             NewArmy.photonView.RPC("SetController", RpcTarget.All, NewArmy.Controller.nom);
+            NewArmy.photonView.RPC("SetGuns", RpcTarget.All, NewArmy.guns);
             NewArmy.photonView.RPC("SetApparence", RpcTarget.All);
             pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
             pj.photonView.RPC("SetArgentPJ", RpcTarget.All, pj.Argent);
+            pj.faction.photonView.RPC("SetArmes", RpcTarget.All, pj.faction.Armes);
 
         }
 
