@@ -57,16 +57,9 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         // garbage can insurection
         if (SpawnCantonUprising == false)
         {
-            SetUpAssociations.setup.CantonUprisingMobC.SetApparence();
-            GameObject g = Instantiate(UprisingUnitPrefab, CarteCanton.transform);
-            g.transform.localPosition = SetUpAssociations.setup.CantonUprisingMobC.spawnCoords;
-            g.GetComponentInChildren<PionUniteVille>().unite = SetUpAssociations.setup.CantonUprisingMobC;
-            g.GetComponentInChildren<PionUniteVille>().armypanel = armypanel;
-            g.GetComponentInChildren<PionUniteVille>().SetUnit();
-            SetUpAssociations.setup.CantonUprisingMobC.pionInsurrection = g.GetComponentInChildren<PionUniteVille>();
-
             // The first active Communist member in Canton takes control. If there is none, the
-            // crowd leaders take control and the unit's faction is left unchanged.
+            // crowd leaders take control and the unit's faction is left unchanged. This comes
+            // before SetApparence so the crowd and its token show the new faction's colours.
             if (Communists.GetListActiveFactionMembersInProvince(SetUpAssociations.setup.Canton).Count > 0)
             {
                 SetUpAssociations.setup.CantonUprisingMobC.faction = Communists;
@@ -76,6 +69,14 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             {
                 SetUpAssociations.setup.CantonUprisingMobC.Controller = SetUpAssociations.setup.Crowdleaders;
             }
+
+            SetUpAssociations.setup.CantonUprisingMobC.SetApparence();
+            GameObject g = Instantiate(UprisingUnitPrefab, CarteCanton.transform);
+            g.transform.localPosition = SetUpAssociations.setup.CantonUprisingMobC.spawnCoords;
+            g.GetComponentInChildren<PionUniteVille>().unite = SetUpAssociations.setup.CantonUprisingMobC;
+            g.GetComponentInChildren<PionUniteVille>().armypanel = armypanel;
+            g.GetComponentInChildren<PionUniteVille>().SetUnit();
+            SetUpAssociations.setup.CantonUprisingMobC.pionInsurrection = g.GetComponentInChildren<PionUniteVille>();
         }
 
         //gunboats
