@@ -592,8 +592,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             if (unit.RelationsFactions.ContainsKey(pj.faction))
                 unit.photonView.RPC("SetRelationsFaction", RpcTarget.MasterClient, pj.faction.nom, unit.RelationsFactions[pj.faction]);
             unit.photonView.RPC("SetLoyalty", RpcTarget.MasterClient, unit.loyaute);
-            // Money was spent, but only influence is synced to the host.
-            pj.photonView.RPC("SetInfluencePJ", RpcTarget.MasterClient, pj.Influence);
+            pj.photonView.RPC("SetArgentPJ", RpcTarget.MasterClient, pj.Argent);
         }
 
 
