@@ -311,10 +311,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             association.RelationsInfluenceurs[pj] = 100;
         }
         SetUpAssociations.setup.GMD.StrikeCommittee += 5;
-        // Sets the strike flag locally. The SetGreve RPC below repeats it on all clients for this
-        // association only.
+        // Sets the strike flags locally. The SetGreve RPCs below repeat them on all clients.
         association.SetGreve(true);
-        // This flag is set only locally in this method.
         SetUpAssociations.setup.GuangzhouHongkongStrikeCommittee.enGreve = true;
 
 
@@ -352,6 +350,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             association.photonView.RPC("SetRelationsPJ", RpcTarget.All, pj.nom, association.RelationsInfluenceurs[pj]);
             SetUpAssociations.setup.GMD.photonView.RPC("SetStrikeCommittee", RpcTarget.Others, SetUpAssociations.setup.GMD.StrikeCommittee);
             association.photonView.RPC("SetGreve", RpcTarget.All, true);
+            SetUpAssociations.setup.GuangzhouHongkongStrikeCommittee.photonView.RPC("SetGreve", RpcTarget.All, true);
         }
 
         if (dialogue)
