@@ -732,9 +732,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         pj.Energie -= 4;
         pj.Argent -= 10;
         association.AddVisiteur(pj);
-        // This relation gain has no cap at 100, unlike the other actions, and it is not sent to
-        // other clients.
         association.RelationsInfluenceurs[pj] += 20;
+        if (association.RelationsInfluenceurs[pj] > 100)
+        {
+            association.RelationsInfluenceurs[pj] = 100;
+        }
         association.ExplosiveWorkshop = true;
         association.ChangeActionForAnother(SetUpAssociations.setup.ExplosiveWorkshopHongKong, SetUpAssociations.setup.MakeABomb);
 
@@ -764,6 +766,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             association.photonView.RPC("Set_ExplosiveWorkshop", RpcTarget.All, association.ExplosiveWorkshop);
             pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
             pj.photonView.RPC("SetArgentPJ", RpcTarget.All, pj.Argent);
+            association.photonView.RPC("SetRelationsPJ", RpcTarget.All, pj.nom, association.RelationsInfluenceurs[pj]);
         }
 
         if (dialogue)
