@@ -297,8 +297,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             DialoguesManager.manager.TexteChoixA.text = I18n.DisplayText("LeverTroupesMoreBtn");
         }
         
-        // AllBuffered makes late joiners receive the same values; guns and coolies-related fields
-        // are not in this batch.
+        // AllBuffered makes late joiners receive the same values; coolies-related fields are not
+        // in this batch.
         if (PhotonNetwork.IsConnected)
         {
             unit.photonView.RPC("SetMoral",RpcTarget.AllBuffered,unit.moral);
@@ -308,6 +308,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             unit.photonView.RPC("SetLoyalty",RpcTarget.AllBuffered,unit.loyaute);
             pj.photonView.RPC("SetArgentPJ",RpcTarget.AllBuffered,pj.Argent);
             pj.faction.photonView.RPC("SetArmes", RpcTarget.AllBuffered, pj.faction.Armes);
+            unit.photonView.RPC("SetGuns",RpcTarget.AllBuffered,unit.guns);
+            unit.photonView.RPC("SetCavalry",RpcTarget.AllBuffered,unit.Cavalry);
+            unit.photonView.RPC("SetAttachedCavalry",RpcTarget.AllBuffered,unit.AttachedCavalry);
+            unit.photonView.RPC("SetMuslimSoldiers",RpcTarget.AllBuffered,unit.MuslimSoldiers);
+            if (TravelToRegionalArmy) unit.photonView.RPC("SetOrigine",RpcTarget.AllBuffered,unit.origine.nom);
         }
 
         if (dialogue)

@@ -664,6 +664,24 @@ public class UniteCombattante : MonoBehaviourPunCallbacks
     }
 
     [PunRPC]
+	public void SetMuslimSoldiers(bool score)
+	{
+        MuslimSoldiers = score;
+    }
+
+    [PunRPC]
+	public void SetCavalry(bool score)
+	{
+        Cavalry = score;
+    }
+
+    [PunRPC]
+	public void SetAttachedCavalry(bool score)
+	{
+        AttachedCavalry = score;
+    }
+
+    [PunRPC]
     public void ResetSpyLists()
     {
         SpiedBy = new List<FactionManager>();
@@ -793,6 +811,22 @@ public class UniteCombattante : MonoBehaviourPunCallbacks
         else
         {
             province = null;
+        }
+    }
+
+    [PunRPC]
+    public void SetOrigine(string nom)
+    {
+        if (nom != null && nom != "")
+        {
+            if (GameObject.Find(nom) && GameObject.Find(nom).GetComponent<Province>())
+            {
+                origine = GameObject.Find(nom).GetComponent<Province>();
+            }
+        }
+        else
+        {
+            origine = null;
         }
     }
 
