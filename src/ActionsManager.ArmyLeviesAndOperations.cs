@@ -28,6 +28,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
     public string LeverTroupes(PnjManager pj, UniteCombattante unit, bool dialogue=true)
     {
         string strReturn="";
+        // A unit with no spot has no district to levy from: nothing is paid or levied.
+        if (unit.provinceSpots == null)
+        {
+            return strReturn;
+        }
         int MoraleStrike=0;
         bool FloodDroughtQuake = false;
         bool TravelToRegionalArmy = false;
@@ -60,8 +65,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         {
             manpowerQty = (int)(manpowerQty * 0.25f);
         }
-        // This check runs after provinceSpots was already read above, so a null provinceSpots has
-        // already thrown by this point; it only logs.
+        // A unit with no spot has already returned at the start, so this check is never met; it
+        // only logs.
         if (unit.provinceSpots == null)
         {
             Debug.Log(unit);

@@ -521,6 +521,10 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
 
     public string RecruitMoreHorsemen(PnjManager pj, UniteCombattante unit, bool dialogue = true){
         string mystring = "";
+        // A unit with no spot has no district to recruit from: nothing is paid or recruited.
+        if(unit.provinceSpots == null){
+            return mystring;
+        }
         // Steppe costs only 5 money and 1 energy. Every other non-southern spot costs 100 money
         // and 2 energy.
         if(unit.provinceSpots != null && unit.provinceSpots.province.South){

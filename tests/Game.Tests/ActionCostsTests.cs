@@ -40,4 +40,35 @@ public class ActionCostsTests
         Assert.True(GameObject.Find("ShanxiArmyA").GetComponent<UniteCombattante>().manpower > men);
         Assert.Equal(argent - 100, GameSetUp.setup.PJ.Argent);
     }
+
+    // ExplosiveWorkshopHongKong's +20 relation stops at 100, as the other actions' gains do
+    [Fact]
+    public void ExplosiveWorkshopCapsTheRelationAtAHundred()
+    {
+        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n");
+        PnjManager pj = GameSetUp.setup.PJ;
+        AssociationManager committee = SetUpAssociations.setup.GuangzhouHongkongStrikeCommittee;
+        committee.RelationsInfluenceurs[pj] = 90;
+
+        ActionsManager.manager.ExplosiveWorkshopHongKong(pj, committee, false);
+
+        Assert.Equal(100, committee.RelationsInfluenceurs[pj]);
+    }
+
+    // A unit with no spot (sent home, absorbed) is offered horsemen and a levy by the computer: neither is paid nor recruits
+    [Fact]
+    public void AUnitWithNoSpotRecruitsNothing()
+    {
+        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n");
+        PnjManager pj = GameSetUp.setup.PJ;
+        var army = GameObject.Find("ShanxiArmyA").GetComponent<UniteCombattante>();
+        army.provinceSpots = null;
+        int men = army.manpower, argent = pj.Argent;
+
+        ActionsManager.manager.RecruitMoreHorsemen(pj, army, false);
+        ActionsManager.manager.LeverTroupes(pj, army, false);
+
+        Assert.Equal(men, army.manpower);
+        Assert.Equal(argent, pj.Argent);
+    }
 }
