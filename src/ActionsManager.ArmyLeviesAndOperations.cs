@@ -28,6 +28,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
     public string LeverTroupes(PnjManager pj, UniteCombattante unit, bool dialogue=true)
     {
         string strReturn="";
+        // A unit with no spot has no district to levy from: nothing is paid or levied.
+        if (unit.provinceSpots == null)
+        {
+            return strReturn;
+        }
         int MoraleStrike=0;
         bool FloodDroughtQuake = false;
         bool TravelToRegionalArmy = false;
@@ -60,8 +65,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         {
             manpowerQty = (int)(manpowerQty * 0.25f);
         }
-        // This check runs after provinceSpots was already read above, so a null provinceSpots has
-        // already thrown by this point; it only logs.
+        // A unit with no spot has already returned at the start, so this check is never met; it
+        // only logs.
         if (unit.provinceSpots == null)
         {
             Debug.Log(unit);
@@ -297,8 +302,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             DialoguesManager.manager.TexteChoixA.text = I18n.DisplayText("LeverTroupesMoreBtn");
         }
         
-        // AllBuffered makes late joiners receive the same values; guns and coolies-related fields
-        // are not in this batch.
+        // AllBuffered makes late joiners receive the same values; coolies-related fields are not
+        // in this batch.
         if (PhotonNetwork.IsConnected)
         {
             unit.photonView.RPC("SetMoral",RpcTarget.AllBuffered,unit.moral);
@@ -308,6 +313,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             unit.photonView.RPC("SetLoyalty",RpcTarget.AllBuffered,unit.loyaute);
             pj.photonView.RPC("SetArgentPJ",RpcTarget.AllBuffered,pj.Argent);
             pj.faction.photonView.RPC("SetArmes", RpcTarget.AllBuffered, pj.faction.Armes);
+            unit.photonView.RPC("SetGuns",RpcTarget.AllBuffered,unit.guns);
+            unit.photonView.RPC("SetCavalry",RpcTarget.AllBuffered,unit.Cavalry);
+            unit.photonView.RPC("SetAttachedCavalry",RpcTarget.AllBuffered,unit.AttachedCavalry);
+            unit.photonView.RPC("SetMuslimSoldiers",RpcTarget.AllBuffered,unit.MuslimSoldiers);
+            if (TravelToRegionalArmy) unit.photonView.RPC("SetOrigine",RpcTarget.AllBuffered,unit.origine.nom);
         }
 
         if (dialogue)

@@ -311,10 +311,8 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             association.RelationsInfluenceurs[pj] = 100;
         }
         SetUpAssociations.setup.GMD.StrikeCommittee += 5;
-        // Sets the strike flag locally. The SetGreve RPC below repeats it on all clients for this
-        // association only.
+        // Sets the strike flags locally. The SetGreve RPCs below repeat them on all clients.
         association.SetGreve(true);
-        // This flag is set only locally in this method.
         SetUpAssociations.setup.GuangzhouHongkongStrikeCommittee.enGreve = true;
 
 
@@ -352,6 +350,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             association.photonView.RPC("SetRelationsPJ", RpcTarget.All, pj.nom, association.RelationsInfluenceurs[pj]);
             SetUpAssociations.setup.GMD.photonView.RPC("SetStrikeCommittee", RpcTarget.Others, SetUpAssociations.setup.GMD.StrikeCommittee);
             association.photonView.RPC("SetGreve", RpcTarget.All, true);
+            SetUpAssociations.setup.GuangzhouHongkongStrikeCommittee.photonView.RPC("SetGreve", RpcTarget.All, true);
         }
 
         if (dialogue)
@@ -733,9 +732,11 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         pj.Energie -= 4;
         pj.Argent -= 10;
         association.AddVisiteur(pj);
-        // This relation gain has no cap at 100, unlike the other actions, and it is not sent to
-        // other clients.
         association.RelationsInfluenceurs[pj] += 20;
+        if (association.RelationsInfluenceurs[pj] > 100)
+        {
+            association.RelationsInfluenceurs[pj] = 100;
+        }
         association.ExplosiveWorkshop = true;
         association.ChangeActionForAnother(SetUpAssociations.setup.ExplosiveWorkshopHongKong, SetUpAssociations.setup.MakeABomb);
 
@@ -765,6 +766,7 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             association.photonView.RPC("Set_ExplosiveWorkshop", RpcTarget.All, association.ExplosiveWorkshop);
             pj.photonView.RPC("SetInfluencePJ", RpcTarget.All, pj.Influence);
             pj.photonView.RPC("SetArgentPJ", RpcTarget.All, pj.Argent);
+            association.photonView.RPC("SetRelationsPJ", RpcTarget.All, pj.nom, association.RelationsInfluenceurs[pj]);
         }
 
         if (dialogue)
