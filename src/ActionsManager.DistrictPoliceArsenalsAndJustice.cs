@@ -695,9 +695,10 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             districtpanel.SetUp(district);
         }
 
-        // Only the flags and tradition go out as buffered RPCs. The countdowns, refugees and
-        // faction relations are not sent by this method.
+        // The flags, tradition and refugees go out as buffered RPCs; the countdowns went out with
+        // UpdateAllCatastrophes. The faction relations are not sent by this method.
         if (PhotonNetwork.IsConnected) { district.photonView.RPC("SetForeignRelief", RpcTarget.OthersBuffered, district.ForeignRelief); }
+        if (PhotonNetwork.IsConnected) { district.photonView.RPC("SetRefugees", RpcTarget.OthersBuffered, district.Refugees); }
         if (PhotonNetwork.IsConnected) { district.photonView.RPC("SetTradition", RpcTarget.OthersBuffered, district.tradition); }
         if (PhotonNetwork.IsConnected) { district.photonView.RPC("SetMissionsCatholiques", RpcTarget.OthersBuffered, district.missionCatholique); }
         if (PhotonNetwork.IsConnected) { district.photonView.RPC("SetMissionsProtestante", RpcTarget.OthersBuffered, district.missionProtestante); }

@@ -143,11 +143,13 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
         }
 
 
-        // Only Argent is sent; the foodreliefsent flag, refugees and countdowns change only on
-        // this client here.
+        // The countdowns and relations went out with UpdateAllCatastrophes and
+        // SetAllRelationsWithFaction above; the relief flag and the refugees go out here.
         if (PhotonNetwork.IsConnected)
         {
             pj.photonView.RPC("SetArgentPJ", RpcTarget.All, pj.Argent);
+            district.photonView.RPC("Setfoodreliefsent", RpcTarget.Others, district.foodreliefsent);
+            district.photonView.RPC("SetRefugees", RpcTarget.Others, district.Refugees);
         }
 
         return res;

@@ -683,6 +683,12 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
     }
 
     [PunRPC]
+    public void SetRefugees(int refugees)
+    {
+        Refugees = refugees;
+    }
+
+    [PunRPC]
     public void SetBanditGuns(int guns)
     {
         BanditGuns = guns;
@@ -796,6 +802,12 @@ public partial class ProvinceSpots : MonoBehaviourPunCallbacks
     public void SetForeignRelief(bool isdone)
     {
         ForeignRelief = isdone;
+    }
+
+    [PunRPC]
+    public void Setfoodreliefsent(bool isdone)
+    {
+        foodreliefsent = isdone;
     }
     
     [PunRPC]
