@@ -324,8 +324,6 @@ public partial class ActionsManager : MonoBehaviourPunCallbacks
             // local loyalty
             unit.loyaute -= 30;
             if (unit.loyaute < 0) { unit.loyaute = 0; }
-            // robbing & village burning costs 
-            newmanpower += NombreAjoutsBandits;
             unit.guns += AjoutFusils;
         }
         // When the recruits outnumber the current ranks the unit takes this province as its own.

@@ -71,4 +71,24 @@ public class ActionCostsTests
         Assert.Equal(men, army.manpower);
         Assert.Equal(argent, pj.Argent);
     }
+
+    // Red Guards recruited where bandits roam take each joining bandit once: 35 bandits give 4 men beside the 10 recruits
+    [Fact]
+    public void RedGuardsRecruitCountsEachJoiningBanditOnce()
+    {
+        PlayerTests.Play("click btnSolo\nclick ShanxiTraining\nclick YanXishan1920\nclick Launch\n");
+        PnjManager pj = GameSetUp.setup.PJ;
+        var army = GameObject.Find("ShanxiArmyA").GetComponent<UniteCombattante>();
+        pj.charismatique = pj.bandit = false;
+        pj.province = army.origine = null;
+        army.provinceSpots.PeasantsRelationsFactions[army.faction] = 8;
+        army.provinceSpots.Bandits = 35;
+        army.provinceSpots.BanditGuns = 35;
+        int men = army.manpower;
+
+        ActionsManager.manager.RedGuardsRecruit(pj, army, false);
+
+        Assert.Equal(31, army.provinceSpots.Bandits);
+        Assert.Equal(men + 14, army.manpower);
+    }
 }
